@@ -1,0 +1,36 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace MiteRia.ClasesRetenciones
+{
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://www.sat.gob.mx/esquemas/retencionpago/1/PlataformasTecnologicas10/catalogos")]
+    public enum c_FormaPagoServ {
+        
+        [XmlEnumAttribute("01")]
+        Item01,
+        
+        [XmlEnumAttribute("02")]
+        Item02,
+        
+        [XmlEnumAttribute("03")]
+        Item03,
+        
+        [XmlEnumAttribute("04")]
+        Item04,
+        
+        [XmlEnumAttribute("05")]
+        Item05,
+        
+        [XmlEnumAttribute("06")]
+        Item06,
+        
+        [XmlEnumAttribute("07")]
+        Item07,
+        
+        [XmlEnumAttribute("08")]
+        Item08,
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace MiteRia.ClasesRetenciones
+{
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://www.sat.gob.mx/esquemas/retencionpago/1/PlataformasTecnologicas10/catalogos")]
+    public enum c_SubTipoServ {
+        
+        [XmlEnumAttribute("01")]
+        Item01,
+        
+        [XmlEnumAttribute("02")]
+        Item02,
+        
+        [XmlEnumAttribute("03")]
+        Item03,
+        
+        [XmlEnumAttribute("04")]
+        Item04,
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.XPath;
+using System.Globalization;
+using System.Threading;
+
+namespace App.Validation
+{
+    internal sealed partial class XmlRuleValidator
+    {
+
+        private bool isRootVerified;
+        private XmlDocument document;
+        private XDocument linqDocument;
+        private XmlNamespaceManager namespaceManager;
+        private CfdiRepository rules;
+        private string Key;
+        private bool HasHeader;
+        private bool IsStrict;
+        private bool SkipEmpty;
+        private bool AllowExtra;
+        private bool FoundMatch;
+        private string messages = "";
+        private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
+
+        public XmlRuleValidator(XmlDocument xmlDocument, string configKey, MidpointRounding rounding)
+        {
+            Key = "";
+            roundingMode = rounding;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
+            messages = "";
+            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(configKey))
+                throw new Exception(StringPool.GetString(186639));
+            if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(29256)) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
+                isRootVerified = true;
+            else
+                throw new Exception(StringPool.GetString(186746));
+            rules = new CfdiRepository(configKey, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            this.document = xmlDocument;
+            linqDocument = XDocument.Load(new XmlNodeReader(this.document));
+            RegisterNamespaces();
+        }
+
+        internal static readonly string Footer = Environment.NewLine;
+        private void RegisterNamespaces()
+        {
+            namespaceManager = new XmlNamespaceManager(this.document.NameTable);
+            namespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
+            namespaceManager.AddNamespace(StringPool.GetString(77491), StringPool.GetString(77947));
+            namespaceManager.AddNamespace(StringPool.GetString(14296), StringPool.GetString(14321));
+            namespaceManager.AddNamespace(StringPool.GetString(118813), StringPool.GetString(118830));
+        }
+
+        public bool Validate(ref string errors)
+        {
+            messages = "";
+            ReadSchemaFlags();
+            RunAllChecks();
+            RunChecks();
+            errors = messages;
+            return string.IsNullOrEmpty(messages.Trim());
+        }
+
+        private void RunChecks()
+        {
+            CheckRootStructure();
+            Validate();
+            ValidateReport();
+            BuildSummary();
+        }
+
+        private void CheckRootStructure()
+        {
+            string prefixes = "";
+            XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186809), namespaceManager);
+            XmlNode complementNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            int mainCount = document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count;
+            if (mainNode.ParentNode.Name != StringPool.GetString(78030) || mainCount != 1)
+            {
+                messages += FormatLine(StringPool.GetString(122818), string.Format(StringPool.GetString(186977),
+                    (mainNode.ParentNode.Name == StringPool.GetString(78030)) ? "" : (StringPool.GetString(187399) + mainNode.ParentNode.Name + StringPool.GetString(75449)),
+                    (mainCount == 1) ? "" : (StringPool.GetString(187420) + mainCount.ToString() + StringPool.GetString(187425))));
+                return;
+            }
+            else
+            {
+                foreach (XmlNode child in document.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager).ChildNodes)
+                {
+                    if (child.Prefix == StringPool.GetString(77491) || child.Prefix == StringPool.GetString(13914) || child.Prefix == StringPool.GetString(84697) || child.Prefix == StringPool.GetString(14296))
+                        continue;
+                    prefixes += child.Prefix + StringPool.GetString(122756);
+                }
+                XmlNodeList extraNodes = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
+                if (extraNodes != null)
+                    foreach (XmlNode extra in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
+                        prefixes += extra.Prefix + StringPool.GetString(122756);
+                if (prefixes != "")
+                {
+                    prefixes = prefixes.Remove(prefixes.Length - 2);
+                    messages += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(187428), prefixes));
+                }
+                if (document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count == 1 && Key != StringPool.GetString(119597) && Key != StringPool.GetString(18910))
+                    messages += FormatLine(StringPool.GetString(124285), string.Format(StringPool.GetString(187670), Key));
+            }
+
+            if (complementNode == null)
+                return;
+            bool hasValue = (complementNode.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(123069)].Value.Trim()));
+            object evaluated = linqDocument.XPathEvaluate(StringPool.GetString(187866), namespaceManager);
+            decimal total = (evaluated != null) ? Convert.ToDecimal(evaluated) : new decimal(0);
+            if (complementNode.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(7595))
+                messages += FormatLine(StringPool.GetString(124499), string.Format(StringPool.GetString(188186), complementNode.Attributes[StringPool.GetString(29256)].Value));
+            string kind = complementNode.Attributes[StringPool.GetString(124251)].Value;
+            if (kind == StringPool.GetString(124280))
+            {
+                if (!hasValue)
+                    messages += FormatLine(StringPool.GetString(125502), string.Format(StringPool.GetString(188336), ""));
+                if (complementNode.Attributes[StringPool.GetString(188618)] == null || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, complementNode.Attributes[StringPool.GetString(188618)].Value))
+                    messages += FormatLine(StringPool.GetString(126219), string.Format(StringPool.GetString(188653), complementNode.Attributes[StringPool.GetString(188618)] == null ? "" : complementNode.Attributes[StringPool.GetString(188618)].Value));
+                if (complementNode.Attributes[StringPool.GetString(123104)] == null || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, complementNode.Attributes[StringPool.GetString(123104)].Value))
+                    messages += FormatLine(StringPool.GetString(127752), string.Format(StringPool.GetString(189139), complementNode.Attributes[StringPool.GetString(123104)] == null ? "" : complementNode.Attributes[StringPool.GetString(123104)].Value));
+            }
+            else if (kind == StringPool.GetString(1))
+            {
+                if (hasValue)
+                    messages += FormatLine(StringPool.GetString(126005), string.Format(StringPool.GetString(189635), complementNode.Attributes[StringPool.GetString(123069)].Value));
+                if (complementNode.Attributes[StringPool.GetString(188618)] != null)
+                    messages += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(189923), complementNode.Attributes[StringPool.GetString(188618)].Value));
+                if (complementNode.Attributes[StringPool.GetString(123104)] != null)
+                    messages += FormatLine(StringPool.GetString(128694), string.Format(StringPool.GetString(190231), complementNode.Attributes[StringPool.GetString(123104)].Value));
+            }
+            else
+            {
+                messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(190550), complementNode.Attributes[StringPool.GetString(124251)].Value));
+            }
+            if (((HasHeader || IsStrict)) && (complementNode.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value)))
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
+            else if (!HasHeader && !IsStrict && complementNode.Attributes[StringPool.GetString(127098)] != null)
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), complementNode.Attributes[StringPool.GetString(127098)].Value, (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
+            if (complementNode.Attributes[StringPool.GetString(127098)] != null && total != Convert.ToDecimal(complementNode.Attributes[StringPool.GetString(127098)].Value))
+                messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), complementNode.Attributes[StringPool.GetString(127098)].Value, total));
+        }
+
+    }
+
+}

@@ -1,0 +1,20 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace MiteRia.Complementos.Detallista131
+{
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/detallista")]
+    public enum detallistaLineItemAlternateTradeItemIdentificationType {
+        
+        BUYER_ASSIGNED,
+        
+        SUPPLIER_ASSIGNED,
+        
+        SERIAL_NUMBER,
+        
+        GLOBAL_TRADE_ITEM_IDENTIFICATION,
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace MiteRia.Complementos.Detallista131
+{
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/detallista")]
+    public enum detallistaLineItemPalletInformationDescriptionType {
+        
+        EXCHANGE_PALLETS,
+        
+        RETURN_PALLETS,
+        
+        PALLET_80x100,
+        
+        CASE,
+        
+        BOX,
+    }
+}

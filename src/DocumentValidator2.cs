@@ -1,0 +1,91 @@
+namespace App.Validation
+{
+	internal sealed partial class DocumentValidator2
+	{
+		private System.Xml.XmlDocument xmlDocument;
+		private System.Xml.Linq.XDocument linqDocument;
+		private DocumentValidator2.ValidationKind kind;
+		private System.Xml.XmlNamespaceManager namespaceManager;
+		private CfdiRepository rules;
+		private string report = "";
+		
+		public DocumentValidator2 (System.Xml.XmlDocument document, string connectionString)
+		{
+			string version = "";
+			this.report = "";
+			if (document == null || document.InnerXml.Length == 0 || string.IsNullOrEmpty (connectionString)) {
+				throw new System.Exception (StringPool.GetString (186639));
+			}
+			if (document.DocumentElement.HasAttribute (StringPool.GetString (79523))) {
+				version = document.DocumentElement.Attributes [StringPool.GetString (79523)].Value;
+			} else if (document.DocumentElement.HasAttribute (StringPool.GetString (29256))) {
+				version = document.DocumentElement.Attributes [StringPool.GetString (29256)].Value;
+			} else {
+				throw new System.Exception (StringPool.GetString (275490));
+			}
+			this.xmlDocument = document;
+			this.linqDocument = System.Xml.Linq.XDocument.Load (new System.Xml.XmlNodeReader (this.xmlDocument));
+			if (version != null && version == StringPool.GetString (333125)) {
+				this.kind = DocumentValidator2.ValidationKind.Disabled;
+				this.rules = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (276197)].Value));
+			} else if (version != null && version == StringPool.GetString (16052)) {
+				this.kind = DocumentValidator2.ValidationKind.Enabled;
+				this.rules = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (1619)].Value));
+			} else {
+				throw new System.Exception (StringPool.GetString (186746));
+			}
+			this.RegisterNamespaces ();
+		}
+		
+		internal static readonly string LineBreak = System.Environment.NewLine;
+		
+		private string FormatMessage (string field, string message)
+		{
+			return string.Format (StringPool.GetString (91639), field, message, DocumentValidator2.LineBreak);
+		}
+		
+		private void RegisterNamespaces ()
+		{
+			this.namespaceManager = new System.Xml.XmlNamespaceManager (this.xmlDocument.NameTable);
+			this.namespaceManager.AddNamespace (StringPool.GetString (13408), StringPool.GetString (13417));
+			this.namespaceManager.AddNamespace (StringPool.GetString (13914), StringPool.GetString (13925));
+		}
+		
+		public bool TryLoad (ref string messages)
+		{
+			this.report = "";
+			this.ValidateMode ();
+			switch (this.kind) {
+			case DocumentValidator2.ValidationKind.Disabled:
+				this.RunAllChecks ();
+				break;
+			case DocumentValidator2.ValidationKind.Enabled:
+				this.ValidateAll ();
+				break;
+			}
+			System.Xml.XmlNode node = this.xmlDocument.DocumentElement.SelectSingleNode (StringPool.GetString (275692), this.namespaceManager);
+			if (node != null) {
+				this.ValidateNodeCounts ();
+			}
+			messages = this.report;
+			return this.report == "";
+		}
+		
+		private void ValidateNodeCounts ()
+		{
+			this.ValidateSettings ();
+			this.ValidateElement2 ();
+			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275741), this.namespaceManager).Count > 0) {
+				this.ValidateAllNodes ();
+			}
+			this.ValidateSelection ();
+			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275893), this.namespaceManager).Count > 0) {
+				this.CheckSections ();
+			}
+			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (276047), this.namespaceManager).Count > 0) {
+				this.Validate ();
+				this.BuildReportText ();
+			}
+		}
+	}
+}

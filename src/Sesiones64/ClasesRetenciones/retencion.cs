@@ -1,0 +1,811 @@
+namespace MiteRia.ClasesRetenciones
+{
+    using txt = System.String;
+    using Nums = System.Int32;
+
+    using System;
+    using System.Collections.Generic;
+    using MiteRia.Returns;
+    using System.Xml;
+    using System.IO;
+    using System.Threading;
+    using System.Globalization;
+    using App.Validation;
+
+    public sealed class retencion
+    {
+        private bool identityChecked;
+        internal Retenciones document;
+        private txt connectionString;
+        private CfdiRepository catalogRepository;
+        internal ServiciosPlataformasTecnologicas platformServices;
+        private txt stampUser = "";
+        private txt stampPassword = "";
+        private ServiceEndpoints.EndpointTarget endpointTarget = ServiceEndpoints.EndpointTarget.Local;
+        private MiteRia.Utils.namespaces retentionNamespace = new MiteRia.Utils.namespaces(StringPool.GetString(51945), StringPool.GetString(51968), StringPool.GetString(56000));
+        private List<MiteRia.Utils.namespaces> additionalNamespaces = new List<MiteRia.Utils.namespaces>();
+        private MiteRia.Utils.namespaces platformNamespace = new MiteRia.Utils.namespaces(StringPool.GetString(52061), StringPool.GetString(52108), StringPool.GetString(56228));
+
+        public enum tipoTimbrado
+        {
+            Productivo,
+            Pruebas,
+            PruebasInternas
+        }
+
+        public enum tipoTasaOCuota
+        {
+            IVA_16,
+            IVA_8
+        }
+
+        public enum tipoPago
+        {
+            Definitivo,
+            Provisional
+        }
+
+        public retencion(txt connString, DateTime pFecha)
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(StringPool.GetString(16), false);
+            if(txt.IsNullOrEmpty(connString))
+                throw new ArgumentException(StringPool.GetString(56600), StringPool.GetString(56661));
+            connectionString = connString;
+
+            catalogRepository = new CfdiRepository(connString, pFecha);
+        }
+
+        public void setIdentificacionBralador(txt pUsuarioBralador, txt pPasswordBralador, tipoTimbrado pTipo)
+        {
+            if (txt.IsNullOrEmpty(pUsuarioBralador))
+                throw new ArgumentException(StringPool.GetString(5419), StringPool.GetString(5472));
+            if (txt.IsNullOrEmpty(pPasswordBralador))
+                throw new ArgumentException(StringPool.GetString(5499), StringPool.GetString(5554));
+            stampUser = pUsuarioBralador;
+            stampPassword = pPasswordBralador;
+
+            switch (pTipo)
+            {
+                case tipoTimbrado.Productivo:
+                    {
+                        endpointTarget = ServiceEndpoints.EndpointTarget.Production;
+                        break;
+                    }
+                case tipoTimbrado.Pruebas:
+                    {
+                        endpointTarget = ServiceEndpoints.EndpointTarget.Development;
+                        break;
+                    }
+                case tipoTimbrado.PruebasInternas:
+                    {
+                        endpointTarget = ServiceEndpoints.EndpointTarget.Local;
+                        break;
+                    }
+                default:
+                    {
+                        identityChecked = false;
+                        stampUser = "";
+                        stampPassword = "";
+                        throw new ArgumentException(StringPool.GetString(17433), StringPool.GetString(5638));
+                    }
+            }
+        }
+
+        public void Reten_Define_Retenciones(txt pRutaCert, txt pFolioInt, DateTime pFechaExp, txt pCveRetenc, txt pDescRetenc)
+        {
+            if (!FileHelper.FileExistsWithExtension(pRutaCert, StringPool.GetString(74)))
+                throw new Exception(string.Format(StringPool.GetString(16059), (object)pRutaCert));
+
+            document = new Retenciones();
+
+            if (!txt.IsNullOrEmpty(pFolioInt))
+            {
+                if (pFolioInt.Length > 20)
+                    throw new Exception(StringPool.GetString(47717));
+                document.FolioInt = pFolioInt;
+            }
+
+            document.Sello = StringPool.GetString(16176);
+            document.NumCert = CertificateHelper.DecodeSerialNumber(pRutaCert);
+            document.Cert = CertificateHelper.GetCertificateBase64(pRutaCert);
+            document.Version = StringPool.GetString(7588);
+            if (pFechaExp < new DateTime(2014, 1, 1))
+                throw new Exception(StringPool.GetString(47824));
+            document.FechaExp = new DateTime(pFechaExp.Year, pFechaExp.Month, pFechaExp.Day, pFechaExp.Hour, pFechaExp.Minute, pFechaExp.Second, pFechaExp.Kind);
+            if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind40, pCveRetenc))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pCveRetenc), StringPool.GetString(47907));
+
+            document.CveRetenc = pCveRetenc;
+
+            if (!txt.IsNullOrEmpty(pDescRetenc))
+            {
+                if (pDescRetenc.Length > 100)
+                    throw new ArgumentException(StringPool.GetString(47928));
+                document.DescRetenc = pDescRetenc;
+            }            
+        }
+
+        /// <summary>
+        /// Informacion del emisor de la retención.
+        /// </summary>
+        /// <param name="pRFCEmisor">RFC que emitió el CFDI de retención, es 12 caracteres para PM,13 caracteres para PF.</param>
+        /// <param name="pNombDenRazSocE">Nombre de la Persona Moral, Denominación o Razón Social de Persona Física del Emisor de la retención.</param>
+        /// <param name="pCURPE">
+        /// Alfanumérico de tamaño de 18 caracteres. Cuando el RFC del emisor es persona física, este atributo contiene la CURP del Emisor.
+        /// Cuando el RFC del emisor es persona moral, este atributo no se expresa.
+        /// </param>
+        public void Reten_Set_Emisor(txt pRFCEmisor, txt pNombDenRazSocE, txt pCURPE)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            document.Emisor = null;
+            RetencionesEmisor pEmisor = new RetencionesEmisor();
+            if (!StringValidators.IsFormatFortySix(pRFCEmisor))
+                throw new Exception(string.Format(StringPool.GetString(48253), (object)pRFCEmisor));
+            pEmisor.RFCEmisor = pRFCEmisor;
+            if (!txt.IsNullOrEmpty(pNombDenRazSocE))
+            {
+                if (pNombDenRazSocE.Length > 300)
+                    throw new ArgumentException(StringPool.GetString(48389));
+                pEmisor.NomDenRazSocE = pNombDenRazSocE;
+            }
+
+            if (!txt.IsNullOrEmpty(pCURPE))
+            {
+                if (!StringValidators.IsFormatTwo(pCURPE))
+                    throw new Exception(string.Format(StringPool.GetString(48531), (object)pCURPE));
+                pEmisor.CURPE = pCURPE;
+            }
+
+            document.Emisor = pEmisor;
+        }
+
+        /// <summary>
+        /// Establece la información de las caracteristicas fiscales del cliente nacional (receptor de la retención).
+        /// </summary>
+        /// <param name="pRFCRecep">RFC del cliente receptor de la retención.</param>
+        /// <param name="pNombDenRazSocR">
+        /// Nombre completo.
+        /// </param>
+        /// <param name="pCURPR">CURP del receptor de la retención.</param>
+        public void Reten_Set_ReceptorNacional(txt pRFCRecep, txt pNombDenRazSocR, txt pCURPR)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            document.Receptor = null;
+
+            RetencionesReceptor pReceptor = new RetencionesReceptor();
+            RetencionesReceptorNacional pReceptorNacional = new RetencionesReceptorNacional();
+            pReceptor.Nacionalidad = RetencionesReceptorNacionalidad.Nacional;
+
+            if (!StringValidators.IsFormatFortySix(pRFCRecep))
+                throw new Exception(string.Format(StringPool.GetString(48663), (object)pRFCRecep));
+            pReceptorNacional.RFCRecep = pRFCRecep;
+
+            if (!txt.IsNullOrEmpty(pNombDenRazSocR))
+            {
+                if (pNombDenRazSocR.Length > 300)
+                    throw new ArgumentException(StringPool.GetString(48819));
+
+                pReceptorNacional.NomDenRazSocR = pNombDenRazSocR;
+            }
+
+            if (!txt.IsNullOrEmpty(pCURPR))
+            {
+                if (!StringValidators.IsFormatTwo(pCURPR))
+                    throw new Exception(string.Format(StringPool.GetString(48983), (object)pCURPR));
+                pReceptorNacional.CURPR = pCURPR;
+            }
+            pReceptor.Item = pReceptorNacional;
+            document.Receptor = pReceptor;
+        }
+
+        /// <summary>
+        /// Establece la información de las caracteristicas fiscales del cliente extrangero (receptor de la retención).
+        /// </summary>
+        /// <param name="pNumRegIdTrib">es el identificador del cliente extranjero.</param>
+        /// <param name="pNomDenRazSocR">
+        /// Nombre completo.
+        /// </param>
+        public void Reten_Set_ReceptorExtranjero(txt pNumRegIdTrib, txt pNomDenRazSocR)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            document.Receptor = null;
+
+            RetencionesReceptor pReceptor = new RetencionesReceptor();
+            RetencionesReceptorExtranjero pReceptorExtranjero = new RetencionesReceptorExtranjero();
+            pReceptor.Nacionalidad = RetencionesReceptorNacionalidad.Extranjero;
+
+            if (!txt.IsNullOrEmpty(pNumRegIdTrib))
+            {
+                if (pNumRegIdTrib.Length > 20)
+                    throw new ArgumentException(StringPool.GetString(49137));
+                pReceptorExtranjero.NumRegIdTrib = pNumRegIdTrib;
+            }
+
+            if (txt.IsNullOrEmpty(pNomDenRazSocR))
+                throw new ArgumentException(StringPool.GetString(49299));
+
+            if (pNomDenRazSocR.Length > 300)
+                throw new ArgumentException(StringPool.GetString(49392));
+
+            pReceptorExtranjero.NomDenRazSocR = pNomDenRazSocR;
+            pReceptor.Item = pReceptorExtranjero;
+            document.Receptor = pReceptor;
+        }
+
+        public void Reten_Set_Periodo(Nums pMesIni, Nums pMesFin, Nums pEjerc)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            document.Periodo = null;
+            RetencionesPeriodo pPeriodo = new RetencionesPeriodo();
+            if (pMesIni < 1 || pMesIni > 12)
+                throw new ArgumentException(string.Format(StringPool.GetString(49558), (object)pMesIni));
+            pPeriodo.MesIni = pMesIni;
+            if (pMesFin < 1 || pMesFin > 12)
+                throw new ArgumentException(string.Format(StringPool.GetString(49700), (object)pMesFin));
+            pPeriodo.MesFin = pMesFin;
+            if (pEjerc < 2004 || pEjerc > 2024)
+                throw new ArgumentException(string.Format(StringPool.GetString(49842), (object)pEjerc));
+            pPeriodo.Ejerc = pEjerc;
+
+            document.Periodo = pPeriodo;
+        }
+
+        /// <summary>
+        /// Define los totales de la retención.
+        /// </summary>
+        /// <param name="pmontoTotOperacion">suma de las columnas montoRet de las operaciones relacionadas.</param>
+        /// <param name="pmontoTotGrav">suma de la columna montoRetGrav de las operaciones relacionadas.</param>
+        /// <param name="pmontoTotExent">suma de la columna montoRetExen de las operaciones relacionadas.</param>
+        /// <param name="pmontoTotRet">suma de los montos de retenciones a pagar en el periodo, desglosadas por impuesto.</param>
+        public void Reten_Set_Totales(decimal pmontoTotOperacion, decimal pmontoTotGrav, decimal pmontoTotExent, decimal pmontoTotRet)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            document.Totales = null;
+
+            RetencionesTotales pTotales = new RetencionesTotales();
+
+            if (!StringValidators.IsFormatForty(pmontoTotOperacion.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(49992), (object)pmontoTotOperacion));
+            pTotales.montoTotOperacion = pmontoTotOperacion;
+
+            if (!StringValidators.IsFormatForty(pmontoTotGrav.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(50146), (object)pmontoTotGrav));
+            pTotales.montoTotGrav = pmontoTotGrav;
+
+            if (!StringValidators.IsFormatForty(pmontoTotExent.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(50290), (object)pmontoTotExent));
+            pTotales.montoTotExent = pmontoTotExent;
+
+            if (!StringValidators.IsFormatForty(pmontoTotRet.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(50436), (object)pmontoTotRet));
+            pTotales.montoTotRet = pmontoTotRet;
+
+            document.Totales = pTotales;
+        }
+
+        /// <summary>
+        /// Permite desglosar los impuestos retenidos, especificando si la retención 
+        /// corresponde a un pago definitivo o provisional.
+        /// </summary>
+        /// <param name="pBaseRet">Base  del impuesto retenido cuando el c_Tipo de Impuesto es ISR.</param>
+        /// <param name="pImpuesto">13 Cve_impuesto	c_Impuesto** Clave de impuestos SAT.</param>
+        /// <param name="pmontoRet">monto del impuesto retenido.</param>
+        /// <param name="pTipoPagoRet">Indica si el CFDI de retención se expide por un pago provisional o por un pago definitivo.</param>
+        public void Reten_Add_ImpRetenidos(decimal? pBaseRet, txt pImpuesto, decimal pmontoRet, tipoPago pTipoPagoRet)
+        {
+            if (document == null)
+                throw new Exception(StringPool.GetString(48047));
+            if (document.Totales == null)
+                throw new Exception(StringPool.GetString(50578));
+            RetencionesTotalesImpRetenidos pImp = new RetencionesTotalesImpRetenidos();
+
+            if (pBaseRet != null)
+            {
+                if (!StringValidators.IsFormatForty(pBaseRet.Value.ToString()))
+                    throw new Exception(string.Format(StringPool.GetString(50786), (object)pBaseRet.Value));
+                pImp.BaseRet = pBaseRet.Value;
+                pImp.BaseRetSpecified = true;
+            }
+
+            if (!txt.IsNullOrEmpty(pImpuesto))
+            {
+                switch(pImpuesto)
+                {
+                    case var sw when sw == StringPool.GetString(50930):
+                        {
+                            pImp.Impuesto = RetencionesTotalesImpRetenidosImpuesto.Item01;
+                            pImp.ImpuestoSpecified = true;
+                            break;
+                        }
+                    case var sw when sw == StringPool.GetString(50935):
+                        {
+                            pImp.Impuesto = RetencionesTotalesImpRetenidosImpuesto.Item02;
+                            pImp.ImpuestoSpecified = true;
+                            break;
+                        }
+                        case var sw when sw == StringPool.GetString(50940):
+                        {
+                            pImp.Impuesto = RetencionesTotalesImpRetenidosImpuesto.Item03;
+                            pImp.ImpuestoSpecified = true;
+                            break;
+                        }
+                    default:
+                        throw new Exception(string.Format(StringPool.GetString(50945), (object)pImpuesto));
+                }
+            }
+
+            if (!StringValidators.IsFormatForty(pmontoRet.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(51091), (object)pmontoRet));
+            pImp.montoRet = pmontoRet;
+
+            switch (pTipoPagoRet)
+            {
+                case tipoPago.Definitivo:
+                    {
+                        pImp.TipoPagoRet = RetencionesTotalesImpRetenidosTipoPagoRet.Pagodefinitivo;
+                        break;
+                    }
+                case tipoPago.Provisional:
+                    {
+                        pImp.TipoPagoRet = RetencionesTotalesImpRetenidosTipoPagoRet.Pagoprovisional;
+                        break;
+                    }
+                default:
+                    throw new Exception(StringPool.GetString(51237));
+            }
+
+            RetencionesTotalesImpRetenidos[] pLImp = document.Totales.ImpRetenidos;
+            if (pLImp == null)
+                Array.Resize(ref pLImp, 1);
+            else
+                Array.Resize(ref pLImp, pLImp.Length + 1);
+            pLImp[pLImp.Length - 1] = pImp;
+            document.Totales.ImpRetenidos = pLImp;
+        }
+
+        /// <summary>
+        /// Este método devuelve el XML sin timbre de acuerdo a la estructura Retenciones según tu instancia..
+        /// </summary>
+        /// <param name="aplicaValidacionesMatrizSat">si es true se realizan validaciones acorde con matriz SAT para descartar inconsistencias.</param>
+        /// <returns>Devuelve un ReturnXML, en sus propiedades XML y ErrorDetalle se obtiene, respectivamente; el XML o el detalle del error. La propiedad: IsXMLCreated, devuelve true en caso de éxito al crear el CFDI de retención, de lo contrario false.</returns>
+        public ReturnXML Reten_GeneraXML(bool aplicaValidacionesMatrizSat = true, MidpointRounding pTipoRedondeo = MidpointRounding.AwayFromZero)
+        {
+            if (string.IsNullOrEmpty(stampUser))
+                throw new Exception(StringPool.GetString(17518));
+
+            if (document == null || document.Emisor == null || document.Receptor == null || document.Periodo == null || document.Totales == null)
+                throw new Exception(string.Format(StringPool.GetString(51377), (object)""));
+
+            string myNamespace = "";
+            string myPath = Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(51472));
+
+            List<MiteRia.Utils.namespaces> vNamespace = new List<MiteRia.Utils.namespaces>();
+            ReturnXML retVal = new ReturnXML();
+
+            bool tieneComplemento = false;
+            bool esValido = false;
+            string vers = "";
+            ReportValidator2 validador = null;
+
+            try
+            {
+                vNamespace.Add(retentionNamespace);
+                vNamespace.Add(new MiteRia.Utils.namespaces(StringPool.GetString(51549), StringPool.GetString(51556), ""));
+                vNamespace.Add(new MiteRia.Utils.namespaces(StringPool.GetString(51549), StringPool.GetString(51690), ""));
+                vNamespace.AddRange(additionalNamespaces);
+
+                XmlDocument doc = XmlSignatureHelper.SerializeToDocument(document, vNamespace.ToArray(), typeof(Retenciones), ref myNamespace);
+
+                if (doc == null)
+                {
+                    retVal.ErrorDetalle = myNamespace;
+                    retVal.IsXMLCreated = false;
+                    return retVal;
+                }
+
+                myNamespace = "";
+                XmlSignatureHelper.RemoveAttribute(ref doc, StringPool.GetString(51773), StringPool.GetString(51886));
+                identityChecked = true;
+
+                retVal.XML = doc;
+                retVal.IsXMLCreated = true;
+
+                myNamespace = "";
+                // MATRIZ SAT: Validación Estructura XML
+                if(!XmlSignatureHelper.ValidateAgainstLegacySchemas(doc, ref myNamespace, myPath))
+                {
+                    retVal.ErrorDetalle = StringPool.GetString(13633) + myNamespace;
+                    retVal.IsXMLCreated = false;
+                    return retVal;
+                }
+
+                if(!aplicaValidacionesMatrizSat)
+                    return retVal;
+
+                myNamespace = "";
+                XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
+                nsmgr.AddNamespace(StringPool.GetString(51945), StringPool.GetString(51968));
+                nsmgr.AddNamespace(StringPool.GetString(52061), StringPool.GetString(52108));
+
+                vers = doc.DocumentElement.Attributes[StringPool.GetString(52254)].Value.ToString();
+
+                tieneComplemento = doc.DocumentElement.SelectNodes(StringPool.GetString(52273), nsmgr).Count > 0;
+
+                if(vers == StringPool.GetString(52485) || tieneComplemento)
+                {
+                    validador = new ReportValidator2(doc, connectionString, MidpointRounding.AwayFromZero);
+                    myNamespace = "";
+                    if(!validador.ValidateReport(ref myNamespace))
+                    {
+                        retVal.ErrorDetalle = retVal.ErrorDetalle + StringPool.GetString(52490) + Environment.NewLine + myNamespace;
+                        esValido = false;
+                    }
+                    else
+                    {
+                        esValido = true;
+                    }
+                }
+                else
+                {
+                    esValido = true;
+                }
+
+                retVal.IsXMLCreated = esValido;
+                return retVal;
+
+            }
+            catch(Exception ex)
+            {
+                retVal.ErrorDetalle = ex.Message;
+                if(ex.InnerException != null)
+                    retVal.ErrorDetalle = retVal.ErrorDetalle + Environment.NewLine + ex.InnerException.Message;
+
+                retVal.IsXMLCreated = false;
+                return retVal;
+            }
+        }
+
+        public void Reten_AddComplementoComprobante(XmlElement pComplemento)
+        {
+            if (document.Complemento == null)
+                document.Complemento = new RetencionesComplemento();
+
+            XmlElement[] lComplemento = document.Complemento.Any;
+            int Lng = 1;
+
+            if (lComplemento != null)
+                Lng = (lComplemento.Length + 1);
+
+            Array.Resize(ref lComplemento, Lng);
+            lComplemento[Lng - 1] = pComplemento;
+            document.Complemento.Any = lComplemento;
+        }
+
+        public void Reten_AddNamespace(MiteRia.Utils.namespaces ns)
+        {
+            additionalNamespaces.Add(ns);
+            document.schemaLocation += ns.SchemaLocation;
+        }
+
+        public ReturnXML sellaRetencion(XmlDocument xml, txt rutaCert, txt rutaKey, txt pwdCert, bool asignaFechaEmisionActual, bool validaXsds)
+        {
+            if (!identityChecked)
+            {
+                if (txt.IsNullOrEmpty(stampUser))
+                    throw new Exception(StringPool.GetString(17518));
+                identityChecked = true;
+            }
+            return XmlSignatureHelper.SignRetentionDocument(xml, rutaCert, rutaKey, pwdCert, asignaFechaEmisionActual, validaXsds, ref document);
+        }
+
+        public ReturnTimbre timbraRetencion(txt serie, txt idEquipo, XmlDocument retencion)
+        {
+            txt errD = "";
+            BraladorStamper Tp = new BraladorStamper();
+            return Tp.StampRetention(endpointTarget, retencion, stampUser, stampPassword, serie, idEquipo, ref errD);
+        }
+
+        public static ReturnTimbre recuperaTimbreRetencion(txt usuario, txt password, XmlDocument xml, tipoTimbrado TipoTimbrado)
+        {
+            txt errDesc = "";
+            BraladorStamper tHV = new BraladorStamper();
+            ServiceEndpoints.EndpointTarget moEnvironment = ServiceEndpoints.EndpointTarget.Production;
+            switch (TipoTimbrado)
+            {
+                case tipoTimbrado.Productivo:
+                    {
+                        moEnvironment = ServiceEndpoints.EndpointTarget.Production;
+                        break;
+                    }
+                case tipoTimbrado.Pruebas:
+                    {
+                        moEnvironment = ServiceEndpoints.EndpointTarget.Development;
+                        break;
+                    }
+                case tipoTimbrado.PruebasInternas:
+                    {
+                        moEnvironment = ServiceEndpoints.EndpointTarget.Local;
+                        break;
+                    }
+            }
+
+            return tHV.StampRetentionFromXmlDocument(moEnvironment, xml, usuario, password, ref errDesc);
+        }
+
+        public MiteRia.Utils.namespaces getNsPlataformasTecnologicas10()
+        {
+            return platformNamespace;
+        }
+
+        public void Plat_Define_ServiciosPlataformasTecnologicas(string pPeriodicidad, int pNumServ, decimal pMonTotServSIVA, decimal pTotalIVATrasladado, decimal pTotalIVARetenido, decimal pTotalISRRetenido, decimal pDifIVAEntregadoPrestServ, decimal pMonTotalporUsoPlataforma, decimal? pMonTotalContribucionGubernamental)
+        {
+            if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind41, pPeriodicidad))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pPeriodicidad), StringPool.GetString(52658));
+
+            if (pNumServ < 1)
+                throw new ArgumentException(string.Format(StringPool.GetString(52685), (object)pNumServ), StringPool.GetString(52796));
+
+            if (!StringValidators.IsFormatForty(pMonTotServSIVA.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(52813), (object)pMonTotServSIVA));
+
+            if (!StringValidators.IsFormatForty(pTotalIVATrasladado.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(53021), (object)pTotalIVATrasladado));
+
+            if (!StringValidators.IsFormatForty(pTotalIVARetenido.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(53237), (object)pTotalIVARetenido));
+
+            if (!StringValidators.IsFormatForty(pTotalISRRetenido.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(53449), (object)pTotalISRRetenido));
+
+            if (!StringValidators.IsFormatForty(pDifIVAEntregadoPrestServ.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(53661), (object)pDifIVAEntregadoPrestServ));
+
+            if (!StringValidators.IsFormatForty(pMonTotalporUsoPlataforma.ToString()))
+                throw new Exception(string.Format(StringPool.GetString(53889), (object)pMonTotalporUsoPlataforma));
+
+            if (pMonTotalContribucionGubernamental != null)
+            {
+                if (!StringValidators.IsFormatForty(pMonTotalContribucionGubernamental.ToString()))
+                    throw new Exception(string.Format(StringPool.GetString(54117), (object)pMonTotalContribucionGubernamental));
+            }
+
+            platformServices = new ServiciosPlataformasTecnologicas();
+
+            platformServices.Version = StringPool.GetString(7588);
+            platformServices.Periodicidad = pPeriodicidad;
+            platformServices.NumServ = pNumServ.ToString();
+            platformServices.MonTotServSIVA = pMonTotServSIVA;
+            platformServices.TotalIVATrasladado = pTotalIVATrasladado;
+            platformServices.TotalIVARetenido = pTotalIVARetenido;
+            platformServices.TotalISRRetenido = pTotalISRRetenido;
+            platformServices.DifIVAEntregadoPrestServ = pDifIVAEntregadoPrestServ;
+            platformServices.MonTotalporUsoPlataforma = pMonTotalporUsoPlataforma;
+            if (pMonTotalContribucionGubernamental != null)
+            {
+                platformServices.MonTotalContribucionGubernamental = pMonTotalContribucionGubernamental.Value;
+                platformServices.MonTotalContribucionGubernamentalSpecified = true;
+            }
+        }
+
+        public void Plat_Add_DetallesDelServicio(string pFormaPagoServ, string pTipoDeServ, string pSubTipServ, string pRFCTerceroAutorizado, DateTime pFechaServ, decimal pPrecioServSinIVA
+            , bool integraImpTrasServ, decimal pImpTras_Base, string pImpTras_Impuesto, tipoTasaOCuota pImpTras_TasaCuota, decimal pImpTras_Importe
+            , bool integraComServ, decimal? pComServ_Base, decimal? pComServ_Porcentaje, decimal pComServ_Importe
+            , bool integraContribucionGubernamental, decimal? pContrGub_ImpContrib, string pContrGub_EntidadDondePaga)
+        {
+            ServiciosPlataformasTecnologicasDetallesDelServicio pServicio = new ServiciosPlataformasTecnologicasDetallesDelServicio();
+
+            if (platformServices == null)
+                throw new Exception(StringPool.GetString(54363));
+
+            if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind42, pFormaPagoServ))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pFormaPagoServ), StringPool.GetString(54637));
+            pServicio.FormaPagoServ = pFormaPagoServ;
+
+            if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind43, pTipoDeServ))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pTipoDeServ), StringPool.GetString(54666));
+            pServicio.TipoDeServ = pTipoDeServ;
+
+            if (!txt.IsNullOrEmpty(pSubTipServ))
+            {
+                if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind44, pSubTipServ))
+                    throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pSubTipServ), StringPool.GetString(54689));
+                pServicio.SubTipServ = pSubTipServ;
+                pServicio.SubTipServSpecified = true;
+            }
+
+            if (!txt.IsNullOrEmpty(pRFCTerceroAutorizado))
+            {
+                if (!StringValidators.IsFormatFortyEight(pRFCTerceroAutorizado))
+                    throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pRFCTerceroAutorizado), StringPool.GetString(54712));
+                pServicio.RFCTerceroAutorizado = pRFCTerceroAutorizado;
+            }
+
+            pServicio.FechaServ = pFechaServ;
+
+            if (!StringValidators.IsFormatForty(pPrecioServSinIVA.ToString()))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pPrecioServSinIVA), StringPool.GetString(54755));
+
+            pServicio.PrecioServSinIVA = pPrecioServSinIVA;
+
+            if (integraImpTrasServ)
+                pServicio.ImpuestosTrasladadosdelServicio = CreateItemImpTras(pImpTras_Base, pImpTras_Impuesto, pImpTras_TasaCuota, pImpTras_Importe);
+
+            if (integraComServ)
+                pServicio.ComisionDelServicio = CreateItemCom(pComServ_Base, pComServ_Porcentaje, pComServ_Importe);
+
+            if (integraContribucionGubernamental)
+            {
+                if (pContrGub_ImpContrib == null)
+                    throw new ArgumentException(string.Format(StringPool.GetString(54790), (object)""), StringPool.GetString(54946));
+                pServicio.ContribucionGubernamental = CreateItemContribucionGubernamental(pContrGub_ImpContrib.Value, pContrGub_EntidadDondePaga);
+            }
+
+            int Cont = 0;
+            ServiciosPlataformasTecnologicasDetallesDelServicio[] aux = platformServices.Servicios;
+            if (aux != null)
+            {
+                Array.Resize(ref aux, aux.Length + 1);
+                Cont = (aux.Length - 1);
+            }
+            else
+            {
+                Array.Resize(ref aux, 1);
+                Cont = 0;
+            }
+            aux[Cont] = pServicio;
+            platformServices.Servicios = aux;
+        }
+
+        private ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental CreateItemContribucionGubernamental(decimal pImpContrib, string pEntidadDondePaga)
+        {
+            ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental item = new ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental();
+            if (!StringValidators.IsFormatForty(pImpContrib.ToString()))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpContrib), StringPool.GetString(54946));
+            item.ImpContrib = pImpContrib;
+
+            if (txt.IsNullOrEmpty(pEntidadDondePaga))
+                throw new ArgumentException(string.Format(StringPool.GetString(54987), (object)""), StringPool.GetString(55155));
+            if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind45, pEntidadDondePaga))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pEntidadDondePaga), StringPool.GetString(55155));
+            item.EntidadDondePagaLaContribucion = pEntidadDondePaga;
+            return item;
+        }
+
+        private ServiciosPlataformasTecnologicasDetallesDelServicioComisionDelServicio CreateItemCom(decimal? pComServ_Base, decimal? pComServ_Porcentaje, decimal pComServ_Importe)
+        {
+            ServiciosPlataformasTecnologicasDetallesDelServicioComisionDelServicio item = new ServiciosPlataformasTecnologicasDetallesDelServicioComisionDelServicio();
+
+            if (pComServ_Base != null)
+            {
+                if (!SupplementaryValidators.IsFormatSeventySeven(pComServ_Base.Value.ToString()))
+                    throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pComServ_Base.Value), StringPool.GetString(55208));
+
+                if (pComServ_Base.Value < 0.000001M)
+                    throw new ArgumentException(string.Format(StringPool.GetString(55235), (object)pComServ_Base.Value), StringPool.GetString(55208));
+
+                item.Base = pComServ_Base.Value;
+                item.BaseSpecified = true;
+            }
+
+            if (pComServ_Porcentaje != null)
+            {
+                if (pComServ_Porcentaje.Value < 0.001M || pComServ_Porcentaje.Value > 1.0M)
+                    throw new ArgumentException(string.Format(StringPool.GetString(55352), (object)pComServ_Porcentaje.Value), StringPool.GetString(55469));
+
+                if (StringValidators.GetSecondSegmentLength(pComServ_Porcentaje.Value.ToString()) > 3)
+                    throw new ArgumentException(string.Format(StringPool.GetString(55508), (object)pComServ_Porcentaje.Value), StringPool.GetString(55469));
+
+                item.Porcentaje = pComServ_Porcentaje.Value;
+                item.PorcentajeSpecified = true;
+            }
+
+            if (!StringValidators.IsFormatForty(pComServ_Importe.ToString()))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pComServ_Importe), StringPool.GetString(55627));
+
+            item.Importe = pComServ_Importe;
+
+            return item;
+        }
+
+        private ServiciosPlataformasTecnologicasDetallesDelServicioImpuestosTrasladadosdelServicio CreateItemImpTras(decimal pImpTras_Base, string pImpTras_Impuesto, tipoTasaOCuota pImpTras_TasaCuota, decimal pImpTras_Importe)
+        {
+            ServiciosPlataformasTecnologicasDetallesDelServicioImpuestosTrasladadosdelServicio item = new ServiciosPlataformasTecnologicasDetallesDelServicioImpuestosTrasladadosdelServicio();
+
+            if (!SupplementaryValidators.IsFormatSeventySix(pImpTras_Base.ToString()))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_Base), StringPool.GetString(55660));
+
+            if (pImpTras_Base < 0.000001M)
+                throw new ArgumentException(string.Format(StringPool.GetString(55235), (object)pImpTras_Base), StringPool.GetString(55660));
+
+            item.Base = pImpTras_Base;
+
+            switch (pImpTras_Impuesto)
+            {
+                case var sw when sw == StringPool.GetString(50930):
+                    {
+                        item.Impuesto = c_TipoImpuesto.Item01;
+                        break;
+                    }
+                case var sw when sw == StringPool.GetString(50935):
+                    {
+                        item.Impuesto = c_TipoImpuesto.Item02;
+                        break;
+                    }
+                case var sw when sw == StringPool.GetString(50940):
+                    {
+                        item.Impuesto = c_TipoImpuesto.Item03;
+                        break;
+                    }
+                default:
+                    throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_Impuesto), StringPool.GetString(55687));
+            }
+
+            switch (pImpTras_TasaCuota)
+            {
+                case tipoTasaOCuota.IVA_16:
+                    {
+                        item.TasaCuota = 0.160000M;
+                        break;
+                    }
+                case tipoTasaOCuota.IVA_8:
+                    {
+                        item.TasaCuota = 0.080000M;
+                        break;
+                    }
+                default:
+                    throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_TasaCuota), StringPool.GetString(55722));
+            }
+
+            if (!StringValidators.IsFormatForty(pImpTras_Importe.ToString()))
+                throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_Importe), StringPool.GetString(55759));
+
+            item.Importe = pImpTras_Importe;
+            return item;
+        }
+
+        public ReturnXmlComplemento Plat_generaComplemento()
+        {
+            string errorDetalle = "";
+            if (platformServices == null || platformServices.Servicios == null || platformServices.Servicios.Length == 0 || platformServices.Servicios[0] == null)
+                throw new Exception(string.Format(StringPool.GetString(55792), (object)""));
+
+            if(!identityChecked)
+            {             
+                if(txt.IsNullOrEmpty(stampUser))
+                    throw new Exception(StringPool.GetString(17518));
+                errorDetalle = "";
+                identityChecked = true;
+            }
+
+            ReturnXmlComplemento retComplemento = new ReturnXmlComplemento();
+
+            XmlElement complemento = XmlSignatureHelper.SerializeToElement(platformServices, platformNamespace.Prefijo, platformNamespace.UrlNS, typeof(ServiciosPlataformasTecnologicas), ref errorDetalle);
+
+            if(complemento == null)
+            {
+                retComplemento.ErrorDetalle = errorDetalle;
+                retComplemento.IsXmlComplementoCreated = false;
+                return retComplemento;
+            }
+            else
+            {
+                string xmlstr = StringPool.GetString(51773);
+                string tagAEliminar = StringPool.GetString(51886);
+
+                XmlSignatureHelper.RemoveAttribute(ref complemento, xmlstr, tagAEliminar);
+
+                retComplemento.IsXmlComplementoCreated = true;
+                retComplemento.XMLComplemento = complemento;
+                platformServices = null;
+            }
+            return retComplemento;
+        }
+    }
+
+
+}

@@ -1,0 +1,173 @@
+namespace App.Validation
+{
+    using System;
+    using System.Xml;
+    using System.Xml.Linq;
+    using System.Xml.XPath;
+    
+    internal sealed partial class ReportValidator
+    {
+        private void ValidateNodes(System.Xml.XmlNode node, int decimals)
+        {
+            System.Xml.XmlNodeList items = node.SelectNodes(StringPool.GetString(250283), namespaceManager);
+            decimal epsilon = System.Convert.ToDecimal(System.Math.Pow(10d, -12d));
+            foreach (System.Xml.XmlNode item in items)
+            {
+                string baseText = item.Attributes[StringPool.GetString(82800)].Value;
+                string taxCode = item.Attributes[StringPool.GetString(82466)].Value;
+                string factorType = item.Attributes[StringPool.GetString(82483)].Value;
+                decimal baseValue = System.Convert.ToDecimal(baseText);
+                int baseDecimals = GetSecondSegmentLength(baseText);
+                decimal? rate = default(decimal?);
+                if (item.Attributes[StringPool.GetString(82504)] != null)
+                {
+                    rate = new decimal?(System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value));
+                }
+                decimal baseUnit = System.Convert.ToDecimal(System.Math.Pow(10d, ((double)(baseDecimals * -1))));
+                bool hasFirstMatch = false;
+                bool hasSecondMatch = false;
+                decimal maxRate = new decimal();
+                decimal minRate = new decimal();
+                if ((System.Convert.ToDecimal(baseText) <= new decimal()))
+                {
+                    errors += FormatWithLabel(StringPool.GetString(255836), string.Format(StringPool.GetString(255855), baseText, taxCode));
+                }
+                if (false == rules.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Inactive))
+                {
+                    errors += FormatWithLabel(StringPool.GetString(256029), string.Format(StringPool.GetString(256048), taxCode));
+                }
+                xpathResult = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(256260), namespaceManager);
+                if (((xpathResult == null) 
+                            || (System.Convert.ToInt16(xpathResult) <= 0)))
+                {
+                    hasFirstMatch = (false == true);
+                }
+                else
+                {
+                    hasFirstMatch = true;
+                }
+                xpathResult = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, string.Format(StringPool.GetString(256394), item.Attributes[StringPool.GetString(82466)].Value), namespaceManager);
+                if (((xpathResult == null) 
+                            || (System.Convert.ToInt16(xpathResult) <= 0)))
+                {
+                    hasSecondMatch = (false == true);
+                }
+                else
+                {
+                    hasSecondMatch = true;
+                }
+                if ((((false == hasFirstMatch) 
+                            || (false == hasSecondMatch)) 
+                            && (factorType != StringPool.GetString(254940))))
+                {
+                    errors += FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(256570), item.Attributes[StringPool.GetString(82466)].Value));
+                }
+                if ((false == rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, factorType)))
+                {
+                    errors += FormatWithLabel(StringPool.GetString(256886), string.Format(StringPool.GetString(256905), factorType, taxCode));
+                }
+                if ((factorType == StringPool.GetString(56682) 
+                            || factorType == StringPool.GetString(257137)))
+                {
+                    if (((item.Attributes[StringPool.GetString(82504)] == null) 
+                                || (item.Attributes[StringPool.GetString(82525)] == null)))
+                    {
+                        errors += FormatWithLabel(StringPool.GetString(257148), string.Format(StringPool.GetString(257167), factorType, (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
+                    }
+                }
+                else
+                {
+                    if (factorType == StringPool.GetString(254940))
+                    {
+                        if (((item.Attributes[StringPool.GetString(82504)] != null) 
+                                    || (item.Attributes[StringPool.GetString(82525)] != null)))
+                        {
+                            errors += FormatWithLabel(StringPool.GetString(257506), string.Format(StringPool.GetString(257525), (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
+                        }
+                    }
+                }
+                if ((item.Attributes[StringPool.GetString(82504)] != null))
+                {
+                    if ((false == rules.RecordExistsForPeriod(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value)))
+                    {
+                        if (rules.TryGetTaxAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
+                        {
+                            if (((minRate > System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value)) 
+                                        || (System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value) > maxRate)))
+                            {
+                                errors += FormatWithLabel(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
+                            }
+                        }
+                        else
+                        {
+                            errors += FormatWithLabel(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
+                        }
+                    }
+                }
+                if ((item.Attributes[StringPool.GetString(82525)] != null))
+                {
+                    int amountDecimals = GetSecondSegmentLength(item.Attributes[StringPool.GetString(82525)].Value);
+                    if (rate.HasValue)
+                    {
+                        decimal lowerBound = TruncateDecimal(((baseValue - (baseUnit / new decimal(2))) 
+                                        * rate.Value), amountDecimals);
+                        decimal upperBound = CeilingDecimal((((baseValue + (baseUnit / new decimal(2))) 
+                                        - epsilon) 
+                                        * rate.Value), amountDecimals);
+                        if (((lowerBound > System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82525)].Value)) 
+                                    || (System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82525)].Value) > upperBound)))
+                        {
+                            errors += FormatWithLabel(StringPool.GetString(258182), string.Format(StringPool.GetString(258201), item.Attributes[StringPool.GetString(82525)].Value, lowerBound, upperBound, taxCode));
+                        }
+                    }
+                }
+            }
+        }
+        
+        private static decimal TruncateDecimal(decimal value, int decimals)
+        {
+            decimal result = new decimal();
+            if ((decimals < 0))
+            {
+                throw new System.ArgumentOutOfRangeException(StringPool.GetString(118625));
+            }
+            try
+            {
+                if ((value != new decimal()))
+                {
+                    decimal factor = ((decimal)(System.Math.Pow(10d, ((double)(decimals)))));
+                    decimal scaled = System.Math.Truncate((factor * value));
+                    result = (scaled / factor);
+                }
+            }
+            catch (System.Exception)
+            {
+                throw;
+            }
+            return result;
+        }
+        
+        private static decimal CeilingDecimal(decimal value, int decimals)
+        {
+            decimal result = new decimal();
+            if ((decimals < 0))
+            {
+                throw new System.ArgumentOutOfRangeException(StringPool.GetString(118625));
+            }
+            try
+            {
+                if ((value != new decimal()))
+                {
+                    decimal factor = ((decimal)(System.Math.Pow(10d, ((double)(decimals)))));
+                    decimal scaled = System.Math.Ceiling((factor * value));
+                    result = (scaled / factor);
+                }
+            }
+            catch (System.Exception)
+            {
+                throw;
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,358 @@
+namespace App.Validation
+{
+	using System;
+	using System.Linq;
+	using System.Text;
+	using System.Text.RegularExpressions;
+
+internal sealed class StringValidators
+{
+public StringValidators()
+	{
+
+	}
+public static bool MatchesByKind(string value, string kind)
+	{
+		
+		while(kind == StringPool.GetString(66461))
+		{		
+		
+			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(86419));		
+		
+		}
+		
+		
+		while(kind == StringPool.GetString(66458))
+		{		
+		
+			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(86933));		
+		
+		}
+		
+		
+		while(kind == StringPool.GetString(18910))
+		{		
+		
+			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87449));		
+		
+		}
+		
+		return false;	
+	}
+	public static bool IsFormatOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87965));
+	}
+	public static bool IsFormatTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87980));
+	}
+	public static bool IsFormatThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));
+	}
+	public static bool IsFormatFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88446));
+	}
+	public static bool IsFormatFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88469));
+	}
+	public static bool IsFormatSix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88490));
+	}
+	public static bool IsFormatSeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88545));
+	}
+	public static bool IsFormatEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88596));
+	}
+	public static bool IsFormatNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88721));
+	}
+	public static bool IsFormatTen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89085));
+	}
+	public static bool IsFormatEleven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89110));
+	}
+	public static bool IsFormatTwelve(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89137));
+	}
+	public static bool IsFormatThirteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
+	}
+	public static bool IsFormatFourteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
+	}
+	public static bool IsFormatFifteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89189));	
+	}
+	public static bool IsFormatSixteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89218));	
+	}
+	public static bool IsFormatSeventeen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89275));
+	}
+	public static bool IsFormatEighteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
+	}
+	public static bool IsFormatNineteen(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89300));
+	}
+	public static bool IsFormatTwenty(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88490));
+	}
+	public static bool IsFormatTwentyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89375));
+	}
+	public static bool IsFormatTwentyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89400));
+	}
+	public static bool IsFormatTwentyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));
+	}
+	public static bool IsFormatTwentyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89452));
+	}
+	public static bool IsFormatTwentyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));
+	}
+	public static bool IsFormatTwentySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
+	}
+	public static bool IsFormatTwentySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89477));
+	}
+	public static bool IsFormatTwentyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89536));
+	}
+	public static bool IsFormatTwentyNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89536));
+	}
+	public static bool IsFormatThirty(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89595));
+	}
+	public static bool IsFormatThirtyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89620));
+	}
+	public static bool IsFormatThirtyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89400));
+	}
+	public static bool IsFormatThirtyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));
+	}
+	public static bool IsFormatThirtyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89670));
+	}
+	public static bool IsFormatThirtyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89860));
+	}
+	public static bool IsFormatThirtySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89919));
+	}
+	public static bool IsFormatThirtySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89477));
+	}
+	public static bool IsFormatThirtyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89934));
+	}
+	public static bool IsFormatThirtyNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
+	}
+	public static bool IsFormatForty(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));	
+	}
+	public static bool IsFormatFortyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88721));	
+	}
+	public static bool IsFormatFortyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
+	}
+	public static bool IsFormatFortyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90048));	
+	}
+	public static bool IsFormatFortyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90073));
+	}
+	public static bool IsFormatFortyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90100));
+	}
+	public static bool IsFormatFortySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90127));
+	}
+	public static bool IsFormatFortySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90285));	
+	}
+	public static bool IsFormatFortyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90439));
+	}
+	public static bool IsFormatFortyNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));	
+	}
+	public static bool IsFormatFifty(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90593));	
+	}
+	public static bool IsFormatFiftyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));	
+	}
+	public static bool IsFormatFiftyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90618));	
+	}
+	public static bool IsFormatFiftyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90647));	
+	}
+	public static bool IsFormatFiftyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90680));
+	}
+	public static bool IsFormatFiftyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90836));	
+	}
+	public static bool IsFormatFiftySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90836));	
+	}
+	public static bool IsFormatFiftySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
+	}
+	public static bool IsFormatFiftyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89085));		
+	}
+	public static bool IsFormatFiftyNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90618));	
+	}
+	public static bool IsFormatSixty(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90863));
+	}
+	public static bool IsFormatSixtyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90944));		
+	}
+	public static bool IsFormatSixtyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90973));	
+	}
+	public static bool IsFormatSixtyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90127));	
+	}
+	public static bool IsFormatSixtyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));
+	}
+	public static bool IsFormatSixtyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89860));	
+	}
+	public static bool IsFormatSixtySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
+	}
+	public static bool IsFormatSixtySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90994));
+	}
+	public static bool IsFormatSixtyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));	
+	}
+	public static bool IsFormatSixtyNine(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91184));	
+	}
+	public static bool IsFormatSeventy(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91184));
+	}
+	public static bool IsFormatSeventyOne(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91221));
+	}
+	public static bool IsFormatSeventyTwo(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90593));	
+	}
+	public static bool IsFormatSeventyThree(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));
+	}
+	public static bool IsFormatSeventyFour(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91439));	
+	}
+	public static bool IsFormatSeventyFive(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91474));	
+	}
+	public static int GetSecondSegmentLength(string value)
+	{
+		int length = 0;
+		
+		if(value.Split('.').Count() > 1)
+	 	{
+			length = value.Split('.').ToList().ElementAt(1).Length;		
+		}
+		else
+		{
+			length = 0;
+		}
+		return length;
+	
+	}
+}
+}

@@ -1,0 +1,25 @@
+namespace App.Validation
+{
+	using System.Text;
+	using System.Text.RegularExpressions;
+
+	internal sealed class SupplementaryValidators
+{
+	public SupplementaryValidators()
+	{
+	
+	}
+	public static bool IsFormatSeventySix(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
+	}
+	public static bool IsFormatSeventySeven(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
+	}
+	public static bool IsFormatSeventyEight(string value)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91499));
+	}
+}
+}

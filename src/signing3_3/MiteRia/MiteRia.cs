@@ -1,0 +1,188 @@
+using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.XPath;
+using System.Security.Cryptography;
+using System.Data;
+
+using System.Xml.Linq;
+using System.Text;
+using System.Security.Cryptography.X509Certificates;
+
+
+namespace App.Validation
+{
+    internal sealed partial class XmlDocumentValidator
+    {
+        private const string NoIdentityErrorCode = "ERR_NO_IDENT";
+        internal static readonly string NewLine = Environment.NewLine;
+
+        private bool isRootVerified;
+        private XmlDocument document;
+        private XDocument linqDocument;
+        private XmlNamespaceManager namespaceManager;
+        private CfdiRepository RuleChecker;
+        private string errors = "";
+        private string identityKind = "";
+        private bool allowEmpty;
+        private bool hasDetailNode;
+        private bool checkAttributes;
+        private bool hasFooterNode;
+        MidpointRounding rounding = MidpointRounding.AwayFromZero;
+
+        public XmlDocumentValidator(XmlDocument document, string password, MidpointRounding rounding = MidpointRounding.AwayFromZero)
+        {
+
+            identityKind = "";
+            this.rounding = rounding;
+
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
+            errors = "";
+
+            if (document == null || document.InnerXml.Length == 0 || string.IsNullOrEmpty(password))
+            {
+                throw new Exception(StringPool.GetString(186639));
+            }
+
+            if (document.DocumentElement.HasAttribute(StringPool.GetString(29256)) && document.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
+            {
+                isRootVerified = true;
+            }
+            else
+            {
+                throw new Exception(StringPool.GetString(186746));
+            }
+
+            RuleChecker = new CfdiRepository(password, Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            this.document = document;
+            linqDocument = XDocument.Load(new XmlNodeReader(this.document));
+            RegisterNamespaces();
+        }
+
+        private void RegisterNamespaces()
+        {
+            namespaceManager = new XmlNamespaceManager(document.NameTable);
+            namespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
+            namespaceManager.AddNamespace(StringPool.GetString(77491), StringPool.GetString(77947));
+            namespaceManager.AddNamespace(StringPool.GetString(14210), StringPool.GetString(14231));
+            namespaceManager.AddNamespace(StringPool.GetString(118813), StringPool.GetString(118830));
+        }
+
+        public bool Validate(ref string validation)
+        {
+            errors = "";
+            ReadSectionFlags();
+            RunChecks();
+            RunAllChecks();
+            validation = errors;
+            return string.IsNullOrEmpty(errors.Trim());
+        }
+
+        private void ReadSectionFlags()
+        {
+            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            identityKind = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+
+            if (selectSingleNode != null)
+            {
+                allowEmpty = (selectSingleNode.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
+                hasDetailNode = (selectSingleNode.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
+                checkAttributes = (selectSingleNode.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
+                hasFooterNode = (selectSingleNode.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
+            }
+        }
+
+        private void RunChecks()
+        {
+            CheckRootAttributes();
+            CheckXPathRule();
+            CheckNodeAttributes();
+        }
+
+        private void CheckRootAttributes()
+        {
+            string value = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
+            decimal value2 = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
+            if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
+            {
+                errors += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
+            }
+
+            if (identityKind == StringPool.GetString(18910))
+            {
+                if (Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(82198)].Value) != 0m)
+                {
+                    errors += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(119611), document.DocumentElement.Attributes[StringPool.GetString(82198)].Value));
+                }
+                if (value != StringPool.GetString(119879))
+                {
+                    errors += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(119897), value));
+                }
+                if (value2 != 0m)
+                {
+                    errors += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(120050), value2));
+                }
+            }
+            else if (identityKind == StringPool.GetString(119597))
+            {
+                if (value == StringPool.GetString(119879))
+                {
+                    errors += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(120323), value));
+                }
+            }
+            else
+            {
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
+            }
+        }
+
+        private void CheckXPathRule()
+        {
+            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
+            object obj = linqDocument.XPathEvaluate(StringPool.GetString(120693), namespaceManager);
+            bool flag = (obj != null) ? (Convert.ToInt16(obj) > 0) : false;
+            if (selectSingleNode != null && identityKind == StringPool.GetString(119597) && flag && hasDetailNode)
+            {
+                if (selectSingleNode.Attributes[StringPool.GetString(82884)].Value != StringPool.GetString(112391))
+                {
+                    errors += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(120964), new object[]
+                    {
+                        identityKind,
+                        flag ? "" : StringPool.GetString(121558),
+                        hasDetailNode ? "" : StringPool.GetString(121661),
+                        selectSingleNode.Attributes[StringPool.GetString(82884)].Value
+                    }));
+                }
+            }
+        }
+
+        private void CheckNodeAttributes()
+        {
+            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
+            string text = identityKind;
+            if (text == StringPool.GetString(18910))
+            {
+                if (selectSingleNode.Attributes[StringPool.GetString(77394)].Value == StringPool.GetString(121803))
+                {
+                    errors += FormatLine(StringPool.GetString(121830), string.Format(StringPool.GetString(121841), selectSingleNode.Attributes[StringPool.GetString(77394)].Value));
+                }
+                if (selectSingleNode.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
+                {
+                    errors += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(122151), selectSingleNode.Attributes[StringPool.GetString(82809)].Value));
+                }
+            }
+            else if (text != StringPool.GetString(119597))
+            {
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
+            }
+        }
+
+        private void RunAllChecks()
+        {
+            ValidateDocument2();
+            BuildReport();
+            ValidateNodeAttributes();
+            ValidateDocument();
+        }
+    }
+}
