@@ -23,7 +23,7 @@ using MiteRia.Properties;
 
 namespace App.Validation
 {
-    internal sealed class SatCancellationService
+    public sealed class SatCancellationService
     {
         private const SslProtocols SslProtocolToUse = SslProtocols.Tls12;
         private const SecurityProtocolType SecurityProtocolToUse = SecurityProtocolType.Tls12;

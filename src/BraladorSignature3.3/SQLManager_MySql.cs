@@ -130,12 +130,12 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     57460);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[4]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) code),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) value),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) code),
+                new MySqlConnector.MySqlParameter("", (object) value),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object lobjResult = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (lobjResult != null && Convert.ToInt32(lobjResult) > 0)
@@ -151,12 +151,12 @@ namespace App.Validation
             string cmdText =
                StringPool.GetString(
                     57846);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[4]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) code),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) value),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) code),
+                new MySqlConnector.MySqlParameter("", (object) value),
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -168,20 +168,20 @@ namespace App.Validation
         {
             bool flag = false;
             string comandText = StringPool.GetString(58336);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                   new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) code),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                   new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) code),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(comandText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(comandText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -200,20 +200,20 @@ namespace App.Validation
         {
             bool flag = false;
             string comandText = StringPool.GetString(58810);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) strSucursal),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) strUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                 new MySqlConnector.MySqlParameter("", (object) strSucursal),
+                    new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(comandText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(comandText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -233,12 +233,12 @@ namespace App.Validation
             string cmdText =
                StringPool.GetString(
                     59256);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[4]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strPwd),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) period),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) strPwd),
+                new MySqlConnector.MySqlParameter("", (object) period),
+                new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -250,10 +250,10 @@ namespace App.Validation
         {
             string comandText = string.Format(StringPool.GetString(59744), state != ActiveState.Inactive ?
                 StringPool.GetString(60072) : StringPool.GetString(60091));
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                   new MySql.Data.MySqlClient.MySqlParameter("", (object) strUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                   new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object result = this.ExecuteScalarQuery(comandText, CommandType.Text, oParameters);
             if (result != null && Convert.ToInt16(result) > (short)0)
@@ -267,19 +267,19 @@ namespace App.Validation
             string comandText = StringPool.GetString(60108);
             string str1 = "";
             string str2 = "";
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(comandText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(comandText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -317,10 +317,10 @@ namespace App.Validation
             cfdiComplementos complemento = cfdiComplementos.ninguno;
             string strIdSucTipoComp = "";
             string str = StringPool.GetString(60496);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-             new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
-              new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+             new MySqlConnector.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
+              new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object obj = this.ExecuteScalarQuery(str, CommandType.Text, oParameters);
             if (obj == null)
@@ -376,9 +376,9 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     60895);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdSucTipoComp)
+                new MySqlConnector.MySqlParameter("", (object) strIdSucTipoComp)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -391,9 +391,9 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     61063);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdSucTipoComp)
+                new MySqlConnector.MySqlParameter("", (object) strIdSucTipoComp)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -409,19 +409,19 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     61231);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-               new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+               new MySqlConnector.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(cmdText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(cmdText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -444,19 +444,19 @@ namespace App.Validation
             Decimal num2 = new Decimal(0);
             int num3 = 0;
             string comandText = StringPool.GetString(61570);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                  new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdVenta),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                  new MySqlConnector.MySqlParameter("", (object) strIdVenta),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(comandText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(comandText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -483,11 +483,11 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     62132);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) dtUltimaClave),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) dtUltimaClave)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) dtUltimaClave),
+                new MySqlConnector.MySqlParameter("", (object) dtUltimaClave)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -500,11 +500,11 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     62350);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) value),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) value),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -517,10 +517,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     62706);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj == null)
@@ -535,19 +535,19 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     62944);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(cmdText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(cmdText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -607,21 +607,21 @@ namespace App.Validation
                 63385), (object)str, (object)idSucursal, (object)(flag ?
                 StringPool.GetString(63527) :
                 ""));
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters;
+            MySqlConnector.MySqlParameter[] sqlParameters;
             if (flag)
             {
-                MySql.Data.MySqlClient.MySqlParameter[] parameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+                MySqlConnector.MySqlParameter[] parameters = new MySqlConnector.MySqlParameter[2]
                       {
-                        new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                        new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                        new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                        new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
                       };
                 sqlParameters = parameters;
             }
             else
             {
-                MySql.Data.MySqlClient.MySqlParameter[] parameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+                MySqlConnector.MySqlParameter[] parameters = new MySqlConnector.MySqlParameter[1]
                       {
-                        new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario)
+                        new MySqlConnector.MySqlParameter("", (object) IdUsuario)
                       };
                 sqlParameters = parameters;
             }
@@ -639,9 +639,9 @@ namespace App.Validation
             string csdtFormat = this.GetOwnerBranchKey(documentKind, ref sucursalPropietario, ref idSucursal);
             string cmdText = string.Format(StringPool.GetString(
                 63602), (object)sucursalPropietario, (object)csdtFormat, (object)idSucursal);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[1]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario)
+                 new MySqlConnector.MySqlParameter("", (object) IdUsuario)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj != null && !(obj is System.DBNull) && !string.IsNullOrEmpty(obj.ToString()))
@@ -654,14 +654,38 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     63671);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
                 return true;
             return false;
+        }
+
+        public bool IsValidOn(string fraccionArancelaria, DateTime fecha)
+        {
+            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE c_FraccionArancelaria = ? AND ? BETWEEN COALESCE(FechaInicioVigencia,'1000-01-01') AND COALESCE(FechaFinVigencia,'9999-12-31')";
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
+            {
+                new MySqlConnector.MySqlParameter("", (object) fraccionArancelaria),
+                new MySqlConnector.MySqlParameter("", (object) fecha.Date)
+            };
+            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
+            return obj != null && Convert.ToInt16(obj) > (short)0;
+        }
+
+        public bool IsAllowedFor(string unidadAduana, string fraccionArancelaria)
+        {
+            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE c_FraccionArancelaria = ? AND UMT = ?";
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
+            {
+                new MySqlConnector.MySqlParameter("", (object) fraccionArancelaria),
+                new MySqlConnector.MySqlParameter("", (object) unidadAduana)
+            };
+            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
+            return obj != null && Convert.ToInt16(obj) > (short)0;
         }
 
         public bool ValidatePatternMatch(string IdUsuario, string password, ref string pattern)
@@ -670,10 +694,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     63801);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) password),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) password),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && !string.IsNullOrEmpty(obj.ToString().Trim()))
@@ -698,10 +722,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     64188);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -714,11 +738,11 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     64506);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) newClave),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) newClave),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) newClave),
+                new MySqlConnector.MySqlParameter("", (object) newClave),
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -732,10 +756,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     64834);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) password),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) password),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -755,10 +779,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     65056);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) password)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) password)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -771,10 +795,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     65194);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) password)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) password)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -787,10 +811,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     65332);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) userId),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strClaveActual)
+                new MySqlConnector.MySqlParameter("", (object) userId),
+                new MySqlConnector.MySqlParameter("", (object) strClaveActual)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -808,12 +832,12 @@ namespace App.Validation
                     65640);
             if (!string.IsNullOrEmpty(strClaveHistorial2))
                 cmdText += StringPool.GetString(65677);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[4]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[4]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) userId),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) strClaveActual),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) strClaveHistorial1),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) strClaveHistorial2)
+                 new MySqlConnector.MySqlParameter("", (object) userId),
+                    new MySqlConnector.MySqlParameter("", (object) strClaveActual),
+                    new MySqlConnector.MySqlParameter("", (object) strClaveHistorial1),
+                    new MySqlConnector.MySqlParameter("", (object) strClaveHistorial2)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj != null)
@@ -825,10 +849,10 @@ namespace App.Validation
         {
             string cmdText = string.Format(StringPool.GetString(65714), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66069) : StringPool.GetString(66058));
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj != null)
@@ -840,10 +864,10 @@ namespace App.Validation
         {
             string cmdText = string.Format(StringPool.GetString(66082), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66461) : StringPool.GetString(66458));
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj != null)
@@ -1379,12 +1403,12 @@ namespace App.Validation
             return IdSucEstListado;
         }
 
-        private object ExecuteScalarQuery(string cmdText, CommandType cmdType, MySql.Data.MySqlClient.MySqlParameter[] cmdParms)
+        private object ExecuteScalarQuery(string cmdText, CommandType cmdType, MySqlConnector.MySqlParameter[] cmdParms)
         {
             object lobjResult = null;
-            using (MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(_connectionString))
+            using (MySqlConnector.MySqlConnection conn = new MySqlConnector.MySqlConnection(_connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand(cmdText, conn))
+                using (MySqlConnector.MySqlCommand cmd = new MySqlConnector.MySqlCommand(cmdText, conn))
                 {
                     cmd.CommandType = cmdType;
                     if (cmdParms != null)
@@ -1411,20 +1435,20 @@ namespace App.Validation
         {
             bool flag = false;
             string cmdText = string.Format(StringPool.GetString(70281), level, filter);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                         new MySql.Data.MySqlClient.MySqlParameter("", (object) IdBitacoraAutorizacionLineaCredito),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) Suma)
+                         new MySqlConnector.MySqlParameter("", (object) IdBitacoraAutorizacionLineaCredito),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date),
+                    new MySqlConnector.MySqlParameter("", (object) Suma)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(cmdText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(cmdText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -1468,20 +1492,20 @@ namespace App.Validation
                     71353), strTipoCredito);
             }
             cmdText = string.Format(StringPool.GetString(71378), (object)str, (object)filter);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                        new MySql.Data.MySqlClient.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) Suma),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                        new MySqlConnector.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
+                    new MySqlConnector.MySqlParameter("", (object) Suma),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(cmdText, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(cmdText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -1520,20 +1544,20 @@ namespace App.Validation
             }
             str2 = string.Format(StringPool.GetString(
                 71894), (object)str1);
-            MySql.Data.MySqlClient.MySqlParameter[] oParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                      new MySql.Data.MySqlClient.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) Suma),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                      new MySqlConnector.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
+                    new MySqlConnector.MySqlParameter("", (object) Suma),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            using (MySql.Data.MySqlClient.MySqlConnection connection = new MySql.Data.MySqlClient.MySqlConnection(this._connectionString))
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySql.Data.MySqlClient.MySqlCommand oCommand = new MySql.Data.MySqlClient.MySqlCommand(str2, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(str2, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
                     connection.Open();
-                    using (MySql.Data.MySqlClient.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
+                    using (MySqlConnector.MySqlDataReader oMySQLDataReader = oCommand.ExecuteReader())
                     {
                         if (oMySQLDataReader.HasRows)
                         {
@@ -1557,10 +1581,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     72133);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strSucursal),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) strSucursal),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -1573,11 +1597,11 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     72335);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[3]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strSucursal),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strUsuario),
-                    new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) strSucursal),
+                new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                    new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -1590,10 +1614,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     72605);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) sucursalBolsa),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) sucursalBolsa),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1609,10 +1633,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     72907);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) SucursalOPropietario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) SucursalOPropietario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1625,10 +1649,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     73141);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) strIdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1641,10 +1665,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     73385);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) strIdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) strIdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1657,10 +1681,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     73629);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1673,10 +1697,10 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     73841);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[2]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) SucursalOPropietario),
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) this._systemDate.Date)
+                new MySqlConnector.MySqlParameter("", (object) SucursalOPropietario),
+                new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
@@ -1690,9 +1714,9 @@ namespace App.Validation
             string cmdText =
                 StringPool.GetString(
                     74083);
-            MySql.Data.MySqlClient.MySqlParameter[] sqlParameters = new MySql.Data.MySqlClient.MySqlParameter[1]
+            MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySql.Data.MySqlClient.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)

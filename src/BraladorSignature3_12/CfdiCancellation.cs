@@ -5,7 +5,7 @@ using System.IO;
 
 namespace App.Validation
 {
-    internal sealed class CfdiCancellation
+    public sealed class CfdiCancellation
     {
         public CfdiCancellation()
         {

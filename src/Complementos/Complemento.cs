@@ -1,14 +1,10 @@
 using App.Validation;
 using System;
-using com.google.zxing;
-using com.google.zxing.common;
 using ICSharpCode.SharpZipLib;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using MySql.Data.MySqlClient;
-using MiteRia.CFDi32;
 using MiteRia.Utils;
 using MiteRia.Returns;
 using MiteRia.Complementos.Nomina12;
@@ -16,9 +12,6 @@ using MiteRia.Complementos.Detallista131;
 using System.ServiceModel;
 using System.Xml.Schema;
 using System.ServiceModel.Channels;
-using MiteRia.CFDValidation;
-using MiteRia.PreValidation;
-using MiteRia.PreValidation.StructuresXML;
 
 namespace MiteRia.Complementos
 {

@@ -1,14 +1,5 @@
 using App.Validation;
 using MiteRia.Complementos.cartaporte20;
-using MiteRia.Complementos.consumodecombustibles;
-using MiteRia.Complementos.divisas;
-using MiteRia.Complementos.donat;
-using MiteRia.Complementos.ecc;
-using MiteRia.Complementos.impuestoslocales;
-using MiteRia.Complementos.leyendasfiscales;
-using MiteRia.Complementos.nomina12;
-using MiteRia.Complementos.nominavacas;
-using MiteRia.Complementos.spei;
 using System;
 using System.Text;
 
@@ -300,6 +291,14 @@ namespace MiteRia.Complementos
                 PrimaSeguro = PrimaSeguro.HasValue ? PrimaSeguro.Value : 0,
                 PrimaSeguroSpecified = PrimaSeguro.HasValue,
             };
+        }
+
+        /// <summary>
+        /// Regresa null cuando el valor viene vacío, para que el atributo opcional no se serialice.
+        /// </summary>
+        private static string NullIfEmpty(string value)
+        {
+            return string.IsNullOrEmpty(value) ? null : value;
         }
         #endregion
     }

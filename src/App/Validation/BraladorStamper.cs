@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 
 namespace App.Validation {
-    sealed class BraladorStamper {
+    public sealed class BraladorStamper {
         private const System.Security.Authentication.SslProtocols
           DefaultSslProtocols = System.Security.Authentication.SslProtocols.Tls12;
         private const System.Net.SecurityProtocolType

@@ -42,8 +42,8 @@ namespace App.Validation {
                 num15 = Convert.ToDecimal(Math.Pow(10.0, -12.0));
                 num11 = (num6 - num13 / new decimal(2)) * (num7 - num14 / new decimal(2));
                 num12 = (num6 + num13 / new decimal(2) - num15) * (num7 + num14 / new decimal(2) - num15);
-                num11 = this.TruncateDecimal(num11, this.decimalPlaces);
-                num12 = this.CeilingDecimal(num12, this.decimalPlaces);
+                num11 = TruncateDecimal(num11, this.decimalPlaces);
+                num12 = CeilingDecimal(num12, this.decimalPlaces);
                 System.Xml.XmlAttribute xmlAttribute = current.Attributes[StringPool.GetString(82215)];
                 str2 = xmlAttribute == null ? (string)null : current.Attributes[StringPool.GetString(82215)].Value;
                 bool flag2 = false;
@@ -83,13 +83,13 @@ namespace App.Validation {
                         default:
                             break;
                     }
-                    if (cfdiComplementos1 != CfdiRepository.cfdiComplementos.no_encontrado && cfdiComplementos1 != CfdiRepository.cfdiComplementos.aerolineas && complementosSelectado == CfdiRepository.FoundState.Found && !flag1)
+                    if (cfdiComplementos1 != CfdiRepository.cfdiComplementos.no_encontrado && cfdiComplementos1 != CfdiRepository.cfdiComplementos.aerolineas && complementosSelectado == CfdiRepository.FoundState.Present && !flag1)
                         this.errors += this.FormatWithLabel(StringPool.GetString(247615), string.Format(StringPool.GetString(247634), (object)Enum.GetName(typeof(CfdiRepository.cfdiComplementos), (object)cfdiComplementos1), (object)s1));
                     if (this.rules.TryGetPersonKinds(s1, ref return1, ref return2))
                     {
-                        if (return1 == CfdiRepository.PersonKind.Kind1 && current.SelectNodes(StringPool.GetString(247994), this.namespaceManager).Count == 0)
+                        if (return1 == CfdiRepository.PersonKind.Physical && current.SelectNodes(StringPool.GetString(247994), this.namespaceManager).Count == 0)
                             this.errors += this.FormatWithLabel(StringPool.GetString(248119), string.Format(StringPool.GetString(248138), (object)s1));
-                        if (return2 == CfdiRepository.PersonKind.Kind2 && current.SelectNodes(StringPool.GetString(248328), this.namespaceManager).Count > 0)
+                        if (return2 == CfdiRepository.PersonKind.Moral && current.SelectNodes(StringPool.GetString(248328), this.namespaceManager).Count > 0)
                             this.errors += this.FormatWithLabel(StringPool.GetString(248119), string.Format(StringPool.GetString(248453), (object)s1));
                     }
                     else
@@ -149,8 +149,8 @@ namespace App.Validation {
                     num5 = Convert.ToDecimal(str);
                     num6 = this.GetSecondSegmentLength(str);
                     num7 = Convert.ToDecimal(Math.Pow(10.0, (double)(num6 * -1)));
-                    num8 = this.TruncateDecimal((num2 - num4 / new decimal(2)) * (num5 - num7 / new decimal(2)), this.decimalPlaces);
-                    num9 = this.CeilingDecimal((num2 + num4 / new decimal(2) - num1) * (num5 + num7 / new decimal(2) - num1), this.decimalPlaces);
+                    num8 = TruncateDecimal((num2 - num4 / new decimal(2)) * (num5 - num7 / new decimal(2)), this.decimalPlaces);
+                    num9 = CeilingDecimal((num2 + num4 / new decimal(2) - num1) * (num5 + num7 / new decimal(2) - num1), this.decimalPlaces);
                 }
                 if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind19, s1))
                     this.errors += this.FormatWithLabel(StringPool.GetString(250735), string.Format(StringPool.GetString(250754), (object)s1));

@@ -14,7 +14,7 @@ namespace MiteRia.Version3_3 {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/cfd/3")]
     [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.sat.gob.mx/cfd/3", IsNullable=false)]
-    internal sealed class Comprobante {
+    public sealed class Comprobante {
         
         private ComprobanteCfdiRelacionados cfdiRelacionadosField;
         

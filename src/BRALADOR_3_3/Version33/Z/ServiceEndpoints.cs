@@ -1,6 +1,6 @@
 namespace App.Validation
 {
-    internal sealed class ServiceEndpoints
+    public sealed class ServiceEndpoints
     {
         public enum EndpointTarget
         {

@@ -46,7 +46,7 @@ namespace App.Validation
 			{
 				kindInvalid = kindAttribute == null
 					|| kindAttribute.Value == StringPool.GetString(130227)
-					|| !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Required, kindAttribute.Value);
+					|| !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value);
 			}
 			else
 			{
@@ -121,11 +121,11 @@ namespace App.Validation
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230499), (object)idNumber));
 			}
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Month, monthPart))
+			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, monthPart))
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230713), (object)idNumber));
 			}
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Year, officePart))
+			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, officePart))
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), (object)idNumber));
 			}

@@ -3,12 +3,8 @@ using System.Linq;
 
 namespace App.Validation
 {
-    internal sealed class ReportValidator
+    internal sealed partial class ReportValidator
     {
-        private short decimalPlaces;
-
-        internal static readonly string DefaultLabel;
-
         private int GetSecondSegmentLength(string value)
         {
             int length = 0;

@@ -20,7 +20,7 @@ namespace App.Validation
 			{
 				if (sectionElement[StringPool.GetString(162908)] == null)
 				{
-					this.errors = this.errors + this.FormatLine(StringPool.GetString(162951), string.Format(StringPool.GetString(162962), ""));
+					this.errors = this.errors + FormatLine(StringPool.GetString(162951), string.Format(StringPool.GetString(162962), ""));
 				}
 			}
 			
@@ -28,7 +28,7 @@ namespace App.Validation
 			{
 				if (sectionElement[StringPool.GetString(162908)] != null)
 				{
-					this.errors = this.errors + this.FormatLine(StringPool.GetString(162951), string.Format(StringPool.GetString(163236), ""));
+					this.errors = this.errors + FormatLine(StringPool.GetString(162951), string.Format(StringPool.GetString(163236), ""));
 				}
 			}
 			
@@ -52,7 +52,7 @@ namespace App.Validation
 						{
 							if (primaryIdentity == primaryNode.Attributes[StringPool.GetString(163697)].Value)
 							{
-								this.errors = this.errors + this.FormatLine(StringPool.GetString(163726), string.Format(StringPool.GetString(163737), primaryIdentity, primaryNode.Attributes[StringPool.GetString(163697)].Value));
+								this.errors = this.errors + FormatLine(StringPool.GetString(163726), string.Format(StringPool.GetString(163737), primaryIdentity, primaryNode.Attributes[StringPool.GetString(163697)].Value));
 							}
 						}
 					}
@@ -62,7 +62,7 @@ namespace App.Validation
 			{
 				if (sectionElement[StringPool.GetString(163603)] != null)
 				{
-					this.errors = this.errors + this.FormatLine(StringPool.GetString(163726), string.Format(StringPool.GetString(164027), ""));
+					this.errors = this.errors + FormatLine(StringPool.GetString(163726), string.Format(StringPool.GetString(164027), ""));
 				}
 			}
 			
@@ -83,7 +83,7 @@ namespace App.Validation
 						{
 							if (secondaryIdentity == secondaryNode.Attributes[StringPool.GetString(164439)].Value)
 							{
-								this.errors = this.errors + this.FormatLine(StringPool.GetString(164470), string.Format(StringPool.GetString(164481), secondaryIdentity, secondaryNode.Attributes[StringPool.GetString(164439)].Value));
+								this.errors = this.errors + FormatLine(StringPool.GetString(164470), string.Format(StringPool.GetString(164481), secondaryIdentity, secondaryNode.Attributes[StringPool.GetString(164439)].Value));
 							}
 						}
 					}
@@ -93,7 +93,7 @@ namespace App.Validation
 			{
 				if (sectionElement[StringPool.GetString(164341)] != null)
 				{
-					this.errors = this.errors + this.FormatLine(StringPool.GetString(164470), string.Format(StringPool.GetString(164779), ""));
+					this.errors = this.errors + FormatLine(StringPool.GetString(164470), string.Format(StringPool.GetString(164779), ""));
 				}
 			}
 			
@@ -111,11 +111,11 @@ namespace App.Validation
 		{
 			if (node.Attributes[StringPool.GetString(165146)] != null && node.Attributes[StringPool.GetString(165169)] != null)
 			{
-				this.errors = this.errors + this.FormatLine(StringPool.GetString(165210), string.Format(StringPool.GetString(165221), node.Attributes[StringPool.GetString(165146)].Value, node.Attributes[StringPool.GetString(165169)].Value));
+				this.errors = this.errors + FormatLine(StringPool.GetString(165210), string.Format(StringPool.GetString(165221), node.Attributes[StringPool.GetString(165146)].Value, node.Attributes[StringPool.GetString(165169)].Value));
 			}
 			if (node.Attributes[StringPool.GetString(165146)] == null && node.Attributes[StringPool.GetString(165169)] == null)
 			{
-				this.errors = this.errors + this.FormatLine(StringPool.GetString(165210), string.Format(StringPool.GetString(165607), ""));
+				this.errors = this.errors + FormatLine(StringPool.GetString(165210), string.Format(StringPool.GetString(165607), ""));
 			}
 			string firstValue = (node.Attributes[StringPool.GetString(165146)] != null ? node.Attributes[StringPool.GetString(165146)].Value : null);
 			string firstName = StringPool.GetString(165146);
