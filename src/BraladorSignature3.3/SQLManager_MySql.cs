@@ -666,7 +666,7 @@ namespace App.Validation
 
         public bool IsValidOn(string fraccionArancelaria, DateTime fecha)
         {
-            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE c_FraccionArancelaria = ? AND ? BETWEEN COALESCE(FechaInicioVigencia,'1000-01-01') AND COALESCE(FechaFinVigencia,'9999-12-31')";
+            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE FraccionArancel = ? AND ? BETWEEN Ini AND Fin";
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
                 new MySqlConnector.MySqlParameter("", (object) fraccionArancelaria),
@@ -678,7 +678,7 @@ namespace App.Validation
 
         public bool IsAllowedFor(string unidadAduana, string fraccionArancelaria)
         {
-            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE c_FraccionArancelaria = ? AND UMT = ?";
+            string cmdText = "SELECT COUNT(*) FROM c_FraccionArancelaria WHERE FraccionArancel = ? AND UMT = ?";
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
                 new MySqlConnector.MySqlParameter("", (object) fraccionArancelaria),

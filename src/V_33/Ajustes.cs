@@ -503,7 +503,7 @@ namespace App.Validation
 
 		public static string GetAssemblyDirectory()
 		{
-			return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.Replace(StringPool.GetString(86053), ""));
+			return System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		}
 
 		public static string TransformToString(System.Xml.XmlNode node, ref string errors)

@@ -64,13 +64,13 @@ namespace App.Validation {
                     }
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    if (StringPool.GetString(74763).StartsWith(StringPool.GetString(434))) {
+                    if (MiteRia.Properties.Settings.Default.UrlTimbradoLocal.StartsWith(StringPool.GetString(434))) {
                         System.ServiceModel.BasicHttpBinding localBinding = new System.ServiceModel.BasicHttpBinding();
                         localBinding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                         client.Endpoint.Binding = localBinding;
                     } else {
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                     }
                     break;
                 default:
@@ -191,13 +191,13 @@ namespace App.Validation {
                     }
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    if (StringPool.GetString(74763).StartsWith(StringPool.GetString(434))) {
+                    if (MiteRia.Properties.Settings.Default.UrlTimbradoLocal.StartsWith(StringPool.GetString(434))) {
                         System.ServiceModel.BasicHttpBinding localBinding = new System.ServiceModel.BasicHttpBinding();
                         localBinding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                         client.Endpoint.Binding = localBinding;
                     } else {
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                     }
                     break;
                 default:
@@ -333,13 +333,13 @@ namespace App.Validation {
                     }
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    if (StringPool.GetString(74763).StartsWith(StringPool.GetString(434))) {
+                    if (MiteRia.Properties.Settings.Default.UrlTimbradoLocal.StartsWith(StringPool.GetString(434))) {
                         System.ServiceModel.BasicHttpBinding localBinding = new System.ServiceModel.BasicHttpBinding();
                         localBinding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                         client.Endpoint.Binding = localBinding;
                     } else {
-                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                        client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                     }
                     break;
                 default:
@@ -655,7 +655,7 @@ namespace App.Validation {
                     client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(445));
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(74763));
+                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlTimbradoLocal);
                     break;
                 default:
                     break;
@@ -732,7 +732,7 @@ namespace App.Validation {
                     client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(78942));
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(79055));
+                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlRetencionesLocal);
                     break;
                 default:
                     throw new System.ArgumentOutOfRangeException("target");
@@ -1023,7 +1023,7 @@ namespace App.Validation {
                     client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(78942));
                     break;
                 case ServiceEndpoints.EndpointTarget.Local:
-                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(StringPool.GetString(79055));
+                    client.Endpoint.Address = new System.ServiceModel.EndpointAddress(MiteRia.Properties.Settings.Default.UrlRetencionesLocal);
                     break;
                 default:
                     break;

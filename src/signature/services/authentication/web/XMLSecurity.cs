@@ -183,7 +183,7 @@ namespace App.Validation
 
 			try
 			{
-				if (string.IsNullOrEmpty(FileHelper.ReadText(convertedKeyPath, ref readError).Trim()) == false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(convertedKeyPath, ref readError).Trim()) != false)
 				{
 					return false;
 				}
@@ -659,7 +659,7 @@ namespace App.Validation
 					return false;
 				}
 
-				if (string.IsNullOrEmpty(FileHelper.ReadText(convertedKeyPath, ref error).Trim()) == false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(convertedKeyPath, ref error).Trim()) != false)
 				{
 					return false;
 				}
@@ -674,7 +674,7 @@ namespace App.Validation
 					return false;
 				}
 
-				if (string.IsNullOrEmpty(FileHelper.ReadText(digestPath, ref error).Trim()) == false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(digestPath, ref error).Trim()) != false)
 				{
 					return false;
 				}
@@ -689,7 +689,7 @@ namespace App.Validation
 					return false;
 				}
 
-				if (string.IsNullOrEmpty(FileHelper.ReadText(outputPath, ref error).Trim()) == false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(outputPath, ref error).Trim()) != false)
 				{
 					return false;
 				}

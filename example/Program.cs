@@ -1,0 +1,40 @@
+using System;
+using MiteRia.Returns;
+using MiteRia.Version3_3;
+
+namespace MiteRia.Example
+{
+    /// <summary>
+    /// Builds a CFDI 3.3 invoice for two concepts with IVA, generates its XML checked against the schemas,
+    /// the catalogues and the SAT rules, and prints it or the error.
+    /// Arguments: catalogue connection string, CSD .cer path.
+    /// </summary>
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            string connection = args[0];
+            string cer = args[1];
+
+            Comprobante cfdi = new Comprobante(connection, "A", "1001", DateTime.Now.AddMinutes(-5), "03", null,
+                1500m, null, "MXN", null, 1740m, "I", "PUE", "06600", null, cer);
+            cfdi.SetEmisor("EKU9003173C9", "ESCUELA KEMPER URGATE", "601");
+            cfdi.SetReceptor("AAA010101AAA", "CLIENTE DE PRUEBA", null, null, "G03");
+            int first = cfdi.AddConcepto("84111506", "S-01", 1m, "E48", "Servicio", "Servicio de contabilidad", 1000m, 1000m, null, null);
+            cfdi.AddConceptoImpuestoTraslado(first, 1000m, "002", "Tasa", 0.160000m, 160m);
+            int second = cfdi.AddConcepto("43211503", "P-02", 2m, "H87", "Pieza", "Computadora portátil", 250m, 500m, null, null);
+            cfdi.AddConceptoImpuestoTraslado(second, 500m, "002", "Tasa", 0.160000m, 80m);
+            cfdi.SetImpuestos(null, 240m);
+            cfdi.AddImpuestoTraslado("002", "Tasa", 0.160000m, 240m);
+
+            ReturnXML generated = cfdi.GenerateXml(connection);
+            if (!generated.IsXMLCreated)
+            {
+                Console.WriteLine(generated.ErrorCodigo + ": " + generated.ErrorDetalle);
+                return 1;
+            }
+            Console.WriteLine(generated.XML.OuterXml);
+            return 0;
+        }
+    }
+}

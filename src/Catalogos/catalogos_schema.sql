@@ -1,0 +1,635 @@
+-- Catálogos del SAT para la validación de CFDI 3.3 y sus complementos (MiteRia).
+-- Una tabla por catálogo. Los nombres de tabla y de columna son los que CfdiRepository
+-- (src/BraladorSignature3.3/SQLManager_MySql.cs) consulta: c_X en general; el nombre
+-- del atributo XML en los catálogos de domicilio (CodigoPostal, Colonia, Estado,
+-- Localidad, Municipio, Pais), Moneda, Regimen (c_RegimenFiscal) y Unidad (c_UnidadAduana);
+-- y un nombre más corto (sin el prefijo c_ o abreviado) donde la consulta lo pide así.
+-- Vigencia: Ini/Fin (fecha de inicio y de fin de vigencia); la consulta usa ? BETWEEN Ini AND Fin.
+-- Sin límite: Ini = '1000-01-01', Fin = '9999-12-31' (valores por omisión).
+-- Cotejo binario (utf8mb4_bin): las claves del SAT distinguen mayúsculas.
+SET NAMES utf8mb4;
+
+CREATE TABLE c_FormaPago (
+  c_FormaPago VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Bancarizado VARCHAR(8) NOT NULL,
+  PatronCuentaOrdenante VARCHAR(100) NOT NULL,
+  PatronCuentaBeneficiaria VARCHAR(100) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_FormaPago)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Moneda (
+  Moneda VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Decimales TINYINT NOT NULL,
+  PorcVariacion DECIMAL(7,2) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Moneda)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE tipo_cambio (
+  Moneda VARCHAR(3) NOT NULL,
+  Fecha DATE NOT NULL,
+  TipoCambio DECIMAL(19,6) NOT NULL,
+  PRIMARY KEY (Moneda, Fecha)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoDeComprobante (
+  c_TipoDeComprobante VARCHAR(1) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  ValorMaximo DECIMAL(24,6) NOT NULL,
+  NS DECIMAL(24,6) NULL,
+  NdS DECIMAL(24,6) NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoDeComprobante)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_MetodoPago (
+  c_MetodoPago VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_MetodoPago)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoRelacion (
+  c_TipoRelacion VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoRelacion)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_UsoCFDI (
+  c_UsoCFDI VARCHAR(4) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Fisica TINYINT NOT NULL,
+  Moral TINYINT NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_UsoCFDI)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_RegimenFiscal (
+  Regimen VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Fisica TINYINT NOT NULL,
+  Moral TINYINT NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Regimen)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Impuesto (
+  c_Impuesto VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Retencion TINYINT NOT NULL,
+  Traslado TINYINT NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_Impuesto)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoFactor (
+  c_TipoFactor VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoFactor)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TasaOCuota (
+  Id INT NOT NULL AUTO_INCREMENT,
+  RangoOFijo VARCHAR(5) NOT NULL,
+  Minimo DECIMAL(20,6) NULL,
+  Maximo DECIMAL(20,6) NOT NULL,
+  Impuesto VARCHAR(3) NOT NULL,
+  Factor VARCHAR(6) NOT NULL,
+  Traslado TINYINT NOT NULL,
+  Retencion TINYINT NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Id),
+  KEY ix_TasaOCuota (Impuesto, Factor, Maximo)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ClaveProdServ (
+  c_ClaveProdServ VARCHAR(8) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  IVATrasladado VARCHAR(8) NOT NULL,
+  IEPSTrasladado VARCHAR(8) NOT NULL,
+  Complemento VARCHAR(40) NULL,
+  EstimuloFrontera TINYINT NOT NULL DEFAULT 0,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_ClaveProdServ)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ClaveUnidad (
+  c_ClaveUnidad VARCHAR(3) NOT NULL,
+  Nombre VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_ClaveUnidad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Pais (
+  Pais VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  FormatoCodigoPostal VARCHAR(100) NULL,
+  FormatoRegIdTrib VARCHAR(200) NULL,
+  ValidacionRegIdTrib VARCHAR(100) NULL,
+  Agrupaciones VARCHAR(100) NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Pais)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Estado (
+  Estado VARCHAR(3) NOT NULL,
+  Pais VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(200) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Estado, Pais)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Municipio (
+  Municipio VARCHAR(3) NOT NULL,
+  Estado VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(200) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Municipio, Estado)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Localidad (
+  Localidad VARCHAR(2) NOT NULL,
+  Estado VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(200) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Localidad, Estado)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_CodigoPostal (
+  CodigoPostal VARCHAR(5) NOT NULL,
+  Estado VARCHAR(3) NOT NULL,
+  Municipio VARCHAR(3) NOT NULL DEFAULT '',
+  Localidad VARCHAR(2) NOT NULL DEFAULT '',
+  EstimuloFrontera TINYINT NOT NULL DEFAULT 0,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (CodigoPostal)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Colonia (
+  Colonia VARCHAR(4) NOT NULL,
+  CodigoPostal VARCHAR(5) NOT NULL,
+  Asentamiento VARCHAR(200) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Colonia, CodigoPostal)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ClavePedimento (
+  ClavePedimento VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (ClavePedimento)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_INCOTERM (
+  INCOTERM VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (INCOTERM)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_MotivoTraslado (
+  MotivoTraslado VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (MotivoTraslado)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoOperacion (
+  TipoOperacion VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (TipoOperacion)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_UnidadAduana (
+  Unidad VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Unidad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_FraccionArancelaria (
+  FraccionArancel VARCHAR(10) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  UMT VARCHAR(2) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (FraccionArancel)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Aduana (
+  Aduana VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Aduana)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_PatenteAduanal (
+  c_PatenteAduanal VARCHAR(4) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_PatenteAduanal)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_NumPedimentoAduana (
+  Aduana VARCHAR(2) NOT NULL,
+  Patente VARCHAR(4) NOT NULL,
+  Ejercicio SMALLINT NOT NULL,
+  Cantidad INT NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Aduana, Patente, Ejercicio)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoNomina (
+  c_TipoNomina VARCHAR(1) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoNomina)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_OrigenRecurso (
+  c_OrigenRecurso VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_OrigenRecurso)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoContrato (
+  c_TipoContrato VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoContrato)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoJornada (
+  TipoJornada VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (TipoJornada)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoRegimen (
+  c_TipoRegimen VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoRegimen)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_RiesgoPuesto (
+  c_RiesgoPuesto VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_RiesgoPuesto)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_PeriodicidadPago (
+  c_PeriodicidadPago VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_PeriodicidadPago)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Banco (
+  c_Banco VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_Banco)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoPercepcion (
+  c_TipoPercepcion VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoPercepcion)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoDeduccion (
+  c_TipoDeduccion VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoDeduccion)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoOtroPago (
+  c_TipoOtroPago VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoOtroPago)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoHoras (
+  c_TipoHoras VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoHoras)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoIncapacidad (
+  c_TipoIncapacidad VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoIncapacidad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoCadenaPago (
+  TipoCadPago VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (TipoCadPago)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE Retenciones (
+  c_Retenciones VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_Retenciones)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Periodicidad (
+  c_Periodicidad VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_Periodicidad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_FormaPagoServ (
+  c_FormaPagoServ VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_FormaPagoServ)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoDeServ (
+  c_TipoDeServ VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoDeServ)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_EntidadFederativa (
+  c_EntidadFederativa VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_EntidadFederativa)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_SubTipoServ (
+  c_SubTipoServ VARCHAR(2) NOT NULL,
+  c_TipoDeServ VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_SubTipoServ)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+-- Tasas de retención de ISR e IVA a plataformas tecnológicas (LISR 113-A, LIVA 18-M); no es un catálogo del SAT.
+-- Desde/Hasta: límites inferior y superior del monto de la operación.
+CREATE TABLE Tasas (
+  Id INT NOT NULL AUTO_INCREMENT,
+  Periodo VARCHAR(2) NOT NULL,
+  TipoDeServ VARCHAR(2) NOT NULL,
+  Ejercicio SMALLINT NOT NULL,
+  Desde DECIMAL(18,2) NOT NULL,
+  Hasta DECIMAL(18,2) NOT NULL,
+  ISR DECIMAL(9,6) NOT NULL,
+  IVA DECIMAL(9,6) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Id),
+  KEY ix_tasas (Periodo, TipoDeServ, Ejercicio)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_CveTransporte (
+  c_CveTransporte VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_CveTransporte)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoEstacion (
+  TipoEst VARCHAR(2) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (TipoEst)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Estaciones (
+  c_Estaciones VARCHAR(10) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  ClaveTransporte VARCHAR(2) NOT NULL,
+  Nacionalidad VARCHAR(3) NULL,
+  DesignadorIATA VARCHAR(3) NULL,
+  LineaFerrea VARCHAR(100) NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_Estaciones)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ClaveProdServCP (
+  ClaveProdServ VARCHAR(8) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  MaterialPeligroso VARCHAR(3) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (ClaveProdServ)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_MaterialPeligroso (
+  CveMaterial VARCHAR(4) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (CveMaterial)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoEmbalaje (
+  c_TipoEmbalaje VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoEmbalaje)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ClaveUnidadPeso (
+  ClaveUnidad VARCHAR(3) NOT NULL,
+  Nombre VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (ClaveUnidad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ConfigAutotransporte (
+  c_ConfigAutotransporte VARCHAR(8) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  NumeroEjes TINYINT NULL,
+  NumeroLlantas TINYINT NULL,
+  Remolque VARCHAR(4) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_ConfigAutotransporte)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+-- Cont: la columna «Contenedor» del catálogo c_TipoDeServicio del SAT.
+CREATE TABLE TipoDeServicio (
+  c_TipoDeServicio VARCHAR(4) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Cont VARCHAR(2) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_TipoDeServicio)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ConfigMaritima (
+  c_ConfigMaritima VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_ConfigMaritima)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE ClaveTipoCarga (
+  c_ClaveTipoCarga VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (c_ClaveTipoCarga)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE ContenedorMaritimo (
+  TipoContenedor VARCHAR(4) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (TipoContenedor)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE AutorizacionNaviero (
+  NumAutNaviera VARCHAR(20) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (NumAutNaviera)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_CodigoTransporteAereo (
+  CodTranspAereo VARCHAR(3) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (CodTranspAereo)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_SubTipoRem (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoDeTrafico (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE DerechosDePaso (
+  Clave VARCHAR(6) NOT NULL,
+  Derecho VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_TipoCarro (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_Contenedor (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_FiguraTransporte (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+CREATE TABLE c_ParteTransporte (
+  Clave VARCHAR(6) NOT NULL,
+  Descripcion VARCHAR(500) NOT NULL,
+  Ini DATE NOT NULL DEFAULT '1000-01-01',
+  Fin DATE NOT NULL DEFAULT '9999-12-31',
+  PRIMARY KEY (Clave)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
+
+-- Tablas que el proyecto entrega como subconjunto del catálogo del SAT (es_subconjunto = 1).
+CREATE TABLE catalog_meta (
+  tabla VARCHAR(64) NOT NULL,
+  es_subconjunto TINYINT NOT NULL,
+  PRIMARY KEY (tabla)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_bin;
