@@ -6,8 +6,8 @@ namespace MiteRia.Example
 {
     /// <summary>
     /// Builds a CFDI 3.3 invoice for two concepts with IVA, generates its XML checked against the schemas,
-    /// the catalogues and the SAT rules, and prints it or the error.
-    /// Arguments: catalogue connection string, CSD .cer path.
+    /// the catalogues and the SAT rules, seals it with the CSD, and prints it or the error.
+    /// Arguments: catalogue connection string, CSD .cer path, CSD .key path, key password.
     /// </summary>
     internal static class Program
     {
@@ -15,6 +15,8 @@ namespace MiteRia.Example
         {
             string connection = args[0];
             string cer = args[1];
+            string key = args[2];
+            string password = args[3];
 
             Comprobante cfdi = new Comprobante(connection, "A", "1001", DateTime.Now.AddMinutes(-5), "03", null,
                 1500m, null, "MXN", null, 1740m, "I", "PUE", "06600", null, cer);
@@ -33,7 +35,14 @@ namespace MiteRia.Example
                 Console.WriteLine(generated.ErrorCodigo + ": " + generated.ErrorDetalle);
                 return 1;
             }
-            Console.WriteLine(generated.XML.OuterXml);
+
+            ReturnXML sealed_ = cfdi.ValidateXmlDocument(generated.XML, cer, key, password, true, true, ref cfdi);
+            if (!sealed_.EstaSellado)
+            {
+                Console.WriteLine(sealed_.ErrorCodigo + ": " + sealed_.ErrorDetalle);
+                return 1;
+            }
+            Console.WriteLine(sealed_.XML.OuterXml);
             return 0;
         }
     }

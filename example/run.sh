@@ -12,4 +12,5 @@ trap 'kill $db 2>/dev/null; wait $db 2>/dev/null; rm -rf "$work"' EXIT
 for i in $(seq 50); do mariadb --no-defaults -h 127.0.0.1 -P "$port" -u root -e "CREATE DATABASE catalogos CHARACTER SET utf8mb4" 2>/dev/null && break; sleep 0.2; done
 cat src/Catalogos/catalogos_schema.sql src/Catalogos/catalogos_datos.sql | mariadb --no-defaults -h 127.0.0.1 -P "$port" -u root catalogos
 dotnet build example/MiteRia.Example.csproj -o "$work/bin" >/dev/null
-mono "$work/bin/MiteRia.Example.exe" "Server=127.0.0.1;Port=$port;User ID=root;Database=catalogos;" "$PWD/tests/MiteRia.Tests/Data/csd.cer"
+cp tests/MiteRia.Tests/Data/csd.cer tests/MiteRia.Tests/Data/csd.key "$work/"
+mono "$work/bin/MiteRia.Example.exe" "Server=127.0.0.1;Port=$port;User ID=root;Database=catalogos;" "$work/csd.cer" "$work/csd.key" 12345678a

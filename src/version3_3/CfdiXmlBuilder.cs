@@ -21,8 +21,8 @@ namespace App.Validation
         private static string CFDPrefix = "cfdi";
         private static string CFDUri = "http://www.sat.gob.mx/cfd/3";
 
-        private static XNamespace cfdi = CFDPrefix;
-        private static XNamespace nsXsi = CFDUri;
+        private static XNamespace cfdi = CFDUri;
+        private static XNamespace nsXsi = "http://www.w3.org/2001/XMLSchema-instance";
 
         public static XmlDocument BuildXmlDocument(Comprobante comprobante, ref string error, List<namespaces> namepCollection)
         {
@@ -59,7 +59,7 @@ namespace App.Validation
         {
             XName name = cfdi + "Comprobante";
             XElement element = new XElement(name,
-                new XAttribute(XNamespace.Xmlns + CFDPrefix, CFDPrefix),
+                new XAttribute(XNamespace.Xmlns + CFDPrefix, CFDUri),
                 new XAttribute(XNamespace.Xmlns + "xsi", nsXsi));
             HashSet<namespaces> listanamespaces = new HashSet<namespaces>(namepCollection);
 

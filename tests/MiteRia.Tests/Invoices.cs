@@ -14,10 +14,10 @@ namespace MiteRia.Tests
         public const string Rfc = "EKU9003173C9";
 
         /// <summary>Two concepts with IVA 16 %: 1000 + 500, IVA 240, total 1740.</summary>
-        public static Comprobante TwoConcepts(string connection, string formaPago = "03", decimal total = 1740m, string tipo = "I")
+        public static Comprobante TwoConcepts(string connection, string formaPago = "03", decimal total = 1740m)
         {
             Comprobante cfdi = new Comprobante(connection, "A", "1001", new DateTime(2023, 5, 10, 12, 0, 0), formaPago, null,
-                1500m, null, "MXN", null, total, tipo, "PUE", "06600", null, Cer);
+                1500m, null, "MXN", null, total, "I", "PUE", "06600", null, Cer);
             cfdi.SetEmisor(Rfc, "ESCUELA KEMPER URGATE", "601");
             cfdi.SetReceptor("AAA010101AAA", "CLIENTE DE PRUEBA", null, null, "G03");
             int first = cfdi.AddConcepto("84111506", "S-01", 1m, "E48", "Servicio", "Servicio de contabilidad", 1000m, 1000m, null, null);

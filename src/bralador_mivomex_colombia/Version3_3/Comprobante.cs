@@ -75,7 +75,7 @@ namespace MiteRia.Version3_3 {
         private string confirmacionField;
         
         [System.Xml.Serialization.XmlAttributeAttribute("schemaLocation", Namespace="http://www.w3.org/2001/XMLSchema-instance")]
-        public string schemaLocation = "http://www.sat.gob.mx/cfd/4    http://www.sat.gob.mx/sitio_internet/cfd/4/cfdv40.xsd";
+        public string schemaLocation = "http://www.sat.gob.mx/cfd/3 http://www.sat.gob.mx/sitio_internet/cfd/3/cfdv33.xsd";
 
         private CfdiRepository catSat;
 

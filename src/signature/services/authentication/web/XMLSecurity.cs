@@ -67,7 +67,7 @@ namespace App.Validation
 		{
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
-				FileName = '"' + toolPath + '"',
+				FileName = toolPath,
 				Arguments = StringPool.GetString(83823) + password + StringPool.GetString(83866) + keyPath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922),
 				CreateNoWindow = true,
 				UseShellExecute = false,
@@ -93,7 +93,7 @@ namespace App.Validation
 		{
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
-				FileName = '"' + toolPath + '"',
+				FileName = toolPath,
 				Arguments = string.Format(StringPool.GetString(83925), inputPath, outputPath),
 				CreateNoWindow = true,
 				UseShellExecute = false,
@@ -132,7 +132,7 @@ namespace App.Validation
 
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
-				FileName = '"' + toolPath + '"',
+				FileName = toolPath,
 				Arguments = string.Format(StringPool.GetString(84023), outputPath, keyPath, digestPath, passwordFile),
 				CreateNoWindow = true,
 				UseShellExecute = false,
@@ -188,7 +188,7 @@ namespace App.Validation
 					return false;
 				}
 
-				startInfo.FileName = '"' + toolPath + '"';
+				startInfo.FileName = toolPath;
 				startInfo.Arguments = StringPool.GetString(84172) + certificatePath + StringPool.GetString(84219);
 				startInfo.UseShellExecute = false;
 				startInfo.RedirectStandardOutput = true;
@@ -541,7 +541,7 @@ namespace App.Validation
 				return output;
 			}
 
-			startInfo.FileName = '"' + toolPath + '"';
+			startInfo.FileName = toolPath;
 			startInfo.Arguments = StringPool.GetString(84336) + firstArgument + StringPool.GetString(84349) + keyPath + StringPool.GetString(83905) + intermediatePath + StringPool.GetString(84366) + lastArgument + StringPool.GetString(83922);
 			startInfo.CreateNoWindow = true;
 			startInfo.UseShellExecute = false;
@@ -564,7 +564,7 @@ namespace App.Validation
 				return output;
 			}
 
-			startInfo.FileName = '"' + toolPath + '"';
+			startInfo.FileName = toolPath;
 			startInfo.Arguments = StringPool.GetString(84373) + intermediatePath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922);
 			startInfo.CreateNoWindow = true;
 			startInfo.UseShellExecute = false;
