@@ -1,7 +1,8 @@
 // BraladorStub replaces the PAC (Bralador) and SAT web services for local runs:
 // a plain HttpListener SOAP 1.1 server on 127.0.0.1 that does the real work from
 // each request and one in-memory store shared by all the services.
-// Usage: mono BraladorStub.exe PORT USER PASSWORD   (prints READY when listening)
+// Usage: mono BraladorStub.exe PORT USER PASSWORD [PAC.cer]   (prints READY when listening;
+// PAC.cer: where to write the DER certificate that signs SelloSAT)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,13 +20,17 @@ namespace BraladorStub
         private static int Main(string[] args)
         {
             int port;
-            if (args.Length != 3 || !int.TryParse(args[0], out port))
+            if (args.Length < 3 || args.Length > 4 || !int.TryParse(args[0], out port))
             {
-                Console.Error.WriteLine("Uso: mono BraladorStub.exe PUERTO USUARIO CONTRASEÑA");
+                Console.Error.WriteLine("Uso: mono BraladorStub.exe PUERTO USUARIO CONTRASEÑA [CERTIFICADO_PAC.cer]");
                 return 2;
             }
             Pac pac = new Pac(args[1], args[2], AppDomain.CurrentDomain.BaseDirectory);
             Timbrado.Register(Operations, pac);
+            if (args.Length == 4)
+            {
+                File.WriteAllBytes(args[3], pac.Certificate.RawData);
+            }
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");

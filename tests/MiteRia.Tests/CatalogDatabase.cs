@@ -74,5 +74,5 @@ namespace MiteRia.Tests
     }
 
     [CollectionDefinition("catalogos")]
-    public sealed class CatalogCollection : ICollectionFixture<CatalogDatabase> { }
+    public sealed class CatalogCollection : ICollectionFixture<CatalogDatabase>, ICollectionFixture<PacStub> { }
 }
