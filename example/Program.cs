@@ -1,4 +1,5 @@
 using System;
+using App.Validation;
 using MiteRia.Returns;
 using MiteRia.Version3_3;
 
@@ -6,8 +7,9 @@ namespace MiteRia.Example
 {
     /// <summary>
     /// Builds a CFDI 3.3 invoice for two concepts with IVA, generates its XML checked against the schemas,
-    /// the catalogues and the SAT rules, seals it with the CSD, and prints it or the error.
-    /// Arguments: catalogue connection string, CSD .cer path, CSD .key path, key password.
+    /// the catalogues and the SAT rules, seals it with the CSD, stamps it through the PAC (the Local target,
+    /// whose address App.config points at the replacement server), and prints the UUID and the stamped XML, or the error.
+    /// Arguments: catalogue connection string, CSD .cer path, CSD .key path, key password, PAC user, PAC password.
     /// </summary>
     internal static class Program
     {
@@ -42,7 +44,16 @@ namespace MiteRia.Example
                 Console.WriteLine(sealed_.ErrorCodigo + ": " + sealed_.ErrorDetalle);
                 return 1;
             }
-            Console.WriteLine(sealed_.XML.OuterXml);
+
+            string error = "";
+            ReturnTimbre stamped = new BraladorStamper().StampCfdi(ServiceEndpoints.EndpointTarget.Local, sealed_.XML, args[4], args[5], "A", "EJEMPLO", ref error);
+            if (!stamped.IsTimbrado)
+            {
+                Console.WriteLine(stamped.CodigoError + ": " + stamped.ErrorDetalle);
+                return 1;
+            }
+            Console.WriteLine("UUID: " + stamped.Timbre.UUID);
+            Console.WriteLine(stamped.Xml.OuterXml);
             return 0;
         }
     }

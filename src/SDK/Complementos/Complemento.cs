@@ -35,7 +35,7 @@ namespace MiteRia.Complementos {
             new Utils.namespaces("", "", "");
 
         private Utils.namespaces detallista131Namespace =
-            new Utils.namespaces("", "", "");
+            new Utils.namespaces("detallista", "http://www.sat.gob.mx/detallista", "http://www.sat.gob.mx/detallista http://www.sat.gob.mx/sitio_internet/cfd/detallista/detallista.xsd");
 
         private Utils.namespaces cartaPorte20Namespace =
             new Utils.namespaces("cartaporte",
@@ -193,7 +193,7 @@ namespace MiteRia.Complementos {
                 }
 
                 if (!string.IsNullOrEmpty(RfcPago)) {
-                    if (StringValidators.MatchesByKind(RfcPago, "CURP")) {
+                    if (StringValidators.MatchesByKind(RfcPago, "T")) {
                         iedu.rfcPago = RfcPago;
                     } else {
                         throw new Exception(string.Format("CURP Invalido: ", RfcPago));

@@ -1042,7 +1042,7 @@ namespace MiteRia.Version3_3 {
         public void AddNamespace(MiteRia.Utils.namespaces ns)
         {
             lsNamespaces.Add(ns);
-            schemaLocation += ns.SchemaLocation;
+            schemaLocation += " " + ns.SchemaLocation;
         }
 
         //Regresa la lista de namespaces
