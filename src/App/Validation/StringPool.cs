@@ -536,7 +536,7 @@ namespace App.Validation
             { 85186, "ComercioExterior11" },
             { 85223, "ine11" },
             { 85234, "ventavehiculos11" },
-            { 85267, "terceros11" },
+            { 85267, "detallista" }, // CORRECTS the existing "terceros11": ValidateAgainstSchemas must load detallista.xsd for the Detallista complement the SDK builds (Det131_*); 84821 is taken by aerolineas (ReportValidator); same length 10 (exact fit); terceros11 (PorCuentadeTerceros) is never built by the SDK, so its minimal schema drops out of the list
             { 85288, "Pagos10" },
             { 85303, "CartaPorte" },
             { 85324, "CartaPorte20" },
