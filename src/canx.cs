@@ -143,8 +143,10 @@ namespace App.Validation
                     client.Endpoint.Address = new EndpointAddress(Settings.Default.GvalCanxUriSatConsultaQr);
                     client.Endpoint.Binding = configuredBinding;
                     break;
-                case ServiceEndpoints.EndpointTarget.Development:
                 case ServiceEndpoints.EndpointTarget.Local:
+                    client.Endpoint.Address = new EndpointAddress(Settings.Default.UrlConsultaSatLocal);
+                    break;
+                case ServiceEndpoints.EndpointTarget.Development:
                     if (serverCertificateValidationCallback == null)
                         serverCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
 
@@ -237,7 +239,7 @@ namespace App.Validation
                     throw new System.Exception("Error:El Rfc solicitante no corresponde con ninguno de los rfcs especificados");
             }
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), "Acuses");
+            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
 
             string pemFile = null;
 
@@ -373,7 +375,7 @@ namespace App.Validation
 
 
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), "Acuses");
+            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
@@ -476,7 +478,7 @@ namespace App.Validation
 
             #endregion
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), "Acuses");
+            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
@@ -797,7 +799,7 @@ namespace App.Validation
 
             #endregion validaciones
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), "Acuses");
+            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))

@@ -126,7 +126,8 @@ namespace BraladorStub
                 Total = kind == DocumentKind.Cfdi ? root.GetAttribute("Total") : Attribute(document, layout, "Totales", "montoTotOperacion"),
                 Sello = sello,
                 FechaTimbrado = DateTime.Now,
-                RequestId = requestId
+                RequestId = requestId,
+                Related = document.GetElementsByTagName("CfdiRelacionado", layout.Namespace).Cast<XmlElement>().Select(e => e.GetAttribute("UUID")).ToArray()
             };
             XmlElement tfd = AddTimbre(document, layout, record);
             record.Tfd = tfd.OuterXml;

@@ -27,6 +27,7 @@ namespace BraladorStub
             }
             Pac pac = new Pac(args[1], args[2], AppDomain.CurrentDomain.BaseDirectory);
             Timbrado.Register(Operations, pac);
+            Cancelacion.Register(Operations, pac);
             if (args.Length == 4)
             {
                 File.WriteAllBytes(args[3], pac.Certificate.RawData);

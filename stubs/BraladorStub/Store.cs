@@ -24,6 +24,8 @@ namespace BraladorStub
         public DateTime FechaTimbrado;
         public long RequestId;       // global invoice request (getCFDIProcesa), 0 otherwise
         public string State = "Vigente";
+        public string EstatusCancelacion = "";   // SAT cancellation status: "", "En proceso", "Cancelado sin aceptación"…
+        public string[] Related = new string[0]; // UUIDs of the document's cfdi:CfdiRelacionado
     }
 
     internal sealed class Store
@@ -58,6 +60,11 @@ namespace BraladorStub
         {
             StampRecord record;
             return hash != null && byHash.TryGetValue(hash, out record) ? record : null;
+        }
+
+        public IEnumerable<StampRecord> All()
+        {
+            return byUuid.Values;
         }
 
         public StampRecord ByRequest(long requestId)

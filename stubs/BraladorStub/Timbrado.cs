@@ -78,7 +78,7 @@ namespace BraladorStub
         }
 
         /// <summary>Timbrador faults: the real JAX-WS detail, which the SDK's IXmlSerializable BraladorException reads.</summary>
-        private static string Cfdi(SoapRequest request, Func<string> operation)
+        internal static string Cfdi(SoapRequest request, Func<string> operation)
         {
             try
             {

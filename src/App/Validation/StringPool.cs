@@ -12,12 +12,17 @@ namespace App.Validation
             { 27, "OpenSSL/bin/openssl.exe" }, // tool file at the assembly folder (same value as schemas.txt); src/OpenSSL/bin/openssl.exe is a sh script running Debian's openssl
             { 74, "cer" },
             { 81, "key" },
+            { 88, "No se encuentra el archivo del certificado (.cer) o de la llave (.key)." },
+            { 232, "Certificado incorrecto: " },
             { 281, "pfx" },
+            { 288, "Error al generar el .pfx: " },
             { 341, "https://sat.stampprovider.example:8443/STAMP/STAMP?wsdl" }, // url: ServiceEndpoints constant (StampServiceProductionUrl)
             { 434, "https" },
             { 445, "https://dev007.stampprovider.example/STAMP33/STAMP?wsdl" }, // url: ServiceEndpoints constant (StampServiceDevelopmentUrl)
             { 536, "" },
+            { 538, "No se encontró el archivo .pfx para cancelar." },
             { 629, " - " },
+            { 636, "9999" },
             { 645, "\r\n" },
             { 650, "201" },
             { 657, "202" },
@@ -33,7 +38,20 @@ namespace App.Validation
             { 727, "306" },
             { 734, "307" },
             { 741, "308" },
+            { 748, "Cancelado" },
             { 767, "Previamente cancelado" },
+            { 810, "UUID no corresponde a emisor" },
+            { 867, "UUID no aplicable para cancelación" },
+            { 936, "UUID no existe" },
+            { 965, "Usuario no autenticado" },
+            { 1010, "XML mal formado" },
+            { 1041, "Sello mal formado o inválido" },
+            { 1098, "Sello no corresponde a emisor o caduco" },
+            { 1175, "Certificado revocado o caduco" },
+            { 1234, "La fecha de emisión no está dentro de la vigencia del CSD del Emisor" },
+            { 1372, "El certificado no es un sello (CSD)" },
+            { 1443, "El CFDI contiene un timbre previo" },
+            { 1510, "Certificado no expedido por el SAT" },
             { 1579, "Acuse" },
             { 1590, "SignatureValue" },
             { 1619, "Fecha" },
@@ -42,6 +60,7 @@ namespace App.Validation
             { 1670, "Folios" },
             { 1683, "UUID" },
             { 1692, "EstatusUUID" },
+            { 1715, "El acuse de cancelación no tiene el formato esperado." }, // span: gap 3661 holds unused strings
             { 5376, "Protocolo(s) de red: " },
             { 9066, "Valor {0} de la clave del producto o servicio incorrecto." }, // span: gap 1865 holds several strings; AddConcepto empty ClaveProdServ
             { 10931, "Valor {0} de la base del traslado incorrecto, debe ser mayor a cero." }, // span: gap 779 holds several strings
