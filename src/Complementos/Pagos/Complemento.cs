@@ -312,7 +312,7 @@ namespace MiteRia.Complementos
 
             ReturnXmlComplemento returnC = new ReturnXmlComplemento();
 
-            XmlElement Elementolatino = XmlSignatureHelper.SerializeToElement(pagos10, cartaPorte10Namespace.Prefijo, cartaPorte10Namespace.UrlNS, typeof(Pagos), ref ErrorResult);
+            XmlElement Elementolatino = XmlSignatureHelper.SerializeToElement(pagos10, "pago10", "http://www.sat.gob.mx/Pagos", typeof(Pagos), ref ErrorResult);
 
             if (Elementolatino != null)
             {

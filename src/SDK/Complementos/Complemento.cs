@@ -38,9 +38,9 @@ namespace MiteRia.Complementos {
             new Utils.namespaces("detallista", "http://www.sat.gob.mx/detallista", "http://www.sat.gob.mx/detallista http://www.sat.gob.mx/sitio_internet/cfd/detallista/detallista.xsd");
 
         private Utils.namespaces cartaPorte20Namespace =
-            new Utils.namespaces("cartaporte",
-                "http://www.sat.gob.mx/cartaporte20",
-                "http://www.sat.gob.mx/cartaporte20 http://www.sat.gob.mx/sitio_internet/cfd/CartaPorte/CartaPorte20.xsd");
+            new Utils.namespaces("cartaporte20",
+                "http://www.sat.gob.mx/CartaPorte20",
+                "http://www.sat.gob.mx/CartaPorte20 http://www.sat.gob.mx/sitio_internet/cfd/CartaPorte/CartaPorte20.xsd");
         private Utils.namespaces cartaPorte10Namespace =
             new Utils.namespaces("cartaporte",
                                  "http://www.sat.gob.mx/CartaPorte",
