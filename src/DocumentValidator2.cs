@@ -74,7 +74,6 @@ namespace App.Validation
 		private void ValidateNodeCounts ()
 		{
 			this.ValidateSettings ();
-			this.ValidateElement ();
 			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275741), this.namespaceManager).Count > 0) {
 				this.ValidateAllNodes ();
 			}

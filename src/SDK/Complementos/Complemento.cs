@@ -27,7 +27,7 @@ namespace MiteRia.Complementos {
                 "http://www.sat.gob.mx/iedu http://www.sat.gob.mx/sitio_internet/cfd/iedu/iedu.xsd");
 
         private Utils.namespaces foreignTradeNamespace =
-            new Utils.namespaces("cce",
+            new Utils.namespaces("cce11",
                 "http://www.sat.gob.mx/ComercioExterior11",
                 "http://www.sat.gob.mx/ComercioExterior11 http://www.sat.gob.mx/sitio_internet/cfd/ComercioExterior11/ComercioExterior11.xsd");
 

@@ -46,7 +46,7 @@ namespace App.Validation
 			{
 				kindInvalid = kindAttribute == null
 					|| kindAttribute.Value == StringPool.GetString(130227)
-					|| !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value);
+					|| !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value);
 			}
 			else
 			{
