@@ -106,7 +106,7 @@ namespace MiteRia.Complementos
             //---
             #region Se creará el XML del complemento
             //Serializamos complemento y lo regresamos como elemento XML
-            XmlElement myXMLComplemento = XmlSignatureHelper.SerializeToElement(this.Nomina12Document, this.detallistaNamespace.Prefijo, this.detallistaNamespace.UrlNS, typeof(MiteRia.Complementos.Nomina12.Nomina), ref myErrDet);
+            XmlElement myXMLComplemento = XmlSignatureHelper.SerializeToElement(this.Nomina12Document, this.nominaNamespace.Prefijo, this.nominaNamespace.UrlNS, typeof(MiteRia.Complementos.Nomina12.Nomina), ref myErrDet);
             if (myXMLComplemento == null)
             {
                 retVal.ErrorDetalle = myErrDet;

@@ -47,7 +47,7 @@ namespace MiteRia.Complementos {
                                  "http://www.sat.gob.mx/CartaPorte http://www.sat.gob.mx/sitio_internet/cfd/CartaPorte/CartaPorte.xsd");
         
         internal Pagos pagos10=new Pagos();
-        private Utils.namespaces nominaNamespace = new Utils.namespaces("typ", "http://www.sat.gob.mx/sitio_internet/cfd/nomina", "http://www.sat.gob.mx/sitio_internet/cfd/nomina1.2/nomina12.xsd");
+        private Utils.namespaces nominaNamespace = new Utils.namespaces("nomina12", "http://www.sat.gob.mx/nomina12", "http://www.sat.gob.mx/nomina12 http://www.sat.gob.mx/sitio_internet/cfd/nomina/nomina12.xsd");
         public Utils.namespaces NsImpLocal10 { get { return impLocalNamespace; } }
 
         public Complemento(string connString, DateTime pFecha) {

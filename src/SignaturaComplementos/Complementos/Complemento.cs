@@ -70,7 +70,7 @@ namespace MiteRia.Complementos
         #region Nomina12_2
         public Utils.namespaces NsNomina12
         {
-            get { return detallistaNamespace; }
+            get { return nominaNamespace; }
         }
 
         public void Nomina12_DefineNomina(

@@ -75,7 +75,7 @@ namespace App.Validation
 
         public override string ToString()
         {
-            string format = "{0}Years, {1}Months, {2}Days";
+            string format = "P{0}{1}{2}D";
             string yearsText;
             if (this.GetYears() <= 0)
             {
@@ -83,7 +83,7 @@ namespace App.Validation
             }
             else
             {
-                yearsText = this.GetYears().ToString() + " año(s), ";
+                yearsText = this.GetYears().ToString() + "Y";
             }
             string monthsText;
             if (this.GetMonths() <= 0)
@@ -92,7 +92,7 @@ namespace App.Validation
             }
             else
             {
-                monthsText = this.GetMonths().ToString() + " meses, ";
+                monthsText = this.GetMonths().ToString() + "M";
             }
             return string.Format(format, new object[]
 		    {

@@ -1,0 +1,91 @@
+using System;
+using System.Xml;
+using MiteRia.Complementos;
+using MiteRia.Returns;
+using MiteRia.Version3_3;
+using Xunit;
+
+namespace MiteRia.Tests
+{
+    [Collection("catalogos")]
+    public class NominaTests
+    {
+        private static readonly DateTime Fecha = new DateTime(2023, 5, 15, 12, 0, 0);
+        private readonly CatalogDatabase db;
+
+        public NominaTests(CatalogDatabase db) { this.db = db; }
+
+        /// <summary>One employee paid 01-15 May 2023, hired 1 March 2015, with a sick leave. The builders have no Percepciones, so the total goes in TotalOtrosPagos.</summary>
+        private Complemento Nomina(string antiguedad = "P8Y2M15D", decimal totalOtrosPagos = 5000m)
+        {
+            Complemento nomina = new Complemento(db.ConnectionString, Fecha);
+            nomina.Nomina12_DefineNomina("O", Fecha.Date, new DateTime(2023, 5, 1), new DateTime(2023, 5, 15), 15m, null, null, totalOtrosPagos);
+            nomina.Nomina12_setEmisor(null, "B5510768108", null);
+            nomina.Nomina12_setReceptor("XOJI740919HDFRRL05", "12345678901", new DateTime(2015, 3, 1), antiguedad, "01",
+                Nomina12_pSiNoNoEspecificado.NO, "01", "03", "120", null, null, "1", "04", null, null, 300m, 320m, "DIF");
+            nomina.Nomina12_addIncapacidad(2, "02", 600m);
+            return nomina;
+        }
+
+        private ReturnXML Genera(Complemento nomina)
+        {
+            Comprobante cfdi = new Comprobante(db.ConnectionString, "N", "1", Fecha, "99", null, 5000m, null, "MXN", null, 5000m, "N", "PUE", "06600", null, Invoices.Cer);
+            cfdi.SetEmisor(Invoices.Rfc, "ESCUELA KEMPER URGATE", "601");
+            cfdi.SetReceptor("XOJI740919U48", "EMPLEADO DE PRUEBA", null, null, "P01");
+            cfdi.AddConcepto("84111505", null, 1m, "ACT", null, "Pago de nómina", 5000m, 5000m, null, null);
+            cfdi.AddNamespace(nomina.NsNomina12);
+            cfdi.AddComplemento(nomina.Nomina12_generaComplemento().XMLComplemento);
+            return cfdi.GenerateXml(db.ConnectionString);
+        }
+
+        [Fact]
+        public void GeneraCfdiDeNominaConIncapacidad()
+        {
+            ReturnXML result = Genera(Nomina());
+
+            Assert.True(result.IsXMLCreated, result.ErrorDetalle);
+            XmlNamespaceManager ns = new XmlNamespaceManager(result.XML.NameTable);
+            ns.AddNamespace("cfdi", "http://www.sat.gob.mx/cfd/3");
+            ns.AddNamespace("nomina12", "http://www.sat.gob.mx/nomina12");
+            XmlElement nomina = (XmlElement)result.XML.SelectSingleNode("/cfdi:Comprobante/cfdi:Complemento/nomina12:Nomina", ns);
+            Assert.Equal("nomina12:Nomina", nomina.Name);
+            Assert.Equal("1.2", nomina.GetAttribute("Version"));
+            Assert.Equal("P8Y2M15D", ((XmlElement)nomina.SelectSingleNode("nomina12:Receptor", ns)).GetAttribute("Antigüedad"));
+            Assert.Equal("02", ((XmlElement)nomina.SelectSingleNode("nomina12:Incapacidades/nomina12:Incapacidad", ns)).GetAttribute("TipoIncapacidad"));
+            Assert.EndsWith(".xsd http://www.sat.gob.mx/nomina12 http://www.sat.gob.mx/sitio_internet/cfd/nomina/nomina12.xsd",
+                result.XML.DocumentElement.GetAttribute("schemaLocation", "http://www.w3.org/2001/XMLSchema-instance"));
+        }
+
+        [Fact]
+        public void ValoresFueraDeCatalogoSeRechazanEnElConstructor()
+        {
+            Complemento nomina = Nomina();
+            Assert.Throws<ArgumentException>(() => nomina.Nomina12_addIncapacidad(1, "09", null));
+            ArgumentException tipoNomina = Assert.Throws<ArgumentException>(() => nomina.Nomina12_DefineNomina("X", Fecha.Date, Fecha.Date, Fecha.Date, 1m, null, null, 1m));
+            Assert.Equal("iTipoNomina", tipoNomina.ParamName);
+        }
+
+        [Fact]
+        public void NominaCuyosTotalesNoCuadranSeReportaConSuRegla()
+        {
+            ReturnXML result = Genera(Nomina(totalOtrosPagos: 4000m));
+
+            Assert.False(result.IsXMLCreated);
+            Assert.Equal("Error Validación Reglas SAT", result.ErrorCodigo);
+            Assert.Contains("NOM112 - ", result.ErrorDetalle);
+            Assert.Contains("NOM113 - ", result.ErrorDetalle);
+        }
+
+        [Fact]
+        public void AntiguedadSeComparaConLaFechaFinalDePago()
+        {
+            ReturnXML unDiaDeMenos = Genera(Nomina(antiguedad: "P8Y2M14D"));
+            Assert.False(unDiaDeMenos.IsXMLCreated);
+            Assert.Contains("NOM157 - ", unDiaDeMenos.ErrorDetalle);
+
+            ReturnXML demasiadasSemanas = Genera(Nomina(antiguedad: "P430W"));
+            Assert.False(demasiadasSemanas.IsXMLCreated);
+            Assert.Contains("NOM156 - ", demasiadasSemanas.ErrorDetalle);
+        }
+    }
+}
