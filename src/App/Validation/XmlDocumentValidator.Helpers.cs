@@ -28,11 +28,11 @@ namespace App.Validation
             string numRegIdTrib = node.Attributes[numRegIdTribName] != null ? node.Attributes[numRegIdTribName].Value : null;
             string residenciaFiscal = node.Attributes[residenciaFiscalName] != null ? node.Attributes[residenciaFiscalName].Value : null;
 
-            AppendRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP227",
+            AppendRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP226",
                 "El atributo {5} debe registrarse solo cuando exista el atributo {3}, con una clave del catálogo c_Pais distinta de MEX; valor registrado: '{4}'.");
-            AppendLookup(residenciaFiscal, numRegIdTrib, "CP228",
+            AppendLookup(residenciaFiscal, numRegIdTrib, "CP227",
                 "El valor del atributo NumRegIdTribNotificado '{1}' no cumple con el patrón '{2}' publicado en el catálogo c_Pais para el país '{0}'.");
-            AppendNamedRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP229",
+            AppendNamedRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP228",
                 "Se debe registrar el atributo {1} o el atributo {3} del Notificado, pero no ambos; {1}: '{0}', {3}: '{2}'.");
 
             XmlNode domicilio = node[StringPool.GetString(130186)];
@@ -44,18 +44,18 @@ namespace App.Validation
             string localidad = domicilio.Attributes[StringPool.GetString(66805)] != null ? domicilio.Attributes[StringPool.GetString(66805)].Value : null;
             string municipio = domicilio.Attributes[StringPool.GetString(66947)] != null ? domicilio.Attributes[StringPool.GetString(66947)].Value : null;
 
-            AppendPrefixed(pais, codigoPostal, colonia, "CP230",
+            AppendPrefixed(pais, codigoPostal, colonia, "CP229",
                 "El valor del atributo Colonia del Domicilio del Notificado '{2}' no existe en el catálogo c_Colonia para el código postal '{1}'.");
-            AppendGuarded(pais, estado, localidad, "CP231",
-                "El valor del atributo Localidad del Domicilio del Notificado '{2}' no existe en el catálogo c_Localidad.", "CP232",
+            AppendGuarded(pais, estado, localidad, "CP230",
+                "El valor del atributo Localidad del Domicilio del Notificado '{2}' no existe en el catálogo c_Localidad.", "CP231",
                 "El valor del atributo Localidad del Domicilio del Notificado '{2}' no corresponde al Estado '{1}' en el catálogo c_Localidad.");
-            AppendSimpleValue(pais, estado, municipio, "CP233",
+            AppendSimpleValue(pais, estado, municipio, "CP232",
                 "El valor del atributo Municipio del Domicilio del Notificado '{2}' no existe en el catálogo c_Municipio para el Estado '{1}'.");
-            AppendChoice(pais, estado, "CP234",
+            AppendChoice(pais, estado, "CP233",
                 "El valor del atributo Estado del Domicilio del Notificado '{1}' no es válido: debe registrarse y, si el país '{0}' tiene estados en el catálogo c_Estado, ser una de sus claves.");
-            AppendStatement(pais, "CP235",
+            AppendStatement(pais, "CP234",
                 "El valor del atributo Pais del Domicilio del Notificado '{0}' no existe en el catálogo c_Pais.");
-            AppendCall(pais, codigoPostal, estado, municipio, localidad, "CP236",
+            AppendCall(pais, codigoPostal, estado, municipio, localidad, "CP235",
                 "El valor del atributo CodigoPostal del Domicilio del Notificado '{1}' no es válido: con Pais MEX debe existir en el catálogo c_CodigoPostal con Estado '{2}', Municipio '{3}' y Localidad '{4}'; con otro país debe cumplir el patrón '{5}' del país '{0}'.");
         }
 
