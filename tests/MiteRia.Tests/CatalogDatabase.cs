@@ -43,7 +43,7 @@ namespace MiteRia.Tests
             ConnectionString = $"Server=127.0.0.1;Port={port};User ID=root;Database=catalogos;";
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

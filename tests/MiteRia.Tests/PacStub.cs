@@ -2,8 +2,6 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 
@@ -38,7 +36,7 @@ namespace MiteRia.Tests
             {
                 throw new FileNotFoundException("Compile antes: dotnet build stubs/BraladorStub/BraladorStub.csproj -c Release", exe);
             }
-            Port = FreePort();
+            Port = CatalogDatabase.FreePort();
             string cer = Path.Combine(Path.GetTempPath(), "miteria-pac-" + Guid.NewGuid().ToString("N") + ".cer");
             server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {Port} {User} {Password} \"{cer}\"")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
@@ -61,15 +59,6 @@ namespace MiteRia.Tests
             settings["UrlRetencionesLocal"] = url + "/RETENCIONES/STAMP?wsdl";
             settings["UrlConsultaSatLocal"] = url + "/ConsultaCFDIService.svc";
             settings["GvalCanxUriProduccionV3_2"] = url + "/CancelacionSTAMP/Cancelacion?wsdl";
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public void Dispose()
