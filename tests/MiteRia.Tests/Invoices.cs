@@ -13,6 +13,20 @@ namespace MiteRia.Tests
         public const string KeyPassword = "12345678a";
         public const string Rfc = "EKU9003173C9";
 
+        /// <summary>Runs a seal with copies of the .cer and .key in a folder of their own (the SDK leaves a .pfx beside the .cer).</summary>
+        public static T WithCsdCopy<T>(string cer, string key, Func<string, string, T> seal)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "miteria-csd-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.Copy(cer, Path.Combine(folder, "csd.cer"));
+                File.Copy(key, Path.Combine(folder, "csd.key"));
+                return seal(Path.Combine(folder, "csd.cer"), Path.Combine(folder, "csd.key"));
+            }
+            finally { Directory.Delete(folder, true); }
+        }
+
         /// <summary>Two concepts with IVA 16 %: 1000 + 500, IVA 240, total 1740.</summary>
         public static Comprobante TwoConcepts(string connection, string formaPago = "03", decimal total = 1740m)
         {

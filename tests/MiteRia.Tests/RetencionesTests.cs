@@ -73,20 +73,13 @@ namespace MiteRia.Tests
             return ns;
         }
 
-        /// <summary>Generates and seals with CSD files copied to a folder of their own (the SDK leaves a .pfx beside the .cer).</summary>
+        /// <summary>Generates and seals with the test CSD.</summary>
         private static ReturnXML Sealed(retencion r)
         {
             ReturnXML generated = r.Reten_GeneraXML();
             Assert.True(generated.IsXMLCreated, generated.ErrorDetalle);
-            string folder = Path.Combine(Path.GetTempPath(), "miteria-csd-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
-            {
-                File.Copy(Invoices.Cer, Path.Combine(folder, "csd.cer"));
-                File.Copy(Invoices.Key, Path.Combine(folder, "csd.key"));
-                return r.sellaRetencion(generated.XML, Path.Combine(folder, "csd.cer"), Path.Combine(folder, "csd.key"), Invoices.KeyPassword, true, true);
-            }
-            finally { Directory.Delete(folder, true); }
+            return Invoices.WithCsdCopy(Invoices.Cer, Invoices.Key,
+                (cer, key) => r.sellaRetencion(generated.XML, cer, key, Invoices.KeyPassword, true, true));
         }
 
         [Fact]

@@ -18,19 +18,13 @@ namespace MiteRia.Tests
 
         public SealTests(CatalogDatabase db) { this.db = db; }
 
-        /// <summary>Seals a generated invoice with CSD files copied to a folder of its own (the SDK leaves a .pfx beside the .cer).</summary>
+        /// <summary>Seals a generated invoice with the given CSD files.</summary>
         private ReturnXML Seal(string cer, string key, string password)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "miteria-csd-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string cerCopy = Path.Combine(folder, "csd.cer"), keyCopy = Path.Combine(folder, "csd.key");
-            File.Copy(cer, cerCopy);
-            File.Copy(key, keyCopy);
             Comprobante cfdi = Invoices.TwoConcepts(db.ConnectionString);
             ReturnXML generated = cfdi.GenerateXml(db.ConnectionString);
             Assert.True(generated.IsXMLCreated, generated.ErrorDetalle);
-            try { return cfdi.ValidateXmlDocument(generated.XML, cerCopy, keyCopy, password, true, true, ref cfdi); }
-            finally { Directory.Delete(folder, true); }
+            return Invoices.WithCsdCopy(cer, key, (cerCopy, keyCopy) => cfdi.ValidateXmlDocument(generated.XML, cerCopy, keyCopy, password, true, true, ref cfdi));
         }
 
         [Fact]

@@ -32,18 +32,10 @@ namespace MiteRia.Tests
             cfdi.Fecha = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"));
             ReturnXML generated = cfdi.GenerateXml(db.ConnectionString);
             Assert.True(generated.IsXMLCreated, generated.ErrorDetalle);
-            string folder = Path.Combine(Path.GetTempPath(), "miteria-csd-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
-            {
-                File.Copy(Invoices.Cer, Path.Combine(folder, "csd.cer"));
-                File.Copy(Invoices.Key, Path.Combine(folder, "csd.key"));
-                ReturnXML sealed_ = cfdi.ValidateXmlDocument(generated.XML, Path.Combine(folder, "csd.cer"), Path.Combine(folder, "csd.key"),
-                    Invoices.KeyPassword, true, true, ref cfdi);
-                Assert.True(sealed_.EstaSellado, sealed_.ErrorDetalle);
-                return sealed_.XML;
-            }
-            finally { Directory.Delete(folder, true); }
+            ReturnXML sealed_ = Invoices.WithCsdCopy(Invoices.Cer, Invoices.Key,
+                (cer, key) => cfdi.ValidateXmlDocument(generated.XML, cer, key, Invoices.KeyPassword, true, true, ref cfdi));
+            Assert.True(sealed_.EstaSellado, sealed_.ErrorDetalle);
+            return sealed_.XML;
         }
 
         [Fact]
