@@ -163,6 +163,8 @@ namespace MiteRia.Tests
                         new folios { uuid = b, respuesta = respuesta.Rechazo, respuestaSpecified = true } }, Local);
             ReturnDocumentosRelacionados related = sat.GetRelatedDocuments(pac.User, pac.Password, tipoConsultaRelacionados.Emisor, Invoices.Rfc, null,
                 EmisorPfx, KeyPem, Invoices.KeyPassword, a, ref log, Local);
+            ReturnDocumentosRelacionados relating = sat.GetRelatedDocuments(pac.User, pac.Password, tipoConsultaRelacionados.Emisor, Invoices.Rfc, null,
+                EmisorPfx, KeyPem, Invoices.KeyPassword, b, ref log, Local);
 
             Assert.Equal(a + "=201 " + b + "=201", Folios(requested));
             Assert.Equal("Cancelable con aceptación", inProcess.EsCancelable);
@@ -176,7 +178,8 @@ namespace MiteRia.Tests
             Assert.Equal("Cancelado", Status(first, Receptor, 11600m).Estado);
             Assert.Equal("Solicitud rechazada", Status(second, Receptor, 9280m).EstatusCancelacion);
             Assert.True(related.Procesado, related.CodigoError + " " + related.ErrorDetalle);
-            Assert.Contains("Uuid=\"" + b + "\"", related.AcuseXml);
+            Assert.Equal(b + " " + Receptor, string.Join(" ", related.Result.UuidsRelacionadosPadres.Select(r => r.Uuid + " " + r.RfcReceptor)));
+            Assert.Equal(a, Assert.Single(relating.Result.UuidsRelacionadosHijos).Uuid);
         }
     }
 }
