@@ -74,6 +74,7 @@ namespace App.Validation
 		private void ValidateNodeCounts ()
 		{
 			this.ValidateSettings ();
+			this.ValidateElement2 ();
 			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275741), this.namespaceManager).Count > 0) {
 				this.ValidateAllNodes ();
 			}

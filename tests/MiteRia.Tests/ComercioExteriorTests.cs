@@ -16,7 +16,7 @@ namespace MiteRia.Tests
         public ComercioExteriorTests(CatalogDatabase db) { this.db = db; }
 
         /// <summary>Factura de exportación en USD a un receptor extranjero: dos laptops (fracción 84713001, UMT 06) por 1000 USD.</summary>
-        private Comprobante Exportacion(decimal totalUsd)
+        private Comprobante Exportacion(decimal totalUsd, string estadoEmisor = "DIF")
         {
             Comprobante cfdi = new Comprobante(db.ConnectionString, "E", "3001", Fecha, "03", null, 1000m, null, "USD", 19.4715m, 1000m, "I", "PUE", "06600", null, Invoices.Cer);
             cfdi.SetEmisor(Invoices.Rfc, "ESCUELA KEMPER URGATE", "601");
@@ -25,7 +25,7 @@ namespace MiteRia.Tests
 
             Complemento cce = new Complemento(db.ConnectionString, Fecha);
             cce.Cce11_Define_ComercioExterior(null, "2", "A1", 0, null, null, "FOB", 0, null, 19.4715m, totalUsd);
-            cce.Cce11_setEmisor(null, "Avenida Juárez", "100", null, "0001", "01", null, "015", "DIF", "MEX", "06600");
+            cce.Cce11_setEmisor(null, "Avenida Juárez", "100", null, "0001", "01", null, "015", estadoEmisor, "MEX", "06600");
             cce.Cce11_setReceptor(null, "Congress Avenue", "200", null, "Downtown", null, null, "Austin", "TX", "USA", "73301");
             cce.Cce11_addDestinatario("123456789", "ACME DISTRIBUTION LLC", "Lamar Boulevard", "300", null, null, null, null, "Austin", "TX", "USA", "73301");
             int mercancia = cce.Cce11_addMercancia("LAP-01", "84713001", 2m, "06", 500m, 1000.00m);
@@ -76,6 +76,15 @@ namespace MiteRia.Tests
             Assert.False(result.IsXMLCreated);
             Assert.Equal("Error Validación Reglas SAT", result.ErrorCodigo);
             Assert.Contains("CCE152 - El atributo TotalUSD (1500.00)", result.ErrorDetalle);
+        }
+
+        [Fact]
+        public void MunicipioDelEmisorDeOtroEstadoDaErrorDeRegla()
+        {
+            ReturnXML result = Exportacion(1000.00m, "BCN").GenerateXml(db.ConnectionString);
+
+            Assert.False(result.IsXMLCreated);
+            Assert.Contains("CCE119 - El atributo Municipio ('015') del nodo cce11:Emisor:Domicilio", result.ErrorDetalle);
         }
     }
 }

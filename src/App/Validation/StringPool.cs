@@ -2034,7 +2034,23 @@ namespace App.Validation
             { 303038, "El atributo NumRegIdTrib ('{0}') del nodo cce11:Propietario deberá estar registrado en el padrón de contribuyentes del país '{1}', según la validación publicada en el catálogo c_Pais" },
             { 303404, "CCE155" },
             { 303417, "El atributo NumRegIdTrib ('{0}') del nodo cce11:Propietario no cumple con el patrón '{1}' definido en el catálogo c_Pais para el país de residencia fiscal '{2}'; verifique el número de registro de identidad fiscal del propietario de la mercancía, que corresponde al país en el que reside para efectos fiscales" },
-            { 304037, "rfc" }, // span: gap 2078 holds unused strings; CFDI 3.2 Rfc attribute (Security.cs: Standard mode vs 77394 Rfc)
+            { 304037, "rfc" }, // CFDI 3.2 Rfc attribute (Security.cs: Standard mode vs 77394 Rfc)
+            { 304044, "/cfdi:Comprobante/cfdi:Complemento/cce11:ComercioExterior/cce11:Emisor" },
+            { 304186, "CCE116" },
+            { 304199, "El atributo Curp del nodo cce11:Emisor debe registrarse si el Rfc del emisor es de persona física y no debe registrarse si es de persona moral; Rfc del emisor: '{0}'" },
+            { 304531, "CCE117" },
+            { 304544, "El nodo cce11:Domicilio del nodo cce11:Emisor se debe registrar si la versión del CFDI es 3.3{0}" },
+            { 304738, "El atributo Pais del nodo cce11:Emisor:Domicilio debe contener el valor MEX: '{0}'" },
+            { 304904, "CCE118" },
+            { 304917, "El atributo Estado del nodo cce11:Emisor:Domicilio debe contener una clave del catálogo c_Estado correspondiente a México, se registró: '{0}'" },
+            { 305201, "CCE119" },
+            { 305214, "El atributo Municipio ('{0}') del nodo cce11:Emisor:Domicilio debe tener una clave del catálogo c_Municipio que pertenezca al estado '{1}'" },
+            { 305492, "CCE120" },
+            { 305505, "El atributo Localidad ('{0}') del nodo cce11:Emisor:Domicilio debe contener una clave del catálogo c_Localidad que corresponda al estado '{1}'" },
+            { 305791, "CCE121" },
+            { 305804, "El atributo Colonia ('{0}') del nodo cce11:Emisor:Domicilio debe contener una clave del catálogo c_Colonia que corresponda al código postal '{1}'" },
+            { 306096, "CCE122" },
+            { 306109, "El atributo CodigoPostal ('{0}') del nodo cce11:Emisor:Domicilio debe contener una clave del catálogo c_CodigoPostal que corresponda al estado '{1}', al municipio '{2}' y a la localidad '{3}' registrados en el mismo domicilio" }, // span: the rest of the gap holds unused strings
             { 308195, "/cfdi:Comprobante/cfdi:CfdiRelacionados[@TipoRelacion = '05']" },
             { 308318, "NumExportadorConfiable" }, // value: the gap fits 22 chars, not the XSD name NumeroExportadorConfiable (25, id 81346) that this TipoOperacion A list means; see the report
             { 308363, "Subdivision" },

@@ -208,6 +208,67 @@ namespace App.Validation
                 }
             }
         }
+
+        private void ValidateElement2()
+        {
+            if (kind != ValidationKind.Enabled)
+            {
+                return;
+            }
+
+            XmlNode node = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(304044), namespaceManager);
+            string rfc = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
+            XmlNode domicilio = (node != null) ? node[StringPool.GetString(291954)] : null;
+
+            if (((node != null) && (node.Attributes[StringPool.GetString(82083)] != null)) == (rfc.Length == 12))
+            {
+                report += FormatMessage(StringPool.GetString(304186), string.Format(StringPool.GetString(304199), rfc));
+            }
+
+            if (domicilio == null)
+            {
+                report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304544), ""));
+                return;
+            }
+
+            string country = domicilio.Attributes[StringPool.GetString(66979)].Value;
+            string key = domicilio.Attributes[StringPool.GetString(66647)].Value;
+            string code = domicilio.Attributes[StringPool.GetString(82002)].Value;
+            string reference = (domicilio.Attributes[StringPool.GetString(81966)] != null) ? domicilio.Attributes[StringPool.GetString(81966)].Value : null;
+            string linked = (domicilio.Attributes[StringPool.GetString(66805)] != null) ? domicilio.Attributes[StringPool.GetString(66805)].Value : null;
+            string related = (domicilio.Attributes[StringPool.GetString(66947)] != null) ? domicilio.Attributes[StringPool.GetString(66947)].Value : null;
+
+            if (country != StringPool.GetString(130227))
+            {
+                report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), country));
+            }
+
+            if (!rules.IsRegistered(key))
+            {
+                report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), key));
+            }
+
+            if ((related != null) && (!rules.ExistsByKeys(related, key)))
+            {
+                report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), related, key));
+            }
+
+            if ((linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            {
+                report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), linked, key));
+            }
+
+            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+            {
+                report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), reference, code));
+            }
+
+            if (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked)))
+            {
+                report += FormatMessage(StringPool.GetString(306096), string.Format(StringPool.GetString(306109),
+                    code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
+            }
+        }
         #endregion
     }
 }
