@@ -16,6 +16,10 @@ namespace MiteRia.Complementos.Nomina12
         
         private NominaReceptor receptorField;
         
+        private NominaPercepciones percepcionesField;
+        
+        private NominaDeducciones deduccionesField;
+        
         private NominaOtroPago[] otrosPagosField;
         
         private NominaIncapacidad[] incapacidadesField;
@@ -59,6 +63,24 @@ namespace MiteRia.Complementos.Nomina12
             }
             set {
                 this.receptorField = value;
+            }
+        }
+        
+        public NominaPercepciones Percepciones {
+            get {
+                return this.percepcionesField;
+            }
+            set {
+                this.percepcionesField = value;
+            }
+        }
+        
+        public NominaDeducciones Deducciones {
+            get {
+                return this.deduccionesField;
+            }
+            set {
+                this.deduccionesField = value;
             }
         }
         

@@ -11,7 +11,26 @@ namespace MiteRia.Complementos.Nomina12
     [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/nomina12")]
     public partial class NominaOtroPago {
         
+        private NominaOtroPagoSubsidioAlEmpleo subsidioAlEmpleoField;
+        
         private NominaOtroPagoCompensacionSaldosAFavor compensacionSaldosAFavorField;
+        
+        private string tipoOtroPagoField;
+        
+        private string claveField;
+        
+        private string conceptoField;
+        
+        private decimal importeField;
+        
+        public NominaOtroPagoSubsidioAlEmpleo SubsidioAlEmpleo {
+            get {
+                return this.subsidioAlEmpleoField;
+            }
+            set {
+                this.subsidioAlEmpleoField = value;
+            }
+        }
         
         public NominaOtroPagoCompensacionSaldosAFavor CompensacionSaldosAFavor {
             get {
@@ -19,6 +38,46 @@ namespace MiteRia.Complementos.Nomina12
             }
             set {
                 this.compensacionSaldosAFavorField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string TipoOtroPago {
+            get {
+                return this.tipoOtroPagoField;
+            }
+            set {
+                this.tipoOtroPagoField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string Clave {
+            get {
+                return this.claveField;
+            }
+            set {
+                this.claveField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string Concepto {
+            get {
+                return this.conceptoField;
+            }
+            set {
+                this.conceptoField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public decimal Importe {
+            get {
+                return this.importeField;
+            }
+            set {
+                this.importeField = value;
             }
         }
     }
