@@ -11,6 +11,8 @@ namespace MiteRia.Complementos.cartaporte20 {
         
         private CartaPorteMercancias mercanciasField;
         
+        private CartaPorteTiposFigura[] figuraTransporteField;
+        
         private string versionField;
         
         private string transpInternacField;
@@ -47,6 +49,16 @@ namespace MiteRia.Complementos.cartaporte20 {
             }
             set {
                 this.mercanciasField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayItemAttribute("TiposFigura", IsNullable=false)]
+        public CartaPorteTiposFigura[] FiguraTransporte {
+            get {
+                return this.figuraTransporteField;
+            }
+            set {
+                this.figuraTransporteField = value;
             }
         }
         
@@ -2168,6 +2180,139 @@ namespace MiteRia.Complementos.cartaporte20 {
             }
             set {
                 this.pesoNetoMercanciaField = value;
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/CartaPorte20")]
+    public partial class CartaPorteTiposFigura {
+        
+        private CartaPorteTiposFiguraPartesTransporte[] partesTransporteField;
+        
+        private CartaPorteUbicacionDomicilio domicilioField;
+        
+        private string tipoFiguraField;
+        
+        private string rFCFiguraField;
+        
+        private string numLicenciaField;
+        
+        private string nombreFiguraField;
+        
+        private string numRegIdTribFiguraField;
+        
+        private string residenciaFiscalFiguraField;
+        
+        private bool residenciaFiscalFiguraFieldSpecified;
+        
+        [System.Xml.Serialization.XmlElementAttribute("PartesTransporte")]
+        public CartaPorteTiposFiguraPartesTransporte[] PartesTransporte {
+            get {
+                return this.partesTransporteField;
+            }
+            set {
+                this.partesTransporteField = value;
+            }
+        }
+        
+        public CartaPorteUbicacionDomicilio Domicilio {
+            get {
+                return this.domicilioField;
+            }
+            set {
+                this.domicilioField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string TipoFigura {
+            get {
+                return this.tipoFiguraField;
+            }
+            set {
+                this.tipoFiguraField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string RFCFigura {
+            get {
+                return this.rFCFiguraField;
+            }
+            set {
+                this.rFCFiguraField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string NumLicencia {
+            get {
+                return this.numLicenciaField;
+            }
+            set {
+                this.numLicenciaField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string NombreFigura {
+            get {
+                return this.nombreFiguraField;
+            }
+            set {
+                this.nombreFiguraField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string NumRegIdTribFigura {
+            get {
+                return this.numRegIdTribFiguraField;
+            }
+            set {
+                this.numRegIdTribFiguraField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string ResidenciaFiscalFigura {
+            get {
+                return this.residenciaFiscalFiguraField;
+            }
+            set {
+                this.residenciaFiscalFiguraField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ResidenciaFiscalFiguraSpecified {
+            get {
+                return this.residenciaFiscalFiguraFieldSpecified;
+            }
+            set {
+                this.residenciaFiscalFiguraFieldSpecified = value;
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/CartaPorte20")]
+    public partial class CartaPorteTiposFiguraPartesTransporte {
+        
+        private string parteTransporteField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string ParteTransporte {
+            get {
+                return this.parteTransporteField;
+            }
+            set {
+                this.parteTransporteField = value;
             }
         }
     }
