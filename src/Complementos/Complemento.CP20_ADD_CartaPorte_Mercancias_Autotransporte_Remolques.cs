@@ -313,5 +313,53 @@ namespace MiteRia.Complementos {
 			CartaPorte20Document.Mercancias.TransporteFerroviario.Carro[CartaPorte20Document.Mercancias.TransporteFerroviario.Carro.Length - 1].Contenedor = items;
 		}
 
+		/// <summary>
+		/// Agregar una figura de transporte (nodo TiposFigura del nodo FiguraTransporte) de la carta porte 2.0.
+		/// 
+		/// Nota: cuando existe el Autotransporte se debe agregar al menos una figura de tipo 01 (Operador).
+		/// </summary>
+		/// <param name="TipoFigura">Atributo REQUERIDO para expresar la clave de la figura de transporte que interviene en el traslado: 01 Operador, 02 Propietario, 03 Arrendador, 04 Notificado. Catálogo c_FiguraTransporte</param>
+		/// <param name="RFCFigura">Atributo condicional para expresar el RFC de la figura cuando es nacional. Se registra este o NumRegIdTribFigura, pero no ambos</param>
+		/// <param name="NumLicencia">Atributo condicional, de 6 a 16 caracteres, para expresar el número de la licencia o permiso del operador. Solo cuando TipoFigura es 01</param>
+		/// <param name="NombreFigura">Atributo opcional para expresar el nombre de la figura de transporte</param>
+		/// <param name="NumRegIdTribFigura">Atributo condicional para expresar el número de registro de identidad fiscal de la figura cuando es residente en el extranjero</param>
+		/// <param name="ResidenciaFiscalFigura">Atributo condicional para expresar la clave del país de residencia fiscal de la figura, distinta de MEX, cuando existe NumRegIdTribFigura. Catálogo c_Pais</param>
+		public void CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura(string TipoFigura, string RFCFigura, string NumLicencia, string NombreFigura, string NumRegIdTribFigura, string ResidenciaFiscalFigura) {
+			if (CartaPorte20Document == null) { throw new Exception(string.Format(StringPool.GetString(43841), "")); }
+
+			cartaporte20.CartaPorteTiposFigura[] figuras = CartaPorte20Document.FiguraTransporte;
+			int newLength = (figuras != null ? figuras.Length : 0) + 1;
+			Array.Resize<cartaporte20.CartaPorteTiposFigura>(ref figuras, newLength);
+			figuras[newLength - 1] = new cartaporte20.CartaPorteTiposFigura {
+				TipoFigura = NullIfEmpty(TipoFigura),
+				RFCFigura = NullIfEmpty(RFCFigura),
+				NumLicencia = NullIfEmpty(NumLicencia),
+				NombreFigura = NullIfEmpty(NombreFigura),
+				NumRegIdTribFigura = NullIfEmpty(NumRegIdTribFigura),
+				ResidenciaFiscalFigura = NullIfEmpty(ResidenciaFiscalFigura),
+				ResidenciaFiscalFiguraSpecified = !string.IsNullOrEmpty(ResidenciaFiscalFigura),
+			};
+			CartaPorte20Document.FiguraTransporte = figuras;
+		}
+
+		/// <summary>
+		/// Agregar una parte del transporte (nodo PartesTransporte) a la última figura agregada con el método CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura.
+		/// 
+		/// Nota: se requiere cuando TipoFigura es 02 (Propietario) o 03 (Arrendador), y no debe registrarse para otras figuras.
+		/// </summary>
+		/// <param name="ParteTransporte">Atributo REQUERIDO para expresar la clave de la parte del transporte que la figura posee o arrienda. Catálogo c_ParteTransporte</param>
+		public void CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura_PartesTransporte_UltimaFigura(string ParteTransporte) {
+			if (CartaPorte20Document == null) { throw new Exception(string.Format(StringPool.GetString(43841), "")); }
+			if (CartaPorte20Document.FiguraTransporte == null ||
+				CartaPorte20Document.FiguraTransporte.Length == 0 ||
+				CartaPorte20Document.FiguraTransporte[CartaPorte20Document.FiguraTransporte.Length - 1] == null) { throw new Exception("Es necesario primero agregar una figura de transporte con el método CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura."); }
+
+			cartaporte20.CartaPorteTiposFigura figuraLast = CartaPorte20Document.FiguraTransporte[CartaPorte20Document.FiguraTransporte.Length - 1];
+			cartaporte20.CartaPorteTiposFiguraPartesTransporte[] partes = figuraLast.PartesTransporte;
+			int newLength = (partes != null ? partes.Length : 0) + 1;
+			Array.Resize<cartaporte20.CartaPorteTiposFiguraPartesTransporte>(ref partes, newLength);
+			partes[newLength - 1] = new cartaporte20.CartaPorteTiposFiguraPartesTransporte { ParteTransporte = NullIfEmpty(ParteTransporte) };
+			figuraLast.PartesTransporte = partes;
+		}
 	}
 }
