@@ -33,6 +33,21 @@ namespace MiteRia.Tests
             Assert.Equal(2, cp.SelectNodes("cartaporte20:Ubicaciones/cartaporte20:Ubicacion/cartaporte20:Domicilio", ns).Count);
             Assert.Equal(2, cp.SelectNodes("cartaporte20:Mercancias/cartaporte20:Mercancia", ns).Count);
             Assert.Equal("C2", ((XmlElement)cp.SelectSingleNode("cartaporte20:Mercancias/cartaporte20:Autotransporte/cartaporte20:IdentificacionVehicular", ns)).GetAttribute("ConfigVehicular"));
+            XmlElement operador = (XmlElement)cp.SelectSingleNode("cartaporte20:Mercancias/following-sibling::cartaporte20:FiguraTransporte/cartaporte20:TiposFigura", ns);
+            Assert.NotNull(operador);
+            Assert.Equal("01", operador.GetAttribute("TipoFigura"));
+            Assert.Equal("VAAM130719H60", operador.GetAttribute("RFCFigura"));
+            Assert.Equal("a234567890", operador.GetAttribute("NumLicencia"));
+            Assert.Equal("ALBA VARGAS", operador.GetAttribute("NombreFigura"));
+            Assert.False(operador.HasAttribute("ResidenciaFiscalFigura"));
+        }
+
+        [Fact]
+        public void AutotransporteSinFiguraTransporteSeRechazaConCP162()
+        {
+            ReturnXML result = Traslado(1500m, 1020.5m, conOperador: false).GenerateXml(db.ConnectionString);
+            Assert.False(result.IsXMLCreated);
+            Assert.Contains("CP162 - El nodo FiguraTransporte debe incluirse si existe el nodo Autotransporte.", result.ErrorDetalle);
         }
 
         [Fact]
@@ -50,7 +65,7 @@ namespace MiteRia.Tests
         }
 
         /// <summary>Traslado (T) of two goods by road from Ciudad de México to Tijuana; destination distance 1500 km, goods 20.5 + 1000 kg.</summary>
-        private Comprobante Traslado(decimal totalDistRec, decimal pesoBrutoTotal)
+        private Comprobante Traslado(decimal totalDistRec, decimal pesoBrutoTotal, bool conOperador = true)
         {
             string conn = db.ConnectionString;
             DateTime fecha = new DateTime(2023, 5, 10, 12, 0, 0);
@@ -71,16 +86,9 @@ namespace MiteRia.Tests
             comp.CP20_ADD_CartaPorte_Mercancias_Mercancia("50202301", null, "Agua", 1000m, "KGM", "Kilogramo", null, null, null, null, null, 1000m, null, null, null, null);
             comp.CP20_SET_CartaPorte_Mercancias_Autotransporte("TPAF01", "0X2XTXZ0X5X0X3X2X1X0", "C2", "501AAA", 2020);
             comp.CP20_SET_CartaPorte_Mercancias_Autotransporte_Seguros("SEGUROS DEL NORTE", "154647", null, null, null, null, null);
+            if (conOperador) comp.CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura("01", "VAAM130719H60", "a234567890", "ALBA VARGAS", null, null);
             ReturnXmlComplemento generated = comp.CartaPorte20_generaComplemento();
             Assert.True(generated.IsXmlComplementoCreated, generated.ErrorDetalle);
-
-            // The SDK has no builder for FiguraTransporte, which the rules require with Autotransporte: the caller appends it.
-            XmlElement figura = generated.XMLComplemento.OwnerDocument.CreateElement("cartaporte20", "FiguraTransporte", Ns);
-            XmlElement operador = (XmlElement)figura.AppendChild(figura.OwnerDocument.CreateElement("cartaporte20", "TiposFigura", Ns));
-            operador.SetAttribute("TipoFigura", "01");
-            operador.SetAttribute("RFCFigura", "VAAM130719H60");
-            operador.SetAttribute("NumLicencia", "a234567890");
-            generated.XMLComplemento.AppendChild(figura);
 
             cfdi.AddNamespace(comp.NsCartaPorte20);
             cfdi.AddComplemento(generated.XMLComplemento);
