@@ -11,6 +11,8 @@ namespace MiteRia.Complementos.Nomina12
     [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/nomina12")]
     public partial class NominaReceptor {
         
+        private NominaReceptorSubContratacion[] subContratacionField;
+        
         private string curpField;
         
         private string numSeguridadSocialField;
@@ -60,6 +62,16 @@ namespace MiteRia.Complementos.Nomina12
         private bool salarioDiarioIntegradoFieldSpecified;
         
         private string claveEntFedField;
+        
+        [XmlElementAttribute("SubContratacion")]
+        public NominaReceptorSubContratacion[] SubContratacion {
+            get {
+                return this.subContratacionField;
+            }
+            set {
+                this.subContratacionField = value;
+            }
+        }
         
         [XmlAttributeAttribute()]
         public string Curp {
