@@ -116,6 +116,22 @@ namespace MiteRia.Tests
         }
 
         [Fact]
+        public void SubContratacionCuyosPorcentajesNoSumanCienSeReportaConNOM170()
+        {
+            Complemento nomina = Nomina();
+            nomina.Nomina12Document.Receptor.SubContratacion = new[]
+            {
+                new NominaReceptorSubContratacion { RfcLabora = "AAA010101AAA", PorcentajeTiempo = 60m },
+                new NominaReceptorSubContratacion { RfcLabora = "EKU9003173C9", PorcentajeTiempo = 30m },
+            };
+
+            ReturnXML result = Genera(nomina);
+
+            Assert.False(result.IsXMLCreated);
+            Assert.Contains("NOM170 - La suma 90 de los valores registrados en el atributo Nomina.Receptor.SubContratacion.PorcentajeTiempo no es igual al 100%", result.ErrorDetalle);
+        }
+
+        [Fact]
         public void AntiguedadSeComparaConLaFechaFinalDePago()
         {
             ReturnXML unDiaDeMenos = Genera(Nomina(antiguedad: "P8Y2M14D"));
