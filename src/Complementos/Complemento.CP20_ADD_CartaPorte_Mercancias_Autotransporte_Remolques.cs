@@ -352,7 +352,7 @@ namespace MiteRia.Complementos {
 			if (CartaPorte20Document == null) { throw new Exception(string.Format(StringPool.GetString(43841), "")); }
 			if (CartaPorte20Document.FiguraTransporte == null ||
 				CartaPorte20Document.FiguraTransporte.Length == 0 ||
-				CartaPorte20Document.FiguraTransporte[CartaPorte20Document.FiguraTransporte.Length - 1] == null) { throw new Exception("Es necesario primero agregar una figura de transporte con el método CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura."); }
+				CartaPorte20Document.FiguraTransporte[CartaPorte20Document.FiguraTransporte.Length - 1] == null) { throw new Exception(StringPool.GetString(44705)); }
 
 			cartaporte20.CartaPorteTiposFigura figuraLast = CartaPorte20Document.FiguraTransporte[CartaPorte20Document.FiguraTransporte.Length - 1];
 			cartaporte20.CartaPorteTiposFiguraPartesTransporte[] partes = figuraLast.PartesTransporte;

@@ -180,7 +180,8 @@ namespace App.Validation
             { 43841, "Es necesario primero definir el complemento Carta Porte versión 2.0 con el método CP20_SET_CartaPorte: {0}" },
             { 44055, "Es necesario antes definir el transporte marítimo en la Carta Porte versión 2.0." },
             { 44217, "Es necesario antes definir el transporte ferroviario en la Carta Porte versión 2.0." },
-            { 44385, "Es necesario primero agregar un carro al transporte ferroviario de la Carta Porte 2.0 con el método CP20_ADD_CartaPorte_Mercancias_TransporteFerroviario_Carro." }, // message: SDK text; the gap of 1414 bytes spans several lost strings
+            { 44385, "Es necesario primero agregar un carro al transporte ferroviario de la Carta Porte 2.0 con el método CP20_ADD_CartaPorte_Mercancias_TransporteFerroviario_Carro." }, // message: SDK text
+            { 44705, "Es necesario primero agregar una figura de transporte con el método CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura." }, // span: the rest of the gap holds lost strings
             { 45799, "implocal" },
             { 45816, "http://www.sat.gob.mx/implocal" }, // span: gap 251 holds unused strings after the 30-char implocal URI
             { 46067, "iedu" },
