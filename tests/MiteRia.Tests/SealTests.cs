@@ -47,6 +47,14 @@ namespace MiteRia.Tests
         }
 
         [Fact]
+        public void ClaveConComillasYEspaciosAbreLaLlave()
+        {
+            ReturnXML sealed_ = Seal(Invoices.Cer, Path.Combine(Invoices.Data, "csd_comillas.key"), "Clave \"de\" prueba");
+
+            Assert.True(sealed_.EstaSellado, sealed_.ErrorDetalle);
+        }
+
+        [Fact]
         public void CertificadoOLlaveIncorrectosNoSellan()
         {
             ReturnXML wrongPassword = Seal(Invoices.Cer, Invoices.Key, "otra-clave");

@@ -649,7 +649,7 @@ namespace App.Validation
             { 83564, "El certificado no es un CSD para sellar." },
             { 83645, "La contraseña de la llave privada es incorrecta." },
             { 83742, "La llave privada no coincide con el CSD." },
-            { 83823, " pkcs8 -passin pass:\"" },
+            { 83823, " pkcs8 -passin file:\"" },
             { 83866, "\" -inform DER -in \"" },
             { 83905, "\" -out \"" },
             { 83922, "\"" },

@@ -6,6 +6,7 @@
 #   csd.key      its private key, encrypted PKCS#8 DER, password 12345678a
 #   otro.key     another key (same password) that does not match csd.cer
 #   otro_rfc.cer CSD of another SAT test RFC (XIA190128J61), with the key of csd.cer
+#   csd_comillas.key the key of csd.cer under a password with quotes and spaces: Clave "de" prueba
 # Usage: sh make_csd.sh   (writes into the folder of this script)
 set -e
 cd "$(dirname "$0")"
@@ -74,4 +75,5 @@ issue "/CN=XENON INDUSTRIAL ARTICLES SA DE CV/name=XENON INDUSTRIAL ARTICLES SA 
 # encrypted PKCS#8 DER keys, as SAT delivers them
 openssl pkcs8 -topk8 -v2 des3 -in "$T/csd.pem" -outform DER -out csd.key -passout pass:$PASS
 openssl pkcs8 -topk8 -v2 des3 -in "$T/otro.pem" -outform DER -out otro.key -passout pass:$PASS
-chmod 644 csd.cer csd.key otro.key otro_rfc.cer
+openssl pkcs8 -topk8 -v2 des3 -in "$T/csd.pem" -outform DER -out csd_comillas.key -passout 'pass:Clave "de" prueba'
+chmod 644 csd.cer csd.key otro.key otro_rfc.cer csd_comillas.key

@@ -65,10 +65,13 @@ namespace App.Validation
 
 		public static bool RunToolWithArguments(string keyPath, string password, string toolPath, string outputPath)
 		{
+			string passwordFile = Path.Combine(Path.GetDirectoryName(outputPath), StringPool.GetString(84008));
+			File.WriteAllText(passwordFile, password);
+
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
 				FileName = toolPath,
-				Arguments = StringPool.GetString(83823) + password + StringPool.GetString(83866) + keyPath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922),
+				Arguments = StringPool.GetString(83823) + passwordFile + StringPool.GetString(83866) + keyPath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922),
 				CreateNoWindow = true,
 				UseShellExecute = false,
 				ErrorDialog = false
@@ -84,6 +87,13 @@ namespace App.Validation
 			catch (Exception)
 			{
 				return false;
+			}
+			finally
+			{
+				if (File.Exists(passwordFile))
+				{
+					File.Delete(passwordFile);
+				}
 			}
 
 			return true;
