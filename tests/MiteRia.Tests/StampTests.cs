@@ -130,5 +130,16 @@ namespace MiteRia.Tests
             Assert.Equal(error, noTerminal.ErrorDetalle);
             Assert.Null(noTerminal.Timbre);
         }
+
+        [Fact]
+        public void RespuestaQueNoEsZipDaMensajeYNoExcepcion()
+        {
+            object[] arguments = { Encoding.UTF8.GetBytes("<cfdi:Comprobante/>"), "" };
+
+            object document = typeof(BraladorStamper).Assembly.GetType("App.Validation.XmlZipArchive").GetMethod("Decompress").Invoke(null, arguments);
+
+            Assert.Null(document);
+            Assert.StartsWith("No se pudo descomprimir la información: ", (string)arguments[1]);
+        }
     }
 }

@@ -40,9 +40,9 @@ namespace App.Validation
             }
             Stream stream = new MemoryStream(data);
             ZipInputStream zipInputStream = new ZipInputStream(stream);
-            ZipEntry nextEntry = zipInputStream.GetNextEntry();
             try
             {
+                ZipEntry nextEntry = zipInputStream.GetNextEntry();
                 byte[] buffer = new byte[0x1000];
                 MemoryStream memoryStream = new MemoryStream();
                 StreamUtils.Copy(zipInputStream, memoryStream, buffer);
