@@ -839,7 +839,7 @@ namespace App.Validation
                     new MySqlConnector.MySqlParameter("", (object) strClaveHistorial1),
                     new MySqlConnector.MySqlParameter("", (object) strClaveHistorial2)
               };
-            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
+            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, string.IsNullOrEmpty(strClaveHistorial1) ? new[] { oParameters[0], oParameters[1], oParameters[3] } : oParameters);
             if (obj != null)
                 return Convert.ToInt16(obj) > (short)0;
             return false;
@@ -1423,7 +1423,7 @@ namespace App.Validation
                     }
                     catch (Exception)
                     {
-                        lobjResult = null;
+                        throw;
                     }
                 }
             }

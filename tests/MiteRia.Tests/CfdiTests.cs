@@ -52,6 +52,26 @@ namespace MiteRia.Tests
         }
 
         [Fact]
+        public void ErrorDeLaBaseDeCatalogosNoSeTomaPorValorFueraDeCatalogo()
+        {
+            Sql("RENAME TABLE c_UsoCFDI TO c_UsoCFDI_anterior");
+            try
+            {
+                Assert.Throws<MySqlConnector.MySqlException>(() => Invoices.TwoConcepts(db.ConnectionString));
+            }
+            finally { Sql("RENAME TABLE c_UsoCFDI_anterior TO c_UsoCFDI"); }
+        }
+
+        private void Sql(string command)
+        {
+            using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(db.ConnectionString))
+            {
+                connection.Open();
+                new MySqlConnector.MySqlCommand(command, connection).ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
         public void DocumentoFueraDelEsquemaDaErrorXsd()
         {
             Comprobante cfdi = Invoices.TwoConcepts(db.ConnectionString);

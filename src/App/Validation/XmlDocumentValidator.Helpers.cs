@@ -180,8 +180,7 @@ namespace App.Validation
 
         // Domicilio/CodigoPostal: with Pais MEX it is a c_CodigoPostal key of the Estado, and of the
         // Municipio and Localidad when registered; with another country it matches the c_Pais
-        // FormatoCodigoPostal pattern. Localidad is only passed with a Municipio, because
-        // CfdiRepository.ExistsWithOptionalFilters binds its parameters by position.
+        // FormatoCodigoPostal pattern. Localidad is only passed with a Municipio.
         // Format arguments: {0} pais, {1} codigoPostal, {2} estado, {3} municipio, {4} localidad, {5} pattern.
         private void AppendCall(string pais, string codigoPostal, string estado, string municipio, string localidad, string code, string message)
         {
