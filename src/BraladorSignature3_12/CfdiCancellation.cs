@@ -69,10 +69,11 @@ namespace App.Validation
                 {
                     response = client.cancelaCFDI(user, password, rfc, FileHelper.ReadBytes(pfxPath), keyPassword, uuids);
                     acuse = ParseAcuse(response, ref message);
+                    MiteRia.Cancelacion.AcuseDetalle failed = acuse.AcuseDetalle.Find(detail => detail.Status != StringPool.GetString(650) && detail.Status != StringPool.GetString(657));
                     result.AcuseBE = acuse;
-                    result.IsCancelado = true;
-                    result.CodigoError = "";
-                    result.ErrorDetalle = "";
+                    result.IsCancelado = acuse.Status == "" && failed == null;
+                    result.CodigoError = result.IsCancelado ? "" : failed == null ? acuse.Status : failed.Status;
+                    result.ErrorDetalle = result.IsCancelado ? "" : failed == null ? acuse.Mensaje : failed.Mensaje;
                 }
                 else
                 {

@@ -128,6 +128,8 @@ namespace MiteRia.Tests
                 Invoices.Rfc, cer, key, Invoices.KeyPassword, Local);
             ReturnCancelacion badUser = new CfdiCancellation().CancelCfdi(ref message, new[] { stamp.Timbre.UUID }, pac.User, "otra-clave",
                 Invoices.Rfc, cer, key, Invoices.KeyPassword, Local);
+            ReturnCancelacion unknown = new CfdiCancellation().CancelCfdi(ref message, new[] { Guid.NewGuid().ToString().ToUpperInvariant() }, pac.User, pac.Password,
+                Invoices.Rfc, cer, key, Invoices.KeyPassword, Local);
 
             Assert.True(cancelled.IsCancelado, cancelled.CodigoError + " " + cancelled.ErrorDetalle);
             Assert.Equal(Invoices.Rfc, cancelled.AcuseBE.Rfc);
@@ -138,6 +140,9 @@ namespace MiteRia.Tests
             Assert.Equal("Cancelado", detalle.Mensaje);
             Assert.False(badUser.IsCancelado);
             Assert.Equal("300", badUser.CodigoError);
+            Assert.False(unknown.IsCancelado);
+            Assert.Equal("205", unknown.CodigoError);
+            Assert.Equal("UUID no existe", unknown.ErrorDetalle);
             Assert.Throws<Exception>(() => new CfdiCancellation().CancelCfdi(ref message, new[] { stamp.Timbre.UUID }, pac.User, pac.Password,
                 Receptor, cer, key, Invoices.KeyPassword, Local));
         }
