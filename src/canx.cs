@@ -532,7 +532,7 @@ namespace App.Validation
                 var status = QueryCfdiStatus(request.uuid, rfcEmisor, request.rfcReceptor, request.total, request.selloCfd8, target);
                 if (status.Procesado)
                 {
-                    if (status.Estado.Equals("Vigente", StringComparison.InvariantCultureIgnoreCase) && !status.EstatusCancelacion.Equals("Cancelable sin aceptación", StringComparison.InvariantCultureIgnoreCase))
+                    if (status.Estado.Equals("Vigente", StringComparison.InvariantCultureIgnoreCase) && !string.Equals(status.EsCancelable, "No cancelable", StringComparison.InvariantCultureIgnoreCase))
                     {
                         //Vigente
                         cancellable.Add(string.Format("UUID:{0}|MotivoCancel:{1}|UUIDSustitucion:{2}", request.uuid, request.motivoCancelacion, request.uuidSustituye));
