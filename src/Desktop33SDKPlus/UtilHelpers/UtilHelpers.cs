@@ -29,6 +29,7 @@ namespace App.Validation
                 generatorQr.Format = BarcodeFormat.QR_CODE;
                 var bmp = generatorQr.Write(urlQr);
                 var abytes = ObtenerBitMap(bmp);
+                bmp.Dispose();
                 return abytes;
             }
             catch (Exception)
@@ -58,6 +59,7 @@ namespace App.Validation
                 generatorQr.Format = BarcodeFormat.QR_CODE;
                 var bmp = generatorQr.Write(urlQr);
                 var abytes = ObtenerBitMap(bmp);
+                bmp.Dispose();
                 return abytes;
             }
             catch (Exception)

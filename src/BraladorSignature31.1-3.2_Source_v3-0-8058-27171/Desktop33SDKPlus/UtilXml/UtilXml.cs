@@ -130,7 +130,7 @@ namespace App.Validation
 
                     XmlElement remove2 = (XmlElement)nodeList[0];
                     remove2.RemoveAttribute(StringPool.GetString(80550));
-                    if (nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Trim() == "")
+                    if (nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)) != null && nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Trim() == "")
                     {
                         remove2.RemoveAttribute(StringPool.GetString(80582));
                     }
