@@ -132,8 +132,8 @@ namespace App.Validation {
             decimal num1 = Convert.ToDecimal(Math.Pow(10.0, -12.0));
             foreach (System.Xml.XmlNode current in invoiceNode.SelectNodes(StringPool.GetString(250710), this.namespaceManager)) {
                 string s1 = current.Attributes[StringPool.GetString(82557)].Value;
-                string s2 = current.Attributes[StringPool.GetString(82624)].Value;
-                decimal num2 = Convert.ToDecimal(current.Attributes[StringPool.GetString(82624)].Value);
+                string s2 = current.Attributes[StringPool.GetString(82584)].Value;
+                decimal num2 = Convert.ToDecimal(current.Attributes[StringPool.GetString(82584)].Value);
                 int num3 = this.GetSecondSegmentLength(s2);
                 decimal num4 = Convert.ToDecimal(Math.Pow(10.0, (double)(num3 * -1)));
                 string str = (string)null;
