@@ -64,8 +64,32 @@ namespace MiteRia.Tests
             Assert.DoesNotContain("CP122", peso.ErrorDetalle);
         }
 
+        [Fact]
+        public void FiguraConRfcYNumRegIdTribOSinNingunoSeReportaUnaVez()
+        {
+            ReturnXML ambos = Traslado(1500m, 1020.5m, numRegIdTribFigura: "123456789").GenerateXml(db.ConnectionString);
+            Assert.Contains("CP164 - ", ambos.ErrorDetalle);
+            Assert.DoesNotContain("CP166", ambos.ErrorDetalle);
+
+            ReturnXML ninguno = Traslado(1500m, 1020.5m, rfcFigura: null).GenerateXml(db.ConnectionString);
+            Assert.Contains("CP166 - ", ninguno.ErrorDetalle);
+            Assert.DoesNotContain("CP164", ninguno.ErrorDetalle);
+        }
+
+        [Fact]
+        public void EmbarcadorConRfcYNumRegIdTribOSinNingunoSeReportaUnaVez()
+        {
+            ReturnXML ambos = Traslado(1500m, 1020.5m, aereo: c => c.CP20_SET_CartaPorte_Mercancias_TransporteAereo("TPAF01", "0X2XTXZ0X5X0X3X2X1X0", null, null, null, "G-1", null, "CA001", "VAAM130719H60", "123456789", null, null)).GenerateXml(db.ConnectionString);
+            Assert.Contains("CP157 - ", ambos.ErrorDetalle);
+            Assert.DoesNotContain("CP158", ambos.ErrorDetalle);
+
+            ReturnXML ninguno = Traslado(1500m, 1020.5m, aereo: c => c.CP20_SET_CartaPorte_Mercancias_TransporteAereo("TPAF01", "0X2XTXZ0X5X0X3X2X1X0", null, null, null, "G-1", null, "CA001", null, null, null, null)).GenerateXml(db.ConnectionString);
+            Assert.Contains("CP158 - ", ninguno.ErrorDetalle);
+            Assert.DoesNotContain("CP157", ninguno.ErrorDetalle);
+        }
+
         /// <summary>Traslado (T) of two goods by road from Ciudad de México to Tijuana; destination distance 1500 km, goods 20.5 + 1000 kg.</summary>
-        private Comprobante Traslado(decimal totalDistRec, decimal pesoBrutoTotal, bool conOperador = true)
+        private Comprobante Traslado(decimal totalDistRec, decimal pesoBrutoTotal, bool conOperador = true, string rfcFigura = "VAAM130719H60", string numRegIdTribFigura = null, Action<Complemento> aereo = null)
         {
             string conn = db.ConnectionString;
             DateTime fecha = new DateTime(2023, 5, 10, 12, 0, 0);
@@ -86,7 +110,8 @@ namespace MiteRia.Tests
             comp.CP20_ADD_CartaPorte_Mercancias_Mercancia("50202301", null, "Agua", 1000m, "KGM", "Kilogramo", null, null, null, null, null, 1000m, null, null, null, null);
             comp.CP20_SET_CartaPorte_Mercancias_Autotransporte("TPAF01", "0X2XTXZ0X5X0X3X2X1X0", "C2", "501AAA", 2020);
             comp.CP20_SET_CartaPorte_Mercancias_Autotransporte_Seguros("SEGUROS DEL NORTE", "154647", null, null, null, null, null);
-            if (conOperador) comp.CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura("01", "VAAM130719H60", "a234567890", "ALBA VARGAS", null, null);
+            aereo?.Invoke(comp);
+            if (conOperador) comp.CP20_ADD_CartaPorte_FiguraTransporte_TiposFigura("01", rfcFigura, "a234567890", "ALBA VARGAS", numRegIdTribFigura, null);
             ReturnXmlComplemento generated = comp.CartaPorte20_generaComplemento();
             Assert.True(generated.IsXmlComplementoCreated, generated.ErrorDetalle);
 

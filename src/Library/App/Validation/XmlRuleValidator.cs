@@ -16,12 +16,12 @@ namespace App.Validation
             string secondValue = secondAttribute != null ? secondAttribute.Value : "";
             string kindValue = kindAttribute != null ? kindAttribute.Value : "";
 
-            if ((firstAttribute == null) == (secondAttribute == null))
+            if (firstAttribute != null && secondAttribute != null)
             {
                 messages = messages + FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(221696), firstValue, secondValue));
             }
 
-            if ((firstAttribute == null) == (secondAttribute == null))
+            if (firstAttribute == null && secondAttribute == null)
             {
                 messages = messages + FormatLine(StringPool.GetString(146169), string.Format(StringPool.GetString(222154), firstValue, secondValue));
             }

@@ -13,7 +13,7 @@ namespace App.Validation
 			System.Xml.XmlAttribute secondAttribute = node.Attributes[StringPool.GetString(225402)];
 			string firstValue = firstAttribute != null ? firstAttribute.Value : missingValue;
 			string secondValue = secondAttribute != null ? secondAttribute.Value : missingValue;
-			if ((firstAttribute == null) == (secondAttribute == null))
+			if (firstAttribute != null && secondAttribute != null)
 			{
 				messages += FormatLine(StringPool.GetString(149693), string.Format(StringPool.GetString(225439), (object)firstValue, (object)secondValue));
 			}
@@ -35,7 +35,7 @@ namespace App.Validation
 				messages += FormatLine(StringPool.GetString(150033), string.Format(StringPool.GetString(225917), (object)formatValue, (object)kind));
 			}
 
-			if ((firstAttribute == null) == (secondAttribute == null))
+			if (firstAttribute == null && secondAttribute == null)
 			{
 				messages += FormatLine(StringPool.GetString(150380), string.Format(StringPool.GetString(226245), (object)firstValue, (object)secondValue));
 			}
