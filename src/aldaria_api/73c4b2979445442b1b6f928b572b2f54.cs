@@ -7,12 +7,12 @@ namespace App.Validation {
             }
             else if ((((node.Attributes[StringPool.GetString(193323)]) != null)))
                 messages += FormatLine(StringPool.GetString(130960), string.Format(StringPool.GetString(193590), node.Attributes[StringPool.GetString(193323)].Value));
-            if (((node.Attributes[StringPool.GetString(193974)].Value == StringPool.GetString(121803)))) {
+            if (((node.Attributes[StringPool.GetString(193974)]?.Value == StringPool.GetString(121803)))) {
                 if ((((node.Attributes[StringPool.GetString(79425)]) == null || (string.IsNullOrEmpty(node.Attributes[StringPool.GetString(79425)].Value)))))
                     messages += FormatLine(StringPool.GetString(140337), string.Format(StringPool.GetString(194023), node.Attributes[StringPool.GetString(193974)].Value));
             }
             else if ((((((node.Attributes[StringPool.GetString(79425)]) != null)))))
-                messages += FormatLine(StringPool.GetString(140337), string.Format(StringPool.GetString(194263), node.Attributes[StringPool.GetString(193974)].Value, node.Attributes[StringPool.GetString(79425)].Value));
+                messages += FormatLine(StringPool.GetString(140337), string.Format(StringPool.GetString(194263), node.Attributes[StringPool.GetString(193974)]?.Value, node.Attributes[StringPool.GetString(79425)].Value));
             if ((((node.Attributes[StringPool.GetString(79425)]) != null))) {
                 if ((((node.Attributes[StringPool.GetString(82050)]) == null) || (node.Attributes[StringPool.GetString(82050)].Value == StringPool.GetString(130227)) || (!(rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, node.Attributes[StringPool.GetString(82050)].Value)))))
                     messages += FormatLine(StringPool.GetString(194521), string.Format(StringPool.GetString(194532), ((node.Attributes[StringPool.GetString(82050)]) != null ? node.Attributes[StringPool.GetString(82050)].Value : "")));
@@ -93,14 +93,14 @@ namespace App.Validation {
             } else if ((((node.Attributes[StringPool.GetString(129445)]) != null)))
                 messages += FormatLine(StringPool.GetString(134198), string.Format(StringPool.GetString(201080), node.Attributes[StringPool.GetString(129445)].Value));
             if (((((HasHeader) || (IsStrict))))) {
-                if ((((node.Attributes[StringPool.GetString(201784)].Value == StringPool.GetString(201811))))) {
+                if ((((node.Attributes[StringPool.GetString(201784)]?.Value == StringPool.GetString(201811))))) {
                     if ((((node.Attributes[StringPool.GetString(130923)]) == null)))
                         messages += FormatLine(StringPool.GetString(141832), string.Format(StringPool.GetString(201826), (HasHeader ? StringPool.GetString(202420) : StringPool.GetString(129821)), (IsStrict ? StringPool.GetString(202420) : StringPool.GetString(129821)), node.Attributes[StringPool.GetString(201784)].Value));
                 } else if ((((node.Attributes[StringPool.GetString(130923)]) != null)))
-                    messages += FormatLine(StringPool.GetString(141832), string.Format(StringPool.GetString(202433), node.Attributes[StringPool.GetString(130923)].Value, node.Attributes[StringPool.GetString(201784)].Value, (HasHeader ? StringPool.GetString(202420) : StringPool.GetString(129821)), (IsStrict ? StringPool.GetString(202420) : StringPool.GetString(129821))));
+                    messages += FormatLine(StringPool.GetString(141832), string.Format(StringPool.GetString(202433), node.Attributes[StringPool.GetString(130923)].Value, node.Attributes[StringPool.GetString(201784)]?.Value, (HasHeader ? StringPool.GetString(202420) : StringPool.GetString(129821)), (IsStrict ? StringPool.GetString(202420) : StringPool.GetString(129821))));
             }
             else if ((((node.Attributes[StringPool.GetString(130923)]) != null)))
-                messages += FormatLine(StringPool.GetString(141832), string.Format(StringPool.GetString(202433), node.Attributes[StringPool.GetString(130923)].Value, node.Attributes[StringPool.GetString(201784)].Value, (HasHeader ? StringPool.GetString(202420) : StringPool.GetString(129821)), (IsStrict ? StringPool.GetString(202420) : StringPool.GetString(129821))));
+                messages += FormatLine(StringPool.GetString(141832), string.Format(StringPool.GetString(202433), node.Attributes[StringPool.GetString(130923)].Value, node.Attributes[StringPool.GetString(201784)]?.Value, (HasHeader ? StringPool.GetString(202420) : StringPool.GetString(129821)), (IsStrict ? StringPool.GetString(202420) : StringPool.GetString(129821))));
             if (((IsStrict) && ((node.Attributes[StringPool.GetString(129445)]) != null) && (node.Attributes[StringPool.GetString(129445)].Value == StringPool.GetString(50935)))) {
                 if ((((node[StringPool.GetString(203021)]) != null)))
                     messages += FormatLine(StringPool.GetString(142373), string.Format(StringPool.GetString(203066), ""));
