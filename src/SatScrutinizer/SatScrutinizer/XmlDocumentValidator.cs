@@ -217,11 +217,11 @@ namespace App.Validation
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(147644), detailTotal, (declaredTotal != null) ? declaredTotal.Value.ToString() : StringPool.GetString(146138)));
 				}
 			}
-			int declaredCount = Convert.ToInt32(rootNode.Attributes[StringPool.GetString(147930)].Value);
+			int declaredCount = Convert.ToInt32(rootNode.Attributes[StringPool.GetString(147930)]?.Value);
 			int count = rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count;
 			if (declaredCount != count)
 			{
-				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(148023), rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count, rootNode.Attributes[StringPool.GetString(147930)].Value));
+				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(148023), rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count, (rootNode.Attributes[StringPool.GetString(147930)] != null) ? rootNode.Attributes[StringPool.GetString(147930)].Value : StringPool.GetString(146138)));
 			}
 			foreach (XmlNode node in rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager))
 			{
