@@ -50,9 +50,9 @@ namespace App.Validation
                 object result = XmlConversionExtensions.ToXElement(node).XPathEvaluate(StringPool.GetString(222961), namespaceManager);
                 decimal computed = result != null ? Convert.ToDecimal(result) : 0m;
 
-                if (Convert.ToDecimal(amountAttribute.Value) != computed)
+                if (amountAttribute == null || Convert.ToDecimal(amountAttribute.Value) != computed)
                 {
-                    messages += FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223060), amountAttribute.Value, computed));
+                    messages += FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223060), amountAttribute != null ? amountAttribute.Value : "", computed));
                 }
             }
             else if (amountAttribute == null || string.IsNullOrEmpty(amountAttribute.Value))
