@@ -163,7 +163,7 @@ namespace App.Validation {
                 this.errors += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(127428), ""));
             }
 
-            if (summaryNode.Attributes[StringPool.GetString(127098)] != null && computedTotal != System.Convert.ToDecimal(summaryNode.Attributes[StringPool.GetString(127098)].Value))
+            if (summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value) && computedTotal != System.Convert.ToDecimal(summaryNode.Attributes[StringPool.GetString(127098)].Value))
             {
                 this.errors += FormatLine(
                     StringPool.GetString(127752),

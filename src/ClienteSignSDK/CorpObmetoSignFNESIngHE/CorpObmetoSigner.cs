@@ -140,7 +140,7 @@ namespace App.Validation
                 messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
             else if (!HasHeader && !IsStrict && complementNode.Attributes[StringPool.GetString(127098)] != null)
                 messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), complementNode.Attributes[StringPool.GetString(127098)].Value, (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
-            if (complementNode.Attributes[StringPool.GetString(127098)] != null && total != Convert.ToDecimal(complementNode.Attributes[StringPool.GetString(127098)].Value))
+            if (complementNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value) && total != Convert.ToDecimal(complementNode.Attributes[StringPool.GetString(127098)].Value))
                 messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), complementNode.Attributes[StringPool.GetString(127098)].Value, total));
         }
 
