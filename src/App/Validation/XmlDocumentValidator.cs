@@ -117,7 +117,7 @@ namespace App.Validation {
             }
             else if (typeValue == StringPool.GetString(1))
             {
-                if (hasSecondAttribute)
+                if (hasFirstAttribute || hasSecondAttribute)
                 {
                     this.errors += FormatLine(
                         StringPool.GetString(126005),
