@@ -629,7 +629,7 @@ namespace App.Validation
                     if (taxedTotal > 0)
                         errors +=
                             FormatError(StringPool.GetString(108356),
-                                String.Format(StringPool.GetString(108369), firstKindCount));
+                                String.Format(StringPool.GetString(108369), secondKindCount));
                     break;
                 case 1:
                     if (taxedTotal == 0)

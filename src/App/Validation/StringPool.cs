@@ -905,7 +905,7 @@ namespace App.Validation
             { 108015, "SPT127" },
             { 108028, "Si el RFC del emisor es de persona física (13 caracteres), no debe existir ningún nodo ImpRetenidos con Impuesto 01 (ISR); se registraron {0} nodos de ISR en total" },
             { 108356, "SPT128" },
-            { 108369, "Existen impuestos trasladados en los servicios del complemento, por lo que debe existir un nodo ImpRetenidos con Impuesto 02 (IVA) en el CFDI de retenciones; hay {0} nodos con ISR." },
+            { 108369, "Existen impuestos trasladados en los servicios del complemento, por lo que debe existir un nodo ImpRetenidos con Impuesto 02 (IVA) en el CFDI de retenciones; hay {0} nodos con IVA." },
             { 108731, "SPT129" },
             { 108744, "Existe {0} nodo ImpRetenidos con Impuesto 02 (IVA) en el CFDI de retenciones pero no hay impuestos trasladados en los nodos ImpuestosTrasladadosdelServicio de los servicios del complemento" },
             { 109122, "SPT130" },
