@@ -94,6 +94,7 @@ namespace MiteRia.Complementos {
 				NumConocEmbarc = NullIfEmpty(NumConocEmbarc),
 			};
 
+			if (string.IsNullOrEmpty(MatriculaContenedor) && string.IsNullOrEmpty(TipoContenedor) && string.IsNullOrEmpty(NumPrecinto)) { return; }
 			CartaPorte20Document.Mercancias.TransporteMaritimo.Contenedor = new cartaporte20.CartaPorteMercanciasTransporteMaritimoContenedor[1];
 			CartaPorte20Document.Mercancias.TransporteMaritimo.Contenedor[0] = new cartaporte20.CartaPorteMercanciasTransporteMaritimoContenedor {
 				MatriculaContenedor = NullIfEmpty(MatriculaContenedor),
