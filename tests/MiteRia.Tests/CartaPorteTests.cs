@@ -88,6 +88,23 @@ namespace MiteRia.Tests
             Assert.DoesNotContain("CP157", ninguno.ErrorDetalle);
         }
 
+        [Fact]
+        public void TransporteMaritimoSinContenedorTomaSoloLosAgregados()
+        {
+            Complemento comp = new Complemento(db.ConnectionString, new DateTime(2023, 5, 10));
+            comp.CP20_SET_CartaPorte("No", null, null, null, null);
+            comp.CP20_SET_CartaPorte_Mercancias(1000m, "KGM", null, 1, null);
+            comp.CP20_SET_CartaPorte_Mercancias_TransporteMaritimo("TPMR01", "PERM-1", null, null, "B01", "XAAA101", null, 2015, "ALBA", "MEX", 500m, "CGS", null, null, null, null, null, null, null, null, "CE-1", null, null, null);
+            comp.CP20_ADD_CartaPorte_Mercancias_TransporteMaritimo_Contenedor("ABCU1234567", "CM001", "PR-1");
+            ReturnXmlComplemento generated = comp.CartaPorte20_generaComplemento();
+            Assert.True(generated.IsXmlComplementoCreated, generated.ErrorDetalle);
+            XmlNamespaceManager ns = new XmlNamespaceManager(generated.XMLComplemento.OwnerDocument.NameTable);
+            ns.AddNamespace("cartaporte20", Ns);
+            XmlNodeList contenedores = generated.XMLComplemento.SelectNodes("cartaporte20:Mercancias/cartaporte20:TransporteMaritimo/cartaporte20:Contenedor", ns);
+            Assert.Equal(1, contenedores.Count);
+            Assert.Equal("ABCU1234567", ((XmlElement)contenedores[0]).GetAttribute("MatriculaContenedor"));
+        }
+
         /// <summary>Traslado (T) of two goods by road from Ciudad de México to Tijuana; destination distance 1500 km, goods 20.5 + 1000 kg.</summary>
         private Comprobante Traslado(decimal totalDistRec, decimal pesoBrutoTotal, bool conOperador = true, string rfcFigura = "VAAM130719H60", string numRegIdTribFigura = null, Action<Complemento> aereo = null)
         {
