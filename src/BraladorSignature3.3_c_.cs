@@ -48,14 +48,14 @@ namespace MiteRia.Complementos
                 }
                 if (!string.IsNullOrEmpty(pDomColonia))
                 {
-                    if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind02, pDomColonia))
+                    if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind02, pDomColonia))
                         throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomColonia), App.Validation.StringPool.GetString(21650));
                     ExportRecord.Emisor.Domicilio.ColoniaSpecified = true;
                     ExportRecord.Emisor.Domicilio.Colonia = pDomColonia;
                 }
                 if (!string.IsNullOrEmpty(pDomLocalidad))
                 {
-                    if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind06, pDomLocalidad))
+                    if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind06, pDomLocalidad))
                         throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomLocalidad), App.Validation.StringPool.GetString(21673));
                     ExportRecord.Emisor.Domicilio.LocalidadSpecified = true;
                     ExportRecord.Emisor.Domicilio.Localidad = pDomLocalidad;
@@ -68,24 +68,24 @@ namespace MiteRia.Complementos
                 }
                 if (!string.IsNullOrEmpty(pDomMunicipio))
                 {
-                    if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind09, pDomMunicipio))
+                    if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind09, pDomMunicipio))
                         throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomMunicipio), App.Validation.StringPool.GetString(21900));
                     ExportRecord.Emisor.Domicilio.MunicipioSpecified = true;
                     ExportRecord.Emisor.Domicilio.Municipio = pDomMunicipio;
                 }
                 if (string.IsNullOrEmpty(pDomEstado))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(21927), pDomEstado));
-                if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind03, pDomEstado))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind03, pDomEstado))
                     throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomEstado), App.Validation.StringPool.GetString(22111));
                 ExportRecord.Emisor.Domicilio.Estado = pDomEstado;
                 if (string.IsNullOrEmpty(pDomPais))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(22132), pDomPais));
-                if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))
                     throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomPais), App.Validation.StringPool.GetString(22312));
                 ExportRecord.Emisor.Domicilio.Pais = pDomPais;
                 if (string.IsNullOrEmpty(pDomCP))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(22329), pDomCP));
-                if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind01, pDomCP))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind01, pDomCP))
                     throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomCP), App.Validation.StringPool.GetString(22525));
                 ExportRecord.Emisor.Domicilio.CodigoPostal = pDomCP;
             }
@@ -103,7 +103,7 @@ namespace MiteRia.Complementos
                 throw new Exception(string.Format(App.Validation.StringPool.GetString(22724), pNumRegIdTrib));
             if (string.IsNullOrEmpty(pResidenciaFiscal))
                 throw new Exception(string.Format(App.Validation.StringPool.GetString(22916), pResidenciaFiscal));
-            if(!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10,pResidenciaFiscal))
+            if(catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10,pResidenciaFiscal))
                 throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pResidenciaFiscal), App.Validation.StringPool.GetString(9031));
 
             MiteRia.Complementos.Cce11.ComercioExteriorPropietario[] pro = ExportRecord.Propietario;
@@ -180,7 +180,7 @@ namespace MiteRia.Complementos
                 if (!App.Validation.StringValidators.IsFormatTwentyFour(pDomEstado))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(24722), pDomEstado));
                 ExportRecord.Receptor.Domicilio.Estado = pDomEstado;
-                if (!catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))
                     throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pDomPais), App.Validation.StringPool.GetString(22312));
                 ExportRecord.Receptor.Domicilio.Pais = pDomPais;
                 if (pDomCP.Length < 1 || pDomCP.Length > 12)

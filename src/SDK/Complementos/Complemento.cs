@@ -260,7 +260,7 @@ namespace MiteRia.Complementos {
             //Validaciones ============================================
             if (!string.IsNullOrEmpty(pMotivoTrasl))
             {
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind08, pMotivoTrasl))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind08, pMotivoTrasl))
                     throw new ArgumentException(string.Format("Motivo traslado Inválido: {0}", pMotivoTrasl), "pMotivoTrasl");
                 ExportRecord.MotivoTrasladoSpecified = true;
                 ExportRecord.MotivoTraslado = pMotivoTrasl;
@@ -268,13 +268,13 @@ namespace MiteRia.Complementos {
 
             if (string.IsNullOrEmpty(pTipoOperacion))
                 throw new Exception(string.Format("Tipo Operación Inválida: {0}", pTipoOperacion));
-            else if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind12, pTipoOperacion))
+            else if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind12, pTipoOperacion))
                 throw new ArgumentException(string.Format("Tipo Operación Inválida: {0}", pTipoOperacion), "pTipoOperacion");
             ExportRecord.TipoOperacion = pTipoOperacion;
 
             if (!string.IsNullOrEmpty(pClavePedim))
             {
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind00, pClavePedim))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind00, pClavePedim))
                     throw new ArgumentException(string.Format("Clave Pedimento Inválida: {0}", pClavePedim), "pClavePedim");
                 ExportRecord.ClaveDePedimentoSpecified = true;
                 ExportRecord.ClaveDePedimento = pClavePedim;
@@ -302,7 +302,7 @@ namespace MiteRia.Complementos {
 
             if (!string.IsNullOrEmpty(pIncoterm))
             {
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, pIncoterm))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, pIncoterm))
                     throw new ArgumentException(string.Format("Incoterm Inválida: {0}", pIncoterm), "Incoterm");
                 ExportRecord.IncotermSpecified = true;
                 ExportRecord.Incoterm = pIncoterm;
