@@ -69,6 +69,19 @@ namespace MiteRia.Tests
         }
 
         [Fact]
+        public void SinCadenaDeConexionSeArmaSinConsultarCatalogos()
+        {
+            Complemento cce = new Complemento("", Fecha);
+            cce.Cce11_Define_ComercioExterior(null, "2", "A1", 0, null, null, "FOB", 0, null, 19.4715m, 1000.00m);
+            cce.Cce11_setEmisor(null, "Avenida Juárez", "100", null, "0001", "01", null, "015", "DIF", "MEX", "06600");
+            cce.Cce11_setReceptor(null, "Congress Avenue", "200", null, "Downtown", null, null, "Austin", "TX", "USA", "73301");
+            cce.Cce11_addPropietario("123456789", "USA");
+            ReturnXmlComplemento complemento = cce.Cce11_generaComplemento();
+            Assert.True(complemento.IsXmlComplementoCreated, complemento.ErrorDetalle);
+            Assert.Equal("FOB", complemento.XMLComplemento.GetAttribute("Incoterm"));
+        }
+
+        [Fact]
         public void TotalUsdQueNoCuadraConLasMercanciasDaErrorDeRegla()
         {
             ReturnXML result = Exportacion(1500.00m).GenerateXml(db.ConnectionString);
