@@ -203,7 +203,7 @@ namespace App.Validation
             { 49392, "El atributo NomDenRazSocR del receptor extranjero admite a lo sumo 300 caracteres." },
             { 49558, "El atributo MesIni debe tener un valor de 1 a 12, valor recibido: {0}." },
             { 49700, "El atributo MesFin debe tener un valor de 1 a 12, valor recibido: {0}." },
-            { 49842, "El atributo Ejerc debe tener un valor de 2004 a 2024, valor recibido: {0}." },
+            { 49842, "El atributo Ejerc debe tener un valor de 2004 a 2099, valor recibido: {0}." },
             { 49992, "El atributo montoTotOperacion no tiene el formato de importe requerido: {0}." },
             { 50146, "El atributo montoTotGrav no tiene el formato de importe requerido: {0}." },
             { 50290, "El atributo montoTotExent no tiene el formato de importe requerido: {0}." },

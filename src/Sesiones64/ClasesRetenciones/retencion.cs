@@ -247,7 +247,7 @@ namespace MiteRia.ClasesRetenciones
             if (pMesFin < 1 || pMesFin > 12)
                 throw new ArgumentException(string.Format(StringPool.GetString(49700), (object)pMesFin));
             pPeriodo.MesFin = pMesFin;
-            if (pEjerc < 2004 || pEjerc > 2024)
+            if (pEjerc < 2004 || pEjerc > 2099)
                 throw new ArgumentException(string.Format(StringPool.GetString(49842), (object)pEjerc));
             pPeriodo.Ejerc = pEjerc;
 
