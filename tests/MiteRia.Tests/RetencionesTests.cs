@@ -85,7 +85,9 @@ namespace MiteRia.Tests
         [Fact]
         public void GeneraRetencionConReceptorNacionalYDosImpuestosRetenidos()
         {
-            ReturnXML result = Intereses().Reten_GeneraXML();
+            retencion r = Intereses();
+            r.Reten_Set_Periodo(1, 3, 2025);
+            ReturnXML result = r.Reten_GeneraXML();
 
             Assert.True(result.IsXMLCreated, result.ErrorDetalle);
             XmlElement root = result.XML.DocumentElement;
@@ -94,6 +96,7 @@ namespace MiteRia.Tests
             Assert.Equal("Retenciones", root.LocalName);
             Assert.Equal("16", root.GetAttribute("CveRetenc"));
             Assert.Equal("Nacional", ((XmlElement)root.SelectSingleNode("retenciones:Receptor", ns)).GetAttribute("Nacionalidad"));
+            Assert.Equal("2025", ((XmlElement)root.SelectSingleNode("retenciones:Periodo", ns)).GetAttribute("Ejerc"));
             XmlElement totales = (XmlElement)root.SelectSingleNode("retenciones:Totales", ns);
             Assert.Equal("10000.00", totales.GetAttribute("montoTotOperacion"));
             Assert.Equal("300.00", totales.GetAttribute("montoTotRet"));
