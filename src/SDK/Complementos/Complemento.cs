@@ -109,6 +109,10 @@ namespace MiteRia.Complementos {
 
         public void ImpLocal10_Agrega_TrasladoImpuestoLocal(string nombre, decimal importe, decimal tasa) {
 
+            if (localTaxes == null) {
+                throw new Exception(string.Format("Se debe definir la Variable ImpuestosLocales"));
+            }
+
             ImpLocal10.ImpuestosLocalesTrasladosLocales TraLoc = new ImpLocal10.ImpuestosLocalesTrasladosLocales();
 
             if (string.IsNullOrEmpty(nombre)) {
