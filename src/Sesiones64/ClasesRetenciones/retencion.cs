@@ -438,7 +438,7 @@ namespace MiteRia.ClasesRetenciones
 
                 if(vers == StringPool.GetString(52485) || tieneComplemento)
                 {
-                    validador = new ReportValidator2(doc, connectionString, MidpointRounding.AwayFromZero);
+                    validador = new ReportValidator2(doc, connectionString, pTipoRedondeo);
                     myNamespace = "";
                     if(!validador.ValidateReport(ref myNamespace))
                     {
