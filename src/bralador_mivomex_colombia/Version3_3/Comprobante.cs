@@ -304,7 +304,7 @@ namespace MiteRia.Version3_3 {
             if (!string.IsNullOrEmpty(NumRegIdTrib))
             {
                 if (0 > NumRegIdTrib.Length || NumRegIdTrib.Length > 40)
-                    throw new Exception(string.Format("Valor {0} del numero de registro fiscal de trirbutario incorrecto.", Nombre));
+                    throw new Exception(string.Format("Valor {0} del numero de registro fiscal de trirbutario incorrecto.", NumRegIdTrib));
             }
 
             if (string.IsNullOrEmpty(UsoCFDI))
@@ -372,7 +372,7 @@ namespace MiteRia.Version3_3 {
             }
 
             if (Cantidad < 0.000001m)
-                throw new Exception(string.Format("Valor {0} de la cantidad del concepto incorrecto.", NoIdentificacion));
+                throw new Exception(string.Format("Valor {0} de la cantidad del concepto incorrecto.", Cantidad));
 
             Concepto.Cantidad = Cantidad;
 
