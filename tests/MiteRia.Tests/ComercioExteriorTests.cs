@@ -76,6 +76,8 @@ namespace MiteRia.Tests
             cce.Cce11_setEmisor(null, "Avenida Juárez", "100", null, "0001", "01", null, "015", "DIF", "MEX", "06600");
             cce.Cce11_setReceptor(null, "Congress Avenue", "200", null, "Downtown", null, null, "Austin", "TX", "USA", "73301");
             cce.Cce11_addPropietario("123456789", "USA");
+            cce.Cce11_addDestinatario("123456789", "ACME DISTRIBUTION LLC", "Lamar Boulevard", "300", null, null, null, null, "Austin", "TX", "USA", "73301");
+            cce.Cce11_addMercancia("LAP-01", "84713001", 2m, "06", 500m, 1000.00m);
             ReturnXmlComplemento complemento = cce.Cce11_generaComplemento();
             Assert.True(complemento.IsXmlComplementoCreated, complemento.ErrorDetalle);
             Assert.Equal("FOB", complemento.XMLComplemento.GetAttribute("Incoterm"));

@@ -36,7 +36,7 @@ namespace MiteRia.Complementos
             if (string.IsNullOrEmpty(pFormaDePago))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad FormaDePago.", pFormaDePago));
 
-            if (!this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind14, pFormaDePago))
+            if (this.catalog != null && !this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind14, pFormaDePago))
                 throw new ArgumentException(string.Format("El valor {0} no es valido en la propiedad FormaDePago.", pFormaDePago), "FormaDePago");
 
             pago.FormaDePagoP = pFormaDePago;
@@ -45,7 +45,7 @@ namespace MiteRia.Complementos
             if (string.IsNullOrEmpty(pMoneda))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad Moneda.", pMoneda));
 
-            if (!this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, pMoneda))
+            if (this.catalog != null && !this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, pMoneda))
                 throw new ArgumentException(string.Format("El valor {0} no es valido en la propiedad Moneda.", pMoneda), "Moneda");
 
             pago.MonedaP = pMoneda;
@@ -123,7 +123,7 @@ namespace MiteRia.Complementos
             //TipoCadPago
             if (!string.IsNullOrEmpty(pTipoCadPago))
             {
-                if (!this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind39, pTipoCadPago))
+                if (this.catalog != null && !this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind39, pTipoCadPago))
                     throw new ArgumentException(string.Format("El valor {0} no es valido en la propiedad TipoCadPago.", pTipoCadPago), "TipoCadPago");
 
                 pago.TipoCadPago = pTipoCadPago;
@@ -215,7 +215,7 @@ namespace MiteRia.Complementos
             if (string.IsNullOrEmpty(pMonedaDR))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad MonedaDR.", pMonedaDR));
 
-            if (!this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, pMonedaDR))
+            if (this.catalog != null && !this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, pMonedaDR))
                 throw new ArgumentException(string.Format("El valor {0} no es valido en la propiedad MonedaDR.", pMonedaDR), "Moneda");
 
             nDocto.MonedaDR = pMonedaDR;
@@ -234,7 +234,7 @@ namespace MiteRia.Complementos
             if (string.IsNullOrEmpty(pMetodoDePagoDR))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad MetodoDePagoDR.", pMetodoDePagoDR));
 
-            if (!this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind16, pMetodoDePagoDR))
+            if (this.catalog != null && !this.catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind16, pMetodoDePagoDR))
                 throw new ArgumentException(string.Format("El valor {0} no es valido en la propiedad MetodoDePagoDR.", pMetodoDePagoDR), "MetodoDePagoDR");
 
             nDocto.MetodoDePagoDR = pMetodoDePagoDR;

@@ -62,7 +62,7 @@ namespace MiteRia.Complementos
                     if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
                 if (!StringValidators.IsFormatTwentyFour(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
 
                 if (pDomCP.Length < 1 || pDomCP.Length > 12)
                 {
@@ -141,7 +141,7 @@ namespace MiteRia.Complementos
                     if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
                 if (!StringValidators.IsFormatTwentyFour(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
                 if (pDomCP.Length < 1 || pDomCP.Length > 12) throw new Exception(string.Format("El valor '{0}' del atributo CodigoPostal, contiene caracteres inválidos.", pDomCP));
 
                 //Inserción de datos
@@ -181,7 +181,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pFraccionAranc))
             {
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, pFraccionAranc))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, pFraccionAranc))
                     throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pFraccionAranc), "pFraccionAranc");
             }
 
@@ -200,7 +200,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pUnidadAduana))
             {
-                if (!catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind13, pUnidadAduana))
+                if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind13, pUnidadAduana))
                     throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pUnidadAduana), "pUnidadAduana");
             }
 
