@@ -354,7 +354,7 @@ namespace App.Validation
                 }
                 else
                 {
-                    paidInDocumentCurrency = convertedAmount;
+                    paidInDocumentCurrency = paymentAmount;
                 }
                 balance -= paidInDocumentCurrency;
             }

@@ -91,6 +91,12 @@ namespace MiteRia.Tests
             Assert.False(sinTipoCambio.IsXMLCreated);
             Assert.Contains("CRP203", sinTipoCambio.ErrorDetalle);
             Assert.DoesNotContain("CRP206", sinTipoCambio.ErrorDetalle);
+
+            Complemento dolares = new Complemento(db.ConnectionString, Fecha);
+            int pago = dolares.Pagos10_addPago(Fecha, "03", "USD", 19.4715m, 500m, null, null, null, null, null, null, null, null, null, null);
+            dolares.Pagos10_addDoctoRelacionadoToPago(pago, Factura1, "A", "1001", "USD", null, "PPD", 1, 1000m, null, 500m);
+            ReturnXML sinImpPagado = Recibo(dolares).GenerateXml(db.ConnectionString);
+            Assert.True(sinImpPagado.IsXMLCreated, sinImpPagado.ErrorDetalle);
         }
     }
 }
