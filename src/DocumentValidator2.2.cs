@@ -63,7 +63,7 @@ namespace App.Validation
 
             System.Xml.XmlAttribute limitNode = xmlDocument.DocumentElement.Attributes[limitAttribute];
             documentLimit = limitNode != null
-                ? System.Convert.ToDecimal(limitNode.Value)
+                ? System.Convert.ToDecimal(limitNode.Value, System.Globalization.CultureInfo.InvariantCulture)
                 : new decimal(0);
 
             result = System.Xml.XPath.Extensions.XPathEvaluate(
@@ -101,7 +101,7 @@ namespace App.Validation
                 decimal lowerProduct = new decimal(0);
                 decimal upperProduct = new decimal(0);
                 decimal quantity = System.Convert.ToDecimal(
-                    item.Attributes[StringPool.GetString(81713)].Value);
+                    item.Attributes[StringPool.GetString(81713)].Value, System.Globalization.CultureInfo.InvariantCulture);
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
@@ -110,9 +110,9 @@ namespace App.Validation
                 amount = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
                 ratesValid = exchangeRate != null
-                             && System.Convert.ToDecimal(exchangeRate) > new decimal(0)
+                             && System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)
                              && baseRate != null
-                             && System.Convert.ToDecimal(baseRate) > new decimal(0);
+                             && System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0);
 
                 if (ratesValid)
                 {
@@ -269,8 +269,8 @@ namespace App.Validation
                         && baseAmount > new decimal(0)
                         && ratesValid)
                     {
-                        convertedBase = baseAmount * System.Convert.ToDecimal(baseRate);
-                        convertedBaseLimit = convertedBase / System.Convert.ToDecimal(exchangeRate);
+                        convertedBase = baseAmount * System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture);
+                        convertedBaseLimit = convertedBase / System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture);
                         if (!(documentLimit >= convertedBaseLimit))
                         {
                             report += FormatMessage(
@@ -284,8 +284,8 @@ namespace App.Validation
                         && lineBase > new decimal(0)
                         && ratesValid)
                     {
-                        convertedLine = lineBase * System.Convert.ToDecimal(baseRate);
-                        convertedLineLimit = convertedLine / System.Convert.ToDecimal(exchangeRate);
+                        convertedLine = lineBase * System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture);
+                        convertedLineLimit = convertedLine / System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture);
                         if (!(lineLimit >= convertedLineLimit))
                         {
                             report += FormatMessage(
@@ -306,7 +306,7 @@ namespace App.Validation
 
                 if (hasSecond && hasThird
                     && secondAttribute.Value != StringPool.GetString(273121)
-                    && !(System.Convert.ToDecimal(thirdAttribute.Value) > new decimal(0)))
+                    && !(System.Convert.ToDecimal(thirdAttribute.Value, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)))
                 {
                     report += FormatMessage(
                         StringPool.GetString(284977),

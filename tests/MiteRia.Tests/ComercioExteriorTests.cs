@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Xml;
 using MiteRia.Complementos;
 using MiteRia.Returns;
@@ -16,15 +18,15 @@ namespace MiteRia.Tests
         public ComercioExteriorTests(CatalogDatabase db) { this.db = db; }
 
         /// <summary>Factura de exportación en USD a un receptor extranjero: dos laptops (fracción 84713001, UMT 06) por 1000 USD.</summary>
-        private Comprobante Exportacion(decimal totalUsd, string estadoEmisor = "DIF")
+        private Comprobante Exportacion(decimal totalUsd, string estadoEmisor = "DIF", decimal tipoCambio = 19.4715m)
         {
-            Comprobante cfdi = new Comprobante(db.ConnectionString, "E", "3001", Fecha, "03", null, 1000m, null, "USD", 19.4715m, 1000m, "I", "PUE", "06600", null, Invoices.Cer);
+            Comprobante cfdi = new Comprobante(db.ConnectionString, "E", "3001", Fecha, "03", null, 1000m, null, "USD", tipoCambio, 1000m, "I", "PUE", "06600", null, Invoices.Cer);
             cfdi.SetEmisor(Invoices.Rfc, "ESCUELA KEMPER URGATE", "601");
             cfdi.SetReceptor("XEXX010101000", "ACME COMPUTERS INC", "USA", "123456789", "P01");
             cfdi.AddConcepto("43211503", "LAP-01", 2m, "H87", "Pieza", "Computadora portátil", 500m, 1000m, null, null);
 
             Complemento cce = new Complemento(db.ConnectionString, Fecha);
-            cce.Cce11_Define_ComercioExterior(null, "2", "A1", 0, null, null, "FOB", 0, null, 19.4715m, totalUsd);
+            cce.Cce11_Define_ComercioExterior(null, "2", "A1", 0, null, null, "FOB", 0, null, tipoCambio, totalUsd);
             cce.Cce11_setEmisor(null, "Avenida Juárez", "100", null, "0001", "01", null, "015", estadoEmisor, "MEX", "06600");
             cce.Cce11_setReceptor(null, "Congress Avenue", "200", null, "Downtown", null, null, "Austin", "TX", "USA", "73301");
             cce.Cce11_addDestinatario("123456789", "ACME DISTRIBUTION LLC", "Lamar Boulevard", "300", null, null, null, null, "Austin", "TX", "USA", "73301");
@@ -57,6 +59,19 @@ namespace MiteRia.Tests
             XmlElement mercancia = (XmlElement)cce.SelectSingleNode("cce11:Mercancias/cce11:Mercancia[@NoIdentificacion='LAP-01']", ns);
             Assert.Equal("84713001", mercancia.GetAttribute("FraccionArancelaria"));
             Assert.Equal("SN-0001", ((XmlElement)mercancia.SelectSingleNode("cce11:DescripcionesEspecificas", ns)).GetAttribute("NumeroSerie"));
+        }
+
+        [Fact]
+        public void ImportesConPuntoSeLeenIgualEnUnaCulturaDeComaDecimal()
+        {
+            Comprobante cfdi = Exportacion(1000.00m, tipoCambio: 20m);
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+            ReturnXML result;
+            try { result = cfdi.GenerateXml(db.ConnectionString); }
+            finally { Thread.CurrentThread.CurrentCulture = cultura; }
+
+            Assert.True(result.IsXMLCreated, result.ErrorDetalle);
         }
 
         [Fact]

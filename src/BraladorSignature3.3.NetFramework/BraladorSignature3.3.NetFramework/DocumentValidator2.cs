@@ -7,20 +7,20 @@ namespace App.Validation {
     internal sealed partial class DocumentValidator2 {
         private void ValidateAmounts() {
             object evaluated = null;
-            decimal subTotal = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329017)].Value);
+            decimal subTotal = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329017)].Value, global::System.Globalization.CultureInfo.InvariantCulture);
             decimal itemsTotal = 0.0M;
-            decimal total = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329034)].Value);
+            decimal total = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329034)].Value, global::System.Globalization.CultureInfo.InvariantCulture);
             decimal computedTotal = 0.0M;
             global::System.Xml.XmlNode detailNode = null;
             evaluated = global::System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(329045), namespaceManager);
             itemsTotal = (evaluated == null) ? 0.0M : global::System.Convert.ToDecimal(evaluated);
             detailNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
             decimal startAmount = computedTotal = subTotal;
-            computedTotal = startAmount - ((xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276269)].Value) : 0.0M);
+            computedTotal = startAmount - ((xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276269)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
             decimal afterDiscount = computedTotal;
-            computedTotal = afterDiscount + ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)].Value) : 0.0M);
+            computedTotal = afterDiscount + ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
             decimal afterAdditions = computedTotal;
-            computedTotal = afterAdditions - ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)].Value) : 0.0M);
+            computedTotal = afterAdditions - ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
             if (!StringValidators.IsFormatThirtyFour(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value)) {
                 report += FormatMessage(StringPool.GetString(329264), string.Format(StringPool.GetString(329277), StringPool.GetString(263810), xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value));
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -84,7 +85,7 @@ namespace App.Validation {
 				secondDate = secondDateNode.Value;
 			}
 			amountText = ((headerNode.Attributes[StringPool.GetString(81491)] != null) ? headerNode.Attributes[StringPool.GetString(81491)].Value : null);
-			declaredAmount = ((headerNode.Attributes[StringPool.GetString(81491)] != null) ? new decimal?(Convert.ToDecimal(headerNode.Attributes[StringPool.GetString(81491)].Value)) : null);
+			declaredAmount = ((headerNode.Attributes[StringPool.GetString(81491)] != null) ? new decimal?(Convert.ToDecimal(headerNode.Attributes[StringPool.GetString(81491)].Value, CultureInfo.InvariantCulture)) : null);
 			if (headerNode[StringPool.GetString(308855)] != null) {
 				evaluated = linqDocument.XPathEvaluate(StringPool.GetString(308888), namespaceManager);
 				computedAmount = ((evaluated != null) ? new decimal?(Convert.ToDecimal(evaluated)) : null);
