@@ -58,11 +58,11 @@ namespace App.Validation {
 			}
 
 			if (rootValue != StringPool.GetString(18910) || referenceValue != StringPool.GetString(112391)) {
-				if (referenceNode[StringPool.GetString(314714)] != null)
+				if (referenceNode != null && referenceNode[StringPool.GetString(314714)] != null)
 					report = report + FormatMessage(StringPool.GetString(315058), string.Format(StringPool.GetString(315071), rootValue, string.IsNullOrEmpty(referenceValue) ? StringPool.GetString(257497) : referenceValue));
 			}
 
-			if (rootValue == StringPool.GetString(119597) && (!string.IsNullOrEmpty(referenceValue) || referenceNode[StringPool.GetString(314714)] != null)) {
+			if (rootValue == StringPool.GetString(119597) && (!string.IsNullOrEmpty(referenceValue) || referenceNode != null && referenceNode[StringPool.GetString(314714)] != null)) {
 				report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(315447), ""));
 			}
 		}
@@ -80,7 +80,7 @@ namespace App.Validation {
 			if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value == StringPool.GetString(291726) && referenceNode != null && referenceNode.Attributes[StringPool.GetString(81181)] != null && referenceNode.Attributes[StringPool.GetString(81181)].Value == StringPool.GetString(50935) && targetNode.Attributes[StringPool.GetString(304037)].Value != StringPool.GetString(121803)) {
 			} else {
 				if (targetNode.Attributes[StringPool.GetString(304037)].Value != StringPool.GetString(121803)) {
-					report += FormatMessage(StringPool.GetString(315719), string.Format(StringPool.GetString(315732), targetNode.Attributes[StringPool.GetString(304037)].Value, xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value, referenceNode.Attributes[StringPool.GetString(81181)].Value));
+					report += FormatMessage(StringPool.GetString(315719), string.Format(StringPool.GetString(315732), targetNode.Attributes[StringPool.GetString(304037)].Value, xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value, (referenceNode == null || referenceNode.Attributes[StringPool.GetString(81181)] == null) ? StringPool.GetString(257497) : referenceNode.Attributes[StringPool.GetString(81181)].Value));
 				}
 			}
 

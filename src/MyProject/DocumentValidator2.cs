@@ -14,7 +14,7 @@ namespace App.Validation {
  state = CfdiRepository.InclusionState.Excluded; 
  break; 
  } 
- key = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(322210), namespaceManager).Attributes[StringPool.GetString(67027)].Value; 
+ key = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(322210), namespaceManager)?.Attributes[StringPool.GetString(67027)].Value; 
  if (node.Attributes[StringPool.GetString(69677)] == null) { 
  report += FormatMessage(StringPool.GetString(322307), string.Format(StringPool.GetString(314087), (object)"")); 
 } 
