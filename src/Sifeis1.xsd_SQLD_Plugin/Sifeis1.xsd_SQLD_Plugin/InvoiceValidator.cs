@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
@@ -43,9 +44,9 @@ namespace App.Validation
 				currency = document.DocumentElement.Attributes[StringPool.GetString(368022)].Value;
 				countryOfOrigin = document.DocumentElement.Attributes[StringPool.GetString(368047)].Value;
 				privilege = (document.DocumentElement.HasAttribute(StringPool.GetString(62084)) ? document.DocumentElement.Attributes[StringPool.GetString(62084)].Value : null);
-				amount = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329017)].Value);
-				incomeTax = ((!document.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? default(decimal?) : new decimal?(Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(276269)].Value)));
-				vat = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329034)].Value);
+				amount = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329017)].Value, CultureInfo.InvariantCulture);
+				incomeTax = ((!document.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? default(decimal?) : new decimal?(Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(276269)].Value, CultureInfo.InvariantCulture)));
+				vat = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329034)].Value, CultureInfo.InvariantCulture);
 				amountInWritten = document.DocumentElement.Attributes[StringPool.GetString(82255)].Value;
 				symbol2 = document.DocumentElement.Attributes[StringPool.GetString(368074)].Value;
 				break;

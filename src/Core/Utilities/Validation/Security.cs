@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace App.Validation
@@ -72,31 +73,31 @@ namespace App.Validation
 
             foreach (string[] defaultValues in expectedValues)
             {
-                if (checkForValue[0].Attributes[defaultValues[0]].Value != defaultValues[1])
+                if (checkForValue[0].Attributes[defaultValues[0]]?.Value != defaultValues[1])
                 {
                     errors += FormatError(defaultValues[2], string.Format(StringPool.GetString(364896),
-                        defaultValues[0], defaultValues[1], checkForValue[0].Attributes[defaultValues[0]].Value));
+                        defaultValues[0], defaultValues[1], checkForValue[0].Attributes[defaultValues[0]]?.Value ?? StringPool.GetString(186630)));
                 }
             }
 
-            if (Convert.ToDecimal(checkForValue[0].Attributes[firstAmountAttribute].Value) != BaseValue + Adjustment)
+            if (Convert.ToDecimal(checkForValue[0].Attributes[firstAmountAttribute]?.Value, CultureInfo.InvariantCulture) != BaseValue + Adjustment)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365077) : StringPool.GetString(365064),
                     string.Format(StringPool.GetString(365090), LineBreak, firstAmountAttribute,
-                        checkForValue[0].Attributes[firstAmountAttribute].Value, BaseValue + Adjustment));
+                        checkForValue[0].Attributes[firstAmountAttribute]?.Value ?? StringPool.GetString(186630), BaseValue + Adjustment));
             }
-            if (Convert.ToDecimal(checkForValue[0].Attributes[secondAmountAttribute].Value) != BaseValue + Adjustment)
+            if (Convert.ToDecimal(checkForValue[0].Attributes[secondAmountAttribute]?.Value, CultureInfo.InvariantCulture) != BaseValue + Adjustment)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365375) : StringPool.GetString(365362),
                     string.Format(StringPool.GetString(365090), LineBreak, secondAmountAttribute,
-                        checkForValue[0].Attributes[secondAmountAttribute].Value, BaseValue + Adjustment));
+                        checkForValue[0].Attributes[secondAmountAttribute]?.Value ?? StringPool.GetString(186630), BaseValue + Adjustment));
             }
 
             if (mode == ValidationMode.Legacy)
             {
                 if ((checkForValue[0] as XmlElement).HasAttribute(StringPool.GetString(82215)))
                 {
-                    Range = Convert.ToDecimal(checkForValue[0].Attributes[StringPool.GetString(82215)].Value);
+                    Range = Convert.ToDecimal(checkForValue[0].Attributes[StringPool.GetString(82215)].Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
