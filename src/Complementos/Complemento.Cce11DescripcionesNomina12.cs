@@ -11,19 +11,19 @@ namespace MiteRia.Complementos
             int pIndexMercancia, string pMarca, 
             string pModelo, string pSubmodelo, string pNumSerie)
         {
-            if (ExportRecord == null)
+            if (ComercioExterior11Document == null)
             {                
                 throw new Exception(string.Format(Complementos.Cce11.Cce11_msgs.msg_gF,""));
             }
             
-            if (ExportRecord.Mercancias == null
-                        || (pIndexMercancia > ExportRecord.Mercancias.Length - 1))
+            if (ComercioExterior11Document.Mercancias == null
+                        || (pIndexMercancia > ComercioExterior11Document.Mercancias.Length - 1))
             {               
                 throw new Exception(string.Format(Complementos.Cce11.Cce11_msgs.msg_ex_IndexMercancia,pIndexMercancia));
             }
 
             Complementos.Cce11.ComercioExteriorMercancia oMercancia =
-                this.ExportRecord.Mercancias[pIndexMercancia];
+                this.ComercioExterior11Document.Mercancias[pIndexMercancia];
 
             if (oMercancia == null)
             {              
@@ -43,7 +43,7 @@ namespace MiteRia.Complementos
             /*************************/
 
             Complementos.Cce11.ComercioExteriorMercanciaDescripcionesEspecificas[] oDescs =
-                this.ExportRecord.Mercancias[pIndexMercancia].DescripcionesEspecificas;
+                this.ComercioExterior11Document.Mercancias[pIndexMercancia].DescripcionesEspecificas;
 
             if (oDescs == null)
             {
@@ -63,7 +63,7 @@ namespace MiteRia.Complementos
                     NumeroSerie = (string.IsNullOrEmpty(pNumSerie)) ? null : pNumSerie
                 };
 
-            this.ExportRecord.Mercancias[pIndexMercancia].DescripcionesEspecificas = oDescs;
+            this.ComercioExterior11Document.Mercancias[pIndexMercancia].DescripcionesEspecificas = oDescs;
         }
         #endregion
 

@@ -20,7 +20,7 @@ namespace MiteRia.Complementos
                                            string pDomPais,
                                            string pDomCP)
         {
-            if (this.ExportRecord == null) throw new Exception(string.Format("{0}", "No puede agregarse un Destinatario sin antes haber declarado el nodo Comercio Exterior."));
+            if (this.ComercioExterior11Document == null) throw new Exception(string.Format("{0}", "No puede agregarse un Destinatario sin antes haber declarado el nodo Comercio Exterior."));
             Int32 lIndex = -1;
             //Validación de campos
             if (!string.IsNullOrEmpty(pNumRegIdTrib))
@@ -69,7 +69,7 @@ namespace MiteRia.Complementos
                     throw new Exception(string.Format("El valor '{0}' del atributo CodigoPostal, contiene caracteres inválidos.", pDomCP));
                 }
                 //Inserción de datos
-                ComercioExteriorDestinatario[] lDestinatarios = ExportRecord.Destinatario;
+                ComercioExteriorDestinatario[] lDestinatarios = ComercioExterior11Document.Destinatario;
                 Array.Resize(ref lDestinatarios, (lDestinatarios == null) ? 1 : lDestinatarios.Length + 1);
                 lIndex = lDestinatarios.Length - 1;
                 lDestinatarios[lIndex] = new ComercioExteriorDestinatario()
@@ -77,7 +77,7 @@ namespace MiteRia.Complementos
                     NumRegIdTrib = (!string.IsNullOrEmpty(pNumRegIdTrib)) ? pNumRegIdTrib : null,
                     Nombre = (!string.IsNullOrEmpty(pNombre)) ? pNombre : null
                 };
-                ExportRecord.Destinatario = lDestinatarios;
+                ComercioExterior11Document.Destinatario = lDestinatarios;
                 //Agregar el Domicilio del Destinatario.
                 Cce11_addDestinatarioDomicilio(lIndex,
                                                pDomCalle,
@@ -110,8 +110,8 @@ namespace MiteRia.Complementos
                                                    string pDomPais,
                                                    string pDomCP)
         {
-            if (this.ExportRecord == null) throw new Exception(string.Format("{0}", "No puede agregarse un Domicilio de Destinatario sin antes haber declarado el nodo Comercio Exterior."));
-            if (ExportRecord.Destinatario == null || (pIndexDestinatario > (ExportRecord.Destinatario.Length - 1)) || (ExportRecord.Destinatario[pIndexDestinatario] == null)) throw new Exception(string.Format("No se ha declarado un Destinatario en el índice '{0}'.", pIndexDestinatario));
+            if (this.ComercioExterior11Document == null) throw new Exception(string.Format("{0}", "No puede agregarse un Domicilio de Destinatario sin antes haber declarado el nodo Comercio Exterior."));
+            if (ComercioExterior11Document.Destinatario == null || (pIndexDestinatario > (ComercioExterior11Document.Destinatario.Length - 1)) || (ComercioExterior11Document.Destinatario[pIndexDestinatario] == null)) throw new Exception(string.Format("No se ha declarado un Destinatario en el índice '{0}'.", pIndexDestinatario));
             //Validación de campos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !String.IsNullOrEmpty(pDomCP))
             {
@@ -145,7 +145,7 @@ namespace MiteRia.Complementos
                 if (pDomCP.Length < 1 || pDomCP.Length > 12) throw new Exception(string.Format("El valor '{0}' del atributo CodigoPostal, contiene caracteres inválidos.", pDomCP));
 
                 //Inserción de datos
-                ComercioExteriorDestinatarioDomicilio[] lDomicilios = ExportRecord.Destinatario[pIndexDestinatario].Domicilio;
+                ComercioExteriorDestinatarioDomicilio[] lDomicilios = ComercioExterior11Document.Destinatario[pIndexDestinatario].Domicilio;
                 Array.Resize(ref lDomicilios, (lDomicilios == null) ? 1 : lDomicilios.Length + 1);
                 Int32 lIndex = lDomicilios.Length - 1;
                 lDomicilios[lIndex] = new ComercioExteriorDestinatarioDomicilio()
@@ -161,7 +161,7 @@ namespace MiteRia.Complementos
                     Pais = pDomPais,
                     CodigoPostal = pDomCP,
                 };
-                ExportRecord.Destinatario[pIndexDestinatario].Domicilio = lDomicilios;
+                ComercioExterior11Document.Destinatario[pIndexDestinatario].Domicilio = lDomicilios;
             }
             else
             {
@@ -176,7 +176,7 @@ namespace MiteRia.Complementos
                                         decimal? pValorUnitAduana,
                                         decimal pValorDolares)
         {
-            if (this.ExportRecord == null) throw new Exception(string.Format("{0}", "No puede agregarse un Destinatario sin antes haber declarado el nodo Comercio Exterior."));
+            if (this.ComercioExterior11Document == null) throw new Exception(string.Format("{0}", "No puede agregarse un Destinatario sin antes haber declarado el nodo Comercio Exterior."));
             if (!StringValidators.IsFormatTwentySix(pNoIdentificacion)) throw new Exception(string.Format("El valor '{0}' del campo NoIdentificacion, contiene caracteres inválidos.", pNoIdentificacion));
 
             if (!string.IsNullOrEmpty(pFraccionAranc))
@@ -226,7 +226,7 @@ namespace MiteRia.Complementos
                 if (!StringValidators.IsFormatTwentyNine(pValorDolares.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo ValorDolares, debe ser numérico/decimal.", pValorDolares));
             }
 
-            ComercioExteriorMercancia[] lMercancias = ExportRecord.Mercancias;
+            ComercioExteriorMercancia[] lMercancias = ComercioExterior11Document.Mercancias;
             Array.Resize(ref lMercancias, (lMercancias == null) ? 1 : lMercancias.Length + 1);
             Int32 lIndex = lMercancias.Length - 1;
             lMercancias[lIndex] = new ComercioExteriorMercancia();
@@ -252,7 +252,7 @@ namespace MiteRia.Complementos
                 lMercancias[lIndex].ValorUnitarioAduana = pValorUnitAduana.Value;
             }
             lMercancias[lIndex].ValorDolares = pValorDolares;
-            ExportRecord.Mercancias = lMercancias;
+            ComercioExterior11Document.Mercancias = lMercancias;
 
             return lIndex;
         }

@@ -13,7 +13,7 @@ namespace MiteRia.Complementos {
         CfdiRepository catalog;
 
         internal ImpLocal10.ImpuestosLocales localTaxes;
-        internal ComercioExterior ExportRecord;
+        internal ComercioExterior ComercioExterior11Document;
         public Nomina12.Nomina Nomina12Document;
         internal Detallista131.detallista Detallista131Document;
         internal cartaporte10.CartaPorte CartaPorte10Document;
@@ -230,10 +230,10 @@ namespace MiteRia.Complementos {
             string errDetalle = "";
             ReturnXmlComplemento pRetXmlCpt = new ReturnXmlComplemento();
 
-            if (ExportRecord == null)
+            if (ComercioExterior11Document == null)
             { throw new Exception("Se debe definir la variable del Complemento: Comercio Exterior"); }
 
-            XmlElement xmlComplemento = ComercioExteriorXmlBuilder.BuildXmlElement(ExportRecord, ref errDetalle);
+            XmlElement xmlComplemento = ComercioExteriorXmlBuilder.BuildXmlElement(ComercioExterior11Document, ref errDetalle);
 
             if (xmlComplemento == null)
             {
@@ -257,68 +257,68 @@ namespace MiteRia.Complementos {
                                                   Nullable<decimal> pTipoCambioUSD, Nullable<decimal> pTotalUSD)
         {
 
-            ExportRecord = new ComercioExterior();
-            int subdvistn = -1;
-            ExportRecord.Version = "1.1";
+            ComercioExterior11Document = new ComercioExterior();
+            int subdivision = -1;
+            ComercioExterior11Document.Version = "1.1";
 
             //Validaciones ============================================
             if (!string.IsNullOrEmpty(pMotivoTrasl))
             {
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind08, pMotivoTrasl))
                     throw new ArgumentException(string.Format("Motivo traslado Inválido: {0}", pMotivoTrasl), "pMotivoTrasl");
-                ExportRecord.MotivoTrasladoSpecified = true;
-                ExportRecord.MotivoTraslado = pMotivoTrasl;
+                ComercioExterior11Document.MotivoTrasladoSpecified = true;
+                ComercioExterior11Document.MotivoTraslado = pMotivoTrasl;
             }
 
             if (string.IsNullOrEmpty(pTipoOperacion))
                 throw new Exception(string.Format("Tipo Operación Inválida: {0}", pTipoOperacion));
             else if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind12, pTipoOperacion))
                 throw new ArgumentException(string.Format("Tipo Operación Inválida: {0}", pTipoOperacion), "pTipoOperacion");
-            ExportRecord.TipoOperacion = pTipoOperacion;
+            ComercioExterior11Document.TipoOperacion = pTipoOperacion;
 
             if (!string.IsNullOrEmpty(pClavePedim))
             {
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind00, pClavePedim))
                     throw new ArgumentException(string.Format("Clave Pedimento Inválida: {0}", pClavePedim), "pClavePedim");
-                ExportRecord.ClaveDePedimentoSpecified = true;
-                ExportRecord.ClaveDePedimento = pClavePedim;
+                ComercioExterior11Document.ClaveDePedimentoSpecified = true;
+                ComercioExterior11Document.ClaveDePedimento = pClavePedim;
             }
 
             if (pCertifOrigen.HasValue)
             {
-                ExportRecord.CertificadoOrigenSpecified = true;
-                ExportRecord.CertificadoOrigen = pCertifOrigen.Value;
+                ComercioExterior11Document.CertificadoOrigenSpecified = true;
+                ComercioExterior11Document.CertificadoOrigen = pCertifOrigen.Value;
             }
 
             if (!string.IsNullOrEmpty(pNumCertifOrigen))
             {
                 if (!StringValidators.IsFormatTwentyOne(pNumCertifOrigen))
                     throw new Exception(string.Format("Numero certificado origen Inválido: {0}", pNumCertifOrigen));
-                ExportRecord.NumCertificadoOrigen = pNumCertifOrigen;
+                ComercioExterior11Document.NumCertificadoOrigen = pNumCertifOrigen;
             }
 
             if (!string.IsNullOrEmpty(pNumExportadorConf))
             {
                 if (!StringValidators.IsFormatTwentyTwo(pNumExportadorConf))
                     throw new Exception(string.Format("Numero exportador confiable Inválido: {0}", pNumExportadorConf));
-                ExportRecord.NumeroExportadorConfiable = pNumExportadorConf;
+                ComercioExterior11Document.NumeroExportadorConfiable = pNumExportadorConf;
             }
 
             if (!string.IsNullOrEmpty(pIncoterm))
             {
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, pIncoterm))
                     throw new ArgumentException(string.Format("Incoterm Inválida: {0}", pIncoterm), "Incoterm");
-                ExportRecord.IncotermSpecified = true;
-                ExportRecord.Incoterm = pIncoterm;
+                ComercioExterior11Document.IncotermSpecified = true;
+                ComercioExterior11Document.Incoterm = pIncoterm;
             }
 
             if (pSubdivision.HasValue)
             {
-                subdvistn = pSubdivision.Value;//0..1
-                if ((subdvistn == 0) || (subdvistn == 1))
+                subdivision = pSubdivision.Value;//0..1
+                if ((subdivision == 0) || (subdivision == 1))
                 {
-                    ExportRecord.SubdivisionSpecified = true;
-                    ExportRecord.Subdivision = subdvistn;
+                    ComercioExterior11Document.SubdivisionSpecified = true;
+                    ComercioExterior11Document.Subdivision = subdivision;
                 }
                 else
                     throw new Exception(string.Format("Subdivicion Inválida: {0}", pSubdivision));
@@ -328,23 +328,23 @@ namespace MiteRia.Complementos {
             {
                 if (!StringValidators.IsFormatTwentyThree(pObservaciones))
                     throw new Exception(string.Format("Observaciones Inválido: {0}", pObservaciones));
-                ExportRecord.Observaciones = pObservaciones;
+                ComercioExterior11Document.Observaciones = pObservaciones;
             }
 
             if (pTipoCambioUSD.HasValue)
             {
                 if (!StringValidators.IsFormatThirtyNine(pTipoCambioUSD.ToString()))
                     throw new Exception(string.Format("Tipo de cambio USD Inválido: {0}", pTipoCambioUSD));
-                ExportRecord.TipoCambioUSDSpecified = true;
-                ExportRecord.TipoCambioUSD = pTipoCambioUSD.Value;
+                ComercioExterior11Document.TipoCambioUSDSpecified = true;
+                ComercioExterior11Document.TipoCambioUSD = pTipoCambioUSD.Value;
             }
 
             if (pTotalUSD.HasValue)
             {
                 if (!StringValidators.IsFormatForty(pTotalUSD.ToString()))
                     throw new Exception(string.Format("Total USD Inválido: {0}", pTotalUSD));
-                ExportRecord.TotalUSDSpecified = true;
-                ExportRecord.TotalUSD = pTotalUSD.Value;
+                ComercioExterior11Document.TotalUSDSpecified = true;
+                ComercioExterior11Document.TotalUSD = pTotalUSD.Value;
             }
         }
 
