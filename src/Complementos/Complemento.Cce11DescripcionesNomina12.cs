@@ -13,7 +13,7 @@ namespace MiteRia.Complementos
         {
             if (ComercioExterior11Document == null)
             {                
-                throw new Exception(string.Format(Complementos.Cce11.Cce11_msgs.msg_gF,""));
+                throw new Exception(string.Format(Complementos.Cce11.Cce11_msgs.msg_noComercioExterior,""));
             }
             
             if (ComercioExterior11Document.Mercancias == null

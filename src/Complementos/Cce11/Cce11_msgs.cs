@@ -12,7 +12,7 @@ namespace MiteRia.Complementos.Cce11 {
         /// <summary>
         ///   Busca una cadena similar a No se ha definido el complemento Comercio Exterior, se debe invocar primero Cce11_Define_ComercioExterior. {0}.
         /// </summary>
-        internal static string msg_gF {
+        internal static string msg_noComercioExterior {
             get {
                 return "No se ha definido el complemento Comercio Exterior, se debe invocar primero Cce11_Define_ComercioExterior. {0}";
             }
