@@ -106,13 +106,13 @@ namespace MiteRia.Complementos
             if(catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10,pResidenciaFiscal))
                 throw new ArgumentException(string.Format(App.Validation.StringPool.GetString(7602), pResidenciaFiscal), App.Validation.StringPool.GetString(9031));
 
-            MiteRia.Complementos.Cce11.ComercioExteriorPropietario[] pro = ComercioExterior11Document.Propietario;
-            if (pro == null)
-                System.Array.Resize(ref pro, 1);
+            MiteRia.Complementos.Cce11.ComercioExteriorPropietario[] propietarios = ComercioExterior11Document.Propietario;
+            if (propietarios == null)
+                System.Array.Resize(ref propietarios, 1);
             else
-                System.Array.Resize(ref pro, pro.Length + 1);
-            pro[pro.Length - 1] = new MiteRia.Complementos.Cce11.ComercioExteriorPropietario() { NumRegIdTrib = pNumRegIdTrib, ResidenciaFiscal = pResidenciaFiscal };
-            ComercioExterior11Document.Propietario = pro;
+                System.Array.Resize(ref propietarios, propietarios.Length + 1);
+            propietarios[propietarios.Length - 1] = new MiteRia.Complementos.Cce11.ComercioExteriorPropietario() { NumRegIdTrib = pNumRegIdTrib, ResidenciaFiscal = pResidenciaFiscal };
+            ComercioExterior11Document.Propietario = propietarios;
         }
         public void Cce11_setReceptor(string pNumRegIdTrib, string pDomCalle, string pDomNumExt, string pDomNumInt, string pDomColonia, string pDomLocalidad, string pDomReferencia, string pDomMunicipio, string pDomEstado, string pDomPais, string pDomCP)
         {
