@@ -312,13 +312,13 @@ namespace MiteRia.Complementos
 
             ReturnXmlComplemento returnC = new ReturnXmlComplemento();
 
-            XmlElement Elementolatino = XmlSignatureHelper.SerializeToElement(pagos10, "pago10", "http://www.sat.gob.mx/Pagos", typeof(Pagos), ref ErrorResult);
+            XmlElement xmlComplemento = XmlSignatureHelper.SerializeToElement(pagos10, "pago10", "http://www.sat.gob.mx/Pagos", typeof(Pagos), ref ErrorResult);
 
-            if (Elementolatino != null)
+            if (xmlComplemento != null)
             {
-                XmlSignatureHelper.RemoveAttribute(ref Elementolatino, StringPool.GetString(13173), StringPool.GetString(13198));
+                XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, StringPool.GetString(13173), StringPool.GetString(13198));
                 returnC.IsXmlComplementoCreated = true;
-                returnC.XMLComplemento = Elementolatino;
+                returnC.XMLComplemento = xmlComplemento;
             }
             else
             {
@@ -351,13 +351,13 @@ namespace MiteRia.Complementos
 
             ReturnXmlComplemento returnC = new ReturnXmlComplemento();
 
-            XmlElement Elementolatino = XmlSignatureHelper.SerializeToElement(CartaPorte20Document, cartaPorte20Namespace.Prefijo, cartaPorte20Namespace.UrlNS, typeof(CartaPorte), ref ErrorResult);
+            XmlElement xmlComplemento = XmlSignatureHelper.SerializeToElement(CartaPorte20Document, cartaPorte20Namespace.Prefijo, cartaPorte20Namespace.UrlNS, typeof(CartaPorte), ref ErrorResult);
 
-            if (Elementolatino != null)
+            if (xmlComplemento != null)
             {
-                XmlSignatureHelper.RemoveAttribute(ref Elementolatino, StringPool.GetString(13299), StringPool.GetString(13346));
+                XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, StringPool.GetString(13299), StringPool.GetString(13346));
                 returnC.IsXmlComplementoCreated = true;
-                returnC.XMLComplemento = Elementolatino;
+                returnC.XMLComplemento = xmlComplemento;
             }
             else
             {
@@ -452,20 +452,20 @@ namespace MiteRia.Complementos
                 throw new ArgumentNullException("ubicacion", @"Ingrese un objeto valido");
 
 
-            var evm = this.CartaPorte20Document.Ubicaciones;
-            int iResult;
+            var ubicaciones = this.CartaPorte20Document.Ubicaciones;
+            int newLength;
 
 
-            if (evm == null)
-                iResult = 1;
+            if (ubicaciones == null)
+                newLength = 1;
             else
-                iResult = evm.Length + 1;
+                newLength = ubicaciones.Length + 1;
 
-            Array.Resize(ref evm, iResult);
-            evm[iResult - 1] = ubicacion;
+            Array.Resize(ref ubicaciones, newLength);
+            ubicaciones[newLength - 1] = ubicacion;
 
-            this.CartaPorte20Document.Ubicaciones = evm;
-            return iResult - 1;
+            this.CartaPorte20Document.Ubicaciones = ubicaciones;
+            return newLength - 1;
         }
 
 
