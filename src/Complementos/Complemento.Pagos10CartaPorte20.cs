@@ -409,34 +409,31 @@ namespace MiteRia.Complementos
         {
 
 
-            CartaPorteUbicacion ubicacion;
-            CartaPorteUbicacion ubicacion1 = new CartaPorteUbicacion();
-            ubicacion1.TipoUbicacion = NullIfEmpty(TipoUbicacion);
-            ubicacion1.IDUbicacion = NullIfEmpty(IDUbicacion);
-            ubicacion1.RFCRemitenteDestinatario = NullIfEmpty(RFCRemitenteDestinatario);
-            ubicacion1.NombreRemitenteDestinatario = NullIfEmpty(NombreRemitenteDestinatario);
-            ubicacion1.NumRegIdTrib = NullIfEmpty(NumRegIdTrib);
-            ubicacion1.ResidenciaFiscal = NullIfEmpty(ResidenciaFiscal);
-            ubicacion1.ResidenciaFiscalSpecified = !string.IsNullOrEmpty(ResidenciaFiscal);
-            ubicacion1.NumEstacion = NullIfEmpty(NumEstacion);
-            ubicacion1.NumEstacionSpecified = !string.IsNullOrEmpty(NumEstacion);
-            ubicacion1.NombreEstacion = NullIfEmpty(NombreEstacion);
-            ubicacion1.NavegacionTrafico = NullIfEmpty(NavegacionTrafico);
-            ubicacion1.NavegacionTraficoSpecified = !string.IsNullOrEmpty(NavegacionTrafico);
-            ubicacion1.FechaHoraSalidaLlegada = FechaHoraSalidaLlegada;
-            ubicacion1.TipoEstacion = NullIfEmpty(TipoEstacion);
-            ubicacion1.TipoEstacionSpecified = !string.IsNullOrEmpty(TipoEstacion);
-            CartaPorteUbicacion obj = ubicacion1;
-            decimal num = 0;
+            CartaPorteUbicacion ubicacion = new CartaPorteUbicacion();
+            ubicacion.TipoUbicacion = NullIfEmpty(TipoUbicacion);
+            ubicacion.IDUbicacion = NullIfEmpty(IDUbicacion);
+            ubicacion.RFCRemitenteDestinatario = NullIfEmpty(RFCRemitenteDestinatario);
+            ubicacion.NombreRemitenteDestinatario = NullIfEmpty(NombreRemitenteDestinatario);
+            ubicacion.NumRegIdTrib = NullIfEmpty(NumRegIdTrib);
+            ubicacion.ResidenciaFiscal = NullIfEmpty(ResidenciaFiscal);
+            ubicacion.ResidenciaFiscalSpecified = !string.IsNullOrEmpty(ResidenciaFiscal);
+            ubicacion.NumEstacion = NullIfEmpty(NumEstacion);
+            ubicacion.NumEstacionSpecified = !string.IsNullOrEmpty(NumEstacion);
+            ubicacion.NombreEstacion = NullIfEmpty(NombreEstacion);
+            ubicacion.NavegacionTrafico = NullIfEmpty(NavegacionTrafico);
+            ubicacion.NavegacionTraficoSpecified = !string.IsNullOrEmpty(NavegacionTrafico);
+            ubicacion.FechaHoraSalidaLlegada = FechaHoraSalidaLlegada;
+            ubicacion.TipoEstacion = NullIfEmpty(TipoEstacion);
+            ubicacion.TipoEstacionSpecified = !string.IsNullOrEmpty(TipoEstacion);
+            decimal distancia = 0;
 
             if (DistanciaRecorrida != null)
             {
-                num = (decimal)DistanciaRecorrida;
+                distancia = (decimal)DistanciaRecorrida;
             }
 
-            obj.DistanciaRecorrida = num;
-            ubicacion1.DistanciaRecorridaSpecified = DistanciaRecorrida != null;
-            ubicacion = ubicacion1;
+            ubicacion.DistanciaRecorrida = distancia;
+            ubicacion.DistanciaRecorridaSpecified = DistanciaRecorrida != null;
 
             return CP20_ADD_CartaPorte_Ubicacion(ubicacion);
         }
