@@ -119,11 +119,11 @@ namespace MiteRia.Complementos
             if (this.CartaPorte20Document.Mercancias == null)
                 throw new Exception(MiteRia.Properties.Settings.Default.CARTAPORTE_ERROR_NO_EXISTE_MERCANCIAS);
             CartaPorteMercanciasMercancia[] mers = this.CartaPorte20Document.Mercancias.Mercancia;
-            int indexMercancia = (mers != null ? mers.Length : 0) + 1;
-            Array.Resize(ref mers, indexMercancia);
-            mers[indexMercancia - 1] = mercancia;
+            int newLength = (mers != null ? mers.Length : 0) + 1;
+            Array.Resize(ref mers, newLength);
+            mers[newLength - 1] = mercancia;
             this.CartaPorte20Document.Mercancias.Mercancia = mers;
-            return indexMercancia - 1;
+            return newLength - 1;
         }
 
         /// <summary>
@@ -138,9 +138,9 @@ namespace MiteRia.Complementos
             if (this.CartaPorte20Document.Mercancias.Mercancia == null || this.CartaPorte20Document.Mercancias.Mercancia.Length == 0 || this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1] == null)
                 throw new Exception(MiteRia.Properties.Settings.Default.CARTAPORTE_ERROR_NO_EXISTE_MERCANCIA);
             CartaPorteMercanciasMercanciaPedimentos[] pedims = this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].Pedimentos;
-            int indexPMercancia = (pedims != null ? pedims.Length : 0) + 1;
-            Array.Resize(ref pedims, indexPMercancia);
-            pedims[indexPMercancia - 1] = new CartaPorteMercanciasMercanciaPedimentos { Pedimento = NullIfEmpty(pedim) };
+            int newLength = (pedims != null ? pedims.Length : 0) + 1;
+            Array.Resize(ref pedims, newLength);
+            pedims[newLength - 1] = new CartaPorteMercanciasMercanciaPedimentos { Pedimento = NullIfEmpty(pedim) };
             this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].Pedimentos = pedims;
         }
 
@@ -171,9 +171,9 @@ namespace MiteRia.Complementos
             if (this.CartaPorte20Document.Mercancias.Mercancia == null || this.CartaPorte20Document.Mercancias.Mercancia.Length == 0 || this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1] == null)
                 throw new Exception(MiteRia.Properties.Settings.Default.CARTAPORTE_ERROR_NO_EXISTE_MERCANCIA);
             CartaPorteMercanciasMercanciaGuiasIdentificacion[] guis = this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].GuiasIdentificacion;
-            int indexGui = (guis != null ? guis.Length : 0) + 1;
-            Array.Resize(ref guis, indexGui);
-            guis[indexGui - 1] = infoGuia;
+            int newLength = (guis != null ? guis.Length : 0) + 1;
+            Array.Resize(ref guis, newLength);
+            guis[newLength - 1] = infoGuia;
             this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].GuiasIdentificacion = guis;
         }
 
@@ -207,9 +207,9 @@ namespace MiteRia.Complementos
             if (this.CartaPorte20Document.Mercancias.Mercancia == null || this.CartaPorte20Document.Mercancias.Mercancia.Length == 0 || this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1] == null)
                 throw new Exception(MiteRia.Properties.Settings.Default.CARTAPORTE_ERROR_NO_EXISTE_MERCANCIA);
             CartaPorteMercanciasMercanciaCantidadTransporta[] cants = this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].CantidadTransporta;
-            int indexCant = (cants != null ? cants.Length : 0) + 1;
-            Array.Resize(ref cants, indexCant);
-            cants[indexCant - 1] = cantTransp;
+            int newLength = (cants != null ? cants.Length : 0) + 1;
+            Array.Resize(ref cants, newLength);
+            cants[newLength - 1] = cantTransp;
             this.CartaPorte20Document.Mercancias.Mercancia[this.CartaPorte20Document.Mercancias.Mercancia.Length - 1].CantidadTransporta = cants;
         }
 
