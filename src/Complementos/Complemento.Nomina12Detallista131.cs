@@ -114,7 +114,7 @@ namespace MiteRia.Complementos
             }
             else
             {
-                bool myRes = XmlSignatureHelper.RemoveAttribute(ref myXMLComplemento, AppRes._sXmlNodeCfdi, AppRes._sXmlCfdiNodoComplemento.Replace(AppRes._sDosPuntos, String.Empty));
+                XmlSignatureHelper.RemoveAttribute(ref myXMLComplemento, AppRes._sXmlNodeCfdi, AppRes._sXmlCfdiNodoComplemento.Replace(AppRes._sDosPuntos, String.Empty));
                 retVal.IsXmlComplementoCreated = true;
                 retVal.XMLComplemento = myXMLComplemento;
             }
@@ -158,7 +158,7 @@ namespace MiteRia.Complementos
             }
             else
             {
-                bool myRes = XmlSignatureHelper.RemoveAttribute(ref myXMLComplemento, AppRes._sXmlNodeCfdi, AppRes._sXmlCfdiNodoComplemento.Replace(AppRes._sDosPuntos, String.Empty));
+                XmlSignatureHelper.RemoveAttribute(ref myXMLComplemento, AppRes._sXmlNodeCfdi, AppRes._sXmlCfdiNodoComplemento.Replace(AppRes._sDosPuntos, String.Empty));
                 retVal.IsXmlComplementoCreated = true;
                 retVal.XMLComplemento = myXMLComplemento;
             }

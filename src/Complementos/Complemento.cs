@@ -158,7 +158,7 @@ namespace MiteRia.Complementos {
                 pRetXmlCpt.IsXmlComplementoCreated = false;
 
             } else {
-                bool successAdded = XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", impLocalNamespace.SchemaLocation);
+                XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", impLocalNamespace.SchemaLocation);
 
                 pRetXmlCpt.IsXmlComplementoCreated = true;
                 pRetXmlCpt.XMLComplemento = xmlComplemento;
@@ -211,7 +211,7 @@ namespace MiteRia.Complementos {
                     pRetXmlCpt.IsXmlComplementoCreated = false;
                 } else {
 
-                    bool successAdded = XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", iEduNamespace.SchemaLocation);
+                    XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", iEduNamespace.SchemaLocation);
 
                     pRetXmlCpt.IsXmlComplementoCreated = true;
                     pRetXmlCpt.XMLComplemento = xmlComplemento;
@@ -242,7 +242,7 @@ namespace MiteRia.Complementos {
             }
             else
             {
-                bool successAdded = XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", foreignTradeNamespace.SchemaLocation);
+                XmlSignatureHelper.RemoveAttribute(ref xmlComplemento, "xsi:schemaLocation", foreignTradeNamespace.SchemaLocation);
 
                 pRetXmlCpt.IsXmlComplementoCreated = true;
                 pRetXmlCpt.XMLComplemento = xmlComplemento;
