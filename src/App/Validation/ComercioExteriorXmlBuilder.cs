@@ -9,8 +9,8 @@ namespace App.Validation{
         }
         private static string ComercioExteriorNamespaceUri = "http://www.sat.gob.mx/ComercioExterior11";
         private static string XmlSchemaInstanceUri = "http://www.w3.org/2001/XMLSchema-instance";
-        private static XNamespace Cce11Namespace = (XNamespace)ComercioExteriorNamespaceUri;
-        private static XNamespace XsiNamespace = (XNamespace)XmlSchemaInstanceUri;
+        private static XNamespace Cce11Namespace = ComercioExteriorNamespaceUri;
+        private static XNamespace XsiNamespace = XmlSchemaInstanceUri;
         public static XmlElement BuildXmlElement(Complementos.Cce11.ComercioExterior comercioExterior, ref string error) {
             XmlDocument xmlDocument = new XmlDocument();
             XElement root = null;
