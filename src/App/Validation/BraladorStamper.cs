@@ -845,7 +845,7 @@ namespace App.Validation {
             string seal = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(79500),
               StringPool.GetString(77498), StringPool.GetString(51945));
             #endregion
-            result.Cbb = QrCodeGenerator.GenerateTaggedQrCode(issuerValue, receiverTag, receiverValue,
+            result.Cbb = QrCodeGenerator.GenerateRetentionQrCode(issuerValue, receiverTag, receiverValue,
               Convert.ToDecimal(amount), stampId, seal);
 
             result.Timbre = new MiteRia.Timbre11.TimbreBE(

@@ -8,13 +8,13 @@ namespace App.Validation
 
     internal sealed class QrCodeGenerator
     {
-        public static byte[] GenerateQrCode(string template, string cifIssuer, decimal importeTotal, string numberSerie, string idFishFactura)
+        public static byte[] GenerateQrCode(string rfcEmisor, string rfcReceptor, decimal importeTotal, string uuid, string sello)
         {
             try
             {
                 var prefixQr = StringPool.GetString(80762);
-                var urlQr = string.Format(StringPool.GetString(80889), prefixQr, numberSerie, template, cifIssuer, importeTotal,
-                    idFishFactura.Substring(idFishFactura.Length - 8, 8));
+                var urlQr = string.Format(StringPool.GetString(80889), prefixQr, uuid, rfcEmisor, rfcReceptor, importeTotal,
+                    sello.Substring(sello.Length - 8, 8));
                 
                 
                 var generatorQr = new BarcodeWriter();
@@ -28,9 +28,9 @@ namespace App.Validation
                 generatorQr.Options = encodingOptionsQr;
                 generatorQr.Format = BarcodeFormat.QR_CODE;
                 var bmp = generatorQr.Write(urlQr);
-                var abytes = ObtenerBitMap(bmp);
+                var qrBytes = ObtenerBitMap(bmp);
                 bmp.Dispose();
-                return abytes;
+                return qrBytes;
             }
             catch (Exception)
             {
@@ -38,13 +38,13 @@ namespace App.Validation
             }
         }
 
-        public static byte[] GenerateTaggedQrCode(string template, string nifReceptorIssuer,string nifIssuerReceptor, decimal importeTotal, string numberSerie, string idFishFactura)
+        public static byte[] GenerateRetentionQrCode(string rfcEmisor, string etiquetaReceptor,string idReceptor, decimal importeTotal, string uuid, string sello)
         {
             try
             {
                 var prefixQr = StringPool.GetString(81032);
-                var urlQr = string.Format(StringPool.GetString(80889), prefixQr, numberSerie, template, nifIssuerReceptor, importeTotal,
-                            idFishFactura.Substring(idFishFactura.Length - 8, 8));
+                var urlQr = string.Format(StringPool.GetString(80889), prefixQr, uuid, rfcEmisor, idReceptor, importeTotal,
+                            sello.Substring(sello.Length - 8, 8));
 
                 var generatorQr = new BarcodeWriter();
                 var encodingOptionsQr = new QrCodeEncodingOptions()
@@ -58,9 +58,9 @@ namespace App.Validation
                 generatorQr.Options = encodingOptionsQr;
                 generatorQr.Format = BarcodeFormat.QR_CODE;
                 var bmp = generatorQr.Write(urlQr);
-                var abytes = ObtenerBitMap(bmp);
+                var qrBytes = ObtenerBitMap(bmp);
                 bmp.Dispose();
-                return abytes;
+                return qrBytes;
             }
             catch (Exception)
             {
@@ -68,10 +68,10 @@ namespace App.Validation
             }
         }
 
-        private static byte[] ObtenerBitMap(Bitmap fBMP)
+        private static byte[] ObtenerBitMap(Bitmap bitmap)
         {
             var converter = new ImageConverter();
-            return (byte[]) converter.ConvertTo(fBMP, typeof (byte[]));
+            return (byte[]) converter.ConvertTo(bitmap, typeof (byte[]));
         }
 
     }
