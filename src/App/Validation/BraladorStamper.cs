@@ -440,9 +440,9 @@ namespace App.Validation {
             XmlSignatureHelper.MoveSignatureNode(ref stampedXml);
             result.Xml = stampedXml;
 
-            string firstValue = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),
+            string issuerRfc = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),
               StringPool.GetString(77394), StringPool.GetString(13408));
-            string secondValue = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77401),
+            string receiverRfc = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77401),
               StringPool.GetString(77394), StringPool.GetString(13408));
             string amount = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77418),
               StringPool.GetString(77441), StringPool.GetString(13408));
@@ -451,7 +451,7 @@ namespace App.Validation {
             string seal = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77418),
               StringPool.GetString(77498), StringPool.GetString(13408));
             #endregion
-            result.Cbb = QrCodeGenerator.GenerateQrCode(firstValue, secondValue, Convert.ToDecimal(amount), stampId, seal);
+            result.Cbb = QrCodeGenerator.GenerateQrCode(issuerRfc, receiverRfc, Convert.ToDecimal(amount), stampId, seal);
             result.Timbre = new MiteRia.Timbre11.TimbreBE(
               XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77452), StringPool.GetString(29256), StringPool.GetString(77491)),
               XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77452), StringPool.GetString(1683), StringPool.GetString(77491)),
@@ -824,7 +824,7 @@ namespace App.Validation {
             XmlSignatureHelper.MoveSignatureNode(ref stampedXml);
             result.Xml = stampedXml;
 
-            string issuerValue = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),
+            string issuerRfc = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),
               StringPool.GetString(79316), StringPool.GetString(51945));
             string receiverValue = "";
             string receiverTag = "";
@@ -845,7 +845,7 @@ namespace App.Validation {
             string seal = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(79500),
               StringPool.GetString(77498), StringPool.GetString(51945));
             #endregion
-            result.Cbb = QrCodeGenerator.GenerateRetentionQrCode(issuerValue, receiverTag, receiverValue,
+            result.Cbb = QrCodeGenerator.GenerateRetentionQrCode(issuerRfc, receiverTag, receiverValue,
               Convert.ToDecimal(amount), stampId, seal);
 
             result.Timbre = new MiteRia.Timbre11.TimbreBE(
