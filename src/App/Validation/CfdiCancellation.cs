@@ -13,17 +13,17 @@ namespace App.Validation
         }
         public MiteRia.Returns.ReturnCancelacion CancelCfdi(ref string message, string[] uuids, string user, string password, string rfc, string certificateFile, string keyFile, string keyPassword, ServiceEndpoints.EndpointTarget target)
         {
-            string toolsPath = Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
+            string opensslPath = Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pfxPath = null;
             if (!FileHelper.FileExistsWithExtension(certificateFile, StringPool.GetString(74)) || !FileHelper.FileExistsWithExtension(keyFile, StringPool.GetString(81)))
             {
                 throw new Exception(StringPool.GetString(88));
             }
-            if (!CertificateHelper.ValidateCertificate(certificateFile, keyFile, keyPassword, rfc, DateTime.Now, toolsPath, ref message))
+            if (!CertificateHelper.ValidateCertificate(certificateFile, keyFile, keyPassword, rfc, DateTime.Now, opensslPath, ref message))
             {
                 throw new Exception(StringPool.GetString(232) + message);
             }
-            if (!CertificateHelper.SignFileSafely(certificateFile, keyFile, ref keyPassword, certificateFile.Substring(0, certificateFile.Length - 3) + StringPool.GetString(281), ref message, toolsPath))
+            if (!CertificateHelper.SignFileSafely(certificateFile, keyFile, ref keyPassword, certificateFile.Substring(0, certificateFile.Length - 3) + StringPool.GetString(281), ref message, opensslPath))
             {
                 throw new Exception(StringPool.GetString(288) + message);
             }
