@@ -239,18 +239,18 @@ namespace App.Validation
                     throw new System.Exception("Error:El Rfc solicitante no corresponde con ninguno de los rfcs especificados");
             }
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
+            string opensslPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
 
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
                 throw new System.Exception("Debe especificar al menos un certificado para demanda");
 
-            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, requesterRfc, System.DateTime.Now, acusesPath, ref log))
+            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, requesterRfc, System.DateTime.Now, opensslPath, ref log))
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
             //Obteniendo cadena de autenticacio Firmada
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, opensslPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
             pemFile = pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem;
@@ -375,17 +375,17 @@ namespace App.Validation
 
 
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
+            string opensslPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
                 throw new System.Exception("Debe especificar al menos un certificado para demanda");
 
-            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcEmisor, System.DateTime.Now, acusesPath, ref log))
+            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcEmisor, System.DateTime.Now, opensslPath, ref log))
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, opensslPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 
@@ -478,17 +478,17 @@ namespace App.Validation
 
             #endregion
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
+            string opensslPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
                 throw new System.Exception("Debe especificar al menos un certificado para demanda");
 
-            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcEmisor, System.DateTime.Now, acusesPath, ref log))
+            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcEmisor, System.DateTime.Now, opensslPath, ref log))
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, opensslPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 
@@ -799,17 +799,17 @@ namespace App.Validation
 
             #endregion validaciones
 
-            string acusesPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
+            string opensslPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(27));
             string pemFile = null;
 
             if (!FileHelper.FileExistsWithExtension(pfxPath, "pfx") || !FileHelper.FileExistsWithExtension(pemPath, "pem"))
                 throw new System.Exception("Debe especificar al menos un certificado para demanda");
 
-            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcReceptor, System.DateTime.Now, acusesPath, ref log))
+            if (!CertificateHelper.ValidateCertificate(pfxPath, pemPath, certificatePassword, rfcReceptor, System.DateTime.Now, opensslPath, ref log))
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, opensslPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 
