@@ -625,12 +625,9 @@ namespace App.Validation
                 result.AcuseBE.AcuseDetalle = new List<MiteRia.Cancelacion.AcuseDetalle>();
                 if (acuse.Folios != null)
                 {
-                    MiteRia.Cancelacion.Clases.AcuseFolios folio;
                     MiteRia.Cancelacion.AcuseDetalle detail;
-                    foreach (var item in acuse.Folios)
+                    foreach (var folio in acuse.Folios)
                     {
-                        folio = item;
-
                         detail = new MiteRia.Cancelacion.AcuseDetalle();
                         detail.UUID = folio.UUID;
                         detail.Status = folio.EstatusUUID;
@@ -757,8 +754,7 @@ namespace App.Validation
         private static string GetStatusDescription(string code)
         {
             string description = "";
-            string value = code;
-            switch (value)
+            switch (code)
             {
                 case "01":
                     description = "Peticiones con estatus pendiente por cancelación";
@@ -917,12 +913,9 @@ namespace App.Validation
                 else
                 {
                     result.Folios = new List<DetalleFolios>();
-                    MiteRia.Cancelacion.Clases.AcuseAceptacionRechazoFolios folio;
                     DetalleFolios detail;
-                    foreach (var item in acuse.Folios)
+                    foreach (var folio in acuse.Folios)
                     {
-                        folio = item;
-
                         detail = new DetalleFolios();
                         detail.UUID = folio.UUID;
                         switch (folio.Respuesta.ToUpper())
