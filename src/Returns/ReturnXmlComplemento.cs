@@ -4,7 +4,7 @@ namespace MiteRia.Returns
 {
     public sealed class ReturnXmlComplemento
     {
-        private bool itemField;
+        private bool isXmlComplementoCreatedField;
         private string errorDetalleField;
         private XmlElement XMLComplementoField;
         public ReturnXmlComplemento()
@@ -13,10 +13,10 @@ namespace MiteRia.Returns
 
         public bool IsXmlComplementoCreated {
             get {
-                return this.itemField;
+                return this.isXmlComplementoCreatedField;
             }
             set {
-                this.itemField = value;
+                this.isXmlComplementoCreatedField = value;
             }
         }
         public string ErrorDetalle {
