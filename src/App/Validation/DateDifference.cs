@@ -14,7 +14,7 @@ namespace App.Validation
 
         private int days;
 
-        private int[] monthDays = new int[]
+        private int[] previousMonthDays = new int[]
 	    {
 		    31,
 		    31,
@@ -35,42 +35,42 @@ namespace App.Validation
         {
             this.startDate = start;
             this.endDate = end.AddDays(1.0);
-            int num = 0;
+            int borrow = 0;
             if (this.startDate.Day > this.endDate.Day)
             {
-                num = this.monthDays[this.endDate.Month - 1];
+                borrow = this.previousMonthDays[this.endDate.Month - 1];
             }
-            if (num == -1)
+            if (borrow == -1)
             {
                 if (DateTime.IsLeapYear(this.endDate.Year))
                 {
-                    num = 29;
+                    borrow = 29;
                 }
                 else
                 {
-                    num = 28;
+                    borrow = 28;
                 }
             }
-            if (num != 0)
+            if (borrow != 0)
             {
-                this.days = this.endDate.Day + num - this.startDate.Day;
-                num = 1;
+                this.days = this.endDate.Day + borrow - this.startDate.Day;
+                borrow = 1;
             }
             else
             {
                 this.days = this.endDate.Day - this.startDate.Day;
             }
-            if (this.startDate.Month + num > this.endDate.Month)
+            if (this.startDate.Month + borrow > this.endDate.Month)
             {
-                this.months = this.endDate.Month + 12 - (this.startDate.Month + num);
-                num = 1;
+                this.months = this.endDate.Month + 12 - (this.startDate.Month + borrow);
+                borrow = 1;
             }
             else
             {
-                this.months = this.endDate.Month - (this.startDate.Month + num);
-                num = 0;
+                this.months = this.endDate.Month - (this.startDate.Month + borrow);
+                borrow = 0;
             }
-            this.years = this.endDate.Year - (this.startDate.Year + num);
+            this.years = this.endDate.Year - (this.startDate.Year + borrow);
         }
 
         public override string ToString()
