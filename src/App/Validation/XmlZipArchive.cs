@@ -16,19 +16,19 @@ namespace App.Validation
         public static byte[] Compress(XmlDocument document)
         {
             string name = Guid.NewGuid().ToString() + ".xml";
-            MemoryStream memoryStream = new MemoryStream(UTF8Encoding.UTF8.GetBytes(document.OuterXml));
-            MemoryStream memoryStream2 = new MemoryStream();
-            ZipOutputStream zipOutputStream = new ZipOutputStream(memoryStream2);
+            MemoryStream xmlStream = new MemoryStream(UTF8Encoding.UTF8.GetBytes(document.OuterXml));
+            MemoryStream zipStream = new MemoryStream();
+            ZipOutputStream zipOutputStream = new ZipOutputStream(zipStream);
             zipOutputStream.SetLevel(3);
             ZipEntry zipEntry = new ZipEntry(name);
             zipEntry.DateTime = DateTime.Now;
             zipOutputStream.PutNextEntry(zipEntry);
-            StreamUtils.Copy(memoryStream, zipOutputStream, new byte[0x1000]);
+            StreamUtils.Copy(xmlStream, zipOutputStream, new byte[0x1000]);
             zipOutputStream.CloseEntry();
             zipOutputStream.IsStreamOwner = false;
             zipOutputStream.Close();
-            memoryStream2.Position = 0L;
-            return memoryStream2.ToArray();
+            zipStream.Position = 0L;
+            return zipStream.ToArray();
         }
 
         public static XmlDocument Decompress(byte[] data, ref string message)
@@ -44,14 +44,14 @@ namespace App.Validation
             {
                 ZipEntry nextEntry = zipInputStream.GetNextEntry();
                 byte[] buffer = new byte[0x1000];
-                MemoryStream memoryStream = new MemoryStream();
-                StreamUtils.Copy(zipInputStream, memoryStream, buffer);
-                string @string = Encoding.UTF8.GetString(memoryStream.ToArray());
+                MemoryStream xmlStream = new MemoryStream();
+                StreamUtils.Copy(zipInputStream, xmlStream, buffer);
+                string xml = Encoding.UTF8.GetString(xmlStream.ToArray());
                 zipInputStream.CloseEntry();
                 zipInputStream.Close();
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.XmlResolver = null;
-                xmlDocument.LoadXml(@string);
+                xmlDocument.LoadXml(xml);
                 return xmlDocument;
             }
             catch (Exception ex)
