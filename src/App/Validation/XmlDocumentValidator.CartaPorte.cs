@@ -49,9 +49,9 @@ namespace App.Validation {
                 this.errors += FormatLine(StringPool.GetString(122818), string.Format(StringPool.GetString(122829), prefixList));
             }
 
-            if (document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count == 1 && identityKind != StringPool.GetString(119597) && identityKind != StringPool.GetString(18910))
+            if (document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count == 1 && tipoDeComprobante != StringPool.GetString(119597) && tipoDeComprobante != StringPool.GetString(18910))
             {
-                this.errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
+                this.errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
 
             if (summaryNode == null)
@@ -85,9 +85,9 @@ namespace App.Validation {
                             hasSecondAttribute ? "" : StringPool.GetString(124474)));
                 }
 
-                if (identityKind == StringPool.GetString(119597))
+                if (tipoDeComprobante == StringPool.GetString(119597))
                 {
-                    if (segmentCount <= 0 || (allowEmpty && (!hasGroups || hasRows != isLongCode)))
+                    if (segmentCount <= 0 || (hasAutotransporteFederal && (!hasGroups || hasRows != isLongCode)))
                     {
                         this.errors += FormatLine(
                             StringPool.GetString(124499), string.Format(
@@ -97,7 +97,7 @@ namespace App.Validation {
                     }
                 }
 
-                if (identityKind == StringPool.GetString(18910))
+                if (tipoDeComprobante == StringPool.GetString(18910))
                 {
                     string missingIds = "";
                     foreach (System.Xml.XmlNode lineNode in document.DocumentElement.SelectNodes(StringPool.GetString(125422), namespaceManager))
@@ -127,7 +127,7 @@ namespace App.Validation {
                             hasSecondAttribute ? StringPool.GetString(126200) : ""));
                 }
 
-                if (identityKind == StringPool.GetString(119597) && allowEmpty && (!hasGroups || hasRows != isLongCode))
+                if (tipoDeComprobante == StringPool.GetString(119597) && hasAutotransporteFederal && (!hasGroups || hasRows != isLongCode))
                 {
                     this.errors += FormatLine(
                         StringPool.GetString(126219),
@@ -147,18 +147,18 @@ namespace App.Validation {
                     string.Format(StringPool.GetString(127005), summaryNode.Attributes[StringPool.GetString(124251)].Value));
             }
 
-            if ((allowEmpty || hasDetailNode) && (summaryNode.Attributes[StringPool.GetString(127098)] == null ||
+            if ((hasAutotransporteFederal || hasTransporteFerroviario) && (summaryNode.Attributes[StringPool.GetString(127098)] == null ||
                     string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value)))
             {
                 this.errors += FormatLine(
                     StringPool.GetString(127123),
                     string.Format(
                         StringPool.GetString(127134),
-                        hasDetailNode ? StringPool.GetString(126200) : "",
-                        !allowEmpty ? "" : StringPool.GetString(126200)));
+                        hasTransporteFerroviario ? StringPool.GetString(126200) : "",
+                        !hasAutotransporteFederal ? "" : StringPool.GetString(126200)));
             }
 
-            if (!allowEmpty && !hasDetailNode && summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value))
+            if (!hasAutotransporteFederal && !hasTransporteFerroviario && summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value))
             {
                 this.errors += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(127428), ""));
             }

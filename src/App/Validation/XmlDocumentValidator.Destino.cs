@@ -49,13 +49,13 @@ namespace App.Validation
             }
             if (node?.Attributes[StringPool.GetString(131937)] != null)
             {
-                string defaultXmlValue = RuleChecker.GetStringValue(xmlAttType2);
+                string defaultXmlValue = repository.GetStringValue(xmlAttType2);
                 string xmlValue = node?.Attributes[StringPool.GetString(131960)]?.Value ?? "";
                 if (string.IsNullOrEmpty(xmlValue) || string.IsNullOrEmpty(defaultXmlValue) || xmlValue != defaultXmlValue)
                 {
                     errors += FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(136357), xmlValue, defaultXmlValue));
                 }
-                if (xmlValue == StringPool.GetString(136589) || (RuleChecker.TryGetValue(xmlAttType2, ref defaultXmlValue) && defaultXmlValue != xmlValue))
+                if (xmlValue == StringPool.GetString(136589) || (repository.TryGetValue(xmlAttType2, ref defaultXmlValue) && defaultXmlValue != xmlValue))
                 {
                     errors += FormatLine(StringPool.GetString(136610), string.Format(StringPool.GetString(136621), defaultXmlValue));
                 }
@@ -71,7 +71,7 @@ namespace App.Validation
         }
         private void ValidateSection(XmlNode node, string version)
         {
-            if (version == StringPool.GetString(50935) && hasDetailNode && node != null)
+            if (version == StringPool.GetString(50935) && hasTransporteFerroviario && node != null)
             {
                 errors += FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(137142), ""));
             }
@@ -132,12 +132,12 @@ namespace App.Validation
         }
         private void CheckLinkTarget(string attributeName, string value, string name, Dictionary<string, string> messages)
         {
-            if (identityKind == StringPool.GetString(18910) && !string.IsNullOrEmpty(value) && value == document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
+            if (tipoDeComprobante == StringPool.GetString(18910) && !string.IsNullOrEmpty(value) && value == document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
             {
                 string[] tArr = messages[StringPool.GetString(18910)].Split('|');
                 errors += FormatLine(tArr[0], string.Format(tArr[1] + StringPool.GetString(141079), attributeName, document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value));
             }
-            if (identityKind == StringPool.GetString(119597) && !string.IsNullOrEmpty(value) && value == document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
+            if (tipoDeComprobante == StringPool.GetString(119597) && !string.IsNullOrEmpty(value) && value == document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
             {
                 string[] tArr = messages[StringPool.GetString(119597)].Split('|');
                 errors += FormatLine(tArr[0], string.Format(tArr[1] + StringPool.GetString(141219), attributeName, document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value));
@@ -158,7 +158,7 @@ namespace App.Validation
             {
                 errors += FormatLine(caption, string.Format(messageText + StringPool.GetString(141566), dependentValue));
             }
-            if (!string.IsNullOrEmpty(dependentValue) && !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, dependentValue))
+            if (!string.IsNullOrEmpty(dependentValue) && !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, dependentValue))
             {
                 errors += FormatLine(caption, string.Format(messageText + StringPool.GetString(141698), dependentValue));
             }

@@ -20,7 +20,7 @@ namespace App.Validation
 					message = StringPool.GetString(142092);
 					break;
 			}
-			if (this.allowEmpty && !this.checkAttributes && !this.hasFooterNode && !this.hasDetailNode && !string.IsNullOrEmpty(value))
+			if (this.hasAutotransporteFederal && !this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario && !string.IsNullOrEmpty(value))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142332), value));
 			}
@@ -35,7 +35,7 @@ namespace App.Validation
 					message = StringPool.GetString(142514);
 					break;
 			}
-			if (!this.checkAttributes && !this.hasFooterNode && !this.hasDetailNode)
+			if (!this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario)
 			{
 				return;
 			}
@@ -44,7 +44,7 @@ namespace App.Validation
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142635), ""));
 				return;
 			}
-			string noteKind = this.RuleChecker.GetNoteText(value);
+			string noteKind = this.repository.GetNoteText(value);
 			if (string.IsNullOrEmpty(noteKind))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142696), value));
@@ -53,21 +53,21 @@ namespace App.Validation
 			bool accepted = false;
 			if (noteKind == StringPool.GetString(50935))
 			{
-				if (this.checkAttributes)
+				if (this.hasTransporteMaritimo)
 				{
 					accepted = true;
 				}
 			}
 			else if (noteKind == StringPool.GetString(50940))
 			{
-				if (this.hasFooterNode)
+				if (this.hasTransporteAereo)
 				{
 					accepted = true;
 				}
 			}
 			else if (noteKind == StringPool.GetString(71184))
 			{
-				if (this.hasDetailNode)
+				if (this.hasTransporteFerroviario)
 				{
 					accepted = true;
 				}
@@ -105,7 +105,7 @@ namespace App.Validation
 				return;
 			}
 			string expected = StringPool.GetString(143516);
-			if (value == StringPool.GetString(136589) || (this.RuleChecker.TryGetValue(key, ref expected) && expected != value))
+			if (value == StringPool.GetString(136589) || (this.repository.TryGetValue(key, ref expected) && expected != value))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143561), value, expected));
 			}
@@ -126,7 +126,7 @@ namespace App.Validation
 					message = StringPool.GetString(143890);
 					break;
 			}
-			if (this.checkAttributes)
+			if (this.hasTransporteMaritimo)
 			{
 				if (string.IsNullOrEmpty(value))
 				{
@@ -160,17 +160,17 @@ namespace App.Validation
 			{
 				declaredTotal = null;
 			}
-			if (!this.allowEmpty && !this.checkAttributes && !this.hasFooterNode && !this.hasDetailNode)
+			if (!this.hasAutotransporteFederal && !this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario)
 			{
 				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(144591), string.Format(StringPool.GetString(144602), StringPool.GetString(536)));
 			}
-			if (this.hasDetailNode || this.hasFooterNode)
+			if (this.hasTransporteFerroviario || this.hasTransporteAereo)
 			{
 				if (declaredAmount == null)
 				{
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145028), string.Format(StringPool.GetString(145039), StringPool.GetString(536)));
 				}
-				if (this.hasDetailNode)
+				if (this.hasTransporteFerroviario)
 				{
 					object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(145307), this.namespaceManager);
 					decimal computedAmount = (result != null) ? Convert.ToDecimal(result) : 0m;
@@ -179,7 +179,7 @@ namespace App.Validation
 						this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(145718), computedAmount, (declaredAmount != null) ? declaredAmount.Value.ToString() : StringPool.GetString(146138)));
 					}
 				}
-				if (this.hasFooterNode && declaredAmount == null)
+				if (this.hasTransporteAereo && declaredAmount == null)
 				{
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146169), string.Format(StringPool.GetString(146180), StringPool.GetString(536)));
 				}
@@ -188,18 +188,18 @@ namespace App.Validation
 			{
 				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145028), string.Format(StringPool.GetString(146532), StringPool.GetString(536)));
 			}
-			if (this.hasDetailNode || this.hasFooterNode)
+			if (this.hasTransporteFerroviario || this.hasTransporteAereo)
 			{
-				if (rootNode.Attributes[StringPool.GetString(146812)] == null || !this.RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
+				if (rootNode.Attributes[StringPool.GetString(146812)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
 				{
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), (rootNode.Attributes[StringPool.GetString(146812)] != null) ? rootNode.Attributes[StringPool.GetString(146812)].Value : StringPool.GetString(146138)));
 				}
 			}
-			else if (rootNode.Attributes[StringPool.GetString(146812)] != null && !this.RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
+			else if (rootNode.Attributes[StringPool.GetString(146812)] != null && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), rootNode.Attributes[StringPool.GetString(146812)].Value));
 			}
-			if (this.checkAttributes)
+			if (this.hasTransporteMaritimo)
 			{
 				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(147072), this.namespaceManager);
 				decimal computedTotal = (result != null) ? Convert.ToDecimal(result) : 0m;
@@ -208,7 +208,7 @@ namespace App.Validation
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(147215), computedTotal, (declaredTotal != null) ? declaredTotal.Value.ToString() : StringPool.GetString(146138)));
 				}
 			}
-			if (this.hasDetailNode)
+			if (this.hasTransporteFerroviario)
 			{
 				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(147477), this.namespaceManager);
 				decimal detailTotal = (result != null) ? Convert.ToDecimal(result) : 0m;
@@ -227,11 +227,11 @@ namespace App.Validation
 			{
 				this.WriteNode(node);
 			}
-			if (this.hasFooterNode)
+			if (this.hasTransporteAereo)
 			{
 				this.CheckRangeAttributes(rootNode[StringPool.GetString(148303)]);
 			}
-			if (this.hasDetailNode)
+			if (this.hasTransporteFerroviario)
 			{
 				this.ValidateChildren(rootNode[StringPool.GetString(148356)]);
 			}

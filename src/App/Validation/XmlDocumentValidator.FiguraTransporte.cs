@@ -16,7 +16,7 @@ namespace App.Validation
 			
 			System.Xml.XmlElement sectionElement = rootNode[StringPool.GetString(162853)];
 			
-			if (this.allowEmpty == true)
+			if (this.hasAutotransporteFederal == true)
 			{
 				if (sectionElement[StringPool.GetString(162908)] == null)
 				{
@@ -24,7 +24,7 @@ namespace App.Validation
 				}
 			}
 			
-			if (this.allowEmpty == false)
+			if (this.hasAutotransporteFederal == false)
 			{
 				if (sectionElement[StringPool.GetString(162908)] != null)
 				{
@@ -40,7 +40,7 @@ namespace App.Validation
 				}
 			}
 			
-			if (this.identityKind == StringPool.GetString(119597))
+			if (this.tipoDeComprobante == StringPool.GetString(119597))
 			{
 				if (sectionElement[StringPool.GetString(163603)] != null)
 				{
@@ -71,7 +71,7 @@ namespace App.Validation
 				this.ParsePrimaryNode(primaryNode);
 			}
 			
-			if (this.identityKind == StringPool.GetString(119597))
+			if (this.tipoDeComprobante == StringPool.GetString(119597))
 			{
 				if (sectionElement[StringPool.GetString(164341)] != null)
 				{

@@ -67,7 +67,7 @@ namespace App.Validation
             bool hasNumRegIdTrib = !string.IsNullOrEmpty(numRegIdTrib);
             bool hasResidenciaFiscal = !string.IsNullOrEmpty(residenciaFiscal);
             if (hasNumRegIdTrib != hasResidenciaFiscal
-                || (hasResidenciaFiscal && (residenciaFiscal == StringPool.GetString(130227) || !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, residenciaFiscal))))
+                || (hasResidenciaFiscal && (residenciaFiscal == StringPool.GetString(130227) || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, residenciaFiscal))))
             {
                 this.errors += FormatLine(code, string.Format(message, rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName));
             }
@@ -93,7 +93,7 @@ namespace App.Validation
             }
 
             string pattern = "";
-            if (!RuleChecker.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref pattern))
+            if (!repository.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref pattern))
             {
                 this.errors += FormatLine(code, string.Format(message, residenciaFiscal, numRegIdTrib, pattern));
             }
@@ -113,7 +113,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} codigoPostal, {2} colonia.
         private void AppendPrefixed(string pais, string codigoPostal, string colonia, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !RuleChecker.HasActiveRecord(colonia, codigoPostal))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !repository.HasActiveRecord(colonia, codigoPostal))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, codigoPostal, colonia));
             }
@@ -129,11 +129,11 @@ namespace App.Validation
                 return;
             }
 
-            if (!RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind06, localidad))
+            if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind06, localidad))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, localidad));
             }
-            else if (!RuleChecker.HasMatchingRecord(localidad, estado))
+            else if (!repository.HasMatchingRecord(localidad, estado))
             {
                 this.errors += FormatLine(stateCode, string.Format(stateMessage, pais, estado, localidad));
             }
@@ -143,7 +143,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} estado, {2} municipio.
         private void AppendSimpleValue(string pais, string estado, string municipio, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !RuleChecker.ExistsByKeys(municipio, estado))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !repository.ExistsByKeys(municipio, estado))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, municipio));
             }
@@ -156,7 +156,7 @@ namespace App.Validation
             bool invalid;
             if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205))
             {
-                invalid = !RuleChecker.ExistsByPair(estado, pais);
+                invalid = !repository.ExistsByPair(estado, pais);
             }
             else
             {
@@ -172,7 +172,7 @@ namespace App.Validation
         // Domicilio/Pais: it is a c_Pais key. Format arguments: {0} pais.
         private void AppendStatement(string pais, string code, string message)
         {
-            if (string.IsNullOrEmpty(pais) || !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pais))
+            if (string.IsNullOrEmpty(pais) || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pais))
             {
                 this.errors += FormatLine(code, string.Format(message, pais));
             }
@@ -189,11 +189,11 @@ namespace App.Validation
             if (pais == StringPool.GetString(130227))
             {
                 valid = !string.IsNullOrEmpty(codigoPostal)
-                    && RuleChecker.ExistsWithOptionalFilters(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
+                    && repository.ExistsWithOptionalFilters(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
             }
             else
             {
-                valid = !string.IsNullOrEmpty(codigoPostal) && RuleChecker.ValidateFromRegistry(codigoPostal, pais, ref pattern);
+                valid = !string.IsNullOrEmpty(codigoPostal) && repository.ValidateFromRegistry(codigoPostal, pais, ref pattern);
             }
 
             if (!valid)

@@ -13,7 +13,7 @@ namespace App.Validation
 			XmlAttribute usageAttribute = node.Attributes[StringPool.GetString(123069)];
             String inuse = usageAttribute != null ? node.Attributes[StringPool.GetString(123069)].Value : null;
 
-			if (identityKind == StringPool.GetString(18910))
+			if (tipoDeComprobante == StringPool.GetString(18910))
 			{
 				Int32 rootCount = document.DocumentElement.SelectNodes(StringPool.GetString(148551), namespaceManager).Count;
 				if (rootCount == 1)
@@ -42,22 +42,22 @@ namespace App.Validation
                                 : StringPool.GetString(149656)));
 				}
 			}
-			if (identityKind == StringPool.GetString(119597))
+			if (tipoDeComprobante == StringPool.GetString(119597))
 			{
 				if (current.Attributes[StringPool.GetString(148612)] == null
-					|| !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, current.Attributes[StringPool.GetString(148612)].Value))
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, current.Attributes[StringPool.GetString(148612)].Value))
 				{
 					errors += FormatLine(StringPool.GetString(149693), string.Format(StringPool.GetString(149704), current.Attributes[StringPool.GetString(148612)] != null ? current.Attributes[StringPool.GetString(148612)].Value : StringPool.GetString(150018)));
 				}
 			}
-			if (identityKind == StringPool.GetString(18910))
+			if (tipoDeComprobante == StringPool.GetString(18910))
 			{
 				if (current.Attributes[StringPool.GetString(148612)] == null && current.Attributes[StringPool.GetString(69593)] != null)
 				{
 					errors += FormatLine(StringPool.GetString(150033), string.Format(StringPool.GetString(150044), current.Attributes[StringPool.GetString(69593)].Value));
 				}
 			}
-			if (identityKind == StringPool.GetString(18910))
+			if (tipoDeComprobante == StringPool.GetString(18910))
 			{
 				if (current.Attributes[StringPool.GetString(148612)] == null && current.Attributes[StringPool.GetString(82584)] != null)
 				{
@@ -69,25 +69,25 @@ namespace App.Validation
 					errors += FormatLine(StringPool.GetString(150380), string.Format(StringPool.GetString(150735), ""));
 				}
 			}
-			if (identityKind == StringPool.GetString(119597))
+			if (tipoDeComprobante == StringPool.GetString(119597))
 			{
 				if (current.Attributes[StringPool.GetString(82584)] == null)
 				{
-					errors += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(151198), identityKind));
+					errors += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(151198), tipoDeComprobante));
 				}
 				else if (current.Attributes[StringPool.GetString(148612)] == null)
 				{
-					errors += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(151456), identityKind));
+					errors += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(151456), tipoDeComprobante));
 				}
 			}
-			if (identityKind == StringPool.GetString(18910))
+			if (tipoDeComprobante == StringPool.GetString(18910))
 			{
 				if (current.Attributes[StringPool.GetString(148612)] == null && current.Attributes[StringPool.GetString(82601)] != null)
 				{
 					errors += FormatLine(StringPool.GetString(151780), string.Format(StringPool.GetString(151791), current.Attributes[StringPool.GetString(82601)].Value));
 				}
 			}
-			if (identityKind == StringPool.GetString(119597))
+			if (tipoDeComprobante == StringPool.GetString(119597))
 			{
 				if (current.Attributes[StringPool.GetString(82601)] == null)
 				{
@@ -95,12 +95,12 @@ namespace App.Validation
 				}
 				else if (current.Attributes[StringPool.GetString(148612)] == null)
 				{
-					errors += FormatLine(StringPool.GetString(151995), string.Format(StringPool.GetString(152304), identityKind, current.Attributes[StringPool.GetString(82601)].Value));
+					errors += FormatLine(StringPool.GetString(151995), string.Format(StringPool.GetString(152304), tipoDeComprobante, current.Attributes[StringPool.GetString(82601)].Value));
 				}
 			}
 			if (current.Attributes[StringPool.GetString(148612)] != null)
 			{
-				String trimmedValue = RuleChecker.GetTrimmedText(current.Attributes[StringPool.GetString(148612)].Value);
+				String trimmedValue = repository.GetTrimmedText(current.Attributes[StringPool.GetString(148612)].Value);
 				if ((trimmedValue == StringPool.GetString(152646) || trimmedValue == StringPool.GetString(152653))
 					&& current.Attributes[StringPool.GetString(152656)] == null)
 				{
@@ -118,7 +118,7 @@ namespace App.Validation
 			if (current.Attributes[StringPool.GetString(152656)] != null && current.Attributes[StringPool.GetString(152656)].Value == StringPool.GetString(124280))
 			{
 				if (current.Attributes[StringPool.GetString(153689)] == null
-					|| !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, current.Attributes[StringPool.GetString(153689)].Value))
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, current.Attributes[StringPool.GetString(153689)].Value))
 				{
 					errors += FormatLine(StringPool.GetString(153730), string.Format(StringPool.GetString(153741), current.Attributes[StringPool.GetString(153689)] != null ? current.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
 				}
@@ -131,7 +131,7 @@ namespace App.Validation
 			if (current.Attributes[StringPool.GetString(153689)] != null)
 			{
 				if (current.Attributes[StringPool.GetString(154250)] == null
-					|| !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, current.Attributes[StringPool.GetString(154250)].Value))
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, current.Attributes[StringPool.GetString(154250)].Value))
 				{
 					errors += FormatLine(StringPool.GetString(154267), string.Format(StringPool.GetString(154278), current.Attributes[StringPool.GetString(153689)].Value, current.Attributes[StringPool.GetString(154250)] != null ? current.Attributes[StringPool.GetString(154250)].Value + StringPool.GetString(154566) : StringPool.GetString(146138)));
 				}
@@ -140,18 +140,18 @@ namespace App.Validation
 			{
 				errors += FormatLine(StringPool.GetString(154267), string.Format(StringPool.GetString(154611), ""));
 			}
-			if (hasFooterNode && current.Attributes[StringPool.GetString(154809)] == null)
+			if (hasTransporteAereo && current.Attributes[StringPool.GetString(154809)] == null)
 			{
 				errors += FormatLine(StringPool.GetString(154838), string.Format(StringPool.GetString(154849), ""));
 			}
-			if (hasFooterNode && current.Attributes[StringPool.GetString(66841)] == null)
+			if (hasTransporteAereo && current.Attributes[StringPool.GetString(66841)] == null)
 			{
 				errors += FormatLine(StringPool.GetString(155069), string.Format(StringPool.GetString(155080), ""));
 			}
 			if (nodeKind == StringPool.GetString(124280))
 			{
 				if (current.Attributes[StringPool.GetString(81581)] == null
-					|| !RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, current.Attributes[StringPool.GetString(81581)].Value))
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, current.Attributes[StringPool.GetString(81581)].Value))
 				{
 					errors += FormatLine(StringPool.GetString(155304), string.Format(StringPool.GetString(155315), current.Attributes[StringPool.GetString(81581)] != null ? current.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821)));
 				}
@@ -182,7 +182,7 @@ namespace App.Validation
 			{
 				CheckChildRules(childNode, node);
 			}
-			if (checkAttributes)
+			if (hasTransporteMaritimo)
 			{
 				if (current[StringPool.GetString(157264)] == null)
 				{

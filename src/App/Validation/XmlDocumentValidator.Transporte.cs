@@ -17,7 +17,7 @@ namespace App.Validation {
 
             int matchCount = parent.SelectNodes(StringPool.GetString(158317), namespaceManager).Count;
 
-            int flagCount = (hasDetailNode ? 1 : 0) + (allowEmpty ? 1 : 0) + (checkAttributes ? 1 : 0) + (hasFooterNode ? 1 : 0);
+            int flagCount = (hasTransporteFerroviario ? 1 : 0) + (hasAutotransporteFederal ? 1 : 0) + (hasTransporteMaritimo ? 1 : 0) + (hasTransporteAereo ? 1 : 0);
 
             if (hasFirstGroup && firstCount == 0)
                 errors += FormatLine(StringPool.GetString(158406), string.Format(StringPool.GetString(158417), node.Attributes[StringPool.GetString(132024)].Value));
@@ -27,7 +27,7 @@ namespace App.Validation {
 
             if (matchCount > 1 && flagCount > 1) {
                 XmlAttribute kindAttribute = node.Attributes[StringPool.GetString(158948)];
-                if (kindAttribute != null && kindAttribute.Value != StringPool.GetString(112391) && RuleChecker.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value))
+                if (kindAttribute != null && kindAttribute.Value != StringPool.GetString(112391) && repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value))
                     return;
 
                 errors += FormatLine(StringPool.GetString(158977), string.Format(StringPool.GetString(158988), node.Attributes[StringPool.GetString(158948)] != null ? node.Attributes[StringPool.GetString(158948)].Value : StringPool.GetString(146138)));

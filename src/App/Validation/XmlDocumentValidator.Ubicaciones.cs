@@ -15,14 +15,14 @@ namespace App.Validation
             bool hasExtension = !(document.SelectSingleNode(StringPool.GetString(120614), namespaceManager) == null);
             int pageCount = rootNode.SelectNodes(StringPool.GetString(128544), namespaceManager).Count;
 
-            if (hasDetailNode &&
+            if (hasTransporteFerroviario &&
                 firstCount != 1)
             {
                 errors += FormatLine(StringPool.GetString(128694), string.Format(
                     StringPool.GetString(128705), firstCount));
             }
 
-            if (hasDetailNode &&
+            if (hasTransporteFerroviario &&
                 !hasExtension &&
                 groupCount != 6)
             {
@@ -30,7 +30,7 @@ namespace App.Validation
                     StringPool.GetString(128904), groupCount));
             }
 
-            if (hasDetailNode &&
+            if (hasTransporteFerroviario &&
                 hasExtension &&
                 groupCount != 5)
             {
@@ -38,9 +38,9 @@ namespace App.Validation
                     StringPool.GetString(129073), groupCount));
             }
 
-            if ((allowEmpty ||
-                 checkAttributes ||
-                 hasFooterNode) &&
+            if ((hasAutotransporteFederal ||
+                 hasTransporteMaritimo ||
+                 hasTransporteAereo) &&
                 (itemCount < 2 || firstCount == 0 || secondCount == 0))
             {
                 errors += FormatLine(StringPool.GetString(129231), string.Format(
@@ -63,11 +63,11 @@ namespace App.Validation
 
             if (rootNode.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(1))
             {
-                if ((hasDetailNode ||
-                     checkAttributes ||
-                     hasFooterNode) &&
+                if ((hasTransporteFerroviario ||
+                     hasTransporteMaritimo ||
+                     hasTransporteAereo) &&
                     (node.Attributes[StringPool.GetString(129445)] == null ||
-                     !RuleChecker.TryValidateByDocumentKind(
+                     !repository.TryValidateByDocumentKind(
                          CfdiRepository.DocumentKind.Kind46,
                          node.Attributes[StringPool.GetString(129445)].Value)))
                 {
@@ -78,10 +78,10 @@ namespace App.Validation
                                 node.Attributes[StringPool.GetString(129445)].Value)));
                 }
 
-                if (allowEmpty &&
-                    !hasDetailNode &&
-                    !checkAttributes &&
-                    !hasFooterNode &&
+                if (hasAutotransporteFederal &&
+                    !hasTransporteFerroviario &&
+                    !hasTransporteMaritimo &&
+                    !hasTransporteAereo &&
                     node.Attributes[StringPool.GetString(129445)] != null)
                 {
                     errors += FormatLine(StringPool.GetString(129470), string.Format(
@@ -91,9 +91,9 @@ namespace App.Validation
             }
 
             if (rootNode.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(124280) &&
-                (hasDetailNode ||
-                 checkAttributes ||
-                 hasFooterNode))
+                (hasTransporteFerroviario ||
+                 hasTransporteMaritimo ||
+                 hasTransporteAereo))
             {
                 if (node[StringPool.GetString(130186)] != null && node[
                     StringPool.GetString(130186)].Attributes[StringPool.GetString(66979)].Value != StringPool.GetString(130227))
@@ -106,7 +106,7 @@ namespace App.Validation
                     }
                 }
                 else if (node.Attributes[StringPool.GetString(129445)] == null ||
-                         !RuleChecker.TryValidateByDocumentKind(
+                         !repository.TryValidateByDocumentKind(
                              CfdiRepository.DocumentKind.Kind46,
                              node.Attributes[StringPool.GetString(129445)].Value))
                 {
@@ -118,7 +118,7 @@ namespace App.Validation
                 }
             }
 
-            if (allowEmpty || hasDetailNode)
+            if (hasAutotransporteFederal || hasTransporteFerroviario)
             {
                 if (node[StringPool.GetString(130851)] == null &&
                     node[StringPool.GetString(130886)] != null &&
@@ -134,7 +134,7 @@ namespace App.Validation
                     StringPool.GetString(131271), ""));
             }
 
-            if (allowEmpty &&
+            if (hasAutotransporteFederal &&
                 node[StringPool.GetString(130851)] != null &&
                 node[StringPool.GetString(130886)] != null &&
                 node.Attributes[StringPool.GetString(130923)] == null)

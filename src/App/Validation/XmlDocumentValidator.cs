@@ -17,43 +17,43 @@ namespace App.Validation
         private const string NoIdentityErrorCode = "ERR_NO_IDENT";
         internal static readonly string NewLine = Environment.NewLine;
 
-        private bool isRootVerified;
+        private bool isVersion33;
         private XmlDocument document;
         private XDocument linqDocument;
         private XmlNamespaceManager namespaceManager;
-        private CfdiRepository RuleChecker;
+        private CfdiRepository repository;
         private string errors = "";
-        private string identityKind = "";
-        private bool allowEmpty;
-        private bool hasDetailNode;
-        private bool checkAttributes;
-        private bool hasFooterNode;
+        private string tipoDeComprobante = "";
+        private bool hasAutotransporteFederal;
+        private bool hasTransporteFerroviario;
+        private bool hasTransporteMaritimo;
+        private bool hasTransporteAereo;
         MidpointRounding rounding = MidpointRounding.AwayFromZero;
 
-        public XmlDocumentValidator(XmlDocument document, string password, MidpointRounding rounding = MidpointRounding.AwayFromZero)
+        public XmlDocumentValidator(XmlDocument document, string connectionString, MidpointRounding rounding = MidpointRounding.AwayFromZero)
         {
 
-            identityKind = "";
+            tipoDeComprobante = "";
             this.rounding = rounding;
 
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
             errors = "";
 
-            if (document == null || document.InnerXml.Length == 0 || string.IsNullOrEmpty(password))
+            if (document == null || document.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
             {
                 throw new Exception(StringPool.GetString(186639));
             }
 
             if (document.DocumentElement.HasAttribute(StringPool.GetString(29256)) && document.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
             {
-                isRootVerified = true;
+                isVersion33 = true;
             }
             else
             {
                 throw new Exception(StringPool.GetString(186746));
             }
 
-            RuleChecker = new CfdiRepository(password, Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
             this.document = document;
             linqDocument = XDocument.Load(new XmlNodeReader(this.document));
             RegisterNamespaces();
@@ -81,14 +81,14 @@ namespace App.Validation
         private void ReadSectionFlags()
         {
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
-            identityKind = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+            tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 
             if (selectSingleNode != null)
             {
-                allowEmpty = (selectSingleNode.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
-                hasDetailNode = (selectSingleNode.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
-                checkAttributes = (selectSingleNode.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
-                hasFooterNode = (selectSingleNode.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
+                hasAutotransporteFederal = (selectSingleNode.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
+                hasTransporteFerroviario = (selectSingleNode.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
+                hasTransporteMaritimo = (selectSingleNode.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
+                hasTransporteAereo = (selectSingleNode.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
             }
         }
 
@@ -108,7 +108,7 @@ namespace App.Validation
                 errors += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
             }
 
-            if (identityKind == StringPool.GetString(18910))
+            if (tipoDeComprobante == StringPool.GetString(18910))
             {
                 if (Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(82198)].Value) != 0m)
                 {
@@ -123,7 +123,7 @@ namespace App.Validation
                     errors += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(120050), value2));
                 }
             }
-            else if (identityKind == StringPool.GetString(119597))
+            else if (tipoDeComprobante == StringPool.GetString(119597))
             {
                 if (value == StringPool.GetString(119879))
                 {
@@ -132,7 +132,7 @@ namespace App.Validation
             }
             else
             {
-                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
         }
 
@@ -141,15 +141,15 @@ namespace App.Validation
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
             object obj = linqDocument.XPathEvaluate(StringPool.GetString(120693), namespaceManager);
             bool flag = (obj != null) ? (Convert.ToInt16(obj) > 0) : false;
-            if (selectSingleNode != null && identityKind == StringPool.GetString(119597) && flag && hasDetailNode)
+            if (selectSingleNode != null && tipoDeComprobante == StringPool.GetString(119597) && flag && hasTransporteFerroviario)
             {
                 if (selectSingleNode.Attributes[StringPool.GetString(82884)].Value != StringPool.GetString(112391))
                 {
                     errors += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(120964), new object[]
                     {
-                        identityKind,
+                        tipoDeComprobante,
                         flag ? "" : StringPool.GetString(121558),
-                        hasDetailNode ? "" : StringPool.GetString(121661),
+                        hasTransporteFerroviario ? "" : StringPool.GetString(121661),
                         selectSingleNode.Attributes[StringPool.GetString(82884)].Value
                     }));
                 }
@@ -159,7 +159,7 @@ namespace App.Validation
         private void CheckNodeAttributes()
         {
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
-            string text = identityKind;
+            string text = tipoDeComprobante;
             if (text == StringPool.GetString(18910))
             {
                 if (selectSingleNode.Attributes[StringPool.GetString(77394)].Value == StringPool.GetString(121803))
@@ -173,7 +173,7 @@ namespace App.Validation
             }
             else if (text != StringPool.GetString(119597))
             {
-                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
         }
 
