@@ -1,6 +1,6 @@
 namespace App.Validation {
     sealed partial class XmlDocumentValidator {
-        void ValidateDocument2()
+        void ValidateCartaPorteNode()
         {
             string prefixList = "";
             System.Xml.XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(122325), namespaceManager);

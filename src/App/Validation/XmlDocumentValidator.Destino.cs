@@ -6,14 +6,14 @@ namespace App.Validation
 {
     internal sealed partial class XmlDocumentValidator
     {
-        private void ValidatePage(XmlNode node, int count)
+        private void ValidateDestino(XmlNode node, int count)
         {
             string xmlAttType = node?.Attributes[StringPool.GetString(134369)]?.Value;
             string xmlAttName = node?.Attributes[StringPool.GetString(79425)]?.Value;
             string xmlAttId = node?.Attributes[StringPool.GetString(82050)]?.Value;
             string xmlAttType2 = node?.Attributes[StringPool.GetString(131937)]?.Value;
             string xmlAttState = node?.Attributes[StringPool.GetString(131989)]?.Value;
-            ReportAttribute(count, node, StringPool.GetString(134400), XmlDocumentValidator.MessageLevel.On);
+            CheckIdAttribute(count, node, StringPool.GetString(134400), XmlDocumentValidator.MessageLevel.On);
             Dictionary<string, string> dictView = new Dictionary<string, string>
             {
                 {
@@ -29,14 +29,14 @@ namespace App.Validation
                     StringPool.GetString(135007)
                 }
             };
-            CheckLinkTarget(StringPool.GetString(134369), xmlAttType, xmlAttName, dictView);
+            CheckRfcRemitenteDestinatario(StringPool.GetString(134369), xmlAttType, xmlAttName, dictView);
             if (node?.Attributes[StringPool.GetString(82050)] != null && node?.Attributes[StringPool.GetString(82050)]?.Value != StringPool.GetString(130227) && string.IsNullOrEmpty(node?.Attributes[StringPool.GetString(79425)]?.Value))
             {
                 errors += FormatLine(StringPool.GetString(135281), string.Format(StringPool.GetString(135292), node?.Attributes[StringPool.GetString(82050)]?.Value));
             }
             else if (node?.Attributes[StringPool.GetString(82050)] != null && node?.Attributes[StringPool.GetString(82050)]?.Value != StringPool.GetString(130227))
             {
-                AppendLookup(node?.Attributes[StringPool.GetString(82050)]?.Value, node?.Attributes[StringPool.GetString(79425)]?.Value, StringPool.GetString(135552), StringPool.GetString(135563));
+                CheckNumRegIdTribPattern(node?.Attributes[StringPool.GetString(82050)]?.Value, node?.Attributes[StringPool.GetString(79425)]?.Value, StringPool.GetString(135552), StringPool.GetString(135563));
             }
             else if (node?.Attributes[StringPool.GetString(82050)]?.Value == StringPool.GetString(130227) && !string.IsNullOrEmpty(node?.Attributes[StringPool.GetString(79425)]?.Value))
             {
@@ -44,8 +44,8 @@ namespace App.Validation
             }
             if (node != null)
             {
-                CheckRequiredValue(xmlAttName, xmlAttId, StringPool.GetString(136173), StringPool.GetString(136184));
-                WriteNotice(xmlAttType2, XmlDocumentValidator.MessageLevel.On);
+                CheckNumRegIdTribResidenciaFiscal(xmlAttName, xmlAttId, StringPool.GetString(136173), StringPool.GetString(136184));
+                CheckNumEstacion(xmlAttType2, XmlDocumentValidator.MessageLevel.On);
             }
             if (node?.Attributes[StringPool.GetString(131937)] != null)
             {
@@ -66,10 +66,10 @@ namespace App.Validation
             }
             if (node != null)
             {
-                WriteStatus(xmlAttState, XmlDocumentValidator.MessageLevel.On);
+                CheckNavegacionTrafico(xmlAttState, XmlDocumentValidator.MessageLevel.On);
             }
         }
-        private void ValidateSection(XmlNode node, string version)
+        private void ValidateUbicacionDomicilio(XmlNode node, string version)
         {
             if (version == StringPool.GetString(50935) && hasTransporteFerroviario && node != null)
             {
@@ -84,26 +84,26 @@ namespace App.Validation
                 string xmlTable = node.Attributes[StringPool.GetString(66979)].Value;
                 string xmlAttName = node.Attributes[StringPool.GetString(82002)].Value;
                 string xmlAttState = node.Attributes[StringPool.GetString(81966)]?.Value;
-                AppendPrefixed(xmlTable, xmlAttName, xmlAttState, StringPool.GetString(137549), StringPool.GetString(137560));
+                CheckColonia(xmlTable, xmlAttName, xmlAttState, StringPool.GetString(137549), StringPool.GetString(137560));
                 string xmlShortTable = node.Attributes[StringPool.GetString(66979)].Value;
                 string xmlShortAttName = node.Attributes[StringPool.GetString(66647)].Value;
                 string xmlShortTable2 = node.Attributes[StringPool.GetString(66805)]?.Value;
-                AppendGuarded(xmlShortTable, xmlShortAttName, xmlShortTable2, StringPool.GetString(137934), StringPool.GetString(137945), StringPool.GetString(138119), StringPool.GetString(138130));
+                CheckLocalidad(xmlShortTable, xmlShortAttName, xmlShortTable2, StringPool.GetString(137934), StringPool.GetString(137945), StringPool.GetString(138119), StringPool.GetString(138130));
                 string xmlShortTable3 = node.Attributes[StringPool.GetString(66979)].Value;
                 string xmlShortAttName2 = node.Attributes[StringPool.GetString(66647)].Value;
                 string xmlNodeFilter = node.Attributes[StringPool.GetString(66947)]?.Value;
-                AppendSimpleValue(xmlShortTable3, xmlShortAttName2, xmlNodeFilter, StringPool.GetString(138588), StringPool.GetString(138599));
-                AppendChoice(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(139055), StringPool.GetString(139066));
-                AppendStatement(node.Attributes[StringPool.GetString(66979)].Value, StringPool.GetString(139278), StringPool.GetString(139289));
+                CheckMunicipio(xmlShortTable3, xmlShortAttName2, xmlNodeFilter, StringPool.GetString(138588), StringPool.GetString(138599));
+                CheckEstado(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(139055), StringPool.GetString(139066));
+                CheckPais(node.Attributes[StringPool.GetString(66979)].Value, StringPool.GetString(139278), StringPool.GetString(139289));
                 string xmlShortTable4 = node.Attributes[StringPool.GetString(66979)].Value;
                 string xmlShortDesc = node.Attributes[StringPool.GetString(82002)].Value;
                 string xmlShortValue = node.Attributes[StringPool.GetString(66647)].Value;
                 string xmlShortFilter = node.Attributes[StringPool.GetString(66947)]?.Value;
                 string xmlShortTable5 = node.Attributes[StringPool.GetString(66805)]?.Value;
-                AppendCall(xmlShortTable4, xmlShortDesc, xmlShortValue, xmlShortFilter, xmlShortTable5, StringPool.GetString(139400), StringPool.GetString(139411));
+                CheckCodigoPostal(xmlShortTable4, xmlShortDesc, xmlShortValue, xmlShortFilter, xmlShortTable5, StringPool.GetString(139400), StringPool.GetString(139411));
             }
         }
-        private void ReportAttribute(int count, XmlNode node, string attributeName, XmlDocumentValidator.MessageLevel level)
+        private void CheckIdAttribute(int count, XmlNode node, string attributeName, XmlDocumentValidator.MessageLevel level)
         {
             string errMsg = "";
             string validText = "";
@@ -130,7 +130,7 @@ namespace App.Validation
                 errors += FormatLine(errMsg, string.Format(validText + StringPool.GetString(140919), attributeName, node.Attributes[attributeName].Value));
             }
         }
-        private void CheckLinkTarget(string attributeName, string value, string name, Dictionary<string, string> messages)
+        private void CheckRfcRemitenteDestinatario(string attributeName, string value, string name, Dictionary<string, string> messages)
         {
             if (tipoDeComprobante == StringPool.GetString(18910) && !string.IsNullOrEmpty(value) && value == document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
             {
@@ -148,7 +148,7 @@ namespace App.Validation
                 errors += FormatLine(tArr2[0], string.Format(tArr2[1] + StringPool.GetString(141367), name, attributeName, value));
             }
         }
-        private void CheckRequiredValue(string primaryValue, string dependentValue, string caption, string messageText)
+        private void CheckNumRegIdTribResidenciaFiscal(string primaryValue, string dependentValue, string caption, string messageText)
         {
             if (!string.IsNullOrEmpty(primaryValue) && string.IsNullOrEmpty(dependentValue))
             {

@@ -5,7 +5,7 @@ namespace App.Validation
 {
 	internal sealed partial class XmlDocumentValidator
 	{
-		private void WriteNotice(string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNumEstacion(string value, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -78,7 +78,7 @@ namespace App.Validation
 			}
 		}
 
-		private void WriteComparison(string key, string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNombreEstacion(string key, string value, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -111,7 +111,7 @@ namespace App.Validation
 			}
 		}
 
-		private void WriteStatus(string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNavegacionTrafico(string value, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -139,7 +139,7 @@ namespace App.Validation
 			}
 		}
 
-		private void ValidateNodeAttributes()
+		private void ValidateMercancias()
 		{
 			XmlNode rootNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(144377), this.namespaceManager);
 			Decimal? declaredAmount;
@@ -225,15 +225,15 @@ namespace App.Validation
 			}
 			foreach (XmlNode node in rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager))
 			{
-				this.WriteNode(node);
+				this.ValidateMercancia(node);
 			}
 			if (this.hasTransporteAereo)
 			{
-				this.CheckRangeAttributes(rootNode[StringPool.GetString(148303)]);
+				this.ValidateTransporteAereo(rootNode[StringPool.GetString(148303)]);
 			}
 			if (this.hasTransporteFerroviario)
 			{
-				this.ValidateChildren(rootNode[StringPool.GetString(148356)]);
+				this.ValidateTransporteFerroviario(rootNode[StringPool.GetString(148356)]);
 			}
 		}
 	}

@@ -5,7 +5,7 @@ namespace App.Validation
 	{
 		
 		// Methods
-		private void ValidateDocument()
+		private void ValidateFiguraTransporte()
 		{
 			System.Xml.XmlNode rootNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), this.namespaceManager);
 			
@@ -36,7 +36,7 @@ namespace App.Validation
 			{
 				foreach (System.Xml.XmlNode attributeNode in sectionElement.SelectNodes(StringPool.GetString(163516), this.namespaceManager))
 				{
-					this.CheckNodeAttributes(attributeNode);
+					this.ValidateOperador(attributeNode);
 				}
 			}
 			
@@ -68,7 +68,7 @@ namespace App.Validation
 			
 			foreach (System.Xml.XmlNode primaryNode in sectionElement.SelectNodes(StringPool.GetString(163648), this.namespaceManager))
 			{
-				this.ParsePrimaryNode(primaryNode);
+				this.ValidatePropietario(primaryNode);
 			}
 			
 			if (this.tipoDeComprobante == StringPool.GetString(119597))
@@ -99,15 +99,15 @@ namespace App.Validation
 			
 			foreach (System.Xml.XmlNode secondaryNode in sectionElement.SelectNodes(StringPool.GetString(164388), this.namespaceManager))
 			{
-				this.ParseSecondaryNode(secondaryNode);
+				this.ValidateArrendatario(secondaryNode);
 			}
 			foreach (System.Xml.XmlNode elementNode in sectionElement.SelectNodes(StringPool.GetString(165099), this.namespaceManager))
 			{
-				this.ProcessElement(elementNode);
+				this.ValidateNotificado(elementNode);
 			}
 		}
 		
-		private void CheckNodeAttributes(System.Xml.XmlNode node)
+		private void ValidateOperador(System.Xml.XmlNode node)
 		{
 			if (node.Attributes[StringPool.GetString(165146)] != null && node.Attributes[StringPool.GetString(165169)] != null)
 			{
@@ -122,15 +122,15 @@ namespace App.Validation
 			string secondValue = (node.Attributes[StringPool.GetString(165169)] != null ? node.Attributes[StringPool.GetString(165169)].Value : null);
 			string secondName = StringPool.GetString(165169);
 			string thirdValue = (node.Attributes[StringPool.GetString(166069)] != null ? node.Attributes[StringPool.GetString(166069)].Value : null);
-			this.AppendRow(firstValue, firstName, secondValue, secondName, thirdValue, StringPool.GetString(166069), StringPool.GetString(166118), StringPool.GetString(166129));
+			this.CheckResidenciaFiscal(firstValue, firstName, secondValue, secondName, thirdValue, StringPool.GetString(166069), StringPool.GetString(166118), StringPool.GetString(166129));
 			string lookupValue = (node.Attributes[StringPool.GetString(166069)] != null ? node.Attributes[StringPool.GetString(166069)].Value : null);
 			string lookupKey = (node.Attributes[StringPool.GetString(165169)] != null ? node.Attributes[StringPool.GetString(165169)].Value : null);
-			this.AppendLookup(lookupValue, lookupKey, StringPool.GetString(166569), StringPool.GetString(166580));
+			this.CheckNumRegIdTribPattern(lookupValue, lookupKey, StringPool.GetString(166569), StringPool.GetString(166580));
 			string rowFirstValue = (node.Attributes[StringPool.GetString(165146)] != null ? node.Attributes[StringPool.GetString(165146)].Value : null);
 			string rowSecondValue = (node.Attributes[StringPool.GetString(165169)] != null ? node.Attributes[StringPool.GetString(165169)].Value : null);
 			string rowSecondName = StringPool.GetString(165169);
 			string rowThirdValue = (node.Attributes[StringPool.GetString(166069)] != null ? node.Attributes[StringPool.GetString(166069)].Value : null);
-			this.AppendNamedRow(rowFirstValue, firstName, rowSecondValue, rowSecondName, rowThirdValue, StringPool.GetString(166069), StringPool.GetString(166984), StringPool.GetString(166995));
+			this.CheckRfcOrNumRegIdTrib(rowFirstValue, firstName, rowSecondValue, rowSecondName, rowThirdValue, StringPool.GetString(166069), StringPool.GetString(166984), StringPool.GetString(166995));
 			if (node[StringPool.GetString(130186)] == null)
 			{
 				return;
@@ -139,19 +139,19 @@ namespace App.Validation
 			string childKey = childNode.Attributes[StringPool.GetString(66979)].Value;
 			string childType = childNode.Attributes[StringPool.GetString(82002)].Value;
 			string childPrefix = (childNode.Attributes[StringPool.GetString(81966)] != null ? childNode.Attributes[StringPool.GetString(81966)].Value : null);
-			this.AppendPrefixed(childKey, childType, childPrefix, StringPool.GetString(167347), StringPool.GetString(167358));
+			this.CheckColonia(childKey, childType, childPrefix, StringPool.GetString(167347), StringPool.GetString(167358));
 			string guardedName = childNode.Attributes[StringPool.GetString(66647)].Value;
 			string guardedValue = (childNode.Attributes[StringPool.GetString(66805)] != null ? childNode.Attributes[StringPool.GetString(66805)].Value : null);
-			this.AppendGuarded(childKey, guardedName, guardedValue, StringPool.GetString(167750), StringPool.GetString(167761), StringPool.GetString(167957), StringPool.GetString(167968));
+			this.CheckLocalidad(childKey, guardedName, guardedValue, StringPool.GetString(167750), StringPool.GetString(167761), StringPool.GetString(167957), StringPool.GetString(167968));
 			string simpleName = childNode.Attributes[StringPool.GetString(66647)].Value;
 			string simpleValue = (childNode.Attributes[StringPool.GetString(66947)] != null ? childNode.Attributes[StringPool.GetString(66947)].Value : null);
-			this.AppendSimpleValue(childKey, simpleName, simpleValue, StringPool.GetString(168444), StringPool.GetString(168455));
-			this.AppendChoice(childKey, childNode.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(168929), StringPool.GetString(168940));
-			this.AppendStatement(childKey, StringPool.GetString(169190), StringPool.GetString(169201));
+			this.CheckMunicipio(childKey, simpleName, simpleValue, StringPool.GetString(168444), StringPool.GetString(168455));
+			this.CheckEstado(childKey, childNode.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(168929), StringPool.GetString(168940));
+			this.CheckPais(childKey, StringPool.GetString(169190), StringPool.GetString(169201));
 			string callName = childNode.Attributes[StringPool.GetString(66647)].Value;
 			string callValue = (childNode.Attributes[StringPool.GetString(66947)] != null ? childNode.Attributes[StringPool.GetString(66947)].Value : null);
 			string callDefault = (childNode.Attributes[StringPool.GetString(66805)] != null ? childNode.Attributes[StringPool.GetString(66805)].Value : null);
-			this.AppendCall(childKey, childType, callName, callValue, callDefault, StringPool.GetString(169331), StringPool.GetString(169342));
+			this.CheckCodigoPostal(childKey, childType, callName, callValue, callDefault, StringPool.GetString(169331), StringPool.GetString(169342));
 		}
 	}
 }

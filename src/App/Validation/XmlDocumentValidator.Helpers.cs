@@ -19,7 +19,7 @@ namespace App.Validation
 
         // Notificado (FiguraTransporte): the checks Propietario and Arrendatario get, on RFCNotificado,
         // NumRegIdTribNotificado, ResidenciaFiscalNotificado and its Domicilio.
-        private void ProcessElement(XmlNode node)
+        private void ValidateNotificado(XmlNode node)
         {
             string rfcName = "RFCNotificado";
             string numRegIdTribName = "NumRegIdTribNotificado";
@@ -28,11 +28,11 @@ namespace App.Validation
             string numRegIdTrib = node.Attributes[numRegIdTribName] != null ? node.Attributes[numRegIdTribName].Value : null;
             string residenciaFiscal = node.Attributes[residenciaFiscalName] != null ? node.Attributes[residenciaFiscalName].Value : null;
 
-            AppendRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP226",
+            CheckResidenciaFiscal(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP226",
                 "El atributo {5} debe registrarse solo cuando exista el atributo {3}, con una clave del catálogo c_Pais distinta de MEX; valor registrado: '{4}'.");
-            AppendLookup(residenciaFiscal, numRegIdTrib, "CP227",
+            CheckNumRegIdTribPattern(residenciaFiscal, numRegIdTrib, "CP227",
                 "El valor del atributo NumRegIdTribNotificado '{1}' no cumple con el patrón '{2}' publicado en el catálogo c_Pais para el país '{0}'.");
-            AppendNamedRow(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP228",
+            CheckRfcOrNumRegIdTrib(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP228",
                 "Se debe registrar el atributo {1} o el atributo {3} del Notificado, pero no ambos; {1}: '{0}', {3}: '{2}'.");
 
             XmlNode domicilio = node[StringPool.GetString(130186)];
@@ -44,25 +44,25 @@ namespace App.Validation
             string localidad = domicilio.Attributes[StringPool.GetString(66805)] != null ? domicilio.Attributes[StringPool.GetString(66805)].Value : null;
             string municipio = domicilio.Attributes[StringPool.GetString(66947)] != null ? domicilio.Attributes[StringPool.GetString(66947)].Value : null;
 
-            AppendPrefixed(pais, codigoPostal, colonia, "CP229",
+            CheckColonia(pais, codigoPostal, colonia, "CP229",
                 "El valor del atributo Colonia del Domicilio del Notificado '{2}' no existe en el catálogo c_Colonia para el código postal '{1}'.");
-            AppendGuarded(pais, estado, localidad, "CP230",
+            CheckLocalidad(pais, estado, localidad, "CP230",
                 "El valor del atributo Localidad del Domicilio del Notificado '{2}' no existe en el catálogo c_Localidad.", "CP231",
                 "El valor del atributo Localidad del Domicilio del Notificado '{2}' no corresponde al Estado '{1}' en el catálogo c_Localidad.");
-            AppendSimpleValue(pais, estado, municipio, "CP232",
+            CheckMunicipio(pais, estado, municipio, "CP232",
                 "El valor del atributo Municipio del Domicilio del Notificado '{2}' no existe en el catálogo c_Municipio para el Estado '{1}'.");
-            AppendChoice(pais, estado, "CP233",
+            CheckEstado(pais, estado, "CP233",
                 "El valor del atributo Estado del Domicilio del Notificado '{1}' no es válido: debe registrarse y, si el país '{0}' tiene estados en el catálogo c_Estado, ser una de sus claves.");
-            AppendStatement(pais, "CP234",
+            CheckPais(pais, "CP234",
                 "El valor del atributo Pais del Domicilio del Notificado '{0}' no existe en el catálogo c_Pais.");
-            AppendCall(pais, codigoPostal, estado, municipio, localidad, "CP235",
+            CheckCodigoPostal(pais, codigoPostal, estado, municipio, localidad, "CP235",
                 "El valor del atributo CodigoPostal del Domicilio del Notificado '{1}' no es válido: con Pais MEX debe existir en el catálogo c_CodigoPostal con Estado '{2}', Municipio '{3}' y Localidad '{4}'; con otro país debe cumplir el patrón '{5}' del país '{0}'.");
         }
 
         // ResidenciaFiscal of a figure: it is registered if and only if NumRegIdTrib is, and then it is
         // a c_Pais key other than MEX. Format arguments: {0} rfc, {1} rfcName, {2} numRegIdTrib,
         // {3} numRegIdTribName, {4} residenciaFiscal, {5} residenciaFiscalName.
-        private void AppendRow(string rfc, string rfcName, string numRegIdTrib, string numRegIdTribName, string residenciaFiscal, string residenciaFiscalName, string code, string message)
+        private void CheckResidenciaFiscal(string rfc, string rfcName, string numRegIdTrib, string numRegIdTribName, string residenciaFiscal, string residenciaFiscalName, string code, string message)
         {
             bool hasNumRegIdTrib = !string.IsNullOrEmpty(numRegIdTrib);
             bool hasResidenciaFiscal = !string.IsNullOrEmpty(residenciaFiscal);
@@ -74,8 +74,8 @@ namespace App.Validation
         }
 
         // RFC against NumRegIdTrib of a figure: exactly one of the two is registered (RFC for a resident,
-        // NumRegIdTrib for a foreigner). Format arguments: as AppendRow.
-        private void AppendNamedRow(string rfc, string rfcName, string numRegIdTrib, string numRegIdTribName, string residenciaFiscal, string residenciaFiscalName, string code, string message)
+        // NumRegIdTrib for a foreigner). Format arguments: as CheckResidenciaFiscal.
+        private void CheckRfcOrNumRegIdTrib(string rfc, string rfcName, string numRegIdTrib, string numRegIdTribName, string residenciaFiscal, string residenciaFiscalName, string code, string message)
         {
             if (string.IsNullOrEmpty(rfc) == string.IsNullOrEmpty(numRegIdTrib))
             {
@@ -85,7 +85,7 @@ namespace App.Validation
 
         // NumRegIdTrib of a foreign figure: it matches the pattern of c_Pais (FormatoRegIdTrib) for its
         // ResidenciaFiscal. Format arguments: {0} residenciaFiscal, {1} numRegIdTrib, {2} pattern.
-        private void AppendLookup(string residenciaFiscal, string numRegIdTrib, string code, string message)
+        private void CheckNumRegIdTribPattern(string residenciaFiscal, string numRegIdTrib, string code, string message)
         {
             if (string.IsNullOrEmpty(residenciaFiscal) || string.IsNullOrEmpty(numRegIdTrib) || residenciaFiscal == StringPool.GetString(130227))
             {
@@ -101,7 +101,7 @@ namespace App.Validation
 
         // RFC of a figure (TransporteAereo): it is not registered together with ResidenciaFiscal.
         // Format arguments: {0} rfc, {1} rfcName, {2} residenciaFiscal.
-        private void AppendOptionalField(string rfc, string rfcName, string residenciaFiscal, string code, string message)
+        private void CheckRfcWithoutResidenciaFiscal(string rfc, string rfcName, string residenciaFiscal, string code, string message)
         {
             if (!string.IsNullOrEmpty(rfc) && !string.IsNullOrEmpty(residenciaFiscal))
             {
@@ -111,7 +111,7 @@ namespace App.Validation
 
         // Domicilio/Colonia: with Pais MEX a registered Colonia is a c_Colonia key of that CodigoPostal.
         // Format arguments: {0} pais, {1} codigoPostal, {2} colonia.
-        private void AppendPrefixed(string pais, string codigoPostal, string colonia, string code, string message)
+        private void CheckColonia(string pais, string codigoPostal, string colonia, string code, string message)
         {
             if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !repository.HasActiveRecord(colonia, codigoPostal))
             {
@@ -122,7 +122,7 @@ namespace App.Validation
         // Domicilio/Localidad: with Pais MEX a registered Localidad is a c_Localidad key (first code) and
         // belongs to the Estado (second code, checked only when the first passes).
         // Format arguments of both messages: {0} pais, {1} estado, {2} localidad.
-        private void AppendGuarded(string pais, string estado, string localidad, string code, string message, string stateCode, string stateMessage)
+        private void CheckLocalidad(string pais, string estado, string localidad, string code, string message, string stateCode, string stateMessage)
         {
             if (pais != StringPool.GetString(130227) || string.IsNullOrEmpty(localidad))
             {
@@ -141,7 +141,7 @@ namespace App.Validation
 
         // Domicilio/Municipio: with Pais MEX a registered Municipio is a c_Municipio key of the Estado.
         // Format arguments: {0} pais, {1} estado, {2} municipio.
-        private void AppendSimpleValue(string pais, string estado, string municipio, string code, string message)
+        private void CheckMunicipio(string pais, string estado, string municipio, string code, string message)
         {
             if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !repository.ExistsByKeys(municipio, estado))
             {
@@ -151,7 +151,7 @@ namespace App.Validation
 
         // Domicilio/Estado: for a country with states in c_Estado (MEX, USA, CAN) it is one of them;
         // for any other country it is at least registered. Format arguments: {0} pais, {1} estado.
-        private void AppendChoice(string pais, string estado, string code, string message)
+        private void CheckEstado(string pais, string estado, string code, string message)
         {
             bool invalid;
             if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205))
@@ -170,7 +170,7 @@ namespace App.Validation
         }
 
         // Domicilio/Pais: it is a c_Pais key. Format arguments: {0} pais.
-        private void AppendStatement(string pais, string code, string message)
+        private void CheckPais(string pais, string code, string message)
         {
             if (string.IsNullOrEmpty(pais) || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pais))
             {
@@ -182,7 +182,7 @@ namespace App.Validation
         // Municipio and Localidad when registered; with another country it matches the c_Pais
         // FormatoCodigoPostal pattern. Localidad is only passed with a Municipio.
         // Format arguments: {0} pais, {1} codigoPostal, {2} estado, {3} municipio, {4} localidad, {5} pattern.
-        private void AppendCall(string pais, string codigoPostal, string estado, string municipio, string localidad, string code, string message)
+        private void CheckCodigoPostal(string pais, string codigoPostal, string estado, string municipio, string localidad, string code, string message)
         {
             string pattern = "";
             bool valid;

@@ -5,7 +5,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlDocumentValidator
     {
-		private void WriteNode(XmlNode current)
+		private void ValidateMercancia(XmlNode current)
 		{
 			XmlNode node = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
 			Int32 childCount = node.SelectNodes(StringPool.GetString(148421), namespaceManager).Count;
@@ -180,7 +180,7 @@ namespace App.Validation
 			}
 			foreach (XmlNode childNode in current.SelectNodes(StringPool.GetString(157201), namespaceManager))
 			{
-				CheckChildRules(childNode, node);
+				ValidateCantidadTransporta(childNode, node);
 			}
 			if (hasTransporteMaritimo)
 			{

@@ -5,7 +5,7 @@ namespace App.Validation {
 
     internal sealed partial class XmlDocumentValidator {
 
-        private void CheckChildRules(XmlNode node, XmlNode parent) {
+        private void ValidateCantidadTransporta(XmlNode node, XmlNode parent) {
             bool hasFirstGroup = parent.SelectNodes(StringPool.GetString(157653), namespaceManager).Count > 0;
             bool hasSecondGroup = parent.SelectNodes(StringPool.GetString(157801), namespaceManager).Count > 0;
 
@@ -38,7 +38,7 @@ namespace App.Validation {
                 errors += FormatLine(StringPool.GetString(158977), string.Format(StringPool.GetString(159366), node.Attributes[StringPool.GetString(158948)].Value, matchCount, flagCount));
         }
 
-        private void CheckRangeAttributes(XmlNode node) {
+        private void ValidateTransporteAereo(XmlNode node) {
             string firstValue = node.Attributes[StringPool.GetString(159804)] != null ? node.Attributes[StringPool.GetString(159804)].Value : null;
             string firstName = StringPool.GetString(159804);
 
@@ -47,18 +47,18 @@ namespace App.Validation {
 
             string thirdValue = node.Attributes[StringPool.GetString(159878)] != null ? node.Attributes[StringPool.GetString(159878)].Value : null;
 
-            AppendRow(firstValue, firstName, secondValue, secondName, thirdValue, StringPool.GetString(159878), StringPool.GetString(159927), StringPool.GetString(159938));
+            CheckResidenciaFiscal(firstValue, firstName, secondValue, secondName, thirdValue, StringPool.GetString(159878), StringPool.GetString(159927), StringPool.GetString(159938));
 
             string lookupValue = node.Attributes[StringPool.GetString(159878)] != null ? node.Attributes[StringPool.GetString(159878)].Value : null;
             string lookupKey = node.Attributes[StringPool.GetString(159837)] != null ? node.Attributes[StringPool.GetString(159837)].Value : null;
 
-            AppendLookup(lookupValue, lookupKey, StringPool.GetString(160136), StringPool.GetString(160147));
+            CheckNumRegIdTribPattern(lookupValue, lookupKey, StringPool.GetString(160136), StringPool.GetString(160147));
 
             string optionalValue = node.Attributes[StringPool.GetString(159804)] != null ? node.Attributes[StringPool.GetString(159804)].Value : null;
             string optionalName = StringPool.GetString(159804);
             string relatedValue = node.Attributes[StringPool.GetString(159878)] != null ? node.Attributes[StringPool.GetString(159878)].Value : null;
 
-            AppendOptionalField(optionalValue, optionalName, relatedValue, StringPool.GetString(160579), StringPool.GetString(160590));
+            CheckRfcWithoutResidenciaFiscal(optionalValue, optionalName, relatedValue, StringPool.GetString(160579), StringPool.GetString(160590));
 
             string otherFirstValue = node.Attributes[StringPool.GetString(160848)] != null ? node.Attributes[StringPool.GetString(160848)].Value : null;
             string otherFirstName = StringPool.GetString(160848);
@@ -68,29 +68,29 @@ namespace App.Validation {
 
             string otherThirdValue = node.Attributes[StringPool.GetString(160912)] != null ? node.Attributes[StringPool.GetString(160912)].Value : null;
 
-            AppendRow(otherFirstValue, otherFirstName, otherSecondValue, otherSecondName, otherThirdValue, StringPool.GetString(160912), StringPool.GetString(160957), StringPool.GetString(160968));
+            CheckResidenciaFiscal(otherFirstValue, otherFirstName, otherSecondValue, otherSecondName, otherThirdValue, StringPool.GetString(160912), StringPool.GetString(160957), StringPool.GetString(160968));
 
             string otherLookupValue = node.Attributes[StringPool.GetString(160912)] != null ? node.Attributes[StringPool.GetString(160912)].Value : null;
             string otherLookupKey = node.Attributes[StringPool.GetString(160875)] != null ? node.Attributes[StringPool.GetString(160875)].Value : null;
 
-            AppendLookup(otherLookupValue, otherLookupKey, StringPool.GetString(161236), StringPool.GetString(161247));
+            CheckNumRegIdTribPattern(otherLookupValue, otherLookupKey, StringPool.GetString(161236), StringPool.GetString(161247));
 
             string otherOptionalValue = node.Attributes[StringPool.GetString(160848)] != null ? node.Attributes[StringPool.GetString(160848)].Value : null;
             string otherOptionalName = StringPool.GetString(160848);
             string otherRelatedValue = node.Attributes[StringPool.GetString(160912)] != null ? node.Attributes[StringPool.GetString(160912)].Value : null;
 
-            AppendOptionalField(otherOptionalValue, otherOptionalName, otherRelatedValue, StringPool.GetString(161671), StringPool.GetString(161682));
+            CheckRfcWithoutResidenciaFiscal(otherOptionalValue, otherOptionalName, otherRelatedValue, StringPool.GetString(161671), StringPool.GetString(161682));
         }
 
-        private void ValidateChildren(XmlNode node) {
+        private void ValidateTransporteFerroviario(XmlNode node) {
             if (node.Attributes[StringPool.GetString(161936)] != null && node.Attributes[StringPool.GetString(161936)].Value == document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value)
                 errors += FormatLine(StringPool.GetString(161963), string.Format(StringPool.GetString(161974), node.Attributes[StringPool.GetString(161936)].Value, document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value));
 
             foreach (XmlNode child in node.SelectNodes(StringPool.GetString(162322), namespaceManager))
-                CheckDecimalValue(child);
+                ValidateCarro(child);
         }
 
-        private void CheckDecimalValue(XmlNode node) {
+        private void ValidateCarro(XmlNode node) {
             decimal? computedTotal = null;
 
             XmlElement detailElement = node[StringPool.GetString(162359)];

@@ -5,7 +5,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlDocumentValidator
     {
-        private void BuildReport()
+        private void ValidateUbicaciones()
         {
             System.Xml.XmlNode rootNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
             int firstCount = rootNode.SelectNodes(StringPool.GetString(127949), namespaceManager).Count;
@@ -53,11 +53,11 @@ namespace App.Validation
             foreach (System.Xml.XmlNode item in rootNode.SelectNodes(
                 StringPool.GetString(128453), namespaceManager))
             {
-                ValidateNode(item, pageCount);
+                ValidateUbicacion(item, pageCount);
             }
         }
 
-        private void ValidateNode(System.Xml.XmlNode node, int pageCount)
+        private void ValidateUbicacion(System.Xml.XmlNode node, int pageCount)
         {
             System.Xml.XmlNode rootNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
 
@@ -143,15 +143,15 @@ namespace App.Validation
                     StringPool.GetString(131610), ""));
             }
 
-            ValidateElement(node[StringPool.GetString(130851)], pageCount);
-            ValidatePage(node[StringPool.GetString(130886)], pageCount);
+            ValidateOrigen(node[StringPool.GetString(130851)], pageCount);
+            ValidateDestino(node[StringPool.GetString(130886)], pageCount);
 
             XmlElement section = node[StringPool.GetString(130186)];
             string name = node.Attributes[StringPool.GetString(129445)] == null ? null : node.Attributes[StringPool.GetString(129445)].Value;
-            ValidateSection(section, name);
+            ValidateUbicacionDomicilio(section, name);
         }
 
-        private void ValidateElement(System.Xml.XmlNode element, int pageCount)
+        private void ValidateOrigen(System.Xml.XmlNode element, int pageCount)
         {
             string idValue = (element == null || element.Attributes[StringPool.GetString(131912)] == null ? null : element.Attributes[StringPool.GetString(131912)].Value);
             string typeValue = (element == null || element.Attributes[StringPool.GetString(79425)] == null ? null : element.Attributes[StringPool.GetString(79425)].Value);
@@ -160,12 +160,12 @@ namespace App.Validation
             string comparisonValue = (element == null || element.Attributes[StringPool.GetString(131960)] == null ? null : element.Attributes[StringPool.GetString(131960)].Value);
             string statusValue = (element == null || element.Attributes[StringPool.GetString(131989)] == null ? null : element.Attributes[StringPool.GetString(131989)].Value);
 
-            ReportAttribute(pageCount, element, StringPool.GetString(132024), XmlDocumentValidator.MessageLevel.Off);
+            CheckIdAttribute(pageCount, element, StringPool.GetString(132024), XmlDocumentValidator.MessageLevel.Off);
             Dictionary<string, string> lookups = new Dictionary<string, string>();
             lookups.Add(StringPool.GetString(18910), StringPool.GetString(132041));
             lookups.Add(StringPool.GetString(119597), StringPool.GetString(132329));
             lookups.Add(StringPool.GetString(79425), StringPool.GetString(132617));
-            CheckLinkTarget(StringPool.GetString(131912), idValue, typeValue, lookups);
+            CheckRfcRemitenteDestinatario(StringPool.GetString(131912), idValue, typeValue, lookups);
 
             if (element != null)
             {
@@ -191,7 +191,7 @@ namespace App.Validation
                     }
                     else
                     {
-                        AppendLookup(element.Attributes[StringPool.GetString(82050)].Value,
+                        CheckNumRegIdTribPattern(element.Attributes[StringPool.GetString(82050)].Value,
                             element.Attributes[StringPool.GetString(79425)].Value,
                             StringPool.GetString(133509), StringPool.GetString(133520));
                     }
@@ -209,19 +209,19 @@ namespace App.Validation
 
             if (element != null)
             {
-                CheckRequiredValue(typeValue, codeValue, StringPool.GetString(134198), StringPool.GetString(134209));
+                CheckNumRegIdTribResidenciaFiscal(typeValue, codeValue, StringPool.GetString(134198), StringPool.GetString(134209));
             }
 
             if (element != null)
             {
-                WriteNotice(noticeValue, XmlDocumentValidator.MessageLevel.Off);
+                CheckNumEstacion(noticeValue, XmlDocumentValidator.MessageLevel.Off);
             }
 
-            WriteComparison(noticeValue, comparisonValue, XmlDocumentValidator.MessageLevel.Off);
+            CheckNombreEstacion(noticeValue, comparisonValue, XmlDocumentValidator.MessageLevel.Off);
 
             if (element != null)
             {
-                WriteStatus(statusValue, XmlDocumentValidator.MessageLevel.Off);
+                CheckNavegacionTrafico(statusValue, XmlDocumentValidator.MessageLevel.Off);
             }
         }
     }

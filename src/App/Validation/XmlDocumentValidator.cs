@@ -71,14 +71,14 @@ namespace App.Validation
         public bool Validate(ref string validation)
         {
             errors = "";
-            ReadSectionFlags();
-            RunChecks();
-            RunAllChecks();
+            ReadTransportFlags();
+            ValidateComprobante();
+            ValidateCartaPorte();
             validation = errors;
             return string.IsNullOrEmpty(errors.Trim());
         }
 
-        private void ReadSectionFlags()
+        private void ReadTransportFlags()
         {
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
             tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
@@ -92,14 +92,14 @@ namespace App.Validation
             }
         }
 
-        private void RunChecks()
+        private void ValidateComprobante()
         {
-            CheckRootAttributes();
-            CheckXPathRule();
-            CheckNodeAttributes();
+            CheckComprobanteAttributes();
+            CheckCfdiRelacionados();
+            CheckReceptor();
         }
 
-        private void CheckRootAttributes()
+        private void CheckComprobanteAttributes()
         {
             string value = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
             decimal value2 = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
@@ -136,7 +136,7 @@ namespace App.Validation
             }
         }
 
-        private void CheckXPathRule()
+        private void CheckCfdiRelacionados()
         {
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
             object obj = linqDocument.XPathEvaluate(StringPool.GetString(120693), namespaceManager);
@@ -156,7 +156,7 @@ namespace App.Validation
             }
         }
 
-        private void CheckNodeAttributes()
+        private void CheckReceptor()
         {
             XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
             string text = tipoDeComprobante;
@@ -177,12 +177,12 @@ namespace App.Validation
             }
         }
 
-        private void RunAllChecks()
+        private void ValidateCartaPorte()
         {
-            ValidateDocument2();
-            BuildReport();
-            ValidateNodeAttributes();
-            ValidateDocument();
+            ValidateCartaPorteNode();
+            ValidateUbicaciones();
+            ValidateMercancias();
+            ValidateFiguraTransporte();
         }
     }
 }
