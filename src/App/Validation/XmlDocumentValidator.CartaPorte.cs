@@ -3,23 +3,23 @@ namespace App.Validation {
         void ValidateCartaPorteNode()
         {
             string prefixList = "";
-            System.Xml.XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(122325), namespaceManager);
-            System.Xml.XmlNode summaryNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
-            if (mainNode.ParentNode.Name != StringPool.GetString(78030))
+            System.Xml.XmlNode firstCartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(122325), namespaceManager);
+            System.Xml.XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            if (firstCartaPorte.ParentNode.Name != StringPool.GetString(78030))
             {
-                this.errors += FormatLine(StringPool.GetString(122372), string.Format(StringPool.GetString(122383), mainNode.ParentNode.Name));
+                this.errors += FormatLine(StringPool.GetString(122372), string.Format(StringPool.GetString(122383), firstCartaPorte.ParentNode.Name));
                 return;
             }
 
-            int nodeCount = document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count;
-            if (nodeCount != 1)
+            int cartaPorteCount = document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count;
+            if (cartaPorteCount != 1)
             {
-                this.errors += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(122604), nodeCount));
+                this.errors += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(122604), cartaPorteCount));
                 return;
             }
 
-            System.Xml.XmlNode parentNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager);
-            foreach (System.Xml.XmlNode childNode in parentNode.ChildNodes)
+            System.Xml.XmlNode complemento = document.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager);
+            foreach (System.Xml.XmlNode childNode in complemento.ChildNodes)
             {
                 if (childNode.Prefix == StringPool.GetString(77491))
                 {
@@ -34,12 +34,12 @@ namespace App.Validation {
                 prefixList = prefixList + childNode.Prefix + StringPool.GetString(122756);
             }
 
-            System.Xml.XmlNodeList extraNodes = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
-            if (extraNodes != null)
+            System.Xml.XmlNodeList conceptoComplementos = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
+            if (conceptoComplementos != null)
             {
-                foreach (System.Xml.XmlNode extraNode in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
+                foreach (System.Xml.XmlNode conceptoComplemento in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
                 {
-                    prefixList = prefixList + extraNode.Prefix + StringPool.GetString(122756);
+                    prefixList = prefixList + conceptoComplemento.Prefix + StringPool.GetString(122756);
                 }
             }
 
@@ -54,101 +54,101 @@ namespace App.Validation {
                 this.errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
 
-            if (summaryNode == null)
+            if (cartaPorte == null)
             {
                 return;
             }
 
-            bool hasFirstAttribute = summaryNode.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(123069)].Value.Trim());
-            bool hasSecondAttribute = summaryNode.Attributes[StringPool.GetString(123104)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(123104)].Value.Trim());
+            bool hasEntradaSalidaMerc = cartaPorte.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(123069)].Value.Trim());
+            bool hasViaEntradaSalida = cartaPorte.Attributes[StringPool.GetString(123104)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(123104)].Value.Trim());
             object result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123137), namespaceManager);
-            int segmentCount = (result != null) ? System.Convert.ToInt16(result) : 0;
+            int zeroTrasladoCount = (result != null) ? System.Convert.ToInt16(result) : 0;
             result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123295), namespaceManager);
-            bool hasGroups = (result != null) && System.Convert.ToInt16(result) > 0;
+            bool hasTraslados = (result != null) && System.Convert.ToInt16(result) > 0;
             result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123429), namespaceManager);
-            bool hasRows = (result != null) && System.Convert.ToInt16(result) > 0;
-            bool isLongCode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value.Length == 12;
+            bool hasRetenciones = (result != null) && System.Convert.ToInt16(result) > 0;
+            bool isPersonaMoral = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value.Length == 12;
             result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123569), namespaceManager);
-            decimal computedTotal = (result != null) ? System.Convert.ToDecimal(result) : 0;
+            decimal totalDistancia = (result != null) ? System.Convert.ToDecimal(result) : 0;
             result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123905), namespaceManager);
-            computedTotal = computedTotal + ((result != null) ? System.Convert.ToDecimal(result) : 0);
-            string typeValue = summaryNode.Attributes[StringPool.GetString(124251)].Value;
-            if (typeValue == StringPool.GetString(124280))
+            totalDistancia = totalDistancia + ((result != null) ? System.Convert.ToDecimal(result) : 0);
+            string transpInternac = cartaPorte.Attributes[StringPool.GetString(124251)].Value;
+            if (transpInternac == StringPool.GetString(124280))
             {
-                if (!hasFirstAttribute || !hasSecondAttribute)
+                if (!hasEntradaSalidaMerc || !hasViaEntradaSalida)
                 {
                     this.errors += FormatLine(
                         StringPool.GetString(124285),
                         string.Format(
                             StringPool.GetString(124296),
-                            hasFirstAttribute ? "" : StringPool.GetString(124474),
-                            hasSecondAttribute ? "" : StringPool.GetString(124474)));
+                            hasEntradaSalidaMerc ? "" : StringPool.GetString(124474),
+                            hasViaEntradaSalida ? "" : StringPool.GetString(124474)));
                 }
 
                 if (tipoDeComprobante == StringPool.GetString(119597))
                 {
-                    if (segmentCount <= 0 || (hasAutotransporteFederal && (!hasGroups || hasRows != isLongCode)))
+                    if (zeroTrasladoCount <= 0 || (hasAutotransporteFederal && (!hasTraslados || hasRetenciones != isPersonaMoral)))
                     {
                         this.errors += FormatLine(
                             StringPool.GetString(124499), string.Format(
                                 StringPool.GetString(124510),
-                                (hasRows && !isLongCode) ? StringPool.GetString(125248) : "",
-                                !hasRows && isLongCode ? StringPool.GetString(125339) : ""));
+                                (hasRetenciones && !isPersonaMoral) ? StringPool.GetString(125248) : "",
+                                !hasRetenciones && isPersonaMoral ? StringPool.GetString(125339) : ""));
                     }
                 }
 
                 if (tipoDeComprobante == StringPool.GetString(18910))
                 {
-                    string missingIds = "";
-                    foreach (System.Xml.XmlNode lineNode in document.DocumentElement.SelectNodes(StringPool.GetString(125422), namespaceManager))
+                    string missingClaves = "";
+                    foreach (System.Xml.XmlNode concepto in document.DocumentElement.SelectNodes(StringPool.GetString(125422), namespaceManager))
                     {
-                        if (lineNode[StringPool.GetString(125453)] == null)
+                        if (concepto[StringPool.GetString(125453)] == null)
                         {
-                            missingIds = missingIds + lineNode.Attributes[StringPool.GetString(82557)].Value + StringPool.GetString(122756);
+                            missingClaves = missingClaves + concepto.Attributes[StringPool.GetString(82557)].Value + StringPool.GetString(122756);
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(missingIds))
+                    if (!string.IsNullOrEmpty(missingClaves))
                     {
                         this.errors += FormatLine(
-                            StringPool.GetString(125502), string.Format(StringPool.GetString(125513), missingIds.Substring(0, missingIds.Length - 2)));
+                            StringPool.GetString(125502), string.Format(StringPool.GetString(125513), missingClaves.Substring(0, missingClaves.Length - 2)));
                     }
                 }
             }
-            else if (typeValue == StringPool.GetString(1))
+            else if (transpInternac == StringPool.GetString(1))
             {
-                if (hasFirstAttribute || hasSecondAttribute)
+                if (hasEntradaSalidaMerc || hasViaEntradaSalida)
                 {
                     this.errors += FormatLine(
                         StringPool.GetString(126005),
                         string.Format(
                             StringPool.GetString(126016),
-                            hasFirstAttribute ? StringPool.GetString(126200) : "",
-                            hasSecondAttribute ? StringPool.GetString(126200) : ""));
+                            hasEntradaSalidaMerc ? StringPool.GetString(126200) : "",
+                            hasViaEntradaSalida ? StringPool.GetString(126200) : ""));
                 }
 
-                if (tipoDeComprobante == StringPool.GetString(119597) && hasAutotransporteFederal && (!hasGroups || hasRows != isLongCode))
+                if (tipoDeComprobante == StringPool.GetString(119597) && hasAutotransporteFederal && (!hasTraslados || hasRetenciones != isPersonaMoral))
                 {
                     this.errors += FormatLine(
                         StringPool.GetString(126219),
                         string.Format(
                             StringPool.GetString(126230),
-                            hasGroups ? "" : StringPool.GetString(124474),
-                            hasRows ? "" : StringPool.GetString(124474),
-                            isLongCode ? StringPool.GetString(126735) : StringPool.GetString(126706),
-                            hasRows && !isLongCode ? StringPool.GetString(126762) : "",
-                            isLongCode && !hasRows ? StringPool.GetString(126875) : ""));
+                            hasTraslados ? "" : StringPool.GetString(124474),
+                            hasRetenciones ? "" : StringPool.GetString(124474),
+                            isPersonaMoral ? StringPool.GetString(126735) : StringPool.GetString(126706),
+                            hasRetenciones && !isPersonaMoral ? StringPool.GetString(126762) : "",
+                            isPersonaMoral && !hasRetenciones ? StringPool.GetString(126875) : ""));
                 }
             }
             else
             {
                 this.errors += FormatLine(
                     StringPool.GetString(126980),
-                    string.Format(StringPool.GetString(127005), summaryNode.Attributes[StringPool.GetString(124251)].Value));
+                    string.Format(StringPool.GetString(127005), cartaPorte.Attributes[StringPool.GetString(124251)].Value));
             }
 
-            if ((hasAutotransporteFederal || hasTransporteFerroviario) && (summaryNode.Attributes[StringPool.GetString(127098)] == null ||
-                    string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value)))
+            if ((hasAutotransporteFederal || hasTransporteFerroviario) && (cartaPorte.Attributes[StringPool.GetString(127098)] == null ||
+                    string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value)))
             {
                 this.errors += FormatLine(
                     StringPool.GetString(127123),
@@ -158,16 +158,16 @@ namespace App.Validation {
                         !hasAutotransporteFederal ? "" : StringPool.GetString(126200)));
             }
 
-            if (!hasAutotransporteFederal && !hasTransporteFerroviario && summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value))
+            if (!hasAutotransporteFederal && !hasTransporteFerroviario && cartaPorte.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value))
             {
                 this.errors += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(127428), ""));
             }
 
-            if (summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value) && computedTotal != System.Convert.ToDecimal(summaryNode.Attributes[StringPool.GetString(127098)].Value))
+            if (cartaPorte.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value) && totalDistancia != System.Convert.ToDecimal(cartaPorte.Attributes[StringPool.GetString(127098)].Value))
             {
                 this.errors += FormatLine(
                     StringPool.GetString(127752),
-                    string.Format(StringPool.GetString(127763), summaryNode.Attributes[StringPool.GetString(127098)].Value, computedTotal));
+                    string.Format(StringPool.GetString(127763), cartaPorte.Attributes[StringPool.GetString(127098)].Value, totalDistancia));
             }
         }
     }

@@ -7,221 +7,221 @@ namespace App.Validation
     {
         private void ValidateUbicaciones()
         {
-            System.Xml.XmlNode rootNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
-            int firstCount = rootNode.SelectNodes(StringPool.GetString(127949), namespaceManager).Count;
-            int secondCount = rootNode.SelectNodes(StringPool.GetString(128135), namespaceManager).Count;
-            int groupCount = rootNode.SelectNodes(StringPool.GetString(128321), namespaceManager).Count;
-            int itemCount = rootNode.SelectNodes(StringPool.GetString(128453), namespaceManager).Count;
-            bool hasExtension = !(document.SelectSingleNode(StringPool.GetString(120614), namespaceManager) == null);
-            int pageCount = rootNode.SelectNodes(StringPool.GetString(128544), namespaceManager).Count;
+            System.Xml.XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            int origenOnlyCount = cartaPorte.SelectNodes(StringPool.GetString(127949), namespaceManager).Count;
+            int destinoOnlyCount = cartaPorte.SelectNodes(StringPool.GetString(128135), namespaceManager).Count;
+            int estacionIntermediaCount = cartaPorte.SelectNodes(StringPool.GetString(128321), namespaceManager).Count;
+            int ubicacionCount = cartaPorte.SelectNodes(StringPool.GetString(128453), namespaceManager).Count;
+            bool hasCfdiRelacionados = !(document.SelectSingleNode(StringPool.GetString(120614), namespaceManager) == null);
+            int cantidadTransportaCount = cartaPorte.SelectNodes(StringPool.GetString(128544), namespaceManager).Count;
 
             if (hasTransporteFerroviario &&
-                firstCount != 1)
+                origenOnlyCount != 1)
             {
                 errors += FormatLine(StringPool.GetString(128694), string.Format(
-                    StringPool.GetString(128705), firstCount));
+                    StringPool.GetString(128705), origenOnlyCount));
             }
 
             if (hasTransporteFerroviario &&
-                !hasExtension &&
-                groupCount != 6)
+                !hasCfdiRelacionados &&
+                estacionIntermediaCount != 6)
             {
                 errors += FormatLine(StringPool.GetString(128893), string.Format(
-                    StringPool.GetString(128904), groupCount));
+                    StringPool.GetString(128904), estacionIntermediaCount));
             }
 
             if (hasTransporteFerroviario &&
-                hasExtension &&
-                groupCount != 5)
+                hasCfdiRelacionados &&
+                estacionIntermediaCount != 5)
             {
                 errors += FormatLine(StringPool.GetString(129062), string.Format(
-                    StringPool.GetString(129073), groupCount));
+                    StringPool.GetString(129073), estacionIntermediaCount));
             }
 
             if ((hasAutotransporteFederal ||
                  hasTransporteMaritimo ||
                  hasTransporteAereo) &&
-                (itemCount < 2 || firstCount == 0 || secondCount == 0))
+                (ubicacionCount < 2 || origenOnlyCount == 0 || destinoOnlyCount == 0))
             {
                 errors += FormatLine(StringPool.GetString(129231), string.Format(
                     StringPool.GetString(129242),
-                    itemCount,
-                    firstCount == 0 ? StringPool.GetString(129436) : "",
-                    secondCount == 0 ? StringPool.GetString(129436) : ""));
+                    ubicacionCount,
+                    origenOnlyCount == 0 ? StringPool.GetString(129436) : "",
+                    destinoOnlyCount == 0 ? StringPool.GetString(129436) : ""));
             }
 
-            foreach (System.Xml.XmlNode item in rootNode.SelectNodes(
+            foreach (System.Xml.XmlNode ubicacion in cartaPorte.SelectNodes(
                 StringPool.GetString(128453), namespaceManager))
             {
-                ValidateUbicacion(item, pageCount);
+                ValidateUbicacion(ubicacion, cantidadTransportaCount);
             }
         }
 
-        private void ValidateUbicacion(System.Xml.XmlNode node, int pageCount)
+        private void ValidateUbicacion(System.Xml.XmlNode ubicacion, int cantidadTransportaCount)
         {
-            System.Xml.XmlNode rootNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            System.Xml.XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
 
-            if (rootNode.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(1))
+            if (cartaPorte.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(1))
             {
                 if ((hasTransporteFerroviario ||
                      hasTransporteMaritimo ||
                      hasTransporteAereo) &&
-                    (node.Attributes[StringPool.GetString(129445)] == null ||
+                    (ubicacion.Attributes[StringPool.GetString(129445)] == null ||
                      !repository.TryValidateByDocumentKind(
                          CfdiRepository.DocumentKind.Kind46,
-                         node.Attributes[StringPool.GetString(129445)].Value)))
+                         ubicacion.Attributes[StringPool.GetString(129445)].Value)))
                 {
                     errors += FormatLine(StringPool.GetString(129470), string.Format(
-                        StringPool.GetString(129481), (node.Attributes[
+                        StringPool.GetString(129481), (ubicacion.Attributes[
                             StringPool.GetString(129445)] == null ?
                                 StringPool.GetString(129821) :
-                                node.Attributes[StringPool.GetString(129445)].Value)));
+                                ubicacion.Attributes[StringPool.GetString(129445)].Value)));
                 }
 
                 if (hasAutotransporteFederal &&
                     !hasTransporteFerroviario &&
                     !hasTransporteMaritimo &&
                     !hasTransporteAereo &&
-                    node.Attributes[StringPool.GetString(129445)] != null)
+                    ubicacion.Attributes[StringPool.GetString(129445)] != null)
                 {
                     errors += FormatLine(StringPool.GetString(129470), string.Format(
-                        StringPool.GetString(129840), node.Attributes[
+                        StringPool.GetString(129840), ubicacion.Attributes[
                             StringPool.GetString(129445)].Value));
                 }
             }
 
-            if (rootNode.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(124280) &&
+            if (cartaPorte.Attributes[StringPool.GetString(124251)].Value == StringPool.GetString(124280) &&
                 (hasTransporteFerroviario ||
                  hasTransporteMaritimo ||
                  hasTransporteAereo))
             {
-                if (node[StringPool.GetString(130186)] != null && node[
+                if (ubicacion[StringPool.GetString(130186)] != null && ubicacion[
                     StringPool.GetString(130186)].Attributes[StringPool.GetString(66979)].Value != StringPool.GetString(130227))
                 {
-                    if (node.Attributes[StringPool.GetString(129445)] != null)
+                    if (ubicacion.Attributes[StringPool.GetString(129445)] != null)
                     {
                         errors += FormatLine(StringPool.GetString(130234), string.Format(
-                            StringPool.GetString(130245), node.Attributes[
+                            StringPool.GetString(130245), ubicacion.Attributes[
                                 StringPool.GetString(129445)].Value));
                     }
                 }
-                else if (node.Attributes[StringPool.GetString(129445)] == null ||
+                else if (ubicacion.Attributes[StringPool.GetString(129445)] == null ||
                          !repository.TryValidateByDocumentKind(
                              CfdiRepository.DocumentKind.Kind46,
-                             node.Attributes[StringPool.GetString(129445)].Value))
+                             ubicacion.Attributes[StringPool.GetString(129445)].Value))
                 {
                     errors += FormatLine(StringPool.GetString(126980), string.Format(
-                        StringPool.GetString(130585), (node.Attributes[
+                        StringPool.GetString(130585), (ubicacion.Attributes[
                             StringPool.GetString(129445)] == null ?
                                 StringPool.GetString(129821) :
-                                node.Attributes[StringPool.GetString(129445)].Value)));
+                                ubicacion.Attributes[StringPool.GetString(129445)].Value)));
                 }
             }
 
             if (hasAutotransporteFederal || hasTransporteFerroviario)
             {
-                if (node[StringPool.GetString(130851)] == null &&
-                    node[StringPool.GetString(130886)] != null &&
-                    node.Attributes[StringPool.GetString(130923)] == null)
+                if (ubicacion[StringPool.GetString(130851)] == null &&
+                    ubicacion[StringPool.GetString(130886)] != null &&
+                    ubicacion.Attributes[StringPool.GetString(130923)] == null)
                 {
                     errors += FormatLine(StringPool.GetString(130960), string.Format(
                         StringPool.GetString(130971), ""));
                 }
             }
-            else if (node.Attributes[StringPool.GetString(130923)] != null)
+            else if (ubicacion.Attributes[StringPool.GetString(130923)] != null)
             {
                 errors += FormatLine(StringPool.GetString(130960), string.Format(
                     StringPool.GetString(131271), ""));
             }
 
             if (hasAutotransporteFederal &&
-                node[StringPool.GetString(130851)] != null &&
-                node[StringPool.GetString(130886)] != null &&
-                node.Attributes[StringPool.GetString(130923)] == null)
+                ubicacion[StringPool.GetString(130851)] != null &&
+                ubicacion[StringPool.GetString(130886)] != null &&
+                ubicacion.Attributes[StringPool.GetString(130923)] == null)
             {
                 errors += FormatLine(StringPool.GetString(131599), string.Format(
                     StringPool.GetString(131610), ""));
             }
 
-            ValidateOrigen(node[StringPool.GetString(130851)], pageCount);
-            ValidateDestino(node[StringPool.GetString(130886)], pageCount);
+            ValidateOrigen(ubicacion[StringPool.GetString(130851)], cantidadTransportaCount);
+            ValidateDestino(ubicacion[StringPool.GetString(130886)], cantidadTransportaCount);
 
-            XmlElement section = node[StringPool.GetString(130186)];
-            string name = node.Attributes[StringPool.GetString(129445)] == null ? null : node.Attributes[StringPool.GetString(129445)].Value;
-            ValidateUbicacionDomicilio(section, name);
+            XmlElement domicilio = ubicacion[StringPool.GetString(130186)];
+            string tipoEstacion = ubicacion.Attributes[StringPool.GetString(129445)] == null ? null : ubicacion.Attributes[StringPool.GetString(129445)].Value;
+            ValidateUbicacionDomicilio(domicilio, tipoEstacion);
         }
 
-        private void ValidateOrigen(System.Xml.XmlNode element, int pageCount)
+        private void ValidateOrigen(System.Xml.XmlNode origen, int cantidadTransportaCount)
         {
-            string idValue = (element == null || element.Attributes[StringPool.GetString(131912)] == null ? null : element.Attributes[StringPool.GetString(131912)].Value);
-            string typeValue = (element == null || element.Attributes[StringPool.GetString(79425)] == null ? null : element.Attributes[StringPool.GetString(79425)].Value);
-            string codeValue = (element == null || element.Attributes[StringPool.GetString(82050)] == null ? null : element.Attributes[StringPool.GetString(82050)].Value);
-            string noticeValue = (element == null || element.Attributes[StringPool.GetString(131937)] == null ? null : element.Attributes[StringPool.GetString(131937)].Value);
-            string comparisonValue = (element == null || element.Attributes[StringPool.GetString(131960)] == null ? null : element.Attributes[StringPool.GetString(131960)].Value);
-            string statusValue = (element == null || element.Attributes[StringPool.GetString(131989)] == null ? null : element.Attributes[StringPool.GetString(131989)].Value);
+            string rfcRemitente = (origen == null || origen.Attributes[StringPool.GetString(131912)] == null ? null : origen.Attributes[StringPool.GetString(131912)].Value);
+            string numRegIdTrib = (origen == null || origen.Attributes[StringPool.GetString(79425)] == null ? null : origen.Attributes[StringPool.GetString(79425)].Value);
+            string residenciaFiscal = (origen == null || origen.Attributes[StringPool.GetString(82050)] == null ? null : origen.Attributes[StringPool.GetString(82050)].Value);
+            string numEstacion = (origen == null || origen.Attributes[StringPool.GetString(131937)] == null ? null : origen.Attributes[StringPool.GetString(131937)].Value);
+            string nombreEstacion = (origen == null || origen.Attributes[StringPool.GetString(131960)] == null ? null : origen.Attributes[StringPool.GetString(131960)].Value);
+            string navegacionTrafico = (origen == null || origen.Attributes[StringPool.GetString(131989)] == null ? null : origen.Attributes[StringPool.GetString(131989)].Value);
 
-            CheckIdAttribute(pageCount, element, StringPool.GetString(132024), XmlDocumentValidator.MessageLevel.Off);
-            Dictionary<string, string> lookups = new Dictionary<string, string>();
-            lookups.Add(StringPool.GetString(18910), StringPool.GetString(132041));
-            lookups.Add(StringPool.GetString(119597), StringPool.GetString(132329));
-            lookups.Add(StringPool.GetString(79425), StringPool.GetString(132617));
-            CheckRfcRemitenteDestinatario(StringPool.GetString(131912), idValue, typeValue, lookups);
+            CheckIdAttribute(cantidadTransportaCount, origen, StringPool.GetString(132024), XmlDocumentValidator.MessageLevel.Off);
+            Dictionary<string, string> messages = new Dictionary<string, string>();
+            messages.Add(StringPool.GetString(18910), StringPool.GetString(132041));
+            messages.Add(StringPool.GetString(119597), StringPool.GetString(132329));
+            messages.Add(StringPool.GetString(79425), StringPool.GetString(132617));
+            CheckRfcRemitenteDestinatario(StringPool.GetString(131912), rfcRemitente, numRegIdTrib, messages);
 
-            if (element != null)
+            if (origen != null)
             {
-                string expectedId = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[
+                string emisorRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[
                     StringPool.GetString(77394)].Value;
 
-                if (element.Attributes[StringPool.GetString(131912)] != null &&
-                    element.Attributes[StringPool.GetString(131912)].Value != expectedId &&
-                    element.Attributes[StringPool.GetString(79425)] != null)
+                if (origen.Attributes[StringPool.GetString(131912)] != null &&
+                    origen.Attributes[StringPool.GetString(131912)].Value != emisorRfc &&
+                    origen.Attributes[StringPool.GetString(79425)] != null)
                 {
                     errors += FormatLine(StringPool.GetString(132940), string.Format(
-                        StringPool.GetString(132951), element.Attributes[StringPool.GetString(79425)].Value,
-                        element.Attributes[StringPool.GetString(131912)].Value));
+                        StringPool.GetString(132951), origen.Attributes[StringPool.GetString(79425)].Value,
+                        origen.Attributes[StringPool.GetString(131912)].Value));
                 }
 
-                if (element.Attributes[StringPool.GetString(82050)] != null &&
-                    element.Attributes[StringPool.GetString(82050)].Value != StringPool.GetString(130227))
+                if (origen.Attributes[StringPool.GetString(82050)] != null &&
+                    origen.Attributes[StringPool.GetString(82050)].Value != StringPool.GetString(130227))
                 {
-                    if (element.Attributes[StringPool.GetString(79425)] == null)
+                    if (origen.Attributes[StringPool.GetString(79425)] == null)
                     {
                         errors += FormatLine(StringPool.GetString(132940), string.Format(
-                            StringPool.GetString(133153), element.Attributes[StringPool.GetString(82050)].Value));
+                            StringPool.GetString(133153), origen.Attributes[StringPool.GetString(82050)].Value));
                     }
                     else
                     {
-                        CheckNumRegIdTribPattern(element.Attributes[StringPool.GetString(82050)].Value,
-                            element.Attributes[StringPool.GetString(79425)].Value,
+                        CheckNumRegIdTribPattern(origen.Attributes[StringPool.GetString(82050)].Value,
+                            origen.Attributes[StringPool.GetString(79425)].Value,
                             StringPool.GetString(133509), StringPool.GetString(133520));
                     }
                 }
 
-                if (element.Attributes[StringPool.GetString(82050)] != null &&
-                    element.Attributes[StringPool.GetString(82050)].Value == StringPool.GetString(130227) &&
-                    element.Attributes[StringPool.GetString(79425)] != null &&
-                    !string.IsNullOrEmpty(element.Attributes[StringPool.GetString(79425)].Value))
+                if (origen.Attributes[StringPool.GetString(82050)] != null &&
+                    origen.Attributes[StringPool.GetString(82050)].Value == StringPool.GetString(130227) &&
+                    origen.Attributes[StringPool.GetString(79425)] != null &&
+                    !string.IsNullOrEmpty(origen.Attributes[StringPool.GetString(79425)].Value))
                 {
                     errors += FormatLine(StringPool.GetString(132940), string.Format(
-                        StringPool.GetString(133884), element.Attributes[StringPool.GetString(82050)].Value));
+                        StringPool.GetString(133884), origen.Attributes[StringPool.GetString(82050)].Value));
                 }
             }
 
-            if (element != null)
+            if (origen != null)
             {
-                CheckNumRegIdTribResidenciaFiscal(typeValue, codeValue, StringPool.GetString(134198), StringPool.GetString(134209));
+                CheckNumRegIdTribResidenciaFiscal(numRegIdTrib, residenciaFiscal, StringPool.GetString(134198), StringPool.GetString(134209));
             }
 
-            if (element != null)
+            if (origen != null)
             {
-                CheckNumEstacion(noticeValue, XmlDocumentValidator.MessageLevel.Off);
+                CheckNumEstacion(numEstacion, XmlDocumentValidator.MessageLevel.Off);
             }
 
-            CheckNombreEstacion(noticeValue, comparisonValue, XmlDocumentValidator.MessageLevel.Off);
+            CheckNombreEstacion(numEstacion, nombreEstacion, XmlDocumentValidator.MessageLevel.Off);
 
-            if (element != null)
+            if (origen != null)
             {
-                CheckNavegacionTrafico(statusValue, XmlDocumentValidator.MessageLevel.Off);
+                CheckNavegacionTrafico(navegacionTrafico, XmlDocumentValidator.MessageLevel.Off);
             }
         }
     }

@@ -80,15 +80,15 @@ namespace App.Validation
 
         private void ReadTransportFlags()
         {
-            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
             tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 
-            if (selectSingleNode != null)
+            if (cartaPorte != null)
             {
-                hasAutotransporteFederal = (selectSingleNode.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
-                hasTransporteFerroviario = (selectSingleNode.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
-                hasTransporteMaritimo = (selectSingleNode.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
-                hasTransporteAereo = (selectSingleNode.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
+                hasAutotransporteFederal = (cartaPorte.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
+                hasTransporteFerroviario = (cartaPorte.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
+                hasTransporteMaritimo = (cartaPorte.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
+                hasTransporteAereo = (cartaPorte.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
             }
         }
 
@@ -101,8 +101,8 @@ namespace App.Validation
 
         private void CheckComprobanteAttributes()
         {
-            string value = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
-            decimal value2 = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
+            string moneda = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
+            decimal total = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
             if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
             {
                 errors += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
@@ -114,20 +114,20 @@ namespace App.Validation
                 {
                     errors += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(119611), document.DocumentElement.Attributes[StringPool.GetString(82198)].Value));
                 }
-                if (value != StringPool.GetString(119879))
+                if (moneda != StringPool.GetString(119879))
                 {
-                    errors += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(119897), value));
+                    errors += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(119897), moneda));
                 }
-                if (value2 != 0m)
+                if (total != 0m)
                 {
-                    errors += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(120050), value2));
+                    errors += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(120050), total));
                 }
             }
             else if (tipoDeComprobante == StringPool.GetString(119597))
             {
-                if (value == StringPool.GetString(119879))
+                if (moneda == StringPool.GetString(119879))
                 {
-                    errors += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(120323), value));
+                    errors += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(120323), moneda));
                 }
             }
             else
@@ -138,19 +138,19 @@ namespace App.Validation
 
         private void CheckCfdiRelacionados()
         {
-            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
+            XmlNode cfdiRelacionados = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
             object obj = linqDocument.XPathEvaluate(StringPool.GetString(120693), namespaceManager);
-            bool flag = (obj != null) ? (Convert.ToInt16(obj) > 0) : false;
-            if (selectSingleNode != null && tipoDeComprobante == StringPool.GetString(119597) && flag && hasTransporteFerroviario)
+            bool hasEstacionIntermedia = (obj != null) ? (Convert.ToInt16(obj) > 0) : false;
+            if (cfdiRelacionados != null && tipoDeComprobante == StringPool.GetString(119597) && hasEstacionIntermedia && hasTransporteFerroviario)
             {
-                if (selectSingleNode.Attributes[StringPool.GetString(82884)].Value != StringPool.GetString(112391))
+                if (cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value != StringPool.GetString(112391))
                 {
                     errors += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(120964), new object[]
                     {
                         tipoDeComprobante,
-                        flag ? "" : StringPool.GetString(121558),
+                        hasEstacionIntermedia ? "" : StringPool.GetString(121558),
                         hasTransporteFerroviario ? "" : StringPool.GetString(121661),
-                        selectSingleNode.Attributes[StringPool.GetString(82884)].Value
+                        cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value
                     }));
                 }
             }
@@ -158,20 +158,19 @@ namespace App.Validation
 
         private void CheckReceptor()
         {
-            XmlNode selectSingleNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
-            string text = tipoDeComprobante;
-            if (text == StringPool.GetString(18910))
+            XmlNode receptor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
+            if (tipoDeComprobante == StringPool.GetString(18910))
             {
-                if (selectSingleNode.Attributes[StringPool.GetString(77394)].Value == StringPool.GetString(121803))
+                if (receptor.Attributes[StringPool.GetString(77394)].Value == StringPool.GetString(121803))
                 {
-                    errors += FormatLine(StringPool.GetString(121830), string.Format(StringPool.GetString(121841), selectSingleNode.Attributes[StringPool.GetString(77394)].Value));
+                    errors += FormatLine(StringPool.GetString(121830), string.Format(StringPool.GetString(121841), receptor.Attributes[StringPool.GetString(77394)].Value));
                 }
-                if (selectSingleNode.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
+                if (receptor.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
                 {
-                    errors += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(122151), selectSingleNode.Attributes[StringPool.GetString(82809)].Value));
+                    errors += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(122151), receptor.Attributes[StringPool.GetString(82809)].Value));
                 }
             }
-            else if (text != StringPool.GetString(119597))
+            else if (tipoDeComprobante != StringPool.GetString(119597))
             {
                 errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
