@@ -5,7 +5,7 @@ namespace App.Validation
 {
 	internal sealed partial class XmlDocumentValidator
 	{
-		private void CheckNumEstacion(string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNumEstacion(string numEstacion, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -20,9 +20,9 @@ namespace App.Validation
 					message = StringPool.GetString(142092);
 					break;
 			}
-			if (this.hasAutotransporteFederal && !this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario && !string.IsNullOrEmpty(value))
+			if (this.hasAutotransporteFederal && !this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario && !string.IsNullOrEmpty(numEstacion))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142332), value));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142332), numEstacion));
 			}
 			switch (level)
 			{
@@ -39,33 +39,33 @@ namespace App.Validation
 			{
 				return;
 			}
-			if (string.IsNullOrEmpty(value))
+			if (string.IsNullOrEmpty(numEstacion))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142635), ""));
 				return;
 			}
-			string noteKind = this.repository.GetNoteText(value);
-			if (string.IsNullOrEmpty(noteKind))
+			string claveTransporte = this.repository.GetNoteText(numEstacion);
+			if (string.IsNullOrEmpty(claveTransporte))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142696), value));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142696), numEstacion));
 				return;
 			}
 			bool accepted = false;
-			if (noteKind == StringPool.GetString(50935))
+			if (claveTransporte == StringPool.GetString(50935))
 			{
 				if (this.hasTransporteMaritimo)
 				{
 					accepted = true;
 				}
 			}
-			else if (noteKind == StringPool.GetString(50940))
+			else if (claveTransporte == StringPool.GetString(50940))
 			{
 				if (this.hasTransporteAereo)
 				{
 					accepted = true;
 				}
 			}
-			else if (noteKind == StringPool.GetString(71184))
+			else if (claveTransporte == StringPool.GetString(71184))
 			{
 				if (this.hasTransporteFerroviario)
 				{
@@ -74,11 +74,11 @@ namespace App.Validation
 			}
 			if (!accepted)
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142777), value, noteKind));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142777), numEstacion, claveTransporte));
 			}
 		}
 
-		private void CheckNombreEstacion(string key, string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNombreEstacion(string numEstacion, string nombreEstacion, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -87,31 +87,31 @@ namespace App.Validation
 				code = StringPool.GetString(142973);
 				message = StringPool.GetString(142984);
 			}
-			if (!string.IsNullOrEmpty(key) && string.IsNullOrEmpty(value))
+			if (!string.IsNullOrEmpty(numEstacion) && string.IsNullOrEmpty(nombreEstacion))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143107), key));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143107), numEstacion));
 			}
-			if (string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+			if (string.IsNullOrEmpty(numEstacion) && !string.IsNullOrEmpty(nombreEstacion))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143218), value));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143218), nombreEstacion));
 			}
 			if (level == XmlDocumentValidator.MessageLevel.Off)
 			{
 				code = StringPool.GetString(143343);
 				message = StringPool.GetString(143354);
 			}
-			if (string.IsNullOrEmpty(key) || string.IsNullOrEmpty(value))
+			if (string.IsNullOrEmpty(numEstacion) || string.IsNullOrEmpty(nombreEstacion))
 			{
 				return;
 			}
-			string expected = StringPool.GetString(143516);
-			if (value == StringPool.GetString(136589) || (this.repository.TryGetValue(key, ref expected) && expected != value))
+			string catalogValue = StringPool.GetString(143516);
+			if (nombreEstacion == StringPool.GetString(136589) || (this.repository.TryGetValue(numEstacion, ref catalogValue) && catalogValue != nombreEstacion))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143561), value, expected));
+				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(143561), nombreEstacion, catalogValue));
 			}
 		}
 
-		private void CheckNavegacionTrafico(string value, XmlDocumentValidator.MessageLevel level)
+		private void CheckNavegacionTrafico(string navegacionTrafico, XmlDocumentValidator.MessageLevel level)
 		{
 			string code = "";
 			string message = "";
@@ -128,12 +128,12 @@ namespace App.Validation
 			}
 			if (this.hasTransporteMaritimo)
 			{
-				if (string.IsNullOrEmpty(value))
+				if (string.IsNullOrEmpty(navegacionTrafico))
 				{
 					this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(144122), ""));
 				}
 			}
-			else if (!string.IsNullOrEmpty(value))
+			else if (!string.IsNullOrEmpty(navegacionTrafico))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(144243), ""));
 			}
@@ -141,24 +141,24 @@ namespace App.Validation
 
 		private void ValidateMercancias()
 		{
-			XmlNode rootNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(144377), this.namespaceManager);
-			Decimal? declaredAmount;
-			if (rootNode.Attributes[StringPool.GetString(144535)] != null)
+			XmlNode mercancias = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(144377), this.namespaceManager);
+			Decimal? pesoBrutoTotal;
+			if (mercancias.Attributes[StringPool.GetString(144535)] != null)
 			{
-				declaredAmount = new decimal?(Convert.ToDecimal(rootNode.Attributes[StringPool.GetString(144535)].Value));
+				pesoBrutoTotal = new decimal?(Convert.ToDecimal(mercancias.Attributes[StringPool.GetString(144535)].Value));
 			}
 			else
 			{
-				declaredAmount = null;
+				pesoBrutoTotal = null;
 			}
-			decimal? declaredTotal;
-			if (rootNode.Attributes[StringPool.GetString(144564)] != null)
+			decimal? pesoNetoTotal;
+			if (mercancias.Attributes[StringPool.GetString(144564)] != null)
 			{
-				declaredTotal = new decimal?(Convert.ToDecimal(rootNode.Attributes[StringPool.GetString(144564)].Value));
+				pesoNetoTotal = new decimal?(Convert.ToDecimal(mercancias.Attributes[StringPool.GetString(144564)].Value));
 			}
 			else
 			{
-				declaredTotal = null;
+				pesoNetoTotal = null;
 			}
 			if (!this.hasAutotransporteFederal && !this.hasTransporteMaritimo && !this.hasTransporteAereo && !this.hasTransporteFerroviario)
 			{
@@ -166,74 +166,74 @@ namespace App.Validation
 			}
 			if (this.hasTransporteFerroviario || this.hasTransporteAereo)
 			{
-				if (declaredAmount == null)
+				if (pesoBrutoTotal == null)
 				{
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145028), string.Format(StringPool.GetString(145039), StringPool.GetString(536)));
 				}
 				if (this.hasTransporteFerroviario)
 				{
-					object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(145307), this.namespaceManager);
-					decimal computedAmount = (result != null) ? Convert.ToDecimal(result) : 0m;
-					if (declaredAmount == null || declaredAmount.Value != computedAmount)
+					object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(145307), this.namespaceManager);
+					decimal pesoContenedores = (result != null) ? Convert.ToDecimal(result) : 0m;
+					if (pesoBrutoTotal == null || pesoBrutoTotal.Value != pesoContenedores)
 					{
-						this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(145718), computedAmount, (declaredAmount != null) ? declaredAmount.Value.ToString() : StringPool.GetString(146138)));
+						this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(145718), pesoContenedores, (pesoBrutoTotal != null) ? pesoBrutoTotal.Value.ToString() : StringPool.GetString(146138)));
 					}
 				}
-				if (this.hasTransporteAereo && declaredAmount == null)
+				if (this.hasTransporteAereo && pesoBrutoTotal == null)
 				{
 					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146169), string.Format(StringPool.GetString(146180), StringPool.GetString(536)));
 				}
 			}
-			else if (declaredAmount != null)
+			else if (pesoBrutoTotal != null)
 			{
 				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(145028), string.Format(StringPool.GetString(146532), StringPool.GetString(536)));
 			}
 			if (this.hasTransporteFerroviario || this.hasTransporteAereo)
 			{
-				if (rootNode.Attributes[StringPool.GetString(146812)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
+				if (mercancias.Attributes[StringPool.GetString(146812)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, mercancias.Attributes[StringPool.GetString(146812)].Value))
 				{
-					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), (rootNode.Attributes[StringPool.GetString(146812)] != null) ? rootNode.Attributes[StringPool.GetString(146812)].Value : StringPool.GetString(146138)));
+					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), (mercancias.Attributes[StringPool.GetString(146812)] != null) ? mercancias.Attributes[StringPool.GetString(146812)].Value : StringPool.GetString(146138)));
 				}
 			}
-			else if (rootNode.Attributes[StringPool.GetString(146812)] != null && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, rootNode.Attributes[StringPool.GetString(146812)].Value))
+			else if (mercancias.Attributes[StringPool.GetString(146812)] != null && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind48, mercancias.Attributes[StringPool.GetString(146812)].Value))
 			{
-				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), rootNode.Attributes[StringPool.GetString(146812)].Value));
+				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(146844), mercancias.Attributes[StringPool.GetString(146812)].Value));
 			}
 			if (this.hasTransporteMaritimo)
 			{
-				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(147072), this.namespaceManager);
-				decimal computedTotal = (result != null) ? Convert.ToDecimal(result) : 0m;
-				if (declaredTotal == null || declaredTotal.Value != computedTotal)
+				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(147072), this.namespaceManager);
+				decimal sumPesoNeto = (result != null) ? Convert.ToDecimal(result) : 0m;
+				if (pesoNetoTotal == null || pesoNetoTotal.Value != sumPesoNeto)
 				{
-					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(147215), computedTotal, (declaredTotal != null) ? declaredTotal.Value.ToString() : StringPool.GetString(146138)));
+					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(147215), sumPesoNeto, (pesoNetoTotal != null) ? pesoNetoTotal.Value.ToString() : StringPool.GetString(146138)));
 				}
 			}
 			if (this.hasTransporteFerroviario)
 			{
-				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(rootNode), StringPool.GetString(147477), this.namespaceManager);
-				decimal detailTotal = (result != null) ? Convert.ToDecimal(result) : 0m;
-				if (declaredTotal == null || declaredTotal.Value != detailTotal)
+				object result = Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(147477), this.namespaceManager);
+				decimal sumToneladasNetasCarro = (result != null) ? Convert.ToDecimal(result) : 0m;
+				if (pesoNetoTotal == null || pesoNetoTotal.Value != sumToneladasNetasCarro)
 				{
-					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(147644), detailTotal, (declaredTotal != null) ? declaredTotal.Value.ToString() : StringPool.GetString(146138)));
+					this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(147644), sumToneladasNetasCarro, (pesoNetoTotal != null) ? pesoNetoTotal.Value.ToString() : StringPool.GetString(146138)));
 				}
 			}
-			int declaredCount = Convert.ToInt32(rootNode.Attributes[StringPool.GetString(147930)]?.Value);
-			int count = rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count;
-			if (declaredCount != count)
+			int numTotalMercancias = Convert.ToInt32(mercancias.Attributes[StringPool.GetString(147930)]?.Value);
+			int mercanciaCount = mercancias.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count;
+			if (numTotalMercancias != mercanciaCount)
 			{
-				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(148023), rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count, (rootNode.Attributes[StringPool.GetString(147930)] != null) ? rootNode.Attributes[StringPool.GetString(147930)].Value : StringPool.GetString(146138)));
+				this.errors += XmlDocumentValidator.FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(148023), mercancias.SelectNodes(StringPool.GetString(147967), this.namespaceManager).Count, (mercancias.Attributes[StringPool.GetString(147930)] != null) ? mercancias.Attributes[StringPool.GetString(147930)].Value : StringPool.GetString(146138)));
 			}
-			foreach (XmlNode node in rootNode.SelectNodes(StringPool.GetString(147967), this.namespaceManager))
+			foreach (XmlNode mercancia in mercancias.SelectNodes(StringPool.GetString(147967), this.namespaceManager))
 			{
-				this.ValidateMercancia(node);
+				this.ValidateMercancia(mercancia);
 			}
 			if (this.hasTransporteAereo)
 			{
-				this.ValidateTransporteAereo(rootNode[StringPool.GetString(148303)]);
+				this.ValidateTransporteAereo(mercancias[StringPool.GetString(148303)]);
 			}
 			if (this.hasTransporteFerroviario)
 			{
-				this.ValidateTransporteFerroviario(rootNode[StringPool.GetString(148356)]);
+				this.ValidateTransporteFerroviario(mercancias[StringPool.GetString(148356)]);
 			}
 		}
 	}
