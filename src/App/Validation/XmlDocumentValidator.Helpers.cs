@@ -19,14 +19,14 @@ namespace App.Validation
 
         // Notificado (FiguraTransporte): the checks Propietario and Arrendatario get, on RFCNotificado,
         // NumRegIdTribNotificado, ResidenciaFiscalNotificado and its Domicilio.
-        private void ValidateNotificado(XmlNode node)
+        private void ValidateNotificado(XmlNode notificado)
         {
             string rfcName = "RFCNotificado";
             string numRegIdTribName = "NumRegIdTribNotificado";
             string residenciaFiscalName = "ResidenciaFiscalNotificado";
-            string rfc = node.Attributes[rfcName] != null ? node.Attributes[rfcName].Value : null;
-            string numRegIdTrib = node.Attributes[numRegIdTribName] != null ? node.Attributes[numRegIdTribName].Value : null;
-            string residenciaFiscal = node.Attributes[residenciaFiscalName] != null ? node.Attributes[residenciaFiscalName].Value : null;
+            string rfc = notificado.Attributes[rfcName] != null ? notificado.Attributes[rfcName].Value : null;
+            string numRegIdTrib = notificado.Attributes[numRegIdTribName] != null ? notificado.Attributes[numRegIdTribName].Value : null;
+            string residenciaFiscal = notificado.Attributes[residenciaFiscalName] != null ? notificado.Attributes[residenciaFiscalName].Value : null;
 
             CheckResidenciaFiscal(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP226",
                 "El atributo {5} debe registrarse solo cuando exista el atributo {3}, con una clave del catálogo c_Pais distinta de MEX; valor registrado: '{4}'.");
@@ -35,7 +35,7 @@ namespace App.Validation
             CheckRfcOrNumRegIdTrib(rfc, rfcName, numRegIdTrib, numRegIdTribName, residenciaFiscal, residenciaFiscalName, "CP228",
                 "Se debe registrar el atributo {1} o el atributo {3} del Notificado, pero no ambos; {1}: '{0}', {3}: '{2}'.");
 
-            XmlNode domicilio = node[StringPool.GetString(130186)];
+            XmlNode domicilio = notificado[StringPool.GetString(130186)];
             if (domicilio == null) { return; }
             string pais = domicilio.Attributes[StringPool.GetString(66979)] != null ? domicilio.Attributes[StringPool.GetString(66979)].Value : null;
             string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)] != null ? domicilio.Attributes[StringPool.GetString(82002)].Value : null;
