@@ -21,10 +21,10 @@ namespace App.Validation
                 this.namespaceManager);
             int referenceCount = result != null ? Convert.ToInt16(result) : 0;
 
-            int strictFlag = this.IsStrict ? 1 : 0;
-            int headerFlag = this.HasHeader ? 1 : 0;
-            int skipEmptyFlag = this.SkipEmpty ? 1 : 0;
-            int allowExtraFlag = this.AllowExtra ? 1 : 0;
+            int strictFlag = this.hasTransporteFerroviario ? 1 : 0;
+            int headerFlag = this.hasAutotransporte ? 1 : 0;
+            int skipEmptyFlag = this.hasTransporteMaritimo ? 1 : 0;
+            int allowExtraFlag = this.hasTransporteAereo ? 1 : 0;
             int enabledOptions = strictFlag + headerFlag + skipEmptyFlag + allowExtraFlag;
 
             if (matchCount == 0)
@@ -43,7 +43,7 @@ namespace App.Validation
             XmlAttribute kindAttribute = node.Attributes[StringPool.GetString(158948)];
             if (enabledOptions > 1)
             {
-                if (kindAttribute == null || !this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value))
+                if (kindAttribute == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value))
                 {
                     this.messages +=
                         FormatLine(StringPool.GetString(139055),
@@ -100,7 +100,7 @@ namespace App.Validation
                               : StringPool.GetString(129821)));
             }
 
-            string displayText = this.rules.GetDisplayText(node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
+            string displayText = this.repository.GetDisplayText(node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
             XmlElement requiredElement = node[StringPool.GetString(221119)];
 
             if (displayText != null && displayText == StringPool.GetString(221110))

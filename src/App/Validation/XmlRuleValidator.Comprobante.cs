@@ -14,14 +14,14 @@ namespace App.Validation
 			if (vt != StringPool.GetString(130227) && !string.IsNullOrEmpty(msg))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185354), vt));
 			
-			if (vt == StringPool.GetString(130227) && (string.IsNullOrEmpty(msg) || ! rules.HasActiveRecord(msg, allowableNewlineValue)))
+			if (vt == StringPool.GetString(130227) && (string.IsNullOrEmpty(msg) || ! repository.HasActiveRecord(msg, allowableNewlineValue)))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185504), msg, allowableNewlineValue));
 		}
 		
 		private void AppendMinimumError(string vt, string allowableNewlineValue, string msg, string icon, string cls)
 		{
 			if (vt != StringPool.GetString(130227)) return;
-			if (!string.IsNullOrEmpty(msg) && !rules.HasMatchingRecord(msg, allowableNewlineValue))
+			if (!string.IsNullOrEmpty(msg) && !repository.HasMatchingRecord(msg, allowableNewlineValue))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185822), msg, allowableNewlineValue));
 		}
 
@@ -31,14 +31,14 @@ namespace App.Validation
 			
 			if (vt != StringPool.GetString(130227))
 				return;
-			if (!string.IsNullOrEmpty(msg) && !rules.ExistsByKeys(msg, allowableNewlineValue))
+			if (!string.IsNullOrEmpty(msg) && !repository.ExistsByKeys(msg, allowableNewlineValue))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186071), msg, allowableNewlineValue));
 		}
 		
 		private void AppendComparisonError(string vt, string msg, string icon, string cls)
 		{
 			if (vt == StringPool.GetString(130227) || vt == StringPool.GetString(186198) || vt == StringPool.GetString(186205)) {
-				if (!rules.ExistsByPair(msg, vt))
+				if (!repository.ExistsByPair(msg, vt))
 					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(231390), vt, msg));
 				return;
 			}
@@ -53,7 +53,7 @@ namespace App.Validation
 					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186389), vt));
 				return;
 			}
-			if (rules.ExistsWithOptionalFilters(nodeName, nodeOrigVal, nodeName2, nodeOrigVal2))
+			if (repository.ExistsWithOptionalFilters(nodeName, nodeOrigVal, nodeName2, nodeOrigVal2))
 				return;
 			messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186490), nodeName, nodeOrigVal, (nodeName2 == null? StringPool.GetString(186630): nodeName2), (nodeOrigVal2 == null? StringPool.GetString(186630): nodeOrigVal2)));
 		}
@@ -61,12 +61,12 @@ namespace App.Validation
 		private void ReadSchemaFlags()
 		{
 			var organizacion = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
-			Key = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+			tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 			if (organizacion != null) {
-				HasHeader = organizacion.SelectSingleNode(StringPool.GetString(231489), namespaceManager) != null;
-				IsStrict = organizacion.SelectSingleNode(StringPool.GetString(231596), namespaceManager) != null;
-				SkipEmpty = organizacion.SelectSingleNode(StringPool.GetString(231717), namespaceManager) != null;
-				AllowExtra = organizacion.SelectSingleNode(StringPool.GetString(231832), namespaceManager) != null;
+				hasAutotransporte = organizacion.SelectSingleNode(StringPool.GetString(231489), namespaceManager) != null;
+				hasTransporteFerroviario = organizacion.SelectSingleNode(StringPool.GetString(231596), namespaceManager) != null;
+				hasTransporteMaritimo = organizacion.SelectSingleNode(StringPool.GetString(231717), namespaceManager) != null;
+				hasTransporteAereo = organizacion.SelectSingleNode(StringPool.GetString(231832), namespaceManager) != null;
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace App.Validation
 			if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
 				messages += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
 			
-			if (Key == StringPool.GetString(18910)) {
+			if (tipoDeComprobante == StringPool.GetString(18910)) {
 				if (Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(82198)].Value) != 0.0m)
 					messages += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(231941), document.DocumentElement.Attributes[StringPool.GetString(82198)].Value));
 				
@@ -98,12 +98,12 @@ namespace App.Validation
 				if (descuento != 0.00m)
 					messages += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(232647), descuento));
 			}
-			else if (Key == StringPool.GetString(119597)) {
+			else if (tipoDeComprobante == StringPool.GetString(119597)) {
 				if (formaPago == StringPool.GetString(119879))
 					messages += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(232963), formaPago));
 			}
 			else {
-				messages += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(233251), Key));
+				messages += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(233251), tipoDeComprobante));
 			}
 		}
 		
@@ -111,14 +111,14 @@ namespace App.Validation
 		{
 			var emisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
 			string rfcEmisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
-			if (Key == StringPool.GetString(18910)) {
+			if (tipoDeComprobante == StringPool.GetString(18910)) {
 				if (emisor.Attributes[StringPool.GetString(77394)].Value != rfcEmisor )
 					messages += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(233579), emisor.Attributes[StringPool.GetString(77394)].Value, rfcEmisor));
 				if (emisor.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
 					messages += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(233977), emisor.Attributes[StringPool.GetString(82809)].Value));
 			}
-			else if (Key != StringPool.GetString(119597)) {
-				messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(234335), Key));
+			else if (tipoDeComprobante != StringPool.GetString(119597)) {
+				messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(234335), tipoDeComprobante));
 			}
 		}
 	}

@@ -51,60 +51,60 @@ namespace App.Validation {
             specialValues.Add(StringPool.GetString(234969));
             specialValues.Add(StringPool.GetString(234986));
             specialValues.Add(StringPool.GetString(235003));
-            int optionCount = (IsStrict ? 1 : 0) + (HasHeader ? 1 : 0) + (SkipEmpty ? 1 : 0) + (AllowExtra ? 1 : 0);
+            int optionCount = (hasTransporteFerroviario ? 1 : 0) + (hasAutotransporte ? 1 : 0) + (hasTransporteMaritimo ? 1 : 0) + (hasTransporteAereo ? 1 : 0);
             string innerText = document.DocumentElement
 			.SelectSingleNode(StringPool.GetString(121740), namespaceManager)
 			.Attributes[StringPool.GetString(77394)].Value;
             foreach (System.Xml.XmlNode xmlNode in document.SelectNodes(StringPool.GetString(235224), namespaceManager))
             {
                 string value = xmlNode.Attributes[StringPool.GetString(82557)].Value;
-                string text = Key;
+                string text = tipoDeComprobante;
                 if (text == StringPool.GetString(119597))
                 {
                     if (!allowedValues.Contains(value))
                     {
-                        messages += FormatLine(StringPool.GetString(235317), string.Format(StringPool.GetString(235328), Key, value));
+                        messages += FormatLine(StringPool.GetString(235317), string.Format(StringPool.GetString(235328), tipoDeComprobante, value));
                     }
                 }
                 else if (text == StringPool.GetString(18910))
                 {
                     if (allowedValues.Contains(value))
                     {
-                        messages += FormatLine(StringPool.GetString(235317), string.Format(StringPool.GetString(235328), Key, value));
+                        messages += FormatLine(StringPool.GetString(235317), string.Format(StringPool.GetString(235328), tipoDeComprobante, value));
                     }
                 }
                 if (specialValues.Contains(value))
                 {
-                    FoundMatch = true;
+                    hasClaveProdServIntermodal = true;
                 }
             }
-            string mode = Key;
+            string mode = tipoDeComprobante;
             if (mode == StringPool.GetString(119597))
             {
-                if (FoundMatch)
+                if (hasClaveProdServIntermodal)
                 {
                     if (optionCount < 2)
                     {
-                        messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(235754), Key));
+                        messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(235754), tipoDeComprobante));
                     }
                 }
                 else if (optionCount >= 2)
                 {
-                    messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(236280), Key, optionCount));
+                    messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(236280), tipoDeComprobante, optionCount));
                 }
             }
             else if (mode == StringPool.GetString(18910))
             {
-                if (FoundMatch || optionCount >= 2)
+                if (hasClaveProdServIntermodal || optionCount >= 2)
                 {
-                    messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(236280), Key, optionCount));
+                    messages += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(236280), tipoDeComprobante, optionCount));
                 }
             }
         }
 
         private string FormatLine(string code, string text)
         {
-            return string.Format(StringPool.GetString(236818), code, text, Footer);
+            return string.Format(StringPool.GetString(236818), code, text, NewLine);
         }
 
         private enum ToggleState : int

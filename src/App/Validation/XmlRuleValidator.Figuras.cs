@@ -46,7 +46,7 @@ namespace App.Validation
 			{
 				kindInvalid = kindAttribute == null
 					|| kindAttribute.Value == StringPool.GetString(130227)
-					|| !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value);
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value);
 			}
 			else
 			{
@@ -121,15 +121,15 @@ namespace App.Validation
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230499), (object)idNumber));
 			}
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, monthPart))
+			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, monthPart))
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230713), (object)idNumber));
 			}
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, officePart))
+			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, officePart))
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), (object)idNumber));
 			}
-			if (!rules.TryInsertWithId(monthPart, officePart, StringPool.GetString(231155) + yearPart, ref lastSequence)
+			if (!repository.TryInsertWithId(monthPart, officePart, StringPool.GetString(231155) + yearPart, ref lastSequence)
 				|| 1 > System.Convert.ToInt32(sequencePart)
 				|| System.Convert.ToInt32(sequencePart) > lastSequence)
 			{

@@ -10,15 +10,15 @@ namespace App.Validation
             XmlNode ruleNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), this.namespaceManager);
             string ruleType = ruleNode.Attributes[StringPool.GetString(124251)].Value;
             string ruleVersion = (ruleNode.Attributes[StringPool.GetString(123069)] != null) ? ruleNode.Attributes[StringPool.GetString(123069)].Value : null;
-            if (this.Key == StringPool.GetString(18910) && this.document.DocumentElement.SelectNodes(string.Format(StringPool.GetString(148637), fieldNode.Attributes[StringPool.GetString(148612)].Value), this.namespaceManager).Count <= 0)
+            if (this.tipoDeComprobante == StringPool.GetString(18910) && this.document.DocumentElement.SelectNodes(string.Format(StringPool.GetString(148637), fieldNode.Attributes[StringPool.GetString(148612)].Value), this.namespaceManager).Count <= 0)
             {
                 this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209628), (fieldNode.Attributes[StringPool.GetString(148612)] != null) ? fieldNode.Attributes[StringPool.GetString(148612)].Value : "", (fieldNode.Attributes[StringPool.GetString(148612)] != null) ? StringPool.GetString(149575) : StringPool.GetString(149656)));
             }
-            if (this.Key == StringPool.GetString(119597) && !this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, fieldNode.Attributes[StringPool.GetString(148612)].Value))
+            if (this.tipoDeComprobante == StringPool.GetString(119597) && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, fieldNode.Attributes[StringPool.GetString(148612)].Value))
             {
                 this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209918), fieldNode.Attributes[StringPool.GetString(148612)].Value));
             }
-            string trimmedName = this.rules.GetTrimmedText(fieldNode.Attributes[StringPool.GetString(148612)].Value);
+            string trimmedName = this.repository.GetTrimmedText(fieldNode.Attributes[StringPool.GetString(148612)].Value);
             if (trimmedName == StringPool.GetString(152646) || trimmedName == StringPool.GetString(152653))
             {
                 if (fieldNode.Attributes[StringPool.GetString(152656)] == null)
@@ -39,7 +39,7 @@ namespace App.Validation
             }
             if (fieldNode.Attributes[StringPool.GetString(152656)] != null && fieldNode.Attributes[StringPool.GetString(152656)].Value == StringPool.GetString(124280))
             {
-                if (fieldNode.Attributes[StringPool.GetString(153689)] == null || !this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, fieldNode.Attributes[StringPool.GetString(153689)].Value))
+                if (fieldNode.Attributes[StringPool.GetString(153689)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, fieldNode.Attributes[StringPool.GetString(153689)].Value))
                 {
                     this.messages += this.FormatLine(StringPool.GetString(142503), string.Format(StringPool.GetString(211824), (fieldNode.Attributes[StringPool.GetString(153689)] != null) ? fieldNode.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
                 }
@@ -50,7 +50,7 @@ namespace App.Validation
             }
             if (fieldNode.Attributes[StringPool.GetString(153689)] != null)
             {
-                if (fieldNode.Attributes[StringPool.GetString(154250)] == null || !this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, fieldNode.Attributes[StringPool.GetString(154250)].Value))
+                if (fieldNode.Attributes[StringPool.GetString(154250)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, fieldNode.Attributes[StringPool.GetString(154250)].Value))
                 {
                     this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(212660), (fieldNode.Attributes[StringPool.GetString(154250)] != null) ? (fieldNode.Attributes[StringPool.GetString(154250)].Value + StringPool.GetString(154566)) : StringPool.GetString(146138), fieldNode.Attributes[StringPool.GetString(153689)].Value));
                 }
@@ -59,7 +59,7 @@ namespace App.Validation
             {
                 this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(213130), fieldNode.Attributes[StringPool.GetString(154250)].Value));
             }
-            if (this.AllowExtra && fieldNode.Attributes[StringPool.GetString(154809)] == null)
+            if (this.hasTransporteAereo && fieldNode.Attributes[StringPool.GetString(154809)] == null)
             {
                 this.messages += this.FormatLine(StringPool.GetString(136610), string.Format(StringPool.GetString(213710), ""));
             }
@@ -76,7 +76,7 @@ namespace App.Validation
             }
             if (ruleType == StringPool.GetString(124280))
             {
-                if (fieldNode.Attributes[StringPool.GetString(81581)] == null || !this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, fieldNode.Attributes[StringPool.GetString(81581)].Value))
+                if (fieldNode.Attributes[StringPool.GetString(81581)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, fieldNode.Attributes[StringPool.GetString(81581)].Value))
                 {
                     this.messages += this.FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(214426), (fieldNode.Attributes[StringPool.GetString(81581)] != null) ? fieldNode.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821), ruleType));
                 }
@@ -103,29 +103,29 @@ namespace App.Validation
             {
                 this.ValidateIdNumber(idNode.Attributes[StringPool.GetString(215629)].Value);
             }
-            if (this.Key == StringPool.GetString(18910))
+            if (this.tipoDeComprobante == StringPool.GetString(18910))
             {
                 if (fieldNode.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215648) || fieldNode.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215665))
                 {
                     if (fieldNode[StringPool.GetString(215682)] == null)
                     {
-                        this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(215747), this.Key));
+                        this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(215747), this.tipoDeComprobante));
                     }
                 }
                 else if (fieldNode[StringPool.GetString(215682)] != null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216247), this.Key));
+                    this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216247), this.tipoDeComprobante));
                 }
             }
             else if (fieldNode[StringPool.GetString(215682)] != null)
             {
-                this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216747), this.Key));
+                this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216747), this.tipoDeComprobante));
             }
             foreach (XmlNode childNode in fieldNode.SelectNodes(StringPool.GetString(217221), this.namespaceManager))
             {
                 this.AppendCardinalityCheck(childNode, ruleNode);
             }
-            if (this.SkipEmpty)
+            if (this.hasTransporteMaritimo)
             {
                 if (fieldNode[StringPool.GetString(217288)] == null)
                 {

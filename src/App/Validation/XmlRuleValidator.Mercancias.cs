@@ -88,23 +88,23 @@ namespace App.Validation
             {
                 secondaryTotal = null;
             }
-            if ((reportNode[StringPool.GetString(206231)] == null) || !(HasHeader || SkipEmpty || AllowExtra || IsStrict))
+            if ((reportNode[StringPool.GetString(206231)] == null) || !(hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo || hasTransporteFerroviario))
             {
                 messages += FormatLine(StringPool.GetString(206276), string.Format(StringPool.GetString(206287), ""));
             }
-            if ((AllowExtra || IsStrict || HasHeader) && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M) != total))
+            if ((hasTransporteAereo || hasTransporteFerroviario || hasAutotransporte) && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M) != total))
             {
                 messages += FormatLine(StringPool.GetString(206902), string.Format(StringPool.GetString(206913), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M)));
             }
-            if (SkipEmpty && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M) != total))
+            if (hasTransporteMaritimo && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M) != total))
             {
                 messages += FormatLine(StringPool.GetString(135281), string.Format(StringPool.GetString(207377), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M)));
             }
-            if (SkipEmpty && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
+            if (hasTransporteMaritimo && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
             {
                 messages += FormatLine(StringPool.GetString(207927), string.Format(StringPool.GetString(207938), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)));
             }
-            if (IsStrict && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
+            if (hasTransporteFerroviario && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
             {
                 messages += FormatLine(StringPool.GetString(135552), string.Format(StringPool.GetString(208506), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)));
             }
@@ -116,17 +116,17 @@ namespace App.Validation
             {
                 BuildFilter(item);
             }
-            if (HasHeader)
+            if (hasAutotransporte)
             {
                 AppendElementCheck(reportNode[StringPool.GetString(209235)], headerNode);
             }
-            if (AllowExtra)
+            if (hasTransporteAereo)
             {
                 AppendRangeAttributes(reportNode[StringPool.GetString(209290)]);
             }
-            if (IsStrict)
+            if (hasTransporteFerroviario)
             {
-                string label = rules.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
+                string label = repository.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
                 foreach (XmlNode entry in reportNode[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
                 {
                     AppendNumericCheck(entry, label);

@@ -30,7 +30,7 @@ namespace App.Validation
             {
                 if (kindAttribute == null
                     || kindAttribute.Value == StringPool.GetString(130227)
-                    || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value))
+                    || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value))
                 {
                     messages = messages + FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(222442), kindValue, secondValue));
                 }
@@ -78,7 +78,7 @@ namespace App.Validation
         {
             XmlNode root = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
 
-            if (HasHeader && root[StringPool.GetString(224754)] == null)
+            if (hasAutotransporte && root[StringPool.GetString(224754)] == null)
             {
                 messages += FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(224813), ""));
             }
@@ -90,7 +90,7 @@ namespace App.Validation
 
             XmlNode section = root[StringPool.GetString(224754)];
 
-            if (HasHeader)
+            if (hasAutotransporte)
             {
                 object result = XmlConversionExtensions.ToXElement(root).XPathEvaluate(StringPool.GetString(224967), namespaceManager);
                 short count = result != null ? Convert.ToInt16(result) : (short)0;

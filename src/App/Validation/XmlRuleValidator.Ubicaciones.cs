@@ -10,7 +10,7 @@ namespace App.Validation
             var firstCount = sectionNode.SelectNodes(StringPool.GetString(191734), namespaceManager).Count;
             var secondCount = sectionNode.SelectNodes(StringPool.GetString(191888), namespaceManager).Count;
             var itemCount = sectionNode.SelectNodes(StringPool.GetString(192044), namespaceManager).Count;
-            if (IsStrict)
+            if (hasTransporteFerroviario)
             {
                 if (firstCount == 0)
                 {
@@ -21,7 +21,7 @@ namespace App.Validation
                     messages += FormatLine(StringPool.GetString(129470), string.Format(StringPool.GetString(192498), secondCount));
                 }
             }
-            if ((HasHeader || SkipEmpty || AllowExtra) && (firstCount < 1 || secondCount < 1))
+            if ((hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo) && (firstCount < 1 || secondCount < 1))
             {
                 messages += FormatLine(StringPool.GetString(130234), string.Format(StringPool.GetString(192844), firstCount, secondCount));
             }

@@ -12,39 +12,39 @@ namespace App.Validation
     internal sealed partial class XmlRuleValidator
     {
 
-        private bool isRootVerified;
+        private bool isVersion33;
         private XmlDocument document;
         private XDocument linqDocument;
         private XmlNamespaceManager namespaceManager;
-        private CfdiRepository rules;
-        private string Key;
-        private bool HasHeader;
-        private bool IsStrict;
-        private bool SkipEmpty;
-        private bool AllowExtra;
-        private bool FoundMatch;
+        private CfdiRepository repository;
+        private string tipoDeComprobante;
+        private bool hasAutotransporte;
+        private bool hasTransporteFerroviario;
+        private bool hasTransporteMaritimo;
+        private bool hasTransporteAereo;
+        private bool hasClaveProdServIntermodal;
         private string messages = "";
         private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
 
-        public XmlRuleValidator(XmlDocument xmlDocument, string configKey, MidpointRounding rounding)
+        public XmlRuleValidator(XmlDocument xmlDocument, string connectionString, MidpointRounding rounding)
         {
-            Key = "";
+            tipoDeComprobante = "";
             roundingMode = rounding;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
             messages = "";
-            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(configKey))
+            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
                 throw new Exception(StringPool.GetString(186639));
             if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(29256)) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
-                isRootVerified = true;
+                isVersion33 = true;
             else
                 throw new Exception(StringPool.GetString(186746));
-            rules = new CfdiRepository(configKey, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
             this.document = xmlDocument;
             linqDocument = XDocument.Load(new XmlNodeReader(this.document));
             RegisterNamespaces();
         }
 
-        internal static readonly string Footer = Environment.NewLine;
+        internal static readonly string NewLine = Environment.NewLine;
         private void RegisterNamespaces()
         {
             namespaceManager = new XmlNamespaceManager(this.document.NameTable);
@@ -102,8 +102,8 @@ namespace App.Validation
                     prefixes = prefixes.Remove(prefixes.Length - 2);
                     messages += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(187428), prefixes));
                 }
-                if (document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count == 1 && Key != StringPool.GetString(119597) && Key != StringPool.GetString(18910))
-                    messages += FormatLine(StringPool.GetString(124285), string.Format(StringPool.GetString(187670), Key));
+                if (document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count == 1 && tipoDeComprobante != StringPool.GetString(119597) && tipoDeComprobante != StringPool.GetString(18910))
+                    messages += FormatLine(StringPool.GetString(124285), string.Format(StringPool.GetString(187670), tipoDeComprobante));
             }
 
             if (complementNode == null)
@@ -118,9 +118,9 @@ namespace App.Validation
             {
                 if (!hasValue)
                     messages += FormatLine(StringPool.GetString(125502), string.Format(StringPool.GetString(188336), ""));
-                if (complementNode.Attributes[StringPool.GetString(188618)] == null || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, complementNode.Attributes[StringPool.GetString(188618)].Value))
+                if (complementNode.Attributes[StringPool.GetString(188618)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, complementNode.Attributes[StringPool.GetString(188618)].Value))
                     messages += FormatLine(StringPool.GetString(126219), string.Format(StringPool.GetString(188653), complementNode.Attributes[StringPool.GetString(188618)] == null ? "" : complementNode.Attributes[StringPool.GetString(188618)].Value));
-                if (complementNode.Attributes[StringPool.GetString(123104)] == null || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, complementNode.Attributes[StringPool.GetString(123104)].Value))
+                if (complementNode.Attributes[StringPool.GetString(123104)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, complementNode.Attributes[StringPool.GetString(123104)].Value))
                     messages += FormatLine(StringPool.GetString(127752), string.Format(StringPool.GetString(189139), complementNode.Attributes[StringPool.GetString(123104)] == null ? "" : complementNode.Attributes[StringPool.GetString(123104)].Value));
             }
             else if (kind == StringPool.GetString(1))
@@ -136,10 +136,10 @@ namespace App.Validation
             {
                 messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(190550), complementNode.Attributes[StringPool.GetString(124251)].Value));
             }
-            if (((HasHeader || IsStrict)) && (complementNode.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value)))
-                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
-            else if (!HasHeader && !IsStrict && complementNode.Attributes[StringPool.GetString(127098)] != null)
-                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), complementNode.Attributes[StringPool.GetString(127098)].Value, (HasHeader) ? (StringPool.GetString(126200)) : (""), (IsStrict) ? (StringPool.GetString(126200)) : ("")));
+            if (((hasAutotransporte || hasTransporteFerroviario)) && (complementNode.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value)))
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
+            else if (!hasAutotransporte && !hasTransporteFerroviario && complementNode.Attributes[StringPool.GetString(127098)] != null)
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), complementNode.Attributes[StringPool.GetString(127098)].Value, (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
             if (complementNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value) && total != Convert.ToDecimal(complementNode.Attributes[StringPool.GetString(127098)].Value))
                 messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), complementNode.Attributes[StringPool.GetString(127098)].Value, total));
         }
