@@ -9,7 +9,7 @@ namespace App.Validation
 
     internal sealed partial class XmlRuleValidator
     {
-        private void AppendCardinalityCheck(XmlNode node, XmlNode document)
+        private void ValidateCantidadTransporta(XmlNode node, XmlNode document)
         {
             object result = XmlConversionExtensions.ToXElement(document).XPathEvaluate(
                 String.Format(StringPool.GetString(218139), node.Attributes[StringPool.GetString(132024)].Value),
@@ -62,7 +62,7 @@ namespace App.Validation
             }
         }
 
-        private void AppendElementCheck(XmlNode node, XmlNode document)
+        private void ValidateAutotransporte(XmlNode node, XmlNode document)
         {
             object result = XmlConversionExtensions.ToXElement(document).XPathEvaluate(
                 StringPool.GetString(219753),

@@ -7,7 +7,7 @@ namespace App.Validation
 	/// </summary>
 	internal sealed partial class XmlRuleValidator
 	{
-		private void AppendRangeError(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckColonia(string vt, string allowableNewlineValue, string msg, string icon, string cls)
 		{
 			if (string.IsNullOrEmpty(msg)) return;
 			
@@ -18,14 +18,14 @@ namespace App.Validation
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185504), msg, allowableNewlineValue));
 		}
 		
-		private void AppendMinimumError(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckLocalidad(string vt, string allowableNewlineValue, string msg, string icon, string cls)
 		{
 			if (vt != StringPool.GetString(130227)) return;
 			if (!string.IsNullOrEmpty(msg) && !repository.HasMatchingRecord(msg, allowableNewlineValue))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185822), msg, allowableNewlineValue));
 		}
 
-		private void AppendMaximumError(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckMunicipio(string vt, string allowableNewlineValue, string msg, string icon, string cls)
 		{
 			if (string.IsNullOrEmpty(msg)) return;
 			
@@ -35,7 +35,7 @@ namespace App.Validation
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186071), msg, allowableNewlineValue));
 		}
 		
-		private void AppendComparisonError(string vt, string msg, string icon, string cls)
+		private void CheckEstado(string vt, string msg, string icon, string cls)
 		{
 			if (vt == StringPool.GetString(130227) || vt == StringPool.GetString(186198) || vt == StringPool.GetString(186205)) {
 				if (!repository.ExistsByPair(msg, vt))
@@ -46,7 +46,7 @@ namespace App.Validation
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186311), ""));
 		}
 
-		private void AppendListError(string vt, string nodeName, string nodeOrigVal, string nodeName2, string nodeOrigVal2, string icon, string cls)
+		private void CheckCodigoPostal(string vt, string nodeName, string nodeOrigVal, string nodeName2, string nodeOrigVal2, string icon, string cls)
 		{
 			if (vt != StringPool.GetString(130227)) {
 				if (string.IsNullOrEmpty(nodeName))
@@ -58,7 +58,7 @@ namespace App.Validation
 			messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186490), nodeName, nodeOrigVal, (nodeName2 == null? StringPool.GetString(186630): nodeName2), (nodeOrigVal2 == null? StringPool.GetString(186630): nodeOrigVal2)));
 		}
 		
-		private void ReadSchemaFlags()
+		private void ReadTransportFlags()
 		{
 			var organizacion = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
 			tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
@@ -73,14 +73,14 @@ namespace App.Validation
 		/// <summary>
 		/// Function to do deep validation tests to the CFD
 		/// </summary>
-		private void RunAllChecks()
+		private void ValidateComprobante()
 		{
-			CheckValueRules();
-			CheckPatternRules();
-			ValidateNodes();
+			CheckComprobanteAttributes();
+			CheckReceptor();
+			ValidateConceptos();
 		}
 		
-		private void CheckValueRules()
+		private void CheckComprobanteAttributes()
 		{
 			string formaPago = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
 			decimal descuento = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
@@ -107,7 +107,7 @@ namespace App.Validation
 			}
 		}
 		
-		private void CheckPatternRules()
+		private void CheckReceptor()
 		{
 			var emisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
 			string rfcEmisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;

@@ -1,6 +1,6 @@
 namespace App.Validation {
     internal sealed partial class XmlRuleValidator {
-        private void ValidateNodes()
+        private void ValidateConceptos()
         {
             System.Collections.Generic.List<string> allowedValues = new System.Collections.Generic.List<string>();
             allowedValues.Add(StringPool.GetString(234527));

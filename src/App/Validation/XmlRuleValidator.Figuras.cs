@@ -5,7 +5,7 @@ namespace App.Validation
 
 	sealed internal partial class XmlRuleValidator
 	{
-		private void ValidateAttributes(System.Xml.XmlNode node)
+		private void ValidateTiposFigura(System.Xml.XmlNode node)
 		{
 			string missingValue = StringPool.GetString(129821);
 
@@ -73,25 +73,25 @@ namespace App.Validation
 
 			foreach (System.Xml.XmlNode field in node.SelectNodes(StringPool.GetString(227833), namespaceManager))
 			{
-				ValidateField(field);
+				ValidateFiguraDomicilio(field);
 			}
 		}
 
-		private void ValidateField(System.Xml.XmlNode node)
+		private void ValidateFiguraDomicilio(System.Xml.XmlNode node)
 		{
 			System.Xml.XmlAttribute rangeAttribute = node.Attributes[StringPool.GetString(81966)];
 			string rangeValue = rangeAttribute != null ? rangeAttribute.Value : null;
-			AppendRangeError(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(82002)].Value, rangeValue, StringPool.GetString(151995), StringPool.GetString(227882));
+			CheckColonia(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(82002)].Value, rangeValue, StringPool.GetString(151995), StringPool.GetString(227882));
 
 			System.Xml.XmlAttribute minimumAttribute = node.Attributes[StringPool.GetString(66805)];
 			string minimumValue = minimumAttribute != null ? minimumAttribute.Value : null;
-			AppendMinimumError(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, minimumValue, StringPool.GetString(152691), StringPool.GetString(228354));
+			CheckLocalidad(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, minimumValue, StringPool.GetString(152691), StringPool.GetString(228354));
 
 			System.Xml.XmlAttribute maximumAttribute = node.Attributes[StringPool.GetString(66947)];
 			string maximumValue = maximumAttribute != null ? maximumAttribute.Value : null;
-			AppendMaximumError(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, maximumValue, StringPool.GetString(153730), StringPool.GetString(228806));
+			CheckMunicipio(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, maximumValue, StringPool.GetString(153730), StringPool.GetString(228806));
 
-			AppendComparisonError(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(154023), StringPool.GetString(229258));
+			CheckEstado(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(154023), StringPool.GetString(229258));
 
 			string name = node.Attributes[StringPool.GetString(66979)].Value;
 			string kind = node.Attributes[StringPool.GetString(82002)].Value;
@@ -100,10 +100,10 @@ namespace App.Validation
 			string listMaximum = listMaximumAttribute != null ? listMaximumAttribute.Value : null;
 			System.Xml.XmlAttribute listMinimumAttribute = node.Attributes[StringPool.GetString(66805)];
 			string listMinimum = listMinimumAttribute != null ? listMinimumAttribute.Value : null;
-			AppendListError(name, kind, value, listMaximum, listMinimum, StringPool.GetString(154267), StringPool.GetString(229718));
+			CheckCodigoPostal(name, kind, value, listMaximum, listMinimum, StringPool.GetString(154267), StringPool.GetString(229718));
 		}
 
-		private void ValidateIdNumber(string idNumber)
+		private void ValidatePedimento(string idNumber)
 		{
 			if (string.IsNullOrEmpty(idNumber))
 			{

@@ -5,7 +5,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void BuildFilter(XmlNode fieldNode)
+        private void ValidateMercancia(XmlNode fieldNode)
         {
             XmlNode ruleNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), this.namespaceManager);
             string ruleType = ruleNode.Attributes[StringPool.GetString(124251)].Value;
@@ -101,7 +101,7 @@ namespace App.Validation
             }
             foreach (XmlNode idNode in fieldNode.SelectNodes(StringPool.GetString(215578), this.namespaceManager))
             {
-                this.ValidateIdNumber(idNode.Attributes[StringPool.GetString(215629)].Value);
+                this.ValidatePedimento(idNode.Attributes[StringPool.GetString(215629)].Value);
             }
             if (this.tipoDeComprobante == StringPool.GetString(18910))
             {
@@ -123,7 +123,7 @@ namespace App.Validation
             }
             foreach (XmlNode childNode in fieldNode.SelectNodes(StringPool.GetString(217221), this.namespaceManager))
             {
-                this.AppendCardinalityCheck(childNode, ruleNode);
+                this.ValidateCantidadTransporta(childNode, ruleNode);
             }
             if (this.hasTransporteMaritimo)
             {

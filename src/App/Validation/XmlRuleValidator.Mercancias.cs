@@ -7,7 +7,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateRecord(XmlNode record)
+        private void ValidateUbicacionDomicilio(XmlNode record)
         {
             string rangeName = record.Attributes[StringPool.GetString(66979)].Value;
             string rangeCode = record.Attributes[StringPool.GetString(82002)].Value;
@@ -21,7 +21,7 @@ namespace App.Validation
             {
                 rangeLimit = null;
             }
-            AppendRangeError(rangeName, rangeCode, rangeLimit, StringPool.GetString(142973), StringPool.GetString(203796));
+            CheckColonia(rangeName, rangeCode, rangeLimit, StringPool.GetString(142973), StringPool.GetString(203796));
             string minimumName = record.Attributes[StringPool.GetString(66979)].Value;
             string minimumValue = record.Attributes[StringPool.GetString(66647)].Value;
             string minimumLimit;
@@ -34,7 +34,7 @@ namespace App.Validation
             {
                 minimumLimit = null;
             }
-            AppendMinimumError(minimumName, minimumValue, minimumLimit, StringPool.GetString(143343), StringPool.GetString(204244));
+            CheckLocalidad(minimumName, minimumValue, minimumLimit, StringPool.GetString(143343), StringPool.GetString(204244));
             string maximumName = record.Attributes[StringPool.GetString(66979)].Value;
             string maximumValue = record.Attributes[StringPool.GetString(66647)].Value;
             string maximumLimit;
@@ -47,8 +47,8 @@ namespace App.Validation
             {
                 maximumLimit = null;
             }
-            AppendMaximumError(maximumName, maximumValue, maximumLimit, StringPool.GetString(143638), StringPool.GetString(204672));
-            AppendComparisonError(record.Attributes[StringPool.GetString(66979)].Value, record.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(140558), StringPool.GetString(205084));
+            CheckMunicipio(maximumName, maximumValue, maximumLimit, StringPool.GetString(143638), StringPool.GetString(204672));
+            CheckEstado(record.Attributes[StringPool.GetString(66979)].Value, record.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(140558), StringPool.GetString(205084));
             string listName = record.Attributes[StringPool.GetString(66979)].Value;
             string listCode = record.Attributes[StringPool.GetString(82002)].Value;
             string listValue = record.Attributes[StringPool.GetString(66647)].Value;
@@ -72,9 +72,9 @@ namespace App.Validation
             {
                 listMinimum = null;
             }
-            AppendListError(listName, listCode, listValue, listMaximum, listMinimum, StringPool.GetString(205528), StringPool.GetString(205539));
+            CheckCodigoPostal(listName, listCode, listValue, listMaximum, listMinimum, StringPool.GetString(205528), StringPool.GetString(205539));
         }
-        private void ValidateReport()
+        private void ValidateMercancias()
         {
             XmlNode headerNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
             XmlNode reportNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(206065), namespaceManager);
@@ -114,22 +114,22 @@ namespace App.Validation
             }
             foreach (XmlNode item in reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager))
             {
-                BuildFilter(item);
+                ValidateMercancia(item);
             }
             if (hasAutotransporte)
             {
-                AppendElementCheck(reportNode[StringPool.GetString(209235)], headerNode);
+                ValidateAutotransporte(reportNode[StringPool.GetString(209235)], headerNode);
             }
             if (hasTransporteAereo)
             {
-                AppendRangeAttributes(reportNode[StringPool.GetString(209290)]);
+                ValidateTransporteAereo(reportNode[StringPool.GetString(209290)]);
             }
             if (hasTransporteFerroviario)
             {
                 string label = repository.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
                 foreach (XmlNode entry in reportNode[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
                 {
-                    AppendNumericCheck(entry, label);
+                    ValidateCarro(entry, label);
                 }
             }
         }

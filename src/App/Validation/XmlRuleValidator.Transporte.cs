@@ -6,7 +6,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void AppendRangeAttributes(XmlNode node)
+        private void ValidateTransporteAereo(XmlNode node)
         {
             XmlAttribute firstAttribute = node.Attributes[StringPool.GetString(160848)];
             XmlAttribute secondAttribute = node.Attributes[StringPool.GetString(160875)];
@@ -41,7 +41,7 @@ namespace App.Validation
             }
         }
 
-        private void AppendNumericCheck(XmlNode node, string value)
+        private void ValidateCarro(XmlNode node, string value)
         {
             XmlAttribute amountAttribute = node.Attributes[StringPool.GetString(162497)];
 
@@ -74,7 +74,7 @@ namespace App.Validation
             }
         }
 
-        private void BuildSummary()
+        private void ValidateFiguraTransporte()
         {
             XmlNode root = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
 
@@ -103,7 +103,7 @@ namespace App.Validation
 
             foreach (XmlNode child in section.ChildNodes)
             {
-                ValidateAttributes(child);
+                ValidateTiposFigura(child);
             }
         }
     }

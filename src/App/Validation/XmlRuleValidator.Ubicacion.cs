@@ -1,6 +1,6 @@
 namespace App.Validation {
     internal sealed partial class XmlRuleValidator {
-        private void ValidateNode(System.Xml.XmlNode node, int level) {
+        private void ValidateUbicacion(System.Xml.XmlNode node, int level) {
             if (level > 0) {
                 if ((((node.Attributes[StringPool.GetString(193323)]) == null || (string.IsNullOrEmpty(node.Attributes[StringPool.GetString(193323)].Value)))))
                     messages += FormatLine(StringPool.GetString(130960), string.Format(StringPool.GetString(193346), ""));
@@ -107,7 +107,7 @@ namespace App.Validation {
             } else if ((((node[StringPool.GetString(203021)]) == null)))
                 messages += FormatLine(StringPool.GetString(142373), string.Format(StringPool.GetString(203416), ""));
             if ((((node[StringPool.GetString(203021)]) != null)))
-                ValidateRecord(node[StringPool.GetString(203021)]);
+                ValidateUbicacionDomicilio(node[StringPool.GetString(203021)]);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void Validate()
+        private void ValidateUbicaciones()
         {
             var sectionNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
             var firstCount = sectionNode.SelectNodes(StringPool.GetString(191734), namespaceManager).Count;
@@ -28,7 +28,7 @@ namespace App.Validation
 
             foreach (XmlNode itemNode in sectionNode.SelectNodes(StringPool.GetString(193224), namespaceManager))
             {
-                ValidateNode(itemNode, itemCount);
+                ValidateUbicacion(itemNode, itemCount);
             }
         }
     }

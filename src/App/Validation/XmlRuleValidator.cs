@@ -57,22 +57,22 @@ namespace App.Validation
         public bool Validate(ref string errors)
         {
             messages = "";
-            ReadSchemaFlags();
-            RunAllChecks();
-            RunChecks();
+            ReadTransportFlags();
+            ValidateComprobante();
+            ValidateCartaPorte();
             errors = messages;
             return string.IsNullOrEmpty(messages.Trim());
         }
 
-        private void RunChecks()
+        private void ValidateCartaPorte()
         {
-            CheckRootStructure();
-            Validate();
-            ValidateReport();
-            BuildSummary();
+            ValidateCartaPorteNode();
+            ValidateUbicaciones();
+            ValidateMercancias();
+            ValidateFiguraTransporte();
         }
 
-        private void CheckRootStructure()
+        private void ValidateCartaPorteNode()
         {
             string prefixes = "";
             XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186809), namespaceManager);
