@@ -7,66 +7,66 @@ namespace App.Validation
 	/// </summary>
 	internal sealed partial class XmlRuleValidator
 	{
-		private void CheckColonia(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckColonia(string pais, string codigoPostal, string colonia, string code, string message)
 		{
-			if (string.IsNullOrEmpty(msg)) return;
+			if (string.IsNullOrEmpty(colonia)) return;
 			
-			if (vt != StringPool.GetString(130227) && !string.IsNullOrEmpty(msg))
-				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185354), vt));
+			if (pais != StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia))
+				messages += FormatLine(code, string.Format(message + StringPool.GetString(185354), pais));
 			
-			if (vt == StringPool.GetString(130227) && (string.IsNullOrEmpty(msg) || ! repository.HasActiveRecord(msg, allowableNewlineValue)))
-				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185504), msg, allowableNewlineValue));
+			if (pais == StringPool.GetString(130227) && (string.IsNullOrEmpty(colonia) || ! repository.HasActiveRecord(colonia, codigoPostal)))
+				messages += FormatLine(code, string.Format(message + StringPool.GetString(185504), colonia, codigoPostal));
 		}
 		
-		private void CheckLocalidad(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckLocalidad(string pais, string estado, string localidad, string code, string message)
 		{
-			if (vt != StringPool.GetString(130227)) return;
-			if (!string.IsNullOrEmpty(msg) && !repository.HasMatchingRecord(msg, allowableNewlineValue))
-				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185822), msg, allowableNewlineValue));
+			if (pais != StringPool.GetString(130227)) return;
+			if (!string.IsNullOrEmpty(localidad) && !repository.HasMatchingRecord(localidad, estado))
+				messages += FormatLine(code, string.Format(message + StringPool.GetString(185822), localidad, estado));
 		}
 
-		private void CheckMunicipio(string vt, string allowableNewlineValue, string msg, string icon, string cls)
+		private void CheckMunicipio(string pais, string estado, string municipio, string code, string message)
 		{
-			if (string.IsNullOrEmpty(msg)) return;
+			if (string.IsNullOrEmpty(municipio)) return;
 			
-			if (vt != StringPool.GetString(130227))
+			if (pais != StringPool.GetString(130227))
 				return;
-			if (!string.IsNullOrEmpty(msg) && !repository.ExistsByKeys(msg, allowableNewlineValue))
-				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186071), msg, allowableNewlineValue));
+			if (!string.IsNullOrEmpty(municipio) && !repository.ExistsByKeys(municipio, estado))
+				messages += FormatLine(code, string.Format(message + StringPool.GetString(186071), municipio, estado));
 		}
 		
-		private void CheckEstado(string vt, string msg, string icon, string cls)
+		private void CheckEstado(string pais, string estado, string code, string message)
 		{
-			if (vt == StringPool.GetString(130227) || vt == StringPool.GetString(186198) || vt == StringPool.GetString(186205)) {
-				if (!repository.ExistsByPair(msg, vt))
-					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(231390), vt, msg));
+			if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205)) {
+				if (!repository.ExistsByPair(estado, pais))
+					messages += FormatLine(code, string.Format(message + StringPool.GetString(231390), pais, estado));
 				return;
 			}
-			if (string.IsNullOrEmpty(msg))
-				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186311), ""));
+			if (string.IsNullOrEmpty(estado))
+				messages += FormatLine(code, string.Format(message + StringPool.GetString(186311), ""));
 		}
 
-		private void CheckCodigoPostal(string vt, string nodeName, string nodeOrigVal, string nodeName2, string nodeOrigVal2, string icon, string cls)
+		private void CheckCodigoPostal(string pais, string codigoPostal, string estado, string municipio, string localidad, string code, string message)
 		{
-			if (vt != StringPool.GetString(130227)) {
-				if (string.IsNullOrEmpty(nodeName))
-					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186389), vt));
+			if (pais != StringPool.GetString(130227)) {
+				if (string.IsNullOrEmpty(codigoPostal))
+					messages += FormatLine(code, string.Format(message + StringPool.GetString(186389), pais));
 				return;
 			}
-			if (repository.ExistsWithOptionalFilters(nodeName, nodeOrigVal, nodeName2, nodeOrigVal2))
+			if (repository.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))
 				return;
-			messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186490), nodeName, nodeOrigVal, (nodeName2 == null? StringPool.GetString(186630): nodeName2), (nodeOrigVal2 == null? StringPool.GetString(186630): nodeOrigVal2)));
+			messages += FormatLine(code, string.Format(message + StringPool.GetString(186490), codigoPostal, estado, (municipio == null? StringPool.GetString(186630): municipio), (localidad == null? StringPool.GetString(186630): localidad)));
 		}
 		
 		private void ReadTransportFlags()
 		{
-			var organizacion = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+			var cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
 			tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
-			if (organizacion != null) {
-				hasAutotransporte = organizacion.SelectSingleNode(StringPool.GetString(231489), namespaceManager) != null;
-				hasTransporteFerroviario = organizacion.SelectSingleNode(StringPool.GetString(231596), namespaceManager) != null;
-				hasTransporteMaritimo = organizacion.SelectSingleNode(StringPool.GetString(231717), namespaceManager) != null;
-				hasTransporteAereo = organizacion.SelectSingleNode(StringPool.GetString(231832), namespaceManager) != null;
+			if (cartaPorte != null) {
+				hasAutotransporte = cartaPorte.SelectSingleNode(StringPool.GetString(231489), namespaceManager) != null;
+				hasTransporteFerroviario = cartaPorte.SelectSingleNode(StringPool.GetString(231596), namespaceManager) != null;
+				hasTransporteMaritimo = cartaPorte.SelectSingleNode(StringPool.GetString(231717), namespaceManager) != null;
+				hasTransporteAereo = cartaPorte.SelectSingleNode(StringPool.GetString(231832), namespaceManager) != null;
 			}
 		}
 
@@ -82,8 +82,8 @@ namespace App.Validation
 		
 		private void CheckComprobanteAttributes()
 		{
-			string formaPago = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
-			decimal descuento = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
+			string moneda = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
+			decimal total = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
 			
 			if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
 				messages += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
@@ -92,15 +92,15 @@ namespace App.Validation
 				if (Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(82198)].Value) != 0.0m)
 					messages += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(231941), document.DocumentElement.Attributes[StringPool.GetString(82198)].Value));
 				
-				if (formaPago != StringPool.GetString(119879))
-					messages += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(232341), formaPago));
+				if (moneda != StringPool.GetString(119879))
+					messages += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(232341), moneda));
 				
-				if (descuento != 0.00m)
-					messages += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(232647), descuento));
+				if (total != 0.00m)
+					messages += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(232647), total));
 			}
 			else if (tipoDeComprobante == StringPool.GetString(119597)) {
-				if (formaPago == StringPool.GetString(119879))
-					messages += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(232963), formaPago));
+				if (moneda == StringPool.GetString(119879))
+					messages += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(232963), moneda));
 			}
 			else {
 				messages += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(233251), tipoDeComprobante));
@@ -109,13 +109,13 @@ namespace App.Validation
 		
 		private void CheckReceptor()
 		{
-			var emisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
+			var receptor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
 			string rfcEmisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
 			if (tipoDeComprobante == StringPool.GetString(18910)) {
-				if (emisor.Attributes[StringPool.GetString(77394)].Value != rfcEmisor )
-					messages += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(233579), emisor.Attributes[StringPool.GetString(77394)].Value, rfcEmisor));
-				if (emisor.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
-					messages += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(233977), emisor.Attributes[StringPool.GetString(82809)].Value));
+				if (receptor.Attributes[StringPool.GetString(77394)].Value != rfcEmisor )
+					messages += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(233579), receptor.Attributes[StringPool.GetString(77394)].Value, rfcEmisor));
+				if (receptor.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
+					messages += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(233977), receptor.Attributes[StringPool.GetString(82809)].Value));
 			}
 			else if (tipoDeComprobante != StringPool.GetString(119597)) {
 				messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(234335), tipoDeComprobante));

@@ -75,14 +75,14 @@ namespace App.Validation
         private void ValidateCartaPorteNode()
         {
             string prefixes = "";
-            XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186809), namespaceManager);
-            XmlNode complementNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
-            int mainCount = document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count;
-            if (mainNode.ParentNode.Name != StringPool.GetString(78030) || mainCount != 1)
+            XmlNode firstCartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186809), namespaceManager);
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            int cartaPorteCount = document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count;
+            if (firstCartaPorte.ParentNode.Name != StringPool.GetString(78030) || cartaPorteCount != 1)
             {
                 messages += FormatLine(StringPool.GetString(122818), string.Format(StringPool.GetString(186977),
-                    (mainNode.ParentNode.Name == StringPool.GetString(78030)) ? "" : (StringPool.GetString(187399) + mainNode.ParentNode.Name + StringPool.GetString(75449)),
-                    (mainCount == 1) ? "" : (StringPool.GetString(187420) + mainCount.ToString() + StringPool.GetString(187425))));
+                    (firstCartaPorte.ParentNode.Name == StringPool.GetString(78030)) ? "" : (StringPool.GetString(187399) + firstCartaPorte.ParentNode.Name + StringPool.GetString(75449)),
+                    (cartaPorteCount == 1) ? "" : (StringPool.GetString(187420) + cartaPorteCount.ToString() + StringPool.GetString(187425))));
                 return;
             }
             else
@@ -93,10 +93,10 @@ namespace App.Validation
                         continue;
                     prefixes += child.Prefix + StringPool.GetString(122756);
                 }
-                XmlNodeList extraNodes = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
-                if (extraNodes != null)
-                    foreach (XmlNode extra in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
-                        prefixes += extra.Prefix + StringPool.GetString(122756);
+                XmlNodeList conceptoComplementos = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
+                if (conceptoComplementos != null)
+                    foreach (XmlNode conceptoComplemento in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
+                        prefixes += conceptoComplemento.Prefix + StringPool.GetString(122756);
                 if (prefixes != "")
                 {
                     prefixes = prefixes.Remove(prefixes.Length - 2);
@@ -106,42 +106,42 @@ namespace App.Validation
                     messages += FormatLine(StringPool.GetString(124285), string.Format(StringPool.GetString(187670), tipoDeComprobante));
             }
 
-            if (complementNode == null)
+            if (cartaPorte == null)
                 return;
-            bool hasValue = (complementNode.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(123069)].Value.Trim()));
+            bool hasEntradaSalidaMerc = (cartaPorte.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(123069)].Value.Trim()));
             object evaluated = linqDocument.XPathEvaluate(StringPool.GetString(187866), namespaceManager);
-            decimal total = (evaluated != null) ? Convert.ToDecimal(evaluated) : new decimal(0);
-            if (complementNode.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(7595))
-                messages += FormatLine(StringPool.GetString(124499), string.Format(StringPool.GetString(188186), complementNode.Attributes[StringPool.GetString(29256)].Value));
-            string kind = complementNode.Attributes[StringPool.GetString(124251)].Value;
-            if (kind == StringPool.GetString(124280))
+            decimal totalDistancia = (evaluated != null) ? Convert.ToDecimal(evaluated) : new decimal(0);
+            if (cartaPorte.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(7595))
+                messages += FormatLine(StringPool.GetString(124499), string.Format(StringPool.GetString(188186), cartaPorte.Attributes[StringPool.GetString(29256)].Value));
+            string transpInternac = cartaPorte.Attributes[StringPool.GetString(124251)].Value;
+            if (transpInternac == StringPool.GetString(124280))
             {
-                if (!hasValue)
+                if (!hasEntradaSalidaMerc)
                     messages += FormatLine(StringPool.GetString(125502), string.Format(StringPool.GetString(188336), ""));
-                if (complementNode.Attributes[StringPool.GetString(188618)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, complementNode.Attributes[StringPool.GetString(188618)].Value))
-                    messages += FormatLine(StringPool.GetString(126219), string.Format(StringPool.GetString(188653), complementNode.Attributes[StringPool.GetString(188618)] == null ? "" : complementNode.Attributes[StringPool.GetString(188618)].Value));
-                if (complementNode.Attributes[StringPool.GetString(123104)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, complementNode.Attributes[StringPool.GetString(123104)].Value))
-                    messages += FormatLine(StringPool.GetString(127752), string.Format(StringPool.GetString(189139), complementNode.Attributes[StringPool.GetString(123104)] == null ? "" : complementNode.Attributes[StringPool.GetString(123104)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(188618)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, cartaPorte.Attributes[StringPool.GetString(188618)].Value))
+                    messages += FormatLine(StringPool.GetString(126219), string.Format(StringPool.GetString(188653), cartaPorte.Attributes[StringPool.GetString(188618)] == null ? "" : cartaPorte.Attributes[StringPool.GetString(188618)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(123104)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, cartaPorte.Attributes[StringPool.GetString(123104)].Value))
+                    messages += FormatLine(StringPool.GetString(127752), string.Format(StringPool.GetString(189139), cartaPorte.Attributes[StringPool.GetString(123104)] == null ? "" : cartaPorte.Attributes[StringPool.GetString(123104)].Value));
             }
-            else if (kind == StringPool.GetString(1))
+            else if (transpInternac == StringPool.GetString(1))
             {
-                if (hasValue)
-                    messages += FormatLine(StringPool.GetString(126005), string.Format(StringPool.GetString(189635), complementNode.Attributes[StringPool.GetString(123069)].Value));
-                if (complementNode.Attributes[StringPool.GetString(188618)] != null)
-                    messages += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(189923), complementNode.Attributes[StringPool.GetString(188618)].Value));
-                if (complementNode.Attributes[StringPool.GetString(123104)] != null)
-                    messages += FormatLine(StringPool.GetString(128694), string.Format(StringPool.GetString(190231), complementNode.Attributes[StringPool.GetString(123104)].Value));
+                if (hasEntradaSalidaMerc)
+                    messages += FormatLine(StringPool.GetString(126005), string.Format(StringPool.GetString(189635), cartaPorte.Attributes[StringPool.GetString(123069)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(188618)] != null)
+                    messages += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(189923), cartaPorte.Attributes[StringPool.GetString(188618)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(123104)] != null)
+                    messages += FormatLine(StringPool.GetString(128694), string.Format(StringPool.GetString(190231), cartaPorte.Attributes[StringPool.GetString(123104)].Value));
             }
             else
             {
-                messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(190550), complementNode.Attributes[StringPool.GetString(124251)].Value));
+                messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(190550), cartaPorte.Attributes[StringPool.GetString(124251)].Value));
             }
-            if (((hasAutotransporte || hasTransporteFerroviario)) && (complementNode.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value)))
+            if (((hasAutotransporte || hasTransporteFerroviario)) && (cartaPorte.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value)))
                 messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
-            else if (!hasAutotransporte && !hasTransporteFerroviario && complementNode.Attributes[StringPool.GetString(127098)] != null)
-                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), complementNode.Attributes[StringPool.GetString(127098)].Value, (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
-            if (complementNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(complementNode.Attributes[StringPool.GetString(127098)].Value) && total != Convert.ToDecimal(complementNode.Attributes[StringPool.GetString(127098)].Value))
-                messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), complementNode.Attributes[StringPool.GetString(127098)].Value, total));
+            else if (!hasAutotransporte && !hasTransporteFerroviario && cartaPorte.Attributes[StringPool.GetString(127098)] != null)
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), cartaPorte.Attributes[StringPool.GetString(127098)].Value, (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
+            if (cartaPorte.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value) && totalDistancia != Convert.ToDecimal(cartaPorte.Attributes[StringPool.GetString(127098)].Value))
+                messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), cartaPorte.Attributes[StringPool.GetString(127098)].Value, totalDistancia));
         }
 
     }
