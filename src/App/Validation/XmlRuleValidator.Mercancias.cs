@@ -7,129 +7,103 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateUbicacionDomicilio(XmlNode record)
+        private void ValidateUbicacionDomicilio(XmlNode domicilio)
         {
-            string rangeName = record.Attributes[StringPool.GetString(66979)].Value;
-            string rangeCode = record.Attributes[StringPool.GetString(82002)].Value;
-            string rangeLimit;
-            XmlAttribute rangeLimitAttribute = record.Attributes[StringPool.GetString(81966)];
-            if (rangeLimitAttribute != null)
+            string pais = domicilio.Attributes[StringPool.GetString(66979)].Value;
+            string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)].Value;
+            string colonia;
+            XmlAttribute coloniaAttribute = domicilio.Attributes[StringPool.GetString(81966)];
+            if (coloniaAttribute != null)
             {
-                rangeLimit = record.Attributes[StringPool.GetString(81966)].Value;
+                colonia = domicilio.Attributes[StringPool.GetString(81966)].Value;
             }
             else
             {
-                rangeLimit = null;
+                colonia = null;
             }
-            CheckColonia(rangeName, rangeCode, rangeLimit, StringPool.GetString(142973), StringPool.GetString(203796));
-            string minimumName = record.Attributes[StringPool.GetString(66979)].Value;
-            string minimumValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string minimumLimit;
-            XmlAttribute minimumLimitAttribute = record.Attributes[StringPool.GetString(66805)];
-            if (minimumLimitAttribute != null)
+            CheckColonia(pais, codigoPostal, colonia, StringPool.GetString(142973), StringPool.GetString(203796));
+            string estado = domicilio.Attributes[StringPool.GetString(66647)].Value;
+            string localidad;
+            XmlAttribute localidadAttribute = domicilio.Attributes[StringPool.GetString(66805)];
+            if (localidadAttribute != null)
             {
-                minimumLimit = record.Attributes[StringPool.GetString(66805)].Value;
+                localidad = domicilio.Attributes[StringPool.GetString(66805)].Value;
             }
             else
             {
-                minimumLimit = null;
+                localidad = null;
             }
-            CheckLocalidad(minimumName, minimumValue, minimumLimit, StringPool.GetString(143343), StringPool.GetString(204244));
-            string maximumName = record.Attributes[StringPool.GetString(66979)].Value;
-            string maximumValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string maximumLimit;
-            XmlAttribute maximumLimitAttribute = record.Attributes[StringPool.GetString(66947)];
-            if (maximumLimitAttribute != null)
+            CheckLocalidad(pais, estado, localidad, StringPool.GetString(143343), StringPool.GetString(204244));
+            string municipio;
+            XmlAttribute municipioAttribute = domicilio.Attributes[StringPool.GetString(66947)];
+            if (municipioAttribute != null)
             {
-                maximumLimit = record.Attributes[StringPool.GetString(66947)].Value;
+                municipio = domicilio.Attributes[StringPool.GetString(66947)].Value;
             }
             else
             {
-                maximumLimit = null;
+                municipio = null;
             }
-            CheckMunicipio(maximumName, maximumValue, maximumLimit, StringPool.GetString(143638), StringPool.GetString(204672));
-            CheckEstado(record.Attributes[StringPool.GetString(66979)].Value, record.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(140558), StringPool.GetString(205084));
-            string listName = record.Attributes[StringPool.GetString(66979)].Value;
-            string listCode = record.Attributes[StringPool.GetString(82002)].Value;
-            string listValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string listMaximum;
-            XmlAttribute listMaximumAttribute = record.Attributes[StringPool.GetString(66947)];
-            if (listMaximumAttribute != null)
-            {
-                listMaximum = record.Attributes[StringPool.GetString(66947)].Value;
-            }
-            else
-            {
-                listMaximum = null;
-            }
-            string listMinimum;
-            XmlAttribute listMinimumAttribute = record.Attributes[StringPool.GetString(66805)];
-            if (listMinimumAttribute != null)
-            {
-                listMinimum = record.Attributes[StringPool.GetString(66805)].Value;
-            }
-            else
-            {
-                listMinimum = null;
-            }
-            CheckCodigoPostal(listName, listCode, listValue, listMaximum, listMinimum, StringPool.GetString(205528), StringPool.GetString(205539));
+            CheckMunicipio(pais, estado, municipio, StringPool.GetString(143638), StringPool.GetString(204672));
+            CheckEstado(domicilio.Attributes[StringPool.GetString(66979)].Value, domicilio.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(140558), StringPool.GetString(205084));
+            CheckCodigoPostal(pais, codigoPostal, estado, municipio, localidad, StringPool.GetString(205528), StringPool.GetString(205539));
         }
         private void ValidateMercancias()
         {
-            XmlNode headerNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
-            XmlNode reportNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(206065), namespaceManager);
-            decimal total = Convert.ToDecimal(reportNode.Attributes[StringPool.GetString(144535)].Value);
-            decimal? secondaryTotal;
-            if (reportNode.Attributes[StringPool.GetString(144564)] != null)
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            XmlNode mercancias = document.DocumentElement.SelectSingleNode(StringPool.GetString(206065), namespaceManager);
+            decimal pesoBrutoTotal = Convert.ToDecimal(mercancias.Attributes[StringPool.GetString(144535)].Value);
+            decimal? pesoNetoTotal;
+            if (mercancias.Attributes[StringPool.GetString(144564)] != null)
             {
-                secondaryTotal = new decimal?(Convert.ToDecimal(reportNode.Attributes[StringPool.GetString(144564)].Value));
+                pesoNetoTotal = new decimal?(Convert.ToDecimal(mercancias.Attributes[StringPool.GetString(144564)].Value));
             }
             else
             {
-                secondaryTotal = null;
+                pesoNetoTotal = null;
             }
-            if ((reportNode[StringPool.GetString(206231)] == null) || !(hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo || hasTransporteFerroviario))
+            if ((mercancias[StringPool.GetString(206231)] == null) || !(hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo || hasTransporteFerroviario))
             {
                 messages += FormatLine(StringPool.GetString(206276), string.Format(StringPool.GetString(206287), ""));
             }
-            if ((hasTransporteAereo || hasTransporteFerroviario || hasAutotransporte) && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M) != total))
+            if ((hasTransporteAereo || hasTransporteFerroviario || hasAutotransporte) && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(206823), namespaceManager) ?? 0.0M) != pesoBrutoTotal))
             {
-                messages += FormatLine(StringPool.GetString(206902), string.Format(StringPool.GetString(206913), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M)));
+                messages += FormatLine(StringPool.GetString(206902), string.Format(StringPool.GetString(206913), pesoBrutoTotal, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(206823), namespaceManager) ?? 0.0M)));
             }
-            if (hasTransporteMaritimo && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M) != total))
+            if (hasTransporteMaritimo && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(207235), namespaceManager) ?? 0.0M) != pesoBrutoTotal))
             {
-                messages += FormatLine(StringPool.GetString(135281), string.Format(StringPool.GetString(207377), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M)));
+                messages += FormatLine(StringPool.GetString(135281), string.Format(StringPool.GetString(207377), pesoBrutoTotal, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(207235), namespaceManager) ?? 0.0M)));
             }
-            if (hasTransporteMaritimo && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
+            if (hasTransporteMaritimo && ((pesoNetoTotal.HasValue && (pesoNetoTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(207787), namespaceManager) ?? 0.0M)))) || !pesoNetoTotal.HasValue))
             {
-                messages += FormatLine(StringPool.GetString(207927), string.Format(StringPool.GetString(207938), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)));
+                messages += FormatLine(StringPool.GetString(207927), string.Format(StringPool.GetString(207938), pesoNetoTotal.HasValue ? pesoNetoTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(207787), namespaceManager) ?? 0.0M)));
             }
-            if (hasTransporteFerroviario && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
+            if (hasTransporteFerroviario && ((pesoNetoTotal.HasValue && (pesoNetoTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(208342), namespaceManager) ?? 0.0M)))) || !pesoNetoTotal.HasValue))
             {
-                messages += FormatLine(StringPool.GetString(135552), string.Format(StringPool.GetString(208506), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)));
+                messages += FormatLine(StringPool.GetString(135552), string.Format(StringPool.GetString(208506), pesoNetoTotal.HasValue ? pesoNetoTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(mercancias), StringPool.GetString(208342), namespaceManager) ?? 0.0M)));
             }
-            if (Convert.ToInt32(reportNode.Attributes[StringPool.GetString(147930)].Value) != reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager).Count)
+            if (Convert.ToInt32(mercancias.Attributes[StringPool.GetString(147930)].Value) != mercancias.SelectNodes(StringPool.GetString(208928), namespaceManager).Count)
             {
-                messages += FormatLine(StringPool.GetString(136173), string.Format(StringPool.GetString(208977), reportNode.Attributes[StringPool.GetString(147930)].Value, reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager).Count));
+                messages += FormatLine(StringPool.GetString(136173), string.Format(StringPool.GetString(208977), mercancias.Attributes[StringPool.GetString(147930)].Value, mercancias.SelectNodes(StringPool.GetString(208928), namespaceManager).Count));
             }
-            foreach (XmlNode item in reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager))
+            foreach (XmlNode mercancia in mercancias.SelectNodes(StringPool.GetString(208928), namespaceManager))
             {
-                ValidateMercancia(item);
+                ValidateMercancia(mercancia);
             }
             if (hasAutotransporte)
             {
-                ValidateAutotransporte(reportNode[StringPool.GetString(209235)], headerNode);
+                ValidateAutotransporte(mercancias[StringPool.GetString(209235)], cartaPorte);
             }
             if (hasTransporteAereo)
             {
-                ValidateTransporteAereo(reportNode[StringPool.GetString(209290)]);
+                ValidateTransporteAereo(mercancias[StringPool.GetString(209290)]);
             }
             if (hasTransporteFerroviario)
             {
-                string label = repository.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
-                foreach (XmlNode entry in reportNode[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
+                string contenedorFlag = repository.GetLabelText(mercancias[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
+                foreach (XmlNode carro in mercancias[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
                 {
-                    ValidateCarro(entry, label);
+                    ValidateCarro(carro, contenedorFlag);
                 }
             }
         }
