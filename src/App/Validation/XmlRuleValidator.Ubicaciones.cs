@@ -6,29 +6,29 @@ namespace App.Validation
     {
         private void ValidateUbicaciones()
         {
-            var sectionNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
-            var firstCount = sectionNode.SelectNodes(StringPool.GetString(191734), namespaceManager).Count;
-            var secondCount = sectionNode.SelectNodes(StringPool.GetString(191888), namespaceManager).Count;
-            var itemCount = sectionNode.SelectNodes(StringPool.GetString(192044), namespaceManager).Count;
+            var cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            var origenCount = cartaPorte.SelectNodes(StringPool.GetString(191734), namespaceManager).Count;
+            var destinoCount = cartaPorte.SelectNodes(StringPool.GetString(191888), namespaceManager).Count;
+            var cantidadTransportaCount = cartaPorte.SelectNodes(StringPool.GetString(192044), namespaceManager).Count;
             if (hasTransporteFerroviario)
             {
-                if (firstCount == 0)
+                if (origenCount == 0)
                 {
                     messages += FormatLine(StringPool.GetString(129231), string.Format(StringPool.GetString(192206), ""));
                 }
-                if (secondCount < 5)
+                if (destinoCount < 5)
                 {
-                    messages += FormatLine(StringPool.GetString(129470), string.Format(StringPool.GetString(192498), secondCount));
+                    messages += FormatLine(StringPool.GetString(129470), string.Format(StringPool.GetString(192498), destinoCount));
                 }
             }
-            if ((hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo) && (firstCount < 1 || secondCount < 1))
+            if ((hasAutotransporte || hasTransporteMaritimo || hasTransporteAereo) && (origenCount < 1 || destinoCount < 1))
             {
-                messages += FormatLine(StringPool.GetString(130234), string.Format(StringPool.GetString(192844), firstCount, secondCount));
+                messages += FormatLine(StringPool.GetString(130234), string.Format(StringPool.GetString(192844), origenCount, destinoCount));
             }
 
-            foreach (XmlNode itemNode in sectionNode.SelectNodes(StringPool.GetString(193224), namespaceManager))
+            foreach (XmlNode ubicacion in cartaPorte.SelectNodes(StringPool.GetString(193224), namespaceManager))
             {
-                ValidateUbicacion(itemNode, itemCount);
+                ValidateUbicacion(ubicacion, cantidadTransportaCount);
             }
         }
     }
