@@ -9,125 +9,125 @@ namespace App.Validation
 
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateCantidadTransporta(XmlNode node, XmlNode document)
+        private void ValidateCantidadTransporta(XmlNode cantidadTransporta, XmlNode cartaPorte)
         {
-            object result = XmlConversionExtensions.ToXElement(document).XPathEvaluate(
-                String.Format(StringPool.GetString(218139), node.Attributes[StringPool.GetString(132024)].Value),
+            object result = XmlConversionExtensions.ToXElement(cartaPorte).XPathEvaluate(
+                String.Format(StringPool.GetString(218139), cantidadTransporta.Attributes[StringPool.GetString(132024)].Value),
                 this.namespaceManager);
-            int matchCount = result != null ? Convert.ToInt16(result) : 0;
+            int origenCount = result != null ? Convert.ToInt16(result) : 0;
 
-            result = XmlConversionExtensions.ToXElement(document).XPathEvaluate(
-                String.Format(StringPool.GetString(218357), node.Attributes[StringPool.GetString(134400)].Value),
+            result = XmlConversionExtensions.ToXElement(cartaPorte).XPathEvaluate(
+                String.Format(StringPool.GetString(218357), cantidadTransporta.Attributes[StringPool.GetString(134400)].Value),
                 this.namespaceManager);
-            int referenceCount = result != null ? Convert.ToInt16(result) : 0;
+            int destinoCount = result != null ? Convert.ToInt16(result) : 0;
 
-            int strictFlag = this.hasTransporteFerroviario ? 1 : 0;
-            int headerFlag = this.hasAutotransporte ? 1 : 0;
-            int skipEmptyFlag = this.hasTransporteMaritimo ? 1 : 0;
-            int allowExtraFlag = this.hasTransporteAereo ? 1 : 0;
-            int enabledOptions = strictFlag + headerFlag + skipEmptyFlag + allowExtraFlag;
+            int ferroviarioFlag = this.hasTransporteFerroviario ? 1 : 0;
+            int autotransporteFlag = this.hasAutotransporte ? 1 : 0;
+            int maritimoFlag = this.hasTransporteMaritimo ? 1 : 0;
+            int aereoFlag = this.hasTransporteAereo ? 1 : 0;
+            int transporteCount = ferroviarioFlag + autotransporteFlag + maritimoFlag + aereoFlag;
 
-            if (matchCount == 0)
+            if (origenCount == 0)
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(138119),
-                        String.Format(StringPool.GetString(218577), node.Attributes[StringPool.GetString(132024)].Value));
+                        String.Format(StringPool.GetString(218577), cantidadTransporta.Attributes[StringPool.GetString(132024)].Value));
             }
-            if (referenceCount == 0)
+            if (destinoCount == 0)
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(138588),
-                        String.Format(StringPool.GetString(218865), node.Attributes[StringPool.GetString(134400)].Value));
+                        String.Format(StringPool.GetString(218865), cantidadTransporta.Attributes[StringPool.GetString(134400)].Value));
             }
 
-            XmlAttribute kindAttribute = node.Attributes[StringPool.GetString(158948)];
-            if (enabledOptions > 1)
+            XmlAttribute cvesTransporte = cantidadTransporta.Attributes[StringPool.GetString(158948)];
+            if (transporteCount > 1)
             {
-                if (kindAttribute == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, kindAttribute.Value))
+                if (cvesTransporte == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, cvesTransporte.Value))
                 {
                     this.messages +=
                         FormatLine(StringPool.GetString(139055),
                             String.Format(StringPool.GetString(219159),
-                                kindAttribute != null
-                                  ? kindAttribute.Value
+                                cvesTransporte != null
+                                  ? cvesTransporte.Value
                                   : StringPool.GetString(146138),
-                                enabledOptions));
+                                transporteCount));
                 }
             }
-            else if (kindAttribute != null)
+            else if (cvesTransporte != null)
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(139055),
-                        String.Format(StringPool.GetString(219159), kindAttribute.Value, enabledOptions));
+                        String.Format(StringPool.GetString(219159), cvesTransporte.Value, transporteCount));
             }
         }
 
-        private void ValidateAutotransporte(XmlNode node, XmlNode document)
+        private void ValidateAutotransporte(XmlNode autotransporte, XmlNode cartaPorte)
         {
-            object result = XmlConversionExtensions.ToXElement(document).XPathEvaluate(
+            object result = XmlConversionExtensions.ToXElement(cartaPorte).XPathEvaluate(
                 StringPool.GetString(219753),
                 this.namespaceManager);
-            int matchCount = result != null ? Convert.ToInt16(result) : 0;
+            int materialPeligrosoCount = result != null ? Convert.ToInt16(result) : 0;
 
-            XmlAttribute primaryAttribute = node[StringPool.GetString(219919)].Attributes[StringPool.GetString(219960)];
-            if (matchCount > 0)
+            XmlAttribute aseguraMedAmbiente = autotransporte[StringPool.GetString(219919)].Attributes[StringPool.GetString(219960)];
+            if (materialPeligrosoCount > 0)
             {
-                if (primaryAttribute == null || string.IsNullOrEmpty(primaryAttribute.Value))
+                if (aseguraMedAmbiente == null || string.IsNullOrEmpty(aseguraMedAmbiente.Value))
                 {
                     this.messages +=
                         FormatLine(StringPool.GetString(139400),
                             String.Format(StringPool.GetString(219997), ""));
                 }
             }
-            else if (primaryAttribute != null)
+            else if (aseguraMedAmbiente != null)
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(139400),
-                        String.Format(StringPool.GetString(220333), primaryAttribute.Value));
+                        String.Format(StringPool.GetString(220333), aseguraMedAmbiente.Value));
             }
 
-            XmlAttribute pairedAttribute = node[StringPool.GetString(219919)].Attributes[StringPool.GetString(220689)];
-            if ((primaryAttribute == null) != (pairedAttribute == null))
+            XmlAttribute polizaMedAmbiente = autotransporte[StringPool.GetString(219919)].Attributes[StringPool.GetString(220689)];
+            if ((aseguraMedAmbiente == null) != (polizaMedAmbiente == null))
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(144591),
                         String.Format(StringPool.GetString(220724),
-                            pairedAttribute != null
-                              ? pairedAttribute.Value
+                            polizaMedAmbiente != null
+                              ? polizaMedAmbiente.Value
                               : StringPool.GetString(129821),
-                            primaryAttribute != null
-                              ? primaryAttribute.Value
+                            aseguraMedAmbiente != null
+                              ? aseguraMedAmbiente.Value
                               : StringPool.GetString(129821)));
             }
 
-            string displayText = this.repository.GetDisplayText(node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
-            XmlElement requiredElement = node[StringPool.GetString(221119)];
+            string remolqueFlag = this.repository.GetDisplayText(autotransporte[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
+            XmlElement remolques = autotransporte[StringPool.GetString(221119)];
 
-            if (displayText != null && displayText == StringPool.GetString(221110))
+            if (remolqueFlag != null && remolqueFlag == StringPool.GetString(221110))
             {
                 return;
             }
 
-            if (displayText != null && displayText == StringPool.GetString(152653))
+            if (remolqueFlag != null && remolqueFlag == StringPool.GetString(152653))
             {
-                if (requiredElement == null)
+                if (remolques == null)
                 {
                     this.messages +=
                         FormatLine(StringPool.GetString(145028),
                             String.Format(StringPool.GetString(221164),
                                 StringPool.GetString(129821),
-                                node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value,
-                                displayText));
+                                autotransporte[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value,
+                                remolqueFlag));
                 }
             }
-            else if (requiredElement != null)
+            else if (remolques != null)
             {
                 this.messages +=
                     FormatLine(StringPool.GetString(145028),
                         String.Format(StringPool.GetString(221164),
                             StringPool.GetString(202420),
-                            node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value,
-                            displayText));
+                            autotransporte[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value,
+                            remolqueFlag));
             }
         }
     }

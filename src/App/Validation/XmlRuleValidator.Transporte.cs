@@ -6,104 +6,104 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateTransporteAereo(XmlNode node)
+        private void ValidateTransporteAereo(XmlNode transporteAereo)
         {
-            XmlAttribute firstAttribute = node.Attributes[StringPool.GetString(160848)];
-            XmlAttribute secondAttribute = node.Attributes[StringPool.GetString(160875)];
-            XmlAttribute kindAttribute = node.Attributes[StringPool.GetString(160912)];
+            XmlAttribute rfcEmbarcadorAttribute = transporteAereo.Attributes[StringPool.GetString(160848)];
+            XmlAttribute numRegIdTribEmbarcAttribute = transporteAereo.Attributes[StringPool.GetString(160875)];
+            XmlAttribute residenciaFiscalEmbarcAttribute = transporteAereo.Attributes[StringPool.GetString(160912)];
 
-            string firstValue = firstAttribute != null ? firstAttribute.Value : "";
-            string secondValue = secondAttribute != null ? secondAttribute.Value : "";
-            string kindValue = kindAttribute != null ? kindAttribute.Value : "";
+            string rfcEmbarcador = rfcEmbarcadorAttribute != null ? rfcEmbarcadorAttribute.Value : "";
+            string numRegIdTribEmbarc = numRegIdTribEmbarcAttribute != null ? numRegIdTribEmbarcAttribute.Value : "";
+            string residenciaFiscalEmbarc = residenciaFiscalEmbarcAttribute != null ? residenciaFiscalEmbarcAttribute.Value : "";
 
-            if (firstAttribute != null && secondAttribute != null)
+            if (rfcEmbarcadorAttribute != null && numRegIdTribEmbarcAttribute != null)
             {
-                messages = messages + FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(221696), firstValue, secondValue));
+                messages = messages + FormatLine(StringPool.GetString(145707), string.Format(StringPool.GetString(221696), rfcEmbarcador, numRegIdTribEmbarc));
             }
 
-            if (firstAttribute == null && secondAttribute == null)
+            if (rfcEmbarcadorAttribute == null && numRegIdTribEmbarcAttribute == null)
             {
-                messages = messages + FormatLine(StringPool.GetString(146169), string.Format(StringPool.GetString(222154), firstValue, secondValue));
+                messages = messages + FormatLine(StringPool.GetString(146169), string.Format(StringPool.GetString(222154), rfcEmbarcador, numRegIdTribEmbarc));
             }
 
-            if (secondAttribute != null)
+            if (numRegIdTribEmbarcAttribute != null)
             {
-                if (kindAttribute == null
-                    || kindAttribute.Value == StringPool.GetString(130227)
-                    || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value))
+                if (residenciaFiscalEmbarcAttribute == null
+                    || residenciaFiscalEmbarcAttribute.Value == StringPool.GetString(130227)
+                    || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, residenciaFiscalEmbarcAttribute.Value))
                 {
-                    messages = messages + FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(222442), kindValue, secondValue));
+                    messages = messages + FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(222442), residenciaFiscalEmbarc, numRegIdTribEmbarc));
                 }
             }
-            else if (kindAttribute != null)
+            else if (residenciaFiscalEmbarcAttribute != null)
             {
-                messages = messages + FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(222442), kindValue, secondValue));
+                messages = messages + FormatLine(StringPool.GetString(146833), string.Format(StringPool.GetString(222442), residenciaFiscalEmbarc, numRegIdTribEmbarc));
             }
         }
 
-        private void ValidateCarro(XmlNode node, string value)
+        private void ValidateCarro(XmlNode carro, string contenedorFlag)
         {
-            XmlAttribute amountAttribute = node.Attributes[StringPool.GetString(162497)];
+            XmlAttribute toneladasNetasCarroAttribute = carro.Attributes[StringPool.GetString(162497)];
 
-            if (node[StringPool.GetString(222914)] != null)
+            if (carro[StringPool.GetString(222914)] != null)
             {
-                object result = XmlConversionExtensions.ToXElement(node).XPathEvaluate(StringPool.GetString(222961), namespaceManager);
-                decimal computed = result != null ? Convert.ToDecimal(result) : 0m;
+                object result = XmlConversionExtensions.ToXElement(carro).XPathEvaluate(StringPool.GetString(222961), namespaceManager);
+                decimal sumPesoNetoMercancia = result != null ? Convert.ToDecimal(result) : 0m;
 
-                if (amountAttribute == null || Convert.ToDecimal(amountAttribute.Value) != computed)
+                if (toneladasNetasCarroAttribute == null || Convert.ToDecimal(toneladasNetasCarroAttribute.Value) != sumPesoNetoMercancia)
                 {
-                    messages += FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223060), amountAttribute != null ? amountAttribute.Value : "", computed));
+                    messages += FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223060), toneladasNetasCarroAttribute != null ? toneladasNetasCarroAttribute.Value : "", sumPesoNetoMercancia));
                 }
             }
-            else if (amountAttribute == null || string.IsNullOrEmpty(amountAttribute.Value))
+            else if (toneladasNetasCarroAttribute == null || string.IsNullOrEmpty(toneladasNetasCarroAttribute.Value))
             {
-                string amountValue = amountAttribute != null ? amountAttribute.Value : "";
-                messages = messages + FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223402), amountValue));
+                string toneladasNetasCarro = toneladasNetasCarroAttribute != null ? toneladasNetasCarroAttribute.Value : "";
+                messages = messages + FormatLine(StringPool.GetString(147204), string.Format(StringPool.GetString(223402), toneladasNetasCarro));
             }
 
-            if (value == StringPool.GetString(152653))
+            if (contenedorFlag == StringPool.GetString(152653))
             {
-                if (node[StringPool.GetString(222914)] == null)
+                if (carro[StringPool.GetString(222914)] == null)
                 {
-                    messages += FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(223732), value));
+                    messages += FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(223732), contenedorFlag));
                 }
             }
-            else if (node[StringPool.GetString(222914)] != null)
+            else if (carro[StringPool.GetString(222914)] != null)
             {
-                messages += FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(224246), value));
+                messages += FormatLine(StringPool.GetString(147633), string.Format(StringPool.GetString(224246), contenedorFlag));
             }
         }
 
         private void ValidateFiguraTransporte()
         {
-            XmlNode root = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
 
-            if (hasAutotransporte && root[StringPool.GetString(224754)] == null)
+            if (hasAutotransporte && cartaPorte[StringPool.GetString(224754)] == null)
             {
                 messages += FormatLine(StringPool.GetString(148012), string.Format(StringPool.GetString(224813), ""));
             }
 
-            if (root[StringPool.GetString(224754)] == null)
+            if (cartaPorte[StringPool.GetString(224754)] == null)
             {
                 return;
             }
 
-            XmlNode section = root[StringPool.GetString(224754)];
+            XmlNode figuraTransporte = cartaPorte[StringPool.GetString(224754)];
 
             if (hasAutotransporte)
             {
-                object result = XmlConversionExtensions.ToXElement(root).XPathEvaluate(StringPool.GetString(224967), namespaceManager);
-                short count = result != null ? Convert.ToInt16(result) : (short)0;
+                object result = XmlConversionExtensions.ToXElement(cartaPorte).XPathEvaluate(StringPool.GetString(224967), namespaceManager);
+                short operadorCount = result != null ? Convert.ToInt16(result) : (short)0;
 
-                if (count == 0)
+                if (operadorCount == 0)
                 {
                     messages += FormatLine(StringPool.GetString(148746), string.Format(StringPool.GetString(225135), ""));
                 }
             }
 
-            foreach (XmlNode child in section.ChildNodes)
+            foreach (XmlNode tiposFigura in figuraTransporte.ChildNodes)
             {
-                ValidateTiposFigura(child);
+                ValidateTiposFigura(tiposFigura);
             }
         }
     }
