@@ -5,135 +5,131 @@ namespace App.Validation
 
 	sealed internal partial class XmlRuleValidator
 	{
-		private void ValidateTiposFigura(System.Xml.XmlNode node)
+		private void ValidateTiposFigura(System.Xml.XmlNode tiposFigura)
 		{
 			string missingValue = StringPool.GetString(129821);
 
-			System.Xml.XmlAttribute firstAttribute = node.Attributes[StringPool.GetString(225383)];
-			System.Xml.XmlAttribute secondAttribute = node.Attributes[StringPool.GetString(225402)];
-			string firstValue = firstAttribute != null ? firstAttribute.Value : missingValue;
-			string secondValue = secondAttribute != null ? secondAttribute.Value : missingValue;
-			if (firstAttribute != null && secondAttribute != null)
+			System.Xml.XmlAttribute rfcFiguraAttribute = tiposFigura.Attributes[StringPool.GetString(225383)];
+			System.Xml.XmlAttribute numRegIdTribFiguraAttribute = tiposFigura.Attributes[StringPool.GetString(225402)];
+			string rfcFigura = rfcFiguraAttribute != null ? rfcFiguraAttribute.Value : missingValue;
+			string numRegIdTribFigura = numRegIdTribFiguraAttribute != null ? numRegIdTribFiguraAttribute.Value : missingValue;
+			if (rfcFiguraAttribute != null && numRegIdTribFiguraAttribute != null)
 			{
-				messages += FormatLine(StringPool.GetString(149693), string.Format(StringPool.GetString(225439), (object)firstValue, (object)secondValue));
+				messages += FormatLine(StringPool.GetString(149693), string.Format(StringPool.GetString(225439), rfcFigura, numRegIdTribFigura));
 			}
 
-			string kind = node.Attributes[StringPool.GetString(225873)].Value;
-			System.Xml.XmlAttribute formatAttribute = node.Attributes[StringPool.GetString(225894)];
-			bool formatInvalid;
-			if (kind == StringPool.GetString(50930))
+			string tipoFigura = tiposFigura.Attributes[StringPool.GetString(225873)].Value;
+			System.Xml.XmlAttribute numLicenciaAttribute = tiposFigura.Attributes[StringPool.GetString(225894)];
+			bool numLicenciaInvalid;
+			if (tipoFigura == StringPool.GetString(50930))
 			{
-				formatInvalid = formatAttribute == null || !StringValidators.IsFormatSeventyFive(formatAttribute.Value);
+				numLicenciaInvalid = numLicenciaAttribute == null || !StringValidators.IsFormatSeventyFive(numLicenciaAttribute.Value);
 			}
 			else
 			{
-				formatInvalid = formatAttribute != null;
+				numLicenciaInvalid = numLicenciaAttribute != null;
 			}
-			if (formatInvalid)
+			if (numLicenciaInvalid)
 			{
-				string formatValue = formatAttribute != null ? formatAttribute.Value : missingValue;
-				messages += FormatLine(StringPool.GetString(150033), string.Format(StringPool.GetString(225917), (object)formatValue, (object)kind));
-			}
-
-			if (firstAttribute == null && secondAttribute == null)
-			{
-				messages += FormatLine(StringPool.GetString(150380), string.Format(StringPool.GetString(226245), (object)firstValue, (object)secondValue));
+				string numLicencia = numLicenciaAttribute != null ? numLicenciaAttribute.Value : missingValue;
+				messages += FormatLine(StringPool.GetString(150033), string.Format(StringPool.GetString(225917), numLicencia, tipoFigura));
 			}
 
-			System.Xml.XmlAttribute kindAttribute = node.Attributes[StringPool.GetString(226509)];
-			bool kindInvalid;
-			if (secondAttribute != null)
+			if (rfcFiguraAttribute == null && numRegIdTribFiguraAttribute == null)
 			{
-				kindInvalid = kindAttribute == null
-					|| kindAttribute.Value == StringPool.GetString(130227)
-					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindAttribute.Value);
+				messages += FormatLine(StringPool.GetString(150380), string.Format(StringPool.GetString(226245), rfcFigura, numRegIdTribFigura));
+			}
+
+			System.Xml.XmlAttribute residenciaFiscalAttribute = tiposFigura.Attributes[StringPool.GetString(226509)];
+			bool residenciaFiscalInvalid;
+			if (numRegIdTribFiguraAttribute != null)
+			{
+				residenciaFiscalInvalid = residenciaFiscalAttribute == null
+					|| residenciaFiscalAttribute.Value == StringPool.GetString(130227)
+					|| !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, residenciaFiscalAttribute.Value);
 			}
 			else
 			{
-				kindInvalid = kindAttribute != null;
+				residenciaFiscalInvalid = residenciaFiscalAttribute != null;
 			}
-			if (kindInvalid)
+			if (residenciaFiscalInvalid)
 			{
-				string kindValue = kindAttribute != null ? kindAttribute.Value : missingValue;
-				messages += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(226554), (object)kindValue, (object)secondValue));
+				string residenciaFiscal = residenciaFiscalAttribute != null ? residenciaFiscalAttribute.Value : missingValue;
+				messages += FormatLine(StringPool.GetString(151187), string.Format(StringPool.GetString(226554), residenciaFiscal, numRegIdTribFigura));
 			}
 
-			System.Xml.XmlElement childElement = node[StringPool.GetString(227016)];
-			if (kind == StringPool.GetString(50935) || kind == StringPool.GetString(50940))
+			System.Xml.XmlElement partesTransporte = tiposFigura[StringPool.GetString(227016)];
+			if (tipoFigura == StringPool.GetString(50935) || tipoFigura == StringPool.GetString(50940))
 			{
-				if (childElement == null)
+				if (partesTransporte == null)
 				{
-					messages += FormatLine(StringPool.GetString(151780), string.Format(StringPool.GetString(227075), (object)kind));
+					messages += FormatLine(StringPool.GetString(151780), string.Format(StringPool.GetString(227075), tipoFigura));
 				}
 			}
-			else if (childElement != null)
+			else if (partesTransporte != null)
 			{
-				messages += FormatLine(StringPool.GetString(151780), string.Format(StringPool.GetString(227457), (object)kind));
+				messages += FormatLine(StringPool.GetString(151780), string.Format(StringPool.GetString(227457), tipoFigura));
 			}
 
-			foreach (System.Xml.XmlNode field in node.SelectNodes(StringPool.GetString(227833), namespaceManager))
+			foreach (System.Xml.XmlNode domicilio in tiposFigura.SelectNodes(StringPool.GetString(227833), namespaceManager))
 			{
-				ValidateFiguraDomicilio(field);
+				ValidateFiguraDomicilio(domicilio);
 			}
 		}
 
-		private void ValidateFiguraDomicilio(System.Xml.XmlNode node)
+		private void ValidateFiguraDomicilio(System.Xml.XmlNode domicilio)
 		{
-			System.Xml.XmlAttribute rangeAttribute = node.Attributes[StringPool.GetString(81966)];
-			string rangeValue = rangeAttribute != null ? rangeAttribute.Value : null;
-			CheckColonia(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(82002)].Value, rangeValue, StringPool.GetString(151995), StringPool.GetString(227882));
+			System.Xml.XmlAttribute coloniaAttribute = domicilio.Attributes[StringPool.GetString(81966)];
+			string colonia = coloniaAttribute != null ? coloniaAttribute.Value : null;
+			CheckColonia(domicilio.Attributes[StringPool.GetString(66979)].Value, domicilio.Attributes[StringPool.GetString(82002)].Value, colonia, StringPool.GetString(151995), StringPool.GetString(227882));
 
-			System.Xml.XmlAttribute minimumAttribute = node.Attributes[StringPool.GetString(66805)];
-			string minimumValue = minimumAttribute != null ? minimumAttribute.Value : null;
-			CheckLocalidad(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, minimumValue, StringPool.GetString(152691), StringPool.GetString(228354));
+			System.Xml.XmlAttribute localidadAttribute = domicilio.Attributes[StringPool.GetString(66805)];
+			string localidad = localidadAttribute != null ? localidadAttribute.Value : null;
+			CheckLocalidad(domicilio.Attributes[StringPool.GetString(66979)].Value, domicilio.Attributes[StringPool.GetString(66647)].Value, localidad, StringPool.GetString(152691), StringPool.GetString(228354));
 
-			System.Xml.XmlAttribute maximumAttribute = node.Attributes[StringPool.GetString(66947)];
-			string maximumValue = maximumAttribute != null ? maximumAttribute.Value : null;
-			CheckMunicipio(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, maximumValue, StringPool.GetString(153730), StringPool.GetString(228806));
+			System.Xml.XmlAttribute municipioAttribute = domicilio.Attributes[StringPool.GetString(66947)];
+			string municipio = municipioAttribute != null ? municipioAttribute.Value : null;
+			CheckMunicipio(domicilio.Attributes[StringPool.GetString(66979)].Value, domicilio.Attributes[StringPool.GetString(66647)].Value, municipio, StringPool.GetString(153730), StringPool.GetString(228806));
 
-			CheckEstado(node.Attributes[StringPool.GetString(66979)].Value, node.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(154023), StringPool.GetString(229258));
+			CheckEstado(domicilio.Attributes[StringPool.GetString(66979)].Value, domicilio.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(154023), StringPool.GetString(229258));
 
-			string name = node.Attributes[StringPool.GetString(66979)].Value;
-			string kind = node.Attributes[StringPool.GetString(82002)].Value;
-			string value = node.Attributes[StringPool.GetString(66647)].Value;
-			System.Xml.XmlAttribute listMaximumAttribute = node.Attributes[StringPool.GetString(66947)];
-			string listMaximum = listMaximumAttribute != null ? listMaximumAttribute.Value : null;
-			System.Xml.XmlAttribute listMinimumAttribute = node.Attributes[StringPool.GetString(66805)];
-			string listMinimum = listMinimumAttribute != null ? listMinimumAttribute.Value : null;
-			CheckCodigoPostal(name, kind, value, listMaximum, listMinimum, StringPool.GetString(154267), StringPool.GetString(229718));
+			string pais = domicilio.Attributes[StringPool.GetString(66979)].Value;
+			string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)].Value;
+			string estado = domicilio.Attributes[StringPool.GetString(66647)].Value;
+			CheckCodigoPostal(pais, codigoPostal, estado, municipio, localidad, StringPool.GetString(154267), StringPool.GetString(229718));
 		}
 
-		private void ValidatePedimento(string idNumber)
+		private void ValidatePedimento(string pedimento)
 		{
-			if (string.IsNullOrEmpty(idNumber))
+			if (string.IsNullOrEmpty(pedimento))
 			{
-				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230268), (object)""));
+				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230268), ""));
 				return;
 			}
-			string yearPart = idNumber.Substring(0, 2);
-			string monthPart = idNumber.Substring(4, 2);
-			string officePart = idNumber.Substring(8, 4);
-			string sequencePart = idNumber.Substring(15, 6);
+			string yearPart = pedimento.Substring(0, 2);
+			string customsOfficePart = pedimento.Substring(4, 2);
+			string patentPart = pedimento.Substring(8, 4);
+			string sequencePart = pedimento.Substring(15, 6);
 			short currentYear = System.Convert.ToInt16(System.DateTime.Now.ToString(StringPool.GetString(230494)));
 			int lastSequence = 0;
 
 			if (System.Convert.ToInt16(yearPart) > currentYear)
 			{
-				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230499), (object)idNumber));
+				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230499), pedimento));
 			}
-			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, monthPart))
+			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, customsOfficePart))
 			{
-				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230713), (object)idNumber));
+				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230713), pedimento));
 			}
-			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, officePart))
+			if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, patentPart))
 			{
-				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), (object)idNumber));
+				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), pedimento));
 			}
-			if (!repository.TryInsertWithId(monthPart, officePart, StringPool.GetString(231155) + yearPart, ref lastSequence)
+			if (!repository.TryInsertWithId(customsOfficePart, patentPart, StringPool.GetString(231155) + yearPart, ref lastSequence)
 				|| 1 > System.Convert.ToInt32(sequencePart)
 				|| System.Convert.ToInt32(sequencePart) > lastSequence)
 			{
-				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(231160), (object)idNumber));
+				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(231160), pedimento));
 			}
 		}
 	}
