@@ -5,135 +5,135 @@ namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateMercancia(XmlNode fieldNode)
+        private void ValidateMercancia(XmlNode mercancia)
         {
-            XmlNode ruleNode = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), this.namespaceManager);
-            string ruleType = ruleNode.Attributes[StringPool.GetString(124251)].Value;
-            string ruleVersion = (ruleNode.Attributes[StringPool.GetString(123069)] != null) ? ruleNode.Attributes[StringPool.GetString(123069)].Value : null;
-            if (this.tipoDeComprobante == StringPool.GetString(18910) && this.document.DocumentElement.SelectNodes(string.Format(StringPool.GetString(148637), fieldNode.Attributes[StringPool.GetString(148612)].Value), this.namespaceManager).Count <= 0)
+            XmlNode cartaPorte = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), this.namespaceManager);
+            string transpInternac = cartaPorte.Attributes[StringPool.GetString(124251)].Value;
+            string entradaSalidaMerc = (cartaPorte.Attributes[StringPool.GetString(123069)] != null) ? cartaPorte.Attributes[StringPool.GetString(123069)].Value : null;
+            if (this.tipoDeComprobante == StringPool.GetString(18910) && this.document.DocumentElement.SelectNodes(string.Format(StringPool.GetString(148637), mercancia.Attributes[StringPool.GetString(148612)].Value), this.namespaceManager).Count <= 0)
             {
-                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209628), (fieldNode.Attributes[StringPool.GetString(148612)] != null) ? fieldNode.Attributes[StringPool.GetString(148612)].Value : "", (fieldNode.Attributes[StringPool.GetString(148612)] != null) ? StringPool.GetString(149575) : StringPool.GetString(149656)));
+                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209628), (mercancia.Attributes[StringPool.GetString(148612)] != null) ? mercancia.Attributes[StringPool.GetString(148612)].Value : "", (mercancia.Attributes[StringPool.GetString(148612)] != null) ? StringPool.GetString(149575) : StringPool.GetString(149656)));
             }
-            if (this.tipoDeComprobante == StringPool.GetString(119597) && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, fieldNode.Attributes[StringPool.GetString(148612)].Value))
+            if (this.tipoDeComprobante == StringPool.GetString(119597) && !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind51, mercancia.Attributes[StringPool.GetString(148612)].Value))
             {
-                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209918), fieldNode.Attributes[StringPool.GetString(148612)].Value));
+                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209918), mercancia.Attributes[StringPool.GetString(148612)].Value));
             }
-            string trimmedName = this.repository.GetTrimmedText(fieldNode.Attributes[StringPool.GetString(148612)].Value);
-            if (trimmedName == StringPool.GetString(152646) || trimmedName == StringPool.GetString(152653))
+            string materialPeligrosoCatalogo = this.repository.GetTrimmedText(mercancia.Attributes[StringPool.GetString(148612)].Value);
+            if (materialPeligrosoCatalogo == StringPool.GetString(152646) || materialPeligrosoCatalogo == StringPool.GetString(152653))
             {
-                if (fieldNode.Attributes[StringPool.GetString(152656)] == null)
+                if (mercancia.Attributes[StringPool.GetString(152656)] == null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(142081), string.Format(StringPool.GetString(210208), fieldNode.Attributes[StringPool.GetString(148612)].Value, trimmedName));
+                    this.messages += this.FormatLine(StringPool.GetString(142081), string.Format(StringPool.GetString(210208), mercancia.Attributes[StringPool.GetString(148612)].Value, materialPeligrosoCatalogo));
                 }
             }
-            else if (trimmedName == StringPool.GetString(153026))
+            else if (materialPeligrosoCatalogo == StringPool.GetString(153026))
             {
-                if (fieldNode.Attributes[StringPool.GetString(152656)] != null)
+                if (mercancia.Attributes[StringPool.GetString(152656)] != null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(142081), string.Format(StringPool.GetString(210956), fieldNode.Attributes[StringPool.GetString(152656)].Value, fieldNode.Attributes[StringPool.GetString(148612)].Value, trimmedName));
+                    this.messages += this.FormatLine(StringPool.GetString(142081), string.Format(StringPool.GetString(210956), mercancia.Attributes[StringPool.GetString(152656)].Value, mercancia.Attributes[StringPool.GetString(148612)].Value, materialPeligrosoCatalogo));
                 }
             }
             else
             {
-                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(211642), fieldNode.Attributes[StringPool.GetString(148612)].Value));
+                this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(211642), mercancia.Attributes[StringPool.GetString(148612)].Value));
             }
-            if (fieldNode.Attributes[StringPool.GetString(152656)] != null && fieldNode.Attributes[StringPool.GetString(152656)].Value == StringPool.GetString(124280))
+            if (mercancia.Attributes[StringPool.GetString(152656)] != null && mercancia.Attributes[StringPool.GetString(152656)].Value == StringPool.GetString(124280))
             {
-                if (fieldNode.Attributes[StringPool.GetString(153689)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, fieldNode.Attributes[StringPool.GetString(153689)].Value))
+                if (mercancia.Attributes[StringPool.GetString(153689)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind49, mercancia.Attributes[StringPool.GetString(153689)].Value))
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(142503), string.Format(StringPool.GetString(211824), (fieldNode.Attributes[StringPool.GetString(153689)] != null) ? fieldNode.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
+                    this.messages += this.FormatLine(StringPool.GetString(142503), string.Format(StringPool.GetString(211824), (mercancia.Attributes[StringPool.GetString(153689)] != null) ? mercancia.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
                 }
             }
-            else if (fieldNode.Attributes[StringPool.GetString(153689)] != null)
+            else if (mercancia.Attributes[StringPool.GetString(153689)] != null)
             {
-                this.messages += this.FormatLine(StringPool.GetString(142503), string.Format(StringPool.GetString(212186), (fieldNode.Attributes[StringPool.GetString(153689)] != null) ? fieldNode.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
+                this.messages += this.FormatLine(StringPool.GetString(142503), string.Format(StringPool.GetString(212186), (mercancia.Attributes[StringPool.GetString(153689)] != null) ? mercancia.Attributes[StringPool.GetString(153689)].Value : StringPool.GetString(146138)));
             }
-            if (fieldNode.Attributes[StringPool.GetString(153689)] != null)
+            if (mercancia.Attributes[StringPool.GetString(153689)] != null)
             {
-                if (fieldNode.Attributes[StringPool.GetString(154250)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, fieldNode.Attributes[StringPool.GetString(154250)].Value))
+                if (mercancia.Attributes[StringPool.GetString(154250)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind52, mercancia.Attributes[StringPool.GetString(154250)].Value))
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(212660), (fieldNode.Attributes[StringPool.GetString(154250)] != null) ? (fieldNode.Attributes[StringPool.GetString(154250)].Value + StringPool.GetString(154566)) : StringPool.GetString(146138), fieldNode.Attributes[StringPool.GetString(153689)].Value));
+                    this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(212660), (mercancia.Attributes[StringPool.GetString(154250)] != null) ? (mercancia.Attributes[StringPool.GetString(154250)].Value + StringPool.GetString(154566)) : StringPool.GetString(146138), mercancia.Attributes[StringPool.GetString(153689)].Value));
                 }
             }
-            else if (fieldNode.Attributes[StringPool.GetString(154250)] != null)
+            else if (mercancia.Attributes[StringPool.GetString(154250)] != null)
             {
-                this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(213130), fieldNode.Attributes[StringPool.GetString(154250)].Value));
+                this.messages += this.FormatLine(StringPool.GetString(136346), string.Format(StringPool.GetString(213130), mercancia.Attributes[StringPool.GetString(154250)].Value));
             }
-            if (this.hasTransporteAereo && fieldNode.Attributes[StringPool.GetString(154809)] == null)
+            if (this.hasTransporteAereo && mercancia.Attributes[StringPool.GetString(154809)] == null)
             {
                 this.messages += this.FormatLine(StringPool.GetString(136610), string.Format(StringPool.GetString(213710), ""));
             }
-            if (fieldNode.Attributes[StringPool.GetString(154809)] != null)
+            if (mercancia.Attributes[StringPool.GetString(154809)] != null)
             {
-                if (fieldNode.Attributes[StringPool.GetString(66841)] == null)
+                if (mercancia.Attributes[StringPool.GetString(66841)] == null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(143879), string.Format(StringPool.GetString(213900), fieldNode.Attributes[StringPool.GetString(154809)].Value));
+                    this.messages += this.FormatLine(StringPool.GetString(143879), string.Format(StringPool.GetString(213900), mercancia.Attributes[StringPool.GetString(154809)].Value));
                 }
             }
-            else if (fieldNode.Attributes[StringPool.GetString(66841)] != null)
+            else if (mercancia.Attributes[StringPool.GetString(66841)] != null)
             {
-                this.messages += this.FormatLine(StringPool.GetString(143879), string.Format(StringPool.GetString(214148), fieldNode.Attributes[StringPool.GetString(66841)].Value));
+                this.messages += this.FormatLine(StringPool.GetString(143879), string.Format(StringPool.GetString(214148), mercancia.Attributes[StringPool.GetString(66841)].Value));
             }
-            if (ruleType == StringPool.GetString(124280))
+            if (transpInternac == StringPool.GetString(124280))
             {
-                if (fieldNode.Attributes[StringPool.GetString(81581)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, fieldNode.Attributes[StringPool.GetString(81581)].Value))
+                if (mercancia.Attributes[StringPool.GetString(81581)] == null || !this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind04, mercancia.Attributes[StringPool.GetString(81581)].Value))
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(214426), (fieldNode.Attributes[StringPool.GetString(81581)] != null) ? fieldNode.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821), ruleType));
+                    this.messages += this.FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(214426), (mercancia.Attributes[StringPool.GetString(81581)] != null) ? mercancia.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821), transpInternac));
                 }
             }
-            else if (ruleType == StringPool.GetString(1))
+            else if (transpInternac == StringPool.GetString(1))
             {
-                if (fieldNode.Attributes[StringPool.GetString(81581)] != null)
+                if (mercancia.Attributes[StringPool.GetString(81581)] != null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(214426), (fieldNode.Attributes[StringPool.GetString(81581)] != null) ? fieldNode.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821), ruleType));
+                    this.messages += this.FormatLine(StringPool.GetString(137131), string.Format(StringPool.GetString(214426), (mercancia.Attributes[StringPool.GetString(81581)] != null) ? mercancia.Attributes[StringPool.GetString(81581)].Value : StringPool.GetString(129821), transpInternac));
                 }
             }
-            if (ruleType == StringPool.GetString(124280))
+            if (transpInternac == StringPool.GetString(124280))
             {
-                if (ruleVersion == StringPool.GetString(214876) && fieldNode[StringPool.GetString(214891)] == null)
+                if (entradaSalidaMerc == StringPool.GetString(214876) && mercancia[StringPool.GetString(214891)] == null)
                 {
-                    this.messages += this.FormatLine(StringPool.GetString(137334), string.Format(StringPool.GetString(214938), ruleType, ruleVersion));
+                    this.messages += this.FormatLine(StringPool.GetString(137334), string.Format(StringPool.GetString(214938), transpInternac, entradaSalidaMerc));
                 }
             }
-            else if (fieldNode[StringPool.GetString(214891)] != null)
+            else if (mercancia[StringPool.GetString(214891)] != null)
             {
-                this.messages += this.FormatLine(StringPool.GetString(137334), string.Format(StringPool.GetString(215298), ruleType));
+                this.messages += this.FormatLine(StringPool.GetString(137334), string.Format(StringPool.GetString(215298), transpInternac));
             }
-            foreach (XmlNode idNode in fieldNode.SelectNodes(StringPool.GetString(215578), this.namespaceManager))
+            foreach (XmlNode pedimentos in mercancia.SelectNodes(StringPool.GetString(215578), this.namespaceManager))
             {
-                this.ValidatePedimento(idNode.Attributes[StringPool.GetString(215629)].Value);
+                this.ValidatePedimento(pedimentos.Attributes[StringPool.GetString(215629)].Value);
             }
             if (this.tipoDeComprobante == StringPool.GetString(18910))
             {
-                if (fieldNode.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215648) || fieldNode.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215665))
+                if (mercancia.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215648) || mercancia.Attributes[StringPool.GetString(148612)].Value == StringPool.GetString(215665))
                 {
-                    if (fieldNode[StringPool.GetString(215682)] == null)
+                    if (mercancia[StringPool.GetString(215682)] == null)
                     {
                         this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(215747), this.tipoDeComprobante));
                     }
                 }
-                else if (fieldNode[StringPool.GetString(215682)] != null)
+                else if (mercancia[StringPool.GetString(215682)] != null)
                 {
                     this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216247), this.tipoDeComprobante));
                 }
             }
-            else if (fieldNode[StringPool.GetString(215682)] != null)
+            else if (mercancia[StringPool.GetString(215682)] != null)
             {
                 this.messages += this.FormatLine(StringPool.GetString(137934), string.Format(StringPool.GetString(216747), this.tipoDeComprobante));
             }
-            foreach (XmlNode childNode in fieldNode.SelectNodes(StringPool.GetString(217221), this.namespaceManager))
+            foreach (XmlNode cantidadTransporta in mercancia.SelectNodes(StringPool.GetString(217221), this.namespaceManager))
             {
-                this.ValidateCantidadTransporta(childNode, ruleNode);
+                this.ValidateCantidadTransporta(cantidadTransporta, cartaPorte);
             }
             if (this.hasTransporteMaritimo)
             {
-                if (fieldNode[StringPool.GetString(217288)] == null)
+                if (mercancia[StringPool.GetString(217288)] == null)
                 {
                     this.messages += this.FormatLine(StringPool.GetString(139278), string.Format(StringPool.GetString(217347), ""));
                 }
                 return;
             }
-            if (fieldNode[StringPool.GetString(217288)] != null)
+            if (mercancia[StringPool.GetString(217288)] != null)
             {
                 this.messages += this.FormatLine(StringPool.GetString(139278), string.Format(StringPool.GetString(217737), ""));
             }
