@@ -1,174 +1,187 @@
-namespace App.Validation {
-    sealed partial class XmlDocumentValidator {
-        void ValidateDocument2()
+using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.XPath;
+using System.Security.Cryptography;
+using System.Data;
+
+using System.Xml.Linq;
+using System.Text;
+using System.Security.Cryptography.X509Certificates;
+
+
+namespace App.Validation
+{
+    internal sealed partial class XmlDocumentValidator
+    {
+        private const string NoIdentityErrorCode = "ERR_NO_IDENT";
+        internal static readonly string NewLine = Environment.NewLine;
+
+        private bool isVersion33;
+        private XmlDocument document;
+        private XDocument linqDocument;
+        private XmlNamespaceManager namespaceManager;
+        private CfdiRepository repository;
+        private string errors = "";
+        private string tipoDeComprobante = "";
+        private bool hasAutotransporteFederal;
+        private bool hasTransporteFerroviario;
+        private bool hasTransporteMaritimo;
+        private bool hasTransporteAereo;
+        MidpointRounding rounding = MidpointRounding.AwayFromZero;
+
+        public XmlDocumentValidator(XmlDocument document, string connectionString, MidpointRounding rounding = MidpointRounding.AwayFromZero)
         {
-            string prefixList = "";
-            System.Xml.XmlNode mainNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(122325), namespaceManager);
-            System.Xml.XmlNode summaryNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
-            if (mainNode.ParentNode.Name != StringPool.GetString(78030))
+
+            tipoDeComprobante = "";
+            this.rounding = rounding;
+
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
+            errors = "";
+
+            if (document == null || document.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
             {
-                this.errors += FormatLine(StringPool.GetString(122372), string.Format(StringPool.GetString(122383), mainNode.ParentNode.Name));
-                return;
+                throw new Exception(StringPool.GetString(186639));
             }
 
-            int nodeCount = document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count;
-            if (nodeCount != 1)
+            if (document.DocumentElement.HasAttribute(StringPool.GetString(29256)) && document.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
             {
-                this.errors += FormatLine(StringPool.GetString(122593), string.Format(StringPool.GetString(122604), nodeCount));
-                return;
+                isVersion33 = true;
+            }
+            else
+            {
+                throw new Exception(StringPool.GetString(186746));
             }
 
-            System.Xml.XmlNode parentNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager);
-            foreach (System.Xml.XmlNode childNode in parentNode.ChildNodes)
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            this.document = document;
+            linqDocument = XDocument.Load(new XmlNodeReader(this.document));
+            RegisterNamespaces();
+        }
+
+        private void RegisterNamespaces()
+        {
+            namespaceManager = new XmlNamespaceManager(document.NameTable);
+            namespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
+            namespaceManager.AddNamespace(StringPool.GetString(77491), StringPool.GetString(77947));
+            namespaceManager.AddNamespace(StringPool.GetString(14210), StringPool.GetString(14231));
+            namespaceManager.AddNamespace(StringPool.GetString(118813), StringPool.GetString(118830));
+        }
+
+        public bool Validate(ref string validation)
+        {
+            errors = "";
+            ReadTransportFlags();
+            ValidateComprobante();
+            ValidateCartaPorte();
+            validation = errors;
+            return string.IsNullOrEmpty(errors.Trim());
+        }
+
+        private void ReadTransportFlags()
+        {
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(118891), namespaceManager);
+            tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+
+            if (cartaPorte != null)
             {
-                if (childNode.Prefix == StringPool.GetString(77491))
+                hasAutotransporteFederal = (cartaPorte.SelectSingleNode(StringPool.GetString(119004), namespaceManager) != null);
+                hasTransporteFerroviario = (cartaPorte.SelectSingleNode(StringPool.GetString(119117), namespaceManager) != null);
+                hasTransporteMaritimo = (cartaPorte.SelectSingleNode(StringPool.GetString(119230), namespaceManager) != null);
+                hasTransporteAereo = (cartaPorte.SelectSingleNode(StringPool.GetString(119337), namespaceManager) != null);
+            }
+        }
+
+        private void ValidateComprobante()
+        {
+            CheckComprobanteAttributes();
+            CheckCfdiRelacionados();
+            CheckReceptor();
+        }
+
+        private void CheckComprobanteAttributes()
+        {
+            string moneda = document.DocumentElement.Attributes[StringPool.GetString(66841)].Value;
+            decimal total = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(77441)].Value);
+            if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
+            {
+                errors += FormatLine(StringPool.GetString(119438), string.Format(StringPool.GetString(119449), document.DocumentElement.Attributes[StringPool.GetString(29256)].Value));
+            }
+
+            if (tipoDeComprobante == StringPool.GetString(18910))
+            {
+                if (Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(82198)].Value) != 0m)
                 {
-                    continue;
+                    errors += FormatLine(StringPool.GetString(119600), string.Format(StringPool.GetString(119611), document.DocumentElement.Attributes[StringPool.GetString(82198)].Value));
                 }
-
-                if (childNode.Prefix == StringPool.GetString(14210))
+                if (moneda != StringPool.GetString(119879))
                 {
-                    continue;
+                    errors += FormatLine(StringPool.GetString(119886), string.Format(StringPool.GetString(119897), moneda));
                 }
-
-                prefixList = prefixList + childNode.Prefix + StringPool.GetString(122756);
-            }
-
-            System.Xml.XmlNodeList extraNodes = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
-            if (extraNodes != null)
-            {
-                foreach (System.Xml.XmlNode extraNode in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
+                if (total != 0m)
                 {
-                    prefixList = prefixList + extraNode.Prefix + StringPool.GetString(122756);
-                }
-            }
-
-            if (prefixList != string.Empty)
-            {
-                prefixList = prefixList.Remove(prefixList.Length - 2);
-                this.errors += FormatLine(StringPool.GetString(122818), string.Format(StringPool.GetString(122829), prefixList));
-            }
-
-            if (document.DocumentElement.SelectNodes(StringPool.GetString(122325), namespaceManager).Count == 1 && identityKind != StringPool.GetString(119597) && identityKind != StringPool.GetString(18910))
-            {
-                this.errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), identityKind));
-            }
-
-            if (summaryNode == null)
-            {
-                return;
-            }
-
-            bool hasFirstAttribute = summaryNode.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(123069)].Value.Trim());
-            bool hasSecondAttribute = summaryNode.Attributes[StringPool.GetString(123104)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(123104)].Value.Trim());
-            object result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123137), namespaceManager);
-            int segmentCount = (result != null) ? System.Convert.ToInt16(result) : 0;
-            result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123295), namespaceManager);
-            bool hasGroups = (result != null) && System.Convert.ToInt16(result) > 0;
-            result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123429), namespaceManager);
-            bool hasRows = (result != null) && System.Convert.ToInt16(result) > 0;
-            bool isLongCode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value.Length == 12;
-            result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123569), namespaceManager);
-            decimal computedTotal = (result != null) ? System.Convert.ToDecimal(result) : 0;
-            result = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(123905), namespaceManager);
-            computedTotal = computedTotal + ((result != null) ? System.Convert.ToDecimal(result) : 0);
-            string typeValue = summaryNode.Attributes[StringPool.GetString(124251)].Value;
-            if (typeValue == StringPool.GetString(124280))
-            {
-                if (!hasFirstAttribute || !hasSecondAttribute)
-                {
-                    this.errors += FormatLine(
-                        StringPool.GetString(124285),
-                        string.Format(
-                            StringPool.GetString(124296),
-                            hasFirstAttribute ? "" : StringPool.GetString(124474),
-                            hasSecondAttribute ? "" : StringPool.GetString(124474)));
-                }
-
-                if (identityKind == StringPool.GetString(119597))
-                {
-                    if (segmentCount <= 0 || (allowEmpty && (!hasGroups || hasRows != isLongCode)))
-                    {
-                        this.errors += FormatLine(
-                            StringPool.GetString(124499), string.Format(
-                                StringPool.GetString(124510),
-                                (hasRows && !isLongCode) ? StringPool.GetString(125248) : "",
-                                !hasRows && isLongCode ? StringPool.GetString(125339) : ""));
-                    }
-                }
-
-                if (identityKind == StringPool.GetString(18910))
-                {
-                    string missingIds = "";
-                    foreach (System.Xml.XmlNode lineNode in document.DocumentElement.SelectNodes(StringPool.GetString(125422), namespaceManager))
-                    {
-                        if (lineNode[StringPool.GetString(125453)] == null)
-                        {
-                            missingIds = missingIds + lineNode.Attributes[StringPool.GetString(82557)].Value + StringPool.GetString(122756);
-                        }
-                    }
-
-                    if (!string.IsNullOrEmpty(missingIds))
-                    {
-                        this.errors += FormatLine(
-                            StringPool.GetString(125502), string.Format(StringPool.GetString(125513), missingIds.Substring(0, missingIds.Length - 2)));
-                    }
+                    errors += FormatLine(StringPool.GetString(120039), string.Format(StringPool.GetString(120050), total));
                 }
             }
-            else if (typeValue == StringPool.GetString(1))
+            else if (tipoDeComprobante == StringPool.GetString(119597))
             {
-                if (hasFirstAttribute || hasSecondAttribute)
+                if (moneda == StringPool.GetString(119879))
                 {
-                    this.errors += FormatLine(
-                        StringPool.GetString(126005),
-                        string.Format(
-                            StringPool.GetString(126016),
-                            hasFirstAttribute ? StringPool.GetString(126200) : "",
-                            hasSecondAttribute ? StringPool.GetString(126200) : ""));
-                }
-
-                if (identityKind == StringPool.GetString(119597) && allowEmpty && (!hasGroups || hasRows != isLongCode))
-                {
-                    this.errors += FormatLine(
-                        StringPool.GetString(126219),
-                        string.Format(
-                            StringPool.GetString(126230),
-                            hasGroups ? "" : StringPool.GetString(124474),
-                            hasRows ? "" : StringPool.GetString(124474),
-                            isLongCode ? StringPool.GetString(126735) : StringPool.GetString(126706),
-                            hasRows && !isLongCode ? StringPool.GetString(126762) : "",
-                            isLongCode && !hasRows ? StringPool.GetString(126875) : ""));
+                    errors += FormatLine(StringPool.GetString(120312), string.Format(StringPool.GetString(120323), moneda));
                 }
             }
             else
             {
-                this.errors += FormatLine(
-                    StringPool.GetString(126980),
-                    string.Format(StringPool.GetString(127005), summaryNode.Attributes[StringPool.GetString(124251)].Value));
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
             }
+        }
 
-            if ((allowEmpty || hasDetailNode) && (summaryNode.Attributes[StringPool.GetString(127098)] == null ||
-                    string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value)))
+        private void CheckCfdiRelacionados()
+        {
+            XmlNode cfdiRelacionados = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
+            object obj = linqDocument.XPathEvaluate(StringPool.GetString(120693), namespaceManager);
+            bool hasEstacionIntermedia = (obj != null) ? (Convert.ToInt16(obj) > 0) : false;
+            if (cfdiRelacionados != null && tipoDeComprobante == StringPool.GetString(119597) && hasEstacionIntermedia && hasTransporteFerroviario)
             {
-                this.errors += FormatLine(
-                    StringPool.GetString(127123),
-                    string.Format(
-                        StringPool.GetString(127134),
-                        hasDetailNode ? StringPool.GetString(126200) : "",
-                        !allowEmpty ? "" : StringPool.GetString(126200)));
+                if (cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value != StringPool.GetString(112391))
+                {
+                    errors += FormatLine(StringPool.GetString(120953), string.Format(StringPool.GetString(120964), new object[]
+                    {
+                        tipoDeComprobante,
+                        hasEstacionIntermedia ? "" : StringPool.GetString(121558),
+                        hasTransporteFerroviario ? "" : StringPool.GetString(121661),
+                        cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value
+                    }));
+                }
             }
+        }
 
-            if (!allowEmpty && !hasDetailNode && summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value))
+        private void CheckReceptor()
+        {
+            XmlNode receptor = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
+            if (tipoDeComprobante == StringPool.GetString(18910))
             {
-                this.errors += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(127428), ""));
+                if (receptor.Attributes[StringPool.GetString(77394)].Value == StringPool.GetString(121803))
+                {
+                    errors += FormatLine(StringPool.GetString(121830), string.Format(StringPool.GetString(121841), receptor.Attributes[StringPool.GetString(77394)].Value));
+                }
+                if (receptor.Attributes[StringPool.GetString(82809)].Value != StringPool.GetString(122133))
+                {
+                    errors += FormatLine(StringPool.GetString(122140), string.Format(StringPool.GetString(122151), receptor.Attributes[StringPool.GetString(82809)].Value));
+                }
             }
+            else if (tipoDeComprobante != StringPool.GetString(119597))
+            {
+                errors += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(120466), tipoDeComprobante));
+            }
+        }
 
-            if (summaryNode.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(summaryNode.Attributes[StringPool.GetString(127098)].Value) && computedTotal != System.Convert.ToDecimal(summaryNode.Attributes[StringPool.GetString(127098)].Value))
-            {
-                this.errors += FormatLine(
-                    StringPool.GetString(127752),
-                    string.Format(StringPool.GetString(127763), summaryNode.Attributes[StringPool.GetString(127098)].Value, computedTotal));
-            }
+        private void ValidateCartaPorte()
+        {
+            ValidateCartaPorteNode();
+            ValidateUbicaciones();
+            ValidateMercancias();
+            ValidateFiguraTransporte();
         }
     }
 }

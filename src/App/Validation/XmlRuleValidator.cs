@@ -1,137 +1,149 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
+using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
+using System.Globalization;
+using System.Threading;
+
 namespace App.Validation
 {
     internal sealed partial class XmlRuleValidator
     {
-        private void ValidateRecord(XmlNode record)
+
+        private bool isVersion33;
+        private XmlDocument document;
+        private XDocument linqDocument;
+        private XmlNamespaceManager namespaceManager;
+        private CfdiRepository repository;
+        private string tipoDeComprobante;
+        private bool hasAutotransporte;
+        private bool hasTransporteFerroviario;
+        private bool hasTransporteMaritimo;
+        private bool hasTransporteAereo;
+        private bool hasClaveProdServIntermodal;
+        private string messages = "";
+        private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
+
+        public XmlRuleValidator(XmlDocument xmlDocument, string connectionString, MidpointRounding rounding)
         {
-            string rangeName = record.Attributes[StringPool.GetString(66979)].Value;
-            string rangeCode = record.Attributes[StringPool.GetString(82002)].Value;
-            string rangeLimit;
-            XmlAttribute rangeLimitAttribute = record.Attributes[StringPool.GetString(81966)];
-            if (rangeLimitAttribute != null)
-            {
-                rangeLimit = record.Attributes[StringPool.GetString(81966)].Value;
-            }
+            tipoDeComprobante = "";
+            roundingMode = rounding;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringPool.GetString(16), false);
+            messages = "";
+            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
+                throw new Exception(StringPool.GetString(186639));
+            if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(29256)) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(29256)].Value.Equals(StringPool.GetString(16052)))
+                isVersion33 = true;
             else
-            {
-                rangeLimit = null;
-            }
-            AppendRangeError(rangeName, rangeCode, rangeLimit, StringPool.GetString(142973), StringPool.GetString(203796));
-            string minimumName = record.Attributes[StringPool.GetString(66979)].Value;
-            string minimumValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string minimumLimit;
-            XmlAttribute minimumLimitAttribute = record.Attributes[StringPool.GetString(66805)];
-            if (minimumLimitAttribute != null)
-            {
-                minimumLimit = record.Attributes[StringPool.GetString(66805)].Value;
-            }
-            else
-            {
-                minimumLimit = null;
-            }
-            AppendMinimumError(minimumName, minimumValue, minimumLimit, StringPool.GetString(143343), StringPool.GetString(204244));
-            string maximumName = record.Attributes[StringPool.GetString(66979)].Value;
-            string maximumValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string maximumLimit;
-            XmlAttribute maximumLimitAttribute = record.Attributes[StringPool.GetString(66947)];
-            if (maximumLimitAttribute != null)
-            {
-                maximumLimit = record.Attributes[StringPool.GetString(66947)].Value;
-            }
-            else
-            {
-                maximumLimit = null;
-            }
-            AppendMaximumError(maximumName, maximumValue, maximumLimit, StringPool.GetString(143638), StringPool.GetString(204672));
-            AppendComparisonError(record.Attributes[StringPool.GetString(66979)].Value, record.Attributes[StringPool.GetString(66647)].Value, StringPool.GetString(140558), StringPool.GetString(205084));
-            string listName = record.Attributes[StringPool.GetString(66979)].Value;
-            string listCode = record.Attributes[StringPool.GetString(82002)].Value;
-            string listValue = record.Attributes[StringPool.GetString(66647)].Value;
-            string listMaximum;
-            XmlAttribute listMaximumAttribute = record.Attributes[StringPool.GetString(66947)];
-            if (listMaximumAttribute != null)
-            {
-                listMaximum = record.Attributes[StringPool.GetString(66947)].Value;
-            }
-            else
-            {
-                listMaximum = null;
-            }
-            string listMinimum;
-            XmlAttribute listMinimumAttribute = record.Attributes[StringPool.GetString(66805)];
-            if (listMinimumAttribute != null)
-            {
-                listMinimum = record.Attributes[StringPool.GetString(66805)].Value;
-            }
-            else
-            {
-                listMinimum = null;
-            }
-            AppendListError(listName, listCode, listValue, listMaximum, listMinimum, StringPool.GetString(205528), StringPool.GetString(205539));
+                throw new Exception(StringPool.GetString(186746));
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            this.document = xmlDocument;
+            linqDocument = XDocument.Load(new XmlNodeReader(this.document));
+            RegisterNamespaces();
         }
-        private void ValidateReport()
+
+        internal static readonly string NewLine = Environment.NewLine;
+        private void RegisterNamespaces()
         {
-            XmlNode headerNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
-            XmlNode reportNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(206065), namespaceManager);
-            decimal total = Convert.ToDecimal(reportNode.Attributes[StringPool.GetString(144535)].Value);
-            decimal? secondaryTotal;
-            if (reportNode.Attributes[StringPool.GetString(144564)] != null)
+            namespaceManager = new XmlNamespaceManager(this.document.NameTable);
+            namespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
+            namespaceManager.AddNamespace(StringPool.GetString(77491), StringPool.GetString(77947));
+            namespaceManager.AddNamespace(StringPool.GetString(14296), StringPool.GetString(14321));
+            namespaceManager.AddNamespace(StringPool.GetString(118813), StringPool.GetString(118830));
+        }
+
+        public bool Validate(ref string errors)
+        {
+            messages = "";
+            ReadTransportFlags();
+            ValidateComprobante();
+            ValidateCartaPorte();
+            errors = messages;
+            return string.IsNullOrEmpty(messages.Trim());
+        }
+
+        private void ValidateCartaPorte()
+        {
+            ValidateCartaPorteNode();
+            ValidateUbicaciones();
+            ValidateMercancias();
+            ValidateFiguraTransporte();
+        }
+
+        private void ValidateCartaPorteNode()
+        {
+            string prefixes = "";
+            XmlNode firstCartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186809), namespaceManager);
+            XmlNode cartaPorte = document.DocumentElement.SelectSingleNode(StringPool.GetString(186860), namespaceManager);
+            int cartaPorteCount = document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count;
+            if (firstCartaPorte.ParentNode.Name != StringPool.GetString(78030) || cartaPorteCount != 1)
             {
-                secondaryTotal = new decimal?(Convert.ToDecimal(reportNode.Attributes[StringPool.GetString(144564)].Value));
+                messages += FormatLine(StringPool.GetString(122818), string.Format(StringPool.GetString(186977),
+                    (firstCartaPorte.ParentNode.Name == StringPool.GetString(78030)) ? "" : (StringPool.GetString(187399) + firstCartaPorte.ParentNode.Name + StringPool.GetString(75449)),
+                    (cartaPorteCount == 1) ? "" : (StringPool.GetString(187420) + cartaPorteCount.ToString() + StringPool.GetString(187425))));
+                return;
             }
             else
             {
-                secondaryTotal = null;
-            }
-            if ((reportNode[StringPool.GetString(206231)] == null) || !(HasHeader || SkipEmpty || AllowExtra || IsStrict))
-            {
-                messages += FormatLine(StringPool.GetString(206276), string.Format(StringPool.GetString(206287), ""));
-            }
-            if ((AllowExtra || IsStrict || HasHeader) && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M) != total))
-            {
-                messages += FormatLine(StringPool.GetString(206902), string.Format(StringPool.GetString(206913), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(206823), namespaceManager) ?? 0.0M)));
-            }
-            if (SkipEmpty && (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M) != total))
-            {
-                messages += FormatLine(StringPool.GetString(135281), string.Format(StringPool.GetString(207377), total, Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207235), namespaceManager) ?? 0.0M)));
-            }
-            if (SkipEmpty && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
-            {
-                messages += FormatLine(StringPool.GetString(207927), string.Format(StringPool.GetString(207938), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(207787), namespaceManager) ?? 0.0M)));
-            }
-            if (IsStrict && ((secondaryTotal.HasValue && (secondaryTotal.Value != (Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)))) || !secondaryTotal.HasValue))
-            {
-                messages += FormatLine(StringPool.GetString(135552), string.Format(StringPool.GetString(208506), secondaryTotal.HasValue ? secondaryTotal.Value.ToString() : StringPool.GetString(146138), Convert.ToDecimal(System.Xml.XPath.Extensions.XPathEvaluate(XmlConversionExtensions.ToXElement(reportNode), StringPool.GetString(208342), namespaceManager) ?? 0.0M)));
-            }
-            if (Convert.ToInt32(reportNode.Attributes[StringPool.GetString(147930)].Value) != reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager).Count)
-            {
-                messages += FormatLine(StringPool.GetString(136173), string.Format(StringPool.GetString(208977), reportNode.Attributes[StringPool.GetString(147930)].Value, reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager).Count));
-            }
-            foreach (XmlNode item in reportNode.SelectNodes(StringPool.GetString(208928), namespaceManager))
-            {
-                BuildFilter(item);
-            }
-            if (HasHeader)
-            {
-                AppendElementCheck(reportNode[StringPool.GetString(209235)], headerNode);
-            }
-            if (AllowExtra)
-            {
-                AppendRangeAttributes(reportNode[StringPool.GetString(209290)]);
-            }
-            if (IsStrict)
-            {
-                string label = rules.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
-                foreach (XmlNode entry in reportNode[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
+                foreach (XmlNode child in document.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager).ChildNodes)
                 {
-                    AppendNumericCheck(entry, label);
+                    if (child.Prefix == StringPool.GetString(77491) || child.Prefix == StringPool.GetString(13914) || child.Prefix == StringPool.GetString(84697) || child.Prefix == StringPool.GetString(14296))
+                        continue;
+                    prefixes += child.Prefix + StringPool.GetString(122756);
                 }
+                XmlNodeList conceptoComplementos = document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager);
+                if (conceptoComplementos != null)
+                    foreach (XmlNode conceptoComplemento in document.DocumentElement.SelectNodes(StringPool.GetString(122761), namespaceManager))
+                        prefixes += conceptoComplemento.Prefix + StringPool.GetString(122756);
+                if (prefixes != "")
+                {
+                    prefixes = prefixes.Remove(prefixes.Length - 2);
+                    messages += FormatLine(StringPool.GetString(120455), string.Format(StringPool.GetString(187428), prefixes));
+                }
+                if (document.DocumentElement.SelectNodes(StringPool.GetString(186809), namespaceManager).Count == 1 && tipoDeComprobante != StringPool.GetString(119597) && tipoDeComprobante != StringPool.GetString(18910))
+                    messages += FormatLine(StringPool.GetString(124285), string.Format(StringPool.GetString(187670), tipoDeComprobante));
             }
+
+            if (cartaPorte == null)
+                return;
+            bool hasEntradaSalidaMerc = (cartaPorte.Attributes[StringPool.GetString(123069)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(123069)].Value.Trim()));
+            object evaluated = linqDocument.XPathEvaluate(StringPool.GetString(187866), namespaceManager);
+            decimal totalDistancia = (evaluated != null) ? Convert.ToDecimal(evaluated) : new decimal(0);
+            if (cartaPorte.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(7595))
+                messages += FormatLine(StringPool.GetString(124499), string.Format(StringPool.GetString(188186), cartaPorte.Attributes[StringPool.GetString(29256)].Value));
+            string transpInternac = cartaPorte.Attributes[StringPool.GetString(124251)].Value;
+            if (transpInternac == StringPool.GetString(124280))
+            {
+                if (!hasEntradaSalidaMerc)
+                    messages += FormatLine(StringPool.GetString(125502), string.Format(StringPool.GetString(188336), ""));
+                if (cartaPorte.Attributes[StringPool.GetString(188618)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, cartaPorte.Attributes[StringPool.GetString(188618)].Value))
+                    messages += FormatLine(StringPool.GetString(126219), string.Format(StringPool.GetString(188653), cartaPorte.Attributes[StringPool.GetString(188618)] == null ? "" : cartaPorte.Attributes[StringPool.GetString(188618)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(123104)] == null || !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind50, cartaPorte.Attributes[StringPool.GetString(123104)].Value))
+                    messages += FormatLine(StringPool.GetString(127752), string.Format(StringPool.GetString(189139), cartaPorte.Attributes[StringPool.GetString(123104)] == null ? "" : cartaPorte.Attributes[StringPool.GetString(123104)].Value));
+            }
+            else if (transpInternac == StringPool.GetString(1))
+            {
+                if (hasEntradaSalidaMerc)
+                    messages += FormatLine(StringPool.GetString(126005), string.Format(StringPool.GetString(189635), cartaPorte.Attributes[StringPool.GetString(123069)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(188618)] != null)
+                    messages += FormatLine(StringPool.GetString(127123), string.Format(StringPool.GetString(189923), cartaPorte.Attributes[StringPool.GetString(188618)].Value));
+                if (cartaPorte.Attributes[StringPool.GetString(123104)] != null)
+                    messages += FormatLine(StringPool.GetString(128694), string.Format(StringPool.GetString(190231), cartaPorte.Attributes[StringPool.GetString(123104)].Value));
+            }
+            else
+            {
+                messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(190550), cartaPorte.Attributes[StringPool.GetString(124251)].Value));
+            }
+            if (((hasAutotransporte || hasTransporteFerroviario)) && (cartaPorte.Attributes[StringPool.GetString(127098)] == null || string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value)))
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(190688), (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
+            else if (!hasAutotransporte && !hasTransporteFerroviario && cartaPorte.Attributes[StringPool.GetString(127098)] != null)
+                messages += FormatLine(StringPool.GetString(128893), string.Format(StringPool.GetString(191056), cartaPorte.Attributes[StringPool.GetString(127098)].Value, (hasAutotransporte) ? (StringPool.GetString(126200)) : (""), (hasTransporteFerroviario) ? (StringPool.GetString(126200)) : ("")));
+            if (cartaPorte.Attributes[StringPool.GetString(127098)] != null && !string.IsNullOrEmpty(cartaPorte.Attributes[StringPool.GetString(127098)].Value) && totalDistancia != Convert.ToDecimal(cartaPorte.Attributes[StringPool.GetString(127098)].Value))
+                messages += FormatLine(StringPool.GetString(129062), string.Format(StringPool.GetString(191478), cartaPorte.Attributes[StringPool.GetString(127098)].Value, totalDistancia));
         }
+
     }
+
 }
