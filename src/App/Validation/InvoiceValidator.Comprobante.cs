@@ -15,7 +15,7 @@ namespace App.Validation
 			Legacy
 		}
 
-		private void ValidateSettings()
+		private void ValidateComprobanteAttributes()
 		{
 			List<string> list = new List<string>();
 			list.Add(StringPool.GetString(367812));
@@ -78,19 +78,19 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(368613), string.Format(StringPool.GetString(368626), privilege));
 				}
-				if (amount != BaseValue + Adjustment)
+				if (amount != sumaTotalPercepciones + sumaTotalOtrosPagos)
 				{
-					errors += FormatError(StringPool.GetString(368735), string.Format(StringPool.GetString(368748), amount, BaseValue + Adjustment));
+					errors += FormatError(StringPool.GetString(368735), string.Format(StringPool.GetString(368748), amount, sumaTotalPercepciones + sumaTotalOtrosPagos));
 				}
-				if (incomeTax != OptionalLimit)
+				if (incomeTax != sumaTotalDeducciones)
 				{
-					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), incomeTax, OptionalLimit));
+					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), incomeTax, sumaTotalDeducciones));
 				}
 				if (StringValidators.IsFormatSix(vat.ToString()))
 				{
-					if (vat != BaseValue + Adjustment - (OptionalLimit ?? 0m))
+					if (vat != sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m))
 					{
-						errors = errors + FormatError(StringPool.GetString(369161), string.Format(StringPool.GetString(369174), vat, BaseValue + Adjustment - (OptionalLimit ?? 0m)));
+						errors = errors + FormatError(StringPool.GetString(369161), string.Format(StringPool.GetString(369174), vat, sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m)));
 					}
 				}
 				else
@@ -138,20 +138,20 @@ namespace App.Validation
 			}
 		}
 
-		private void LoadXPathValues()
+		private void LoadNominaTotals()
 		{
 			XDocument xDocument = XDocument.Load(new XmlNodeReader(document));
 			object obj = xDocument.XPathEvaluate(StringPool.GetString(370802), namespaceManager);
-			this.BaseValue = ((obj == null) ? 0m : Convert.ToDecimal(obj));
-			this.OptionalLimit = default(decimal?);
+			this.sumaTotalPercepciones = ((obj == null) ? 0m : Convert.ToDecimal(obj));
+			this.sumaTotalDeducciones = default(decimal?);
 			obj = xDocument.XPathEvaluate(StringPool.GetString(370952), namespaceManager);
 			if (obj != null && Convert.ToInt16(obj) > 0)
 			{
 				obj = xDocument.XPathEvaluate(StringPool.GetString(371106), namespaceManager);
-				this.OptionalLimit = ((obj == null) ? default(decimal?) : new decimal?(Convert.ToDecimal(obj)));
+				this.sumaTotalDeducciones = ((obj == null) ? default(decimal?) : new decimal?(Convert.ToDecimal(obj)));
 			}
 			obj = xDocument.XPathEvaluate(StringPool.GetString(371254), namespaceManager);
-			this.Adjustment = ((obj == null) ? 0m : Convert.ToDecimal(obj));
+			this.sumaTotalOtrosPagos = ((obj == null) ? 0m : Convert.ToDecimal(obj));
 		}
 
 		private string FormatError(string title, string message)

@@ -7,7 +7,7 @@ namespace App.Validation
 {
     internal sealed partial class InvoiceValidator
     {
-        private void ValidateDocument()
+        private void ValidateComprobanteConcepto()
         {
             List<string[]> expectedValues = new List<string[]>();
             List<string> forbiddenAttributes = new List<string>();
@@ -80,17 +80,17 @@ namespace App.Validation
                 }
             }
 
-            if (Convert.ToDecimal(checkForValue[0].Attributes[firstAmountAttribute]?.Value, CultureInfo.InvariantCulture) != BaseValue + Adjustment)
+            if (Convert.ToDecimal(checkForValue[0].Attributes[firstAmountAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365077) : StringPool.GetString(365064),
                     string.Format(StringPool.GetString(365090), LineBreak, firstAmountAttribute,
-                        checkForValue[0].Attributes[firstAmountAttribute]?.Value ?? StringPool.GetString(186630), BaseValue + Adjustment));
+                        checkForValue[0].Attributes[firstAmountAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
-            if (Convert.ToDecimal(checkForValue[0].Attributes[secondAmountAttribute]?.Value, CultureInfo.InvariantCulture) != BaseValue + Adjustment)
+            if (Convert.ToDecimal(checkForValue[0].Attributes[secondAmountAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365375) : StringPool.GetString(365362),
                     string.Format(StringPool.GetString(365090), LineBreak, secondAmountAttribute,
-                        checkForValue[0].Attributes[secondAmountAttribute]?.Value ?? StringPool.GetString(186630), BaseValue + Adjustment));
+                        checkForValue[0].Attributes[secondAmountAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
 
             if (mode == ValidationMode.Legacy)
@@ -103,14 +103,14 @@ namespace App.Validation
                 {
                     Range = null;
                 }
-                if (Range != OptionalLimit)
+                if (Range != sumaTotalDeducciones)
                 {
-                    errors += FormatError(StringPool.GetString(365388), string.Format(StringPool.GetString(365401), Range, OptionalLimit));
+                    errors += FormatError(StringPool.GetString(365388), string.Format(StringPool.GetString(365401), Range, sumaTotalDeducciones));
                 }
             }
         }
 
-        private void ValidateHeader()
+        private void ValidateComprobanteReceptor()
         {
             string secondaryValue = "";
             string attributeName = "";
@@ -161,7 +161,7 @@ namespace App.Validation
             }
         }
 
-        private void ValidateStructure()
+        private void ValidateComprobanteEmisor()
         {
             string attributeName = "";
 

@@ -7,7 +7,7 @@ namespace App.Validation
 {
 	internal sealed partial class InvoiceValidator
 	{
-		private void ValidateItem(XmlNode node, int position)
+		private void ValidateNominaEmisor(XmlNode node, int position)
 		{
 			XmlNode headerNode = node[StringPool.GetString(352707)];
 			XmlNode detailNode = node[StringPool.GetString(359208)];
@@ -77,7 +77,7 @@ namespace App.Validation
 			}
 			if (subNode != null)
 			{
-				if (rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind27, subNode.Attributes[StringPool.GetString(359959)].Value))
+				if (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind27, subNode.Attributes[StringPool.GetString(359959)].Value))
 				{
 					if (subNode.Attributes[StringPool.GetString(359959)].Value == StringPool.GetString(359986))
 					{
@@ -112,7 +112,7 @@ namespace App.Validation
 			}
 		}
 
-		private void ValidateTotals2(XmlNode node, int position)
+		private void ValidateNominaTotals(XmlNode node, int position)
 		{
 			decimal sum = default(decimal);
 			XmlNode headerNode = node[StringPool.GetString(352707)];
@@ -229,7 +229,7 @@ namespace App.Validation
 			}
 		}
 
-		private void ValidateDocument2()
+		private void ValidateComprobanteImpuestos()
 		{
 			XmlNode node = document.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager);
 			switch (mode)

@@ -5,7 +5,7 @@ namespace App.Validation
 {
 	internal sealed partial class InvoiceValidator
 	{
-		private void ValidateKeyAttributes(XmlNode node)
+		private void ValidateJubilacionPensionRetiro(XmlNode node)
 		{
 			if (node.Attributes[StringPool.GetString(348749)] != null && (node.Attributes[StringPool.GetString(348786)] != null || node.Attributes[StringPool.GetString(348809)] != null))
 			{
@@ -17,21 +17,21 @@ namespace App.Validation
 			}
 		}
 
-		private void ValidateTypeAttribute(XmlNode node)
+		private void ValidateHorasExtra(XmlNode node)
 		{
-			if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind35, node.Attributes[StringPool.GetString(349408)].Value))
+			if (!this.catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind35, node.Attributes[StringPool.GetString(349408)].Value))
 			{
 				this.errors += FormatError(StringPool.GetString(349427), string.Format(StringPool.GetString(349440), node.Attributes[StringPool.GetString(349408)].Value));
 			}
 		}
 
-		private void ValidateRule(XmlNode node, XmlNode definitionNode)
+		private void ValidatePercepcion(XmlNode node, XmlNode definitionNode)
 		{
 			if (Convert.ToDecimal(node.Attributes[StringPool.GetString(349692)].Value) + Convert.ToDecimal(node.Attributes[StringPool.GetString(349721)].Value) <= 0m)
 			{
 				this.errors += FormatError(StringPool.GetString(349748), string.Format(StringPool.GetString(349761), Convert.ToDecimal(node.Attributes[StringPool.GetString(349692)].Value) + Convert.ToDecimal(node.Attributes[StringPool.GetString(349721)].Value)));
 			}
-			if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind34, node.Attributes[StringPool.GetString(349947)].Value))
+			if (!this.catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind34, node.Attributes[StringPool.GetString(349947)].Value))
 			{
 				this.errors += FormatError(StringPool.GetString(352434), string.Format(StringPool.GetString(352447), node.Attributes[StringPool.GetString(349947)].Value));
 				return;

@@ -8,7 +8,7 @@ namespace App.Validation
 {
 	internal sealed partial class InvoiceValidator
 	{
-		private void ValidateTotals(System.Xml.XmlNode document, int mode)
+		private void ValidateDeducciones(System.Xml.XmlNode document, int mode)
 		{
 			System.Xml.XmlNode section = document[StringPool.GetString(337202)];
 			System.Xml.Linq.XElement sectionElement = XmlConversionExtensions.ToXElement(section);
@@ -80,12 +80,12 @@ namespace App.Validation
 			}
 			foreach (System.Xml.XmlNode item in section.SelectNodes(StringPool.GetString(339188), namespaceManager))
 			{
-				this.ValidateLineItem(item);
+				this.ValidateDeduccion(item);
 			}
 		}
-		private void ValidateLineItem(System.Xml.XmlNode item)
+		private void ValidateDeduccion(System.Xml.XmlNode item)
 		{
-			if ((!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind36, item.Attributes[StringPool.GetString(339229)].Value)))
+			if ((!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind36, item.Attributes[StringPool.GetString(339229)].Value)))
 			{
 				this.errors += FormatError(StringPool.GetString(339256), string.Format(StringPool.GetString(339269), item.Attributes[StringPool.GetString(339229)].Value));
 			}
@@ -94,7 +94,7 @@ namespace App.Validation
 				this.errors += FormatError(StringPool.GetString(339501), string.Format(StringPool.GetString(339514), item.Attributes[StringPool.GetString(82525)].Value));
 			}
 		}
-		private void ValidateSubtotals(System.Xml.XmlNode document, int mode)
+		private void ValidatePercepciones(System.Xml.XmlNode document, int mode)
 		{
 			System.Xml.XmlNode section = document[StringPool.GetString(339641)];
 			System.Xml.Linq.XElement sectionElement = XmlConversionExtensions.ToXElement(section);
@@ -305,15 +305,15 @@ namespace App.Validation
 			}
 			foreach (System.Xml.XmlNode rule in section.SelectNodes(StringPool.GetString(348592), namespaceManager))
 			{
-				this.ValidateRule(rule, section);
+				this.ValidatePercepcion(rule, section);
 				foreach (System.Xml.XmlNode child in rule.SelectNodes(StringPool.GetString(348635), namespaceManager))
 				{
-					this.ValidateTypeAttribute(child);
+					this.ValidateHorasExtra(child);
 				}
 			}
 			if ((section.SelectSingleNode(StringPool.GetString(348678), namespaceManager) != null))
 			{
-				this.ValidateKeyAttributes(section.SelectSingleNode(StringPool.GetString(348678), namespaceManager));
+				this.ValidateJubilacionPensionRetiro(section.SelectSingleNode(StringPool.GetString(348678), namespaceManager));
 			}
 		}
 	}

@@ -6,7 +6,7 @@ namespace App.Validation {
     
     internal sealed partial class InvoiceValidator {
         
-        private void ValidateRecord(System.Xml.XmlNode record, int index) {
+        private void ValidateNominaReceptor(System.Xml.XmlNode record, int index) {
             System.Xml.XmlNode detail = record[StringPool.GetString(352707)];
             System.Xml.Linq.XElement detailElement = XmlConversionExtensions.ToXElement(detail);
             int declaredWeeks = 0;
@@ -72,11 +72,11 @@ namespace App.Validation {
                 }
                 hasThirdType = thirdFlag;
             }
-            if ((rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind28, detail.Attributes[StringPool.GetString(353202)].Value) == false)) {
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind28, detail.Attributes[StringPool.GetString(353202)].Value) == false)) {
                 errors = (errors + FormatError(StringPool.GetString(353227), string.Format(StringPool.GetString(353240), detail.Attributes[StringPool.GetString(353202)].Value)));
             }
             if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353456)) 
-                        && (rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind29, detail.Attributes[StringPool.GetString(353456)].Value) == false))) {
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind29, detail.Attributes[StringPool.GetString(353456)].Value) == false))) {
                 errors = (errors + FormatError(StringPool.GetString(353479), string.Format(StringPool.GetString(353492), detail.Attributes[StringPool.GetString(353456)].Value)));
             }
             if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353704))) {
@@ -111,7 +111,7 @@ namespace App.Validation {
                     }
                 }
             }
-            if (rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind30, detail.Attributes[StringPool.GetString(355168)].Value)) {
+            if (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind30, detail.Attributes[StringPool.GetString(355168)].Value)) {
                 if ((System.Array.IndexOf(firstCodes, detail.Attributes[StringPool.GetString(353202)].Value) > -1)) {
                     if ((System.Array.IndexOf(firstAllowed, detail.Attributes[StringPool.GetString(355168)].Value) == -1)) {
                         errors = (errors + FormatError(StringPool.GetString(355191), string.Format(StringPool.GetString(355204), detail.Attributes[StringPool.GetString(355168)].Value, detail.Attributes[StringPool.GetString(353202)].Value)));
@@ -123,7 +123,7 @@ namespace App.Validation {
                         errors = (errors + FormatError(StringPool.GetString(355384), string.Format(StringPool.GetString(355397), detail.Attributes[StringPool.GetString(355168)].Value, detail.Attributes[StringPool.GetString(353202)].Value)));
                     }
                 }
-                if ((referenceDate.Date >= cutoffDate)) {
+                if ((comprobanteDate.Date >= cutoffDate)) {
                     if ((detail.Attributes[StringPool.GetString(355168)].Value.ToString() == StringPool.GetString(50935))) {
                         if ((hasFirstType || hasSecondType)) {
                             if (hasThirdType) {
@@ -148,14 +148,14 @@ namespace App.Validation {
                 errors = (errors + FormatError(StringPool.GetString(356699), string.Format(StringPool.GetString(356712), detail.Attributes[StringPool.GetString(355168)].Value)));
             }
             if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(356924)) 
-                        && (rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind31, detail.Attributes[StringPool.GetString(356924)].Value) == false))) {
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind31, detail.Attributes[StringPool.GetString(356924)].Value) == false))) {
                 errors = (errors + FormatError(StringPool.GetString(356949), string.Format(StringPool.GetString(356962), detail.Attributes[StringPool.GetString(356924)].Value)));
             }
-            if ((rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind32, detail.Attributes[StringPool.GetString(357178)].Value) == false)) {
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind32, detail.Attributes[StringPool.GetString(357178)].Value) == false)) {
                 errors = (errors + FormatError(StringPool.GetString(357211), string.Format(StringPool.GetString(357224), detail.Attributes[StringPool.GetString(357178)].Value)));
             }
             if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456)) 
-                        && (rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind33, detail.Attributes[StringPool.GetString(357456)].Value) == false))) {
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind33, detail.Attributes[StringPool.GetString(357456)].Value) == false))) {
                 errors = (errors + FormatError(StringPool.GetString(357467), string.Format(StringPool.GetString(357480), detail.Attributes[StringPool.GetString(357456)].Value)));
             }
             if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357668))) {
@@ -182,7 +182,7 @@ namespace App.Validation {
                         break;
                 }
             }
-            if ((rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind03, detail.Attributes[StringPool.GetString(358410)].Value) == false)) {
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind03, detail.Attributes[StringPool.GetString(358410)].Value) == false)) {
                 errors = (errors + FormatError(StringPool.GetString(358433), string.Format(StringPool.GetString(358446), detail.Attributes[StringPool.GetString(358410)].Value)));
             }
             if ((detail.SelectNodes(StringPool.GetString(358654), namespaceManager).Count > 0)) {

@@ -8,11 +8,11 @@ namespace App.Validation
 		private XmlDocument document;
 		private ValidationMode mode;
 		private XmlNamespaceManager namespaceManager;
-		private decimal BaseValue;
-		private decimal Adjustment;
-		private CfdiRepository rules;
-		private DateTime referenceDate;
-		private decimal? OptionalLimit = null;
+		private decimal sumaTotalPercepciones;
+		private decimal sumaTotalOtrosPagos;
+		private CfdiRepository catalogs;
+		private DateTime comprobanteDate;
+		private decimal? sumaTotalDeducciones = null;
 		private string errors = "";
 		private DateTime cutoffDate = new DateTime(2020, 1, 1);
 
@@ -33,13 +33,13 @@ namespace App.Validation
 			else if (xml.DocumentElement.HasAttribute(StringPool.GetString(29256)))
 			{
 				version = xml.DocumentElement.Attributes[StringPool.GetString(29256)].Value;
-				rules = new CfdiRepository(rulesSource, Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+				catalogs = new CfdiRepository(rulesSource, Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
 			}
 			else
 			{
 				throw new Exception(StringPool.GetString(275490));
 			}
-			referenceDate = Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value);
+			comprobanteDate = Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value);
 			document = xml;
 			if (version == StringPool.GetString(333125))
 			{
@@ -66,18 +66,18 @@ namespace App.Validation
 		public bool TryBuildReport(ref string report)
 		{
 			errors = "";
-			LoadXPathValues();
-			ValidateSettings();
-			ValidateStructure();
-			ValidateHeader();
-			ValidateDocument();
-			ValidateDocument2();
-			ProcessRecords();
+			LoadNominaTotals();
+			ValidateComprobanteAttributes();
+			ValidateComprobanteEmisor();
+			ValidateComprobanteReceptor();
+			ValidateComprobanteConcepto();
+			ValidateComprobanteImpuestos();
+			ValidateNominas();
 			report = errors;
 			return errors == "";
 		}
 
-		private void ProcessRecords()
+		private void ValidateNominas()
 		{
 			XmlNodeList records = document.DocumentElement.SelectNodes(StringPool.GetString(333132), namespaceManager);
 			int index = 0;
@@ -90,45 +90,45 @@ namespace App.Validation
 			{
 				DateTime recordDate = Convert.ToDateTime(record.Attributes[StringPool.GetString(333307)].Value);
 				index++;
-				ValidateTotals2(record, index);
-				ValidateItem(record, index);
-				ValidateRecord(record, index);
+				ValidateNominaTotals(record, index);
+				ValidateNominaEmisor(record, index);
+				ValidateNominaReceptor(record, index);
 				if (record.SelectNodes(StringPool.GetString(333326), namespaceManager).Count == 1)
 				{
-					ValidateSubtotals(record, index);
+					ValidatePercepciones(record, index);
 				}
 				if (record.SelectNodes(StringPool.GetString(333373), namespaceManager).Count == 1)
 				{
-					ValidateTotals(record, index);
+					ValidateDeducciones(record, index);
 				}
 				if (record.SelectNodes(StringPool.GetString(333418), namespaceManager).Count >= 1)
 				{
 					foreach (XmlNode item in record.SelectNodes(StringPool.GetString(333418), namespaceManager))
 					{
-						CheckAmount(item, recordDate, Convert.ToDecimal(record.Attributes[StringPool.GetString(333497)].Value));
+						ValidateOtroPago(item, recordDate, Convert.ToDecimal(record.Attributes[StringPool.GetString(333497)].Value));
 					}
 				}
 				if (record.SelectNodes(StringPool.GetString(333526), namespaceManager).Count >= 1)
 				{
 					foreach (XmlNode identity in record.SelectNodes(StringPool.GetString(333526), namespaceManager))
 					{
-						CheckIdentity(identity);
+						ValidateIncapacidad(identity);
 					}
 				}
 			}
 		}
 
-		private void CheckIdentity(XmlNode node)
+		private void ValidateIncapacidad(XmlNode node)
 		{
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind38, node.Attributes[StringPool.GetString(333617)].Value))
+			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind38, node.Attributes[StringPool.GetString(333617)].Value))
 			{
 				errors += FormatError(StringPool.GetString(333648), string.Format(StringPool.GetString(333661), node.Attributes[StringPool.GetString(333617)].Value));
 			}
 		}
 
-		private void CheckAmount(XmlNode node, DateTime recordDate, decimal days)
+		private void ValidateOtroPago(XmlNode node, DateTime recordDate, decimal days)
 		{
-			if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind37, node.Attributes[StringPool.GetString(333885)].Value))
+			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind37, node.Attributes[StringPool.GetString(333885)].Value))
 			{
 				errors += FormatError(StringPool.GetString(333910), string.Format(StringPool.GetString(333923), node.Attributes[StringPool.GetString(333885)].Value));
 			}
@@ -151,7 +151,7 @@ namespace App.Validation
 				}
 			}
 
-			if (referenceDate.Date < cutoffDate.Date)
+			if (comprobanteDate.Date < cutoffDate.Date)
 			{
 				if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value) <= 0m)
 				{
@@ -180,15 +180,15 @@ namespace App.Validation
 
 			if (node[StringPool.GetString(334443)] != null)
 			{
-				CheckRateRange(node[StringPool.GetString(334443)], Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value), days);
+				ValidateSubsidioAlEmpleo(node[StringPool.GetString(334443)], Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value), days);
 			}
 			if (node[StringPool.GetString(334137)] != null)
 			{
-				CheckPeriod(node[StringPool.GetString(334137)], recordDate);
+				ValidateCompensacionSaldosAFavor(node[StringPool.GetString(334137)], recordDate);
 			}
 		}
 
-		private void CheckPeriod(XmlNode node, DateTime recordDate)
+		private void ValidateCompensacionSaldosAFavor(XmlNode node, DateTime recordDate)
 		{
 			if (!(Convert.ToDecimal(node.Attributes[StringPool.GetString(335383)].Value) >= Convert.ToDecimal(node.Attributes[StringPool.GetString(335406)].Value)))
 			{
@@ -208,9 +208,9 @@ namespace App.Validation
 			}
 		}
 
-		private void CheckRateRange(XmlNode node, decimal amount, decimal days)
+		private void ValidateSubsidioAlEmpleo(XmlNode node, decimal amount, decimal days)
 		{
-			if (referenceDate.Date < cutoffDate.Date)
+			if (comprobanteDate.Date < cutoffDate.Date)
 			{
 				if (!(Convert.ToDecimal(node.Attributes[StringPool.GetString(334853)].Value) >= amount))
 				{
