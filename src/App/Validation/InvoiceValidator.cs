@@ -18,11 +18,11 @@ namespace App.Validation
 
 		internal static readonly string LineBreak = Environment.NewLine;
 
-		public InvoiceValidator(XmlDocument xml, string rulesSource)
+		public InvoiceValidator(XmlDocument xml, string connectionString)
 		{
 			string version = "";
 			errors = "";
-			if (xml == null || xml.InnerXml.Length == 0 || string.IsNullOrEmpty(rulesSource))
+			if (xml == null || xml.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
 			{
 				throw new Exception(StringPool.GetString(275385));
 			}
@@ -33,7 +33,7 @@ namespace App.Validation
 			else if (xml.DocumentElement.HasAttribute(StringPool.GetString(29256)))
 			{
 				version = xml.DocumentElement.Attributes[StringPool.GetString(29256)].Value;
-				catalogs = new CfdiRepository(rulesSource, Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+				catalogs = new CfdiRepository(connectionString, Convert.ToDateTime(xml.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
 			}
 			else
 			{
@@ -79,72 +79,72 @@ namespace App.Validation
 
 		private void ValidateNominas()
 		{
-			XmlNodeList records = document.DocumentElement.SelectNodes(StringPool.GetString(333132), namespaceManager);
+			XmlNodeList nominas = document.DocumentElement.SelectNodes(StringPool.GetString(333132), namespaceManager);
 			int index = 0;
-			if (records == null || records.Count == 0)
+			if (nominas == null || nominas.Count == 0)
 			{
 				errors += string.Format(StringPool.GetString(333167), LineBreak);
 				return;
 			}
-			foreach (XmlNode record in records)
+			foreach (XmlNode nomina in nominas)
 			{
-				DateTime recordDate = Convert.ToDateTime(record.Attributes[StringPool.GetString(333307)].Value);
+				DateTime fechaPago = Convert.ToDateTime(nomina.Attributes[StringPool.GetString(333307)].Value);
 				index++;
-				ValidateNominaTotals(record, index);
-				ValidateNominaEmisor(record, index);
-				ValidateNominaReceptor(record, index);
-				if (record.SelectNodes(StringPool.GetString(333326), namespaceManager).Count == 1)
+				ValidateNominaTotals(nomina, index);
+				ValidateNominaEmisor(nomina, index);
+				ValidateNominaReceptor(nomina, index);
+				if (nomina.SelectNodes(StringPool.GetString(333326), namespaceManager).Count == 1)
 				{
-					ValidatePercepciones(record, index);
+					ValidatePercepciones(nomina, index);
 				}
-				if (record.SelectNodes(StringPool.GetString(333373), namespaceManager).Count == 1)
+				if (nomina.SelectNodes(StringPool.GetString(333373), namespaceManager).Count == 1)
 				{
-					ValidateDeducciones(record, index);
+					ValidateDeducciones(nomina, index);
 				}
-				if (record.SelectNodes(StringPool.GetString(333418), namespaceManager).Count >= 1)
+				if (nomina.SelectNodes(StringPool.GetString(333418), namespaceManager).Count >= 1)
 				{
-					foreach (XmlNode item in record.SelectNodes(StringPool.GetString(333418), namespaceManager))
+					foreach (XmlNode otroPago in nomina.SelectNodes(StringPool.GetString(333418), namespaceManager))
 					{
-						ValidateOtroPago(item, recordDate, Convert.ToDecimal(record.Attributes[StringPool.GetString(333497)].Value));
+						ValidateOtroPago(otroPago, fechaPago, Convert.ToDecimal(nomina.Attributes[StringPool.GetString(333497)].Value));
 					}
 				}
-				if (record.SelectNodes(StringPool.GetString(333526), namespaceManager).Count >= 1)
+				if (nomina.SelectNodes(StringPool.GetString(333526), namespaceManager).Count >= 1)
 				{
-					foreach (XmlNode identity in record.SelectNodes(StringPool.GetString(333526), namespaceManager))
+					foreach (XmlNode incapacidad in nomina.SelectNodes(StringPool.GetString(333526), namespaceManager))
 					{
-						ValidateIncapacidad(identity);
+						ValidateIncapacidad(incapacidad);
 					}
 				}
 			}
 		}
 
-		private void ValidateIncapacidad(XmlNode node)
+		private void ValidateIncapacidad(XmlNode incapacidad)
 		{
-			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind38, node.Attributes[StringPool.GetString(333617)].Value))
+			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind38, incapacidad.Attributes[StringPool.GetString(333617)].Value))
 			{
-				errors += FormatError(StringPool.GetString(333648), string.Format(StringPool.GetString(333661), node.Attributes[StringPool.GetString(333617)].Value));
+				errors += FormatError(StringPool.GetString(333648), string.Format(StringPool.GetString(333661), incapacidad.Attributes[StringPool.GetString(333617)].Value));
 			}
 		}
 
-		private void ValidateOtroPago(XmlNode node, DateTime recordDate, decimal days)
+		private void ValidateOtroPago(XmlNode otroPago, DateTime fechaPago, decimal numDiasPagados)
 		{
-			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind37, node.Attributes[StringPool.GetString(333885)].Value))
+			if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind37, otroPago.Attributes[StringPool.GetString(333885)].Value))
 			{
-				errors += FormatError(StringPool.GetString(333910), string.Format(StringPool.GetString(333923), node.Attributes[StringPool.GetString(333885)].Value));
+				errors += FormatError(StringPool.GetString(333910), string.Format(StringPool.GetString(333923), otroPago.Attributes[StringPool.GetString(333885)].Value));
 			}
 			else
 			{
-				string kind = node.Attributes[StringPool.GetString(333885)].Value;
-				if (kind == StringPool.GetString(334123))
+				string tipoOtroPago = otroPago.Attributes[StringPool.GetString(333885)].Value;
+				if (tipoOtroPago == StringPool.GetString(334123))
 				{
-					if (node[StringPool.GetString(334137)] == null)
+					if (otroPago[StringPool.GetString(334137)] == null)
 					{
 						errors += FormatError(StringPool.GetString(334204), string.Format(StringPool.GetString(334217), new object[0]));
 					}
 				}
-				else if (kind == StringPool.GetString(334130))
+				else if (tipoOtroPago == StringPool.GetString(334130))
 				{
-					if (node[StringPool.GetString(334443)] == null)
+					if (otroPago[StringPool.GetString(334443)] == null)
 					{
 						errors += FormatError(StringPool.GetString(334494), string.Format(StringPool.GetString(334507), new object[0]));
 					}
@@ -153,83 +153,83 @@ namespace App.Validation
 
 			if (comprobanteDate.Date < cutoffDate.Date)
 			{
-				if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value) <= 0m)
+				if (Convert.ToDecimal(otroPago.Attributes[StringPool.GetString(82525)].Value) <= 0m)
 				{
-					errors += FormatError(StringPool.GetString(334717), string.Format(StringPool.GetString(334730), node.Attributes[StringPool.GetString(82525)].Value));
+					errors += FormatError(StringPool.GetString(334717), string.Format(StringPool.GetString(334730), otroPago.Attributes[StringPool.GetString(82525)].Value));
 				}
 			}
 			else
 			{
-				decimal amount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
-				if (node.Attributes[StringPool.GetString(333885)].Value.ToString() == StringPool.GetString(334130))
+				decimal importe = Convert.ToDecimal(otroPago.Attributes[StringPool.GetString(82525)].Value);
+				if (otroPago.Attributes[StringPool.GetString(333885)].Value.ToString() == StringPool.GetString(334130))
 				{
-					XmlElement detail = node[StringPool.GetString(334443)];
-					if (detail == null || amount > Convert.ToDecimal(detail.Attributes[StringPool.GetString(334853)].Value))
+					XmlElement subsidioAlEmpleo = otroPago[StringPool.GetString(334443)];
+					if (subsidioAlEmpleo == null || importe > Convert.ToDecimal(subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value))
 					{
-						string limit = detail != null
-							? detail.Attributes[StringPool.GetString(334853)].Value
+						string subsidioCausado = subsidioAlEmpleo != null
+							? subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value
 							: StringPool.GetString(129821);
-						errors += FormatError(StringPool.GetString(334884), string.Format(StringPool.GetString(334897), amount, limit));
+						errors += FormatError(StringPool.GetString(334884), string.Format(StringPool.GetString(334897), importe, subsidioCausado));
 					}
 				}
-				else if (amount <= 0m)
+				else if (importe <= 0m)
 				{
-					errors += FormatError(StringPool.GetString(334717), string.Format(StringPool.GetString(335169), node.Attributes[StringPool.GetString(333885)].Value, amount));
+					errors += FormatError(StringPool.GetString(334717), string.Format(StringPool.GetString(335169), otroPago.Attributes[StringPool.GetString(333885)].Value, importe));
 				}
 			}
 
-			if (node[StringPool.GetString(334443)] != null)
+			if (otroPago[StringPool.GetString(334443)] != null)
 			{
-				ValidateSubsidioAlEmpleo(node[StringPool.GetString(334443)], Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value), days);
+				ValidateSubsidioAlEmpleo(otroPago[StringPool.GetString(334443)], Convert.ToDecimal(otroPago.Attributes[StringPool.GetString(82525)].Value), numDiasPagados);
 			}
-			if (node[StringPool.GetString(334137)] != null)
+			if (otroPago[StringPool.GetString(334137)] != null)
 			{
-				ValidateCompensacionSaldosAFavor(node[StringPool.GetString(334137)], recordDate);
+				ValidateCompensacionSaldosAFavor(otroPago[StringPool.GetString(334137)], fechaPago);
 			}
 		}
 
-		private void ValidateCompensacionSaldosAFavor(XmlNode node, DateTime recordDate)
+		private void ValidateCompensacionSaldosAFavor(XmlNode compensacion, DateTime fechaPago)
 		{
-			if (!(Convert.ToDecimal(node.Attributes[StringPool.GetString(335383)].Value) >= Convert.ToDecimal(node.Attributes[StringPool.GetString(335406)].Value)))
+			if (!(Convert.ToDecimal(compensacion.Attributes[StringPool.GetString(335383)].Value) >= Convert.ToDecimal(compensacion.Attributes[StringPool.GetString(335406)].Value)))
 			{
-				errors += FormatError(StringPool.GetString(335437), string.Format(StringPool.GetString(335450), node.Attributes[StringPool.GetString(335383)].Value, node.Attributes[StringPool.GetString(335406)].Value));
+				errors += FormatError(StringPool.GetString(335437), string.Format(StringPool.GetString(335450), compensacion.Attributes[StringPool.GetString(335383)].Value, compensacion.Attributes[StringPool.GetString(335406)].Value));
 			}
-			if (recordDate.Month == 12)
+			if (fechaPago.Month == 12)
 			{
-				if (Convert.ToDecimal(node.Attributes[StringPool.GetString(335776)].Value) != recordDate.Year
-					&& Convert.ToDecimal(node.Attributes[StringPool.GetString(335776)].Value) != recordDate.Year - 1)
+				if (Convert.ToDecimal(compensacion.Attributes[StringPool.GetString(335776)].Value) != fechaPago.Year
+					&& Convert.ToDecimal(compensacion.Attributes[StringPool.GetString(335776)].Value) != fechaPago.Year - 1)
 				{
-					errors += FormatError(StringPool.GetString(335783), string.Format(StringPool.GetString(335796), node.Attributes[StringPool.GetString(335776)].Value, recordDate));
+					errors += FormatError(StringPool.GetString(335783), string.Format(StringPool.GetString(335796), compensacion.Attributes[StringPool.GetString(335776)].Value, fechaPago));
 				}
 			}
-			else if (Convert.ToDecimal(node.Attributes[StringPool.GetString(335776)].Value) != recordDate.Year - 1)
+			else if (Convert.ToDecimal(compensacion.Attributes[StringPool.GetString(335776)].Value) != fechaPago.Year - 1)
 			{
-				errors += FormatError(StringPool.GetString(335783), string.Format(StringPool.GetString(335796), node.Attributes[StringPool.GetString(335776)].Value, recordDate));
+				errors += FormatError(StringPool.GetString(335783), string.Format(StringPool.GetString(335796), compensacion.Attributes[StringPool.GetString(335776)].Value, fechaPago));
 			}
 		}
 
-		private void ValidateSubsidioAlEmpleo(XmlNode node, decimal amount, decimal days)
+		private void ValidateSubsidioAlEmpleo(XmlNode subsidioAlEmpleo, decimal importe, decimal numDiasPagados)
 		{
 			if (comprobanteDate.Date < cutoffDate.Date)
 			{
-				if (!(Convert.ToDecimal(node.Attributes[StringPool.GetString(334853)].Value) >= amount))
+				if (!(Convert.ToDecimal(subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value) >= importe))
 				{
-					errors += FormatError(StringPool.GetString(336172), string.Format(StringPool.GetString(336185), node.Attributes[StringPool.GetString(334853)].Value, amount));
+					errors += FormatError(StringPool.GetString(336172), string.Format(StringPool.GetString(336185), subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value, importe));
 				}
 			}
-			else if (days <= 31m)
+			else if (numDiasPagados <= 31m)
 			{
-				if (!(Convert.ToDecimal(node.Attributes[StringPool.GetString(334853)].Value) <= 407.02m))
+				if (!(Convert.ToDecimal(subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value) <= 407.02m))
 				{
-					errors += FormatError(StringPool.GetString(336172), string.Format(StringPool.GetString(336473), node.Attributes[StringPool.GetString(334853)].Value, days));
+					errors += FormatError(StringPool.GetString(336172), string.Format(StringPool.GetString(336473), subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value, numDiasPagados));
 				}
 			}
 			else
 			{
-				decimal maximum = 13.39m * days;
-				if (Convert.ToDecimal(node.Attributes[StringPool.GetString(334853)].Value) > maximum)
+				decimal maximum = 13.39m * numDiasPagados;
+				if (Convert.ToDecimal(subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value) > maximum)
 				{
-					errors += FormatError(StringPool.GetString(336745), string.Format(StringPool.GetString(336758), node.Attributes[StringPool.GetString(334853)].Value, maximum, days));
+					errors += FormatError(StringPool.GetString(336745), string.Format(StringPool.GetString(336758), subsidioAlEmpleo.Attributes[StringPool.GetString(334853)].Value, maximum, numDiasPagados));
 				}
 			}
 		}
