@@ -6,13 +6,13 @@ namespace App.Validation {
     
     internal sealed partial class InvoiceValidator {
         
-        private void ValidateNominaReceptor(System.Xml.XmlNode record, int index) {
-            System.Xml.XmlNode detail = record[StringPool.GetString(352707)];
-            System.Xml.Linq.XElement detailElement = XmlConversionExtensions.ToXElement(detail);
-            int declaredWeeks = 0;
-            System.Nullable<System.DateTime> startDate = default(System.Nullable<System.DateTime>);
-            System.DateTime endDate = default(System.DateTime);
-            string[] firstCodes = new string[] {
+        private void ValidateNominaReceptor(System.Xml.XmlNode nomina, int position) {
+            System.Xml.XmlNode receptor = nomina[StringPool.GetString(352707)];
+            System.Xml.Linq.XElement receptorElement = XmlConversionExtensions.ToXElement(receptor);
+            int antiguedadSemanas = 0;
+            System.Nullable<System.DateTime> fechaInicioRelLaboral = default(System.Nullable<System.DateTime>);
+            System.DateTime fechaFinalPago = default(System.DateTime);
+            string[] contratosLaborales = new string[] {
                     (StringPool.GetString(50930)),
                     (StringPool.GetString(50935)),
                     (StringPool.GetString(50940)),
@@ -21,15 +21,15 @@ namespace App.Validation {
                     (StringPool.GetString(352742)),
                     (StringPool.GetString(352747)),
                     (StringPool.GetString(352752))};
-            string[] firstAllowed = new string[] {
+            string[] regimenesLaborales = new string[] {
                     (StringPool.GetString(50935)),
                     (StringPool.GetString(50940)),
                     (StringPool.GetString(71184))};
-            string[] secondCodes = new string[] {
+            string[] contratosNoLaborales = new string[] {
                     (StringPool.GetString(104413)),
                     (StringPool.GetString(352757)),
                     (StringPool.GetString(273121))};
-            string[] secondAllowed = new string[] {
+            string[] regimenesNoLaborales = new string[] {
                     (StringPool.GetString(112391)),
                     (StringPool.GetString(352742)),
                     (StringPool.GetString(352747)),
@@ -40,168 +40,168 @@ namespace App.Validation {
                     (StringPool.GetString(352767)),
                     (StringPool.GetString(352772)),
                     (StringPool.GetString(273121))};
-            decimal totalPercentage = new decimal(0);
-            bool hasFirstType = false;
-            bool hasSecondType = false;
-            bool hasThirdType = false;
-            object result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(detailElement)), (StringPool.GetString(352777)), namespaceManager);
-            decimal totalValue = new decimal(0);
+            decimal porcentajeTiempoTotal = new decimal(0);
+            bool hasOtroPago007 = false;
+            bool hasOtroPago008 = false;
+            bool hasOtroPago002 = false;
+            object result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(receptorElement)), (StringPool.GetString(352777)), namespaceManager);
+            decimal porcentajeTiempoSum = new decimal(0);
             if ((!(result == null))) {
-                totalValue = System.Convert.ToDecimal(result);
+                porcentajeTiempoSum = System.Convert.ToDecimal(result);
             }
-            totalPercentage = totalValue;
-            System.Xml.Linq.XElement summaryElement = default(System.Xml.Linq.XElement);
-            if ((!(record[StringPool.GetString(352878)] == null))) {
-                summaryElement = XmlConversionExtensions.ToXElement(record[StringPool.GetString(352878)]);
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(summaryElement)), (StringPool.GetString(352917)), namespaceManager);
-                bool firstFlag = false;
+            porcentajeTiempoTotal = porcentajeTiempoSum;
+            System.Xml.Linq.XElement otrosPagosElement = default(System.Xml.Linq.XElement);
+            if ((!(nomina[StringPool.GetString(352878)] == null))) {
+                otrosPagosElement = XmlConversionExtensions.ToXElement(nomina[StringPool.GetString(352878)]);
+                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(352917)), namespaceManager);
+                bool otroPago007Flag = false;
                 if ((!(result == null))) {
-                    firstFlag = (System.Convert.ToInt16(result) > 0);
+                    otroPago007Flag = (System.Convert.ToInt16(result) > 0);
                 }
-                hasFirstType = firstFlag;
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(summaryElement)), (StringPool.GetString(353012)), namespaceManager);
-                bool secondFlag = false;
+                hasOtroPago007 = otroPago007Flag;
+                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(353012)), namespaceManager);
+                bool otroPago008Flag = false;
                 if ((!(result == null))) {
-                    secondFlag = (System.Convert.ToInt16(result) > 0);
+                    otroPago008Flag = (System.Convert.ToInt16(result) > 0);
                 }
-                hasSecondType = secondFlag;
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(summaryElement)), (StringPool.GetString(353107)), namespaceManager);
-                bool thirdFlag = false;
+                hasOtroPago008 = otroPago008Flag;
+                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(353107)), namespaceManager);
+                bool otroPago002Flag = false;
                 if ((!(result == null))) {
-                    thirdFlag = (System.Convert.ToInt16(result) > 0);
+                    otroPago002Flag = (System.Convert.ToInt16(result) > 0);
                 }
-                hasThirdType = thirdFlag;
+                hasOtroPago002 = otroPago002Flag;
             }
-            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind28, detail.Attributes[StringPool.GetString(353202)].Value) == false)) {
-                errors = (errors + FormatError(StringPool.GetString(353227), string.Format(StringPool.GetString(353240), detail.Attributes[StringPool.GetString(353202)].Value)));
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind28, receptor.Attributes[StringPool.GetString(353202)].Value) == false)) {
+                errors = (errors + FormatError(StringPool.GetString(353227), string.Format(StringPool.GetString(353240), receptor.Attributes[StringPool.GetString(353202)].Value)));
             }
-            if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353456)) 
-                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind29, detail.Attributes[StringPool.GetString(353456)].Value) == false))) {
-                errors = (errors + FormatError(StringPool.GetString(353479), string.Format(StringPool.GetString(353492), detail.Attributes[StringPool.GetString(353456)].Value)));
+            if (((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353456)) 
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind29, receptor.Attributes[StringPool.GetString(353456)].Value) == false))) {
+                errors = (errors + FormatError(StringPool.GetString(353479), string.Format(StringPool.GetString(353492), receptor.Attributes[StringPool.GetString(353456)].Value)));
             }
-            if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353704))) {
-                startDate = new System.Nullable<System.DateTime>(System.Convert.ToDateTime(detail.Attributes[StringPool.GetString(353704)].Value));
-                endDate = System.Convert.ToDateTime(record.Attributes[StringPool.GetString(353747)].Value);
-                if (((startDate.HasValue 
-                            && (startDate.GetValueOrDefault() <= endDate)) == false)) {
-                    errors = (errors + FormatError(StringPool.GetString(353776), string.Format(StringPool.GetString(353789), startDate, endDate)));
+            if ((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(353704))) {
+                fechaInicioRelLaboral = new System.Nullable<System.DateTime>(System.Convert.ToDateTime(receptor.Attributes[StringPool.GetString(353704)].Value));
+                fechaFinalPago = System.Convert.ToDateTime(nomina.Attributes[StringPool.GetString(353747)].Value);
+                if (((fechaInicioRelLaboral.HasValue 
+                            && (fechaInicioRelLaboral.GetValueOrDefault() <= fechaFinalPago)) == false)) {
+                    errors = (errors + FormatError(StringPool.GetString(353776), string.Format(StringPool.GetString(353789), fechaInicioRelLaboral, fechaFinalPago)));
                 }
             }
-            if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(354031))) {
-                if (StringValidators.IsFormatSeven(detail.Attributes[StringPool.GetString(354031)].Value)) {
-                    declaredWeeks = System.Convert.ToInt32(detail.Attributes[StringPool.GetString(354031)].Value.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(354052), ""));
-                    if (startDate.HasValue) {
-                        int elapsedDays = ((endDate - System.Convert.ToDateTime(startDate)).Days + 1);
-                        if ((declaredWeeks > (elapsedDays / 7))) {
-                            errors = (errors + FormatError(StringPool.GetString(354055), string.Format(StringPool.GetString(354068), declaredWeeks, (elapsedDays / 7))));
+            if ((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(354031))) {
+                if (StringValidators.IsFormatSeven(receptor.Attributes[StringPool.GetString(354031)].Value)) {
+                    antiguedadSemanas = System.Convert.ToInt32(receptor.Attributes[StringPool.GetString(354031)].Value.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(354052), ""));
+                    if (fechaInicioRelLaboral.HasValue) {
+                        int diasTranscurridos = ((fechaFinalPago - System.Convert.ToDateTime(fechaInicioRelLaboral)).Days + 1);
+                        if ((antiguedadSemanas > (diasTranscurridos / 7))) {
+                            errors = (errors + FormatError(StringPool.GetString(354055), string.Format(StringPool.GetString(354068), antiguedadSemanas, (diasTranscurridos / 7))));
                         }
                     }
                 }
                 else {
-                    if (StringValidators.IsFormatEight(detail.Attributes[StringPool.GetString(354031)].Value)) {
-                        if (startDate.HasValue) {
-                            DateDifference difference = new DateDifference(System.Convert.ToDateTime(startDate), endDate);
-                            if ((detail.Attributes[StringPool.GetString(354031)].Value != difference.ToString())) {
-                                errors = (errors + FormatError(StringPool.GetString(354524), string.Format(StringPool.GetString(354537), detail.Attributes[StringPool.GetString(354031)].Value, difference.ToString())));
+                    if (StringValidators.IsFormatEight(receptor.Attributes[StringPool.GetString(354031)].Value)) {
+                        if (fechaInicioRelLaboral.HasValue) {
+                            DateDifference antiguedad = new DateDifference(System.Convert.ToDateTime(fechaInicioRelLaboral), fechaFinalPago);
+                            if ((receptor.Attributes[StringPool.GetString(354031)].Value != antiguedad.ToString())) {
+                                errors = (errors + FormatError(StringPool.GetString(354524), string.Format(StringPool.GetString(354537), receptor.Attributes[StringPool.GetString(354031)].Value, antiguedad.ToString())));
                             }
                         }
                     }
                     else {
-                        errors = (errors + FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(354881), detail.Attributes[StringPool.GetString(355147)].Value)));
+                        errors = (errors + FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(354881), receptor.Attributes[StringPool.GetString(355147)].Value)));
                     }
                 }
             }
-            if (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind30, detail.Attributes[StringPool.GetString(355168)].Value)) {
-                if ((System.Array.IndexOf(firstCodes, detail.Attributes[StringPool.GetString(353202)].Value) > -1)) {
-                    if ((System.Array.IndexOf(firstAllowed, detail.Attributes[StringPool.GetString(355168)].Value) == -1)) {
-                        errors = (errors + FormatError(StringPool.GetString(355191), string.Format(StringPool.GetString(355204), detail.Attributes[StringPool.GetString(355168)].Value, detail.Attributes[StringPool.GetString(353202)].Value)));
+            if (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind30, receptor.Attributes[StringPool.GetString(355168)].Value)) {
+                if ((System.Array.IndexOf(contratosLaborales, receptor.Attributes[StringPool.GetString(353202)].Value) > -1)) {
+                    if ((System.Array.IndexOf(regimenesLaborales, receptor.Attributes[StringPool.GetString(355168)].Value) == -1)) {
+                        errors = (errors + FormatError(StringPool.GetString(355191), string.Format(StringPool.GetString(355204), receptor.Attributes[StringPool.GetString(355168)].Value, receptor.Attributes[StringPool.GetString(353202)].Value)));
                     }
                 }
                 else {
-                    if (((System.Array.IndexOf(secondCodes, detail.Attributes[StringPool.GetString(353202)].Value) > -1) 
-                                && (System.Array.IndexOf(secondAllowed, detail.Attributes[StringPool.GetString(355168)].Value) == -1))) {
-                        errors = (errors + FormatError(StringPool.GetString(355384), string.Format(StringPool.GetString(355397), detail.Attributes[StringPool.GetString(355168)].Value, detail.Attributes[StringPool.GetString(353202)].Value)));
+                    if (((System.Array.IndexOf(contratosNoLaborales, receptor.Attributes[StringPool.GetString(353202)].Value) > -1) 
+                                && (System.Array.IndexOf(regimenesNoLaborales, receptor.Attributes[StringPool.GetString(355168)].Value) == -1))) {
+                        errors = (errors + FormatError(StringPool.GetString(355384), string.Format(StringPool.GetString(355397), receptor.Attributes[StringPool.GetString(355168)].Value, receptor.Attributes[StringPool.GetString(353202)].Value)));
                     }
                 }
                 if ((comprobanteDate.Date >= cutoffDate)) {
-                    if ((detail.Attributes[StringPool.GetString(355168)].Value.ToString() == StringPool.GetString(50935))) {
-                        if ((hasFirstType || hasSecondType)) {
-                            if (hasThirdType) {
-                                errors = (errors + FormatError(StringPool.GetString(355587), string.Format(StringPool.GetString(355600), detail.Attributes[StringPool.GetString(355168)].Value)));
+                    if ((receptor.Attributes[StringPool.GetString(355168)].Value.ToString() == StringPool.GetString(50935))) {
+                        if ((hasOtroPago007 || hasOtroPago008)) {
+                            if (hasOtroPago002) {
+                                errors = (errors + FormatError(StringPool.GetString(355587), string.Format(StringPool.GetString(355600), receptor.Attributes[StringPool.GetString(355168)].Value)));
                             }
                         }
                         else {
-                            if ((hasThirdType == false)) {
-                                errors = (errors + FormatError(StringPool.GetString(355587), string.Format(StringPool.GetString(355964), detail.Attributes[StringPool.GetString(355168)].Value)));
+                            if ((hasOtroPago002 == false)) {
+                                errors = (errors + FormatError(StringPool.GetString(355587), string.Format(StringPool.GetString(355964), receptor.Attributes[StringPool.GetString(355168)].Value)));
                             }
                         }
                     }
                     else {
-                        if (((hasThirdType || hasFirstType) 
-                                    || hasSecondType)) {
-                            errors = (errors + FormatError(StringPool.GetString(356412), string.Format(StringPool.GetString(356425), detail.Attributes[StringPool.GetString(355168)].Value)));
+                        if (((hasOtroPago002 || hasOtroPago007) 
+                                    || hasOtroPago008)) {
+                            errors = (errors + FormatError(StringPool.GetString(356412), string.Format(StringPool.GetString(356425), receptor.Attributes[StringPool.GetString(355168)].Value)));
                         }
                     }
                 }
             }
             else {
-                errors = (errors + FormatError(StringPool.GetString(356699), string.Format(StringPool.GetString(356712), detail.Attributes[StringPool.GetString(355168)].Value)));
+                errors = (errors + FormatError(StringPool.GetString(356699), string.Format(StringPool.GetString(356712), receptor.Attributes[StringPool.GetString(355168)].Value)));
             }
-            if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(356924)) 
-                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind31, detail.Attributes[StringPool.GetString(356924)].Value) == false))) {
-                errors = (errors + FormatError(StringPool.GetString(356949), string.Format(StringPool.GetString(356962), detail.Attributes[StringPool.GetString(356924)].Value)));
+            if (((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(356924)) 
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind31, receptor.Attributes[StringPool.GetString(356924)].Value) == false))) {
+                errors = (errors + FormatError(StringPool.GetString(356949), string.Format(StringPool.GetString(356962), receptor.Attributes[StringPool.GetString(356924)].Value)));
             }
-            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind32, detail.Attributes[StringPool.GetString(357178)].Value) == false)) {
-                errors = (errors + FormatError(StringPool.GetString(357211), string.Format(StringPool.GetString(357224), detail.Attributes[StringPool.GetString(357178)].Value)));
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind32, receptor.Attributes[StringPool.GetString(357178)].Value) == false)) {
+                errors = (errors + FormatError(StringPool.GetString(357211), string.Format(StringPool.GetString(357224), receptor.Attributes[StringPool.GetString(357178)].Value)));
             }
-            if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456)) 
-                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind33, detail.Attributes[StringPool.GetString(357456)].Value) == false))) {
-                errors = (errors + FormatError(StringPool.GetString(357467), string.Format(StringPool.GetString(357480), detail.Attributes[StringPool.GetString(357456)].Value)));
+            if (((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456)) 
+                        && (catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind33, receptor.Attributes[StringPool.GetString(357456)].Value) == false))) {
+                errors = (errors + FormatError(StringPool.GetString(357467), string.Format(StringPool.GetString(357480), receptor.Attributes[StringPool.GetString(357456)].Value)));
             }
-            if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357668))) {
-                int length = detail.Attributes[StringPool.GetString(357668)].Value.Length;
-                switch (length) {
+            if ((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357668))) {
+                int cuentaLength = receptor.Attributes[StringPool.GetString(357668)].Value.Length;
+                switch (cuentaLength) {
                     case 18:
-                        if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456))) {
+                        if ((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456))) {
                             errors = (errors + FormatError(StringPool.GetString(357697), string.Format(StringPool.GetString(357710))));
                         }
-                        if ((IsValidCheckDigit(detail.Attributes[StringPool.GetString(357668)].Value) == false)) {
-                            errors = (errors + FormatError(StringPool.GetString(357862), string.Format(StringPool.GetString(357875), detail.Attributes[StringPool.GetString(357668)].Value)));
+                        if ((IsValidCheckDigit(receptor.Attributes[StringPool.GetString(357668)].Value) == false)) {
+                            errors = (errors + FormatError(StringPool.GetString(357862), string.Format(StringPool.GetString(357875), receptor.Attributes[StringPool.GetString(357668)].Value)));
                         }
                         break;
                     case 16:
                     case 11:
                     case 10:
-                        if (((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456)) == false)) {
+                        if (((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(357456)) == false)) {
                             errors = (errors + FormatError(StringPool.GetString(358113), string.Format(StringPool.GetString(358126))));
                         }
                         break;
                     case 17:
                     default:
-                        errors = (errors + FormatError(StringPool.GetString(358219), string.Format(StringPool.GetString(358232), detail.Attributes[StringPool.GetString(357668)].Value)));
+                        errors = (errors + FormatError(StringPool.GetString(358219), string.Format(StringPool.GetString(358232), receptor.Attributes[StringPool.GetString(357668)].Value)));
                         break;
                 }
             }
-            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind03, detail.Attributes[StringPool.GetString(358410)].Value) == false)) {
-                errors = (errors + FormatError(StringPool.GetString(358433), string.Format(StringPool.GetString(358446), detail.Attributes[StringPool.GetString(358410)].Value)));
+            if ((catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind03, receptor.Attributes[StringPool.GetString(358410)].Value) == false)) {
+                errors = (errors + FormatError(StringPool.GetString(358433), string.Format(StringPool.GetString(358446), receptor.Attributes[StringPool.GetString(358410)].Value)));
             }
-            if ((detail.SelectNodes(StringPool.GetString(358654), namespaceManager).Count > 0)) {
-                foreach (System.Xml.XmlNode item in detail.SelectNodes(StringPool.GetString(358654), namespaceManager)) {
-                    if (((item.Attributes[StringPool.GetString(358707)].Value == StringPool.GetString(121803)) 
+            if ((receptor.SelectNodes(StringPool.GetString(358654), namespaceManager).Count > 0)) {
+                foreach (System.Xml.XmlNode subContratacion in receptor.SelectNodes(StringPool.GetString(358654), namespaceManager)) {
+                    if (((subContratacion.Attributes[StringPool.GetString(358707)].Value == StringPool.GetString(121803)) 
                                 == false)) {
-                        if ((item.Attributes[StringPool.GetString(358707)].Value == StringPool.GetString(111031))) {
-                            errors = (errors + FormatError(StringPool.GetString(358726), string.Format(StringPool.GetString(358739), item.Attributes[StringPool.GetString(358707)].Value)));
+                        if ((subContratacion.Attributes[StringPool.GetString(358707)].Value == StringPool.GetString(111031))) {
+                            errors = (errors + FormatError(StringPool.GetString(358726), string.Format(StringPool.GetString(358739), subContratacion.Attributes[StringPool.GetString(358707)].Value)));
                         }
                     }
                 }
-                if ((totalPercentage != new decimal(100))) {
-                    errors = (errors + FormatError(StringPool.GetString(358949), string.Format(StringPool.GetString(358962), totalPercentage)));
+                if ((porcentajeTiempoTotal != new decimal(100))) {
+                    errors = (errors + FormatError(StringPool.GetString(358949), string.Format(StringPool.GetString(358962), porcentajeTiempoTotal)));
                 }
             }
         }
         
-        public bool IsValidCheckDigit(string value) {
-            char[] digits = value.ToCharArray();
+        public bool IsValidCheckDigit(string clabe) {
+            char[] clabeDigits = clabe.ToCharArray();
             int[] weights = new int[] {
                     3,
                     7,
@@ -221,15 +221,15 @@ namespace App.Validation {
                     3,
                     7};
             int sum = 0;
-            int expected = -1;
+            int expectedDigit = -1;
             for (int i = 0; (i 
-                        < (digits.Length - 1)); i = (i + 1)) {
+                        < (clabeDigits.Length - 1)); i = (i + 1)) {
                 sum = (sum 
-                            + ((((int)(char.GetNumericValue(digits[i])) * weights[i]) % 10) % 10));
+                            + ((((int)(char.GetNumericValue(clabeDigits[i])) * weights[i]) % 10) % 10));
             }
             sum = (sum % 10);
-            expected = ((10 - sum) % 10);
-            if (((int)(char.GetNumericValue(digits[17])) == expected)) {
+            expectedDigit = ((10 - sum) % 10);
+            if (((int)(char.GetNumericValue(clabeDigits[17])) == expectedDigit)) {
                 return true;
             }
             return false;
