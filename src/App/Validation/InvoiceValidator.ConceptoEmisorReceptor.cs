@@ -11,13 +11,13 @@ namespace App.Validation
         {
             List<string[]> expectedValues = new List<string[]>();
             List<string> forbiddenAttributes = new List<string>();
-            string firstAmountAttribute = "";
-            string secondAmountAttribute = "";
+            string valorUnitarioAttribute = "";
+            string importeAttribute = "";
 
-            XmlNodeList checkForValue = document.DocumentElement.SelectNodes(StringPool.GetString(235224), namespaceManager);
+            XmlNodeList conceptos = document.DocumentElement.SelectNodes(StringPool.GetString(235224), namespaceManager);
 
-            decimal? Range;
-            Range = null;
+            decimal? descuento;
+            descuento = null;
 
             switch (mode)
             {
@@ -26,8 +26,8 @@ namespace App.Validation
                     expectedValues.Add(new string[] { StringPool.GetString(276256), StringPool.GetString(364520), StringPool.GetString(364527) });
                     expectedValues.Add(new string[] { StringPool.GetString(69654), StringPool.GetString(364540), StringPool.GetString(364569) });
                     forbiddenAttributes.Add(StringPool.GetString(276223));
-                    firstAmountAttribute = StringPool.GetString(287942);
-                    secondAmountAttribute = StringPool.GetString(276208);
+                    valorUnitarioAttribute = StringPool.GetString(287942);
+                    importeAttribute = StringPool.GetString(276208);
                     break;
                 case ValidationMode.Legacy:
                     expectedValues.Add(new string[] { StringPool.GetString(82557), StringPool.GetString(364582), StringPool.GetString(364599) });
@@ -36,14 +36,14 @@ namespace App.Validation
                     expectedValues.Add(new string[] { StringPool.GetString(69593), StringPool.GetString(364540), StringPool.GetString(364638) });
                     forbiddenAttributes.Add(StringPool.GetString(81548));
                     forbiddenAttributes.Add(StringPool.GetString(67145));
-                    firstAmountAttribute = StringPool.GetString(82624);
-                    secondAmountAttribute = StringPool.GetString(82525);
+                    valorUnitarioAttribute = StringPool.GetString(82624);
+                    importeAttribute = StringPool.GetString(82525);
                     break;
                 default:
                     break;
             }
 
-            if (checkForValue == null || checkForValue.Count == 0 || checkForValue.Count > 1 || checkForValue[0].HasChildNodes)
+            if (conceptos == null || conceptos.Count == 0 || conceptos.Count > 1 || conceptos[0].HasChildNodes)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(364664) : StringPool.GetString(364651),
                     string.Format(StringPool.GetString(364677)));
@@ -52,7 +52,7 @@ namespace App.Validation
 
             foreach (string attribute in forbiddenAttributes)
             {
-                if ((checkForValue[0] as XmlElement).HasAttribute(attribute))
+                if ((conceptos[0] as XmlElement).HasAttribute(attribute))
                 {
                     string code;
                     if (attribute == StringPool.GetString(81548))
@@ -71,67 +71,67 @@ namespace App.Validation
                 }
             }
 
-            foreach (string[] defaultValues in expectedValues)
+            foreach (string[] expectedValue in expectedValues)
             {
-                if (checkForValue[0].Attributes[defaultValues[0]]?.Value != defaultValues[1])
+                if (conceptos[0].Attributes[expectedValue[0]]?.Value != expectedValue[1])
                 {
-                    errors += FormatError(defaultValues[2], string.Format(StringPool.GetString(364896),
-                        defaultValues[0], defaultValues[1], checkForValue[0].Attributes[defaultValues[0]]?.Value ?? StringPool.GetString(186630)));
+                    errors += FormatError(expectedValue[2], string.Format(StringPool.GetString(364896),
+                        expectedValue[0], expectedValue[1], conceptos[0].Attributes[expectedValue[0]]?.Value ?? StringPool.GetString(186630)));
                 }
             }
 
-            if (Convert.ToDecimal(checkForValue[0].Attributes[firstAmountAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
+            if (Convert.ToDecimal(conceptos[0].Attributes[valorUnitarioAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365077) : StringPool.GetString(365064),
-                    string.Format(StringPool.GetString(365090), LineBreak, firstAmountAttribute,
-                        checkForValue[0].Attributes[firstAmountAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
+                    string.Format(StringPool.GetString(365090), LineBreak, valorUnitarioAttribute,
+                        conceptos[0].Attributes[valorUnitarioAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
-            if (Convert.ToDecimal(checkForValue[0].Attributes[secondAmountAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
+            if (Convert.ToDecimal(conceptos[0].Attributes[importeAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365375) : StringPool.GetString(365362),
-                    string.Format(StringPool.GetString(365090), LineBreak, secondAmountAttribute,
-                        checkForValue[0].Attributes[secondAmountAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
+                    string.Format(StringPool.GetString(365090), LineBreak, importeAttribute,
+                        conceptos[0].Attributes[importeAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
 
             if (mode == ValidationMode.Legacy)
             {
-                if ((checkForValue[0] as XmlElement).HasAttribute(StringPool.GetString(82215)))
+                if ((conceptos[0] as XmlElement).HasAttribute(StringPool.GetString(82215)))
                 {
-                    Range = Convert.ToDecimal(checkForValue[0].Attributes[StringPool.GetString(82215)].Value, CultureInfo.InvariantCulture);
+                    descuento = Convert.ToDecimal(conceptos[0].Attributes[StringPool.GetString(82215)].Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    Range = null;
+                    descuento = null;
                 }
-                if (Range != sumaTotalDeducciones)
+                if (descuento != sumaTotalDeducciones)
                 {
-                    errors += FormatError(StringPool.GetString(365388), string.Format(StringPool.GetString(365401), Range, sumaTotalDeducciones));
+                    errors += FormatError(StringPool.GetString(365388), string.Format(StringPool.GetString(365401), descuento, sumaTotalDeducciones));
                 }
             }
         }
 
         private void ValidateComprobanteReceptor()
         {
-            string secondaryValue = "";
-            string attributeName = "";
+            string usoCfdi = "";
+            string rfcAttribute = "";
 
             switch (mode)
             {
                 case ValidationMode.Standard:
-                    attributeName = StringPool.GetString(304037);
+                    rfcAttribute = StringPool.GetString(304037);
                     break;
                 case ValidationMode.Legacy:
-                    attributeName = StringPool.GetString(77394);
+                    rfcAttribute = StringPool.GetString(77394);
                     break;
                 default:
                     break;
             }
 
-            string headerValue = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager).Attributes[attributeName].Value;
-            if (headerValue.Length != 13)
+            string receptorRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager).Attributes[rfcAttribute].Value;
+            if (receptorRfc.Length != 13)
             {
                 errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365747) : StringPool.GetString(365734),
-                    string.Format(StringPool.GetString(365760), headerValue));
+                    string.Format(StringPool.GetString(365760), receptorRfc));
             }
 
             if (mode == ValidationMode.Standard)
@@ -144,67 +144,67 @@ namespace App.Validation
 
             if (mode == ValidationMode.Legacy)
             {
-                XmlNode header = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager);
-                secondaryValue = header.Attributes[StringPool.GetString(82809)].Value;
-                if ((header as XmlElement).HasAttribute(StringPool.GetString(82050)))
+                XmlNode receptor = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager);
+                usoCfdi = receptor.Attributes[StringPool.GetString(82809)].Value;
+                if ((receptor as XmlElement).HasAttribute(StringPool.GetString(82050)))
                 {
                     errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(366161), ""));
                 }
-                if ((header as XmlElement).HasAttribute(StringPool.GetString(79425)))
+                if ((receptor as XmlElement).HasAttribute(StringPool.GetString(79425)))
                 {
                     errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(366347), ""));
                 }
-                if (!secondaryValue.Equals(StringPool.GetString(122133)))
+                if (!usoCfdi.Equals(StringPool.GetString(122133)))
                 {
-                    errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(366525), secondaryValue));
+                    errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(366525), usoCfdi));
                 }
             }
         }
 
         private void ValidateComprobanteEmisor()
         {
-            string attributeName = "";
+            string rfcAttribute = "";
 
             switch (mode)
             {
                 case ValidationMode.Standard:
-                    attributeName = StringPool.GetString(304037);
+                    rfcAttribute = StringPool.GetString(304037);
                     break;
                 case ValidationMode.Legacy:
-                    attributeName = StringPool.GetString(77394);
+                    rfcAttribute = StringPool.GetString(77394);
                     break;
                 default:
                     break;
             }
 
-            bool hasFirstNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(366721), namespaceManager) != null;
-            bool hasSecondNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(366822), namespaceManager) != null;
-            int nodeCount = document.DocumentElement.SelectNodes(StringPool.GetString(366913), namespaceManager).Count;
-            string identifier = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[attributeName].Value;
+            bool hasDomicilioFiscal = document.DocumentElement.SelectSingleNode(StringPool.GetString(366721), namespaceManager) != null;
+            bool hasExpedidoEn = document.DocumentElement.SelectSingleNode(StringPool.GetString(366822), namespaceManager) != null;
+            int regimenFiscalCount = document.DocumentElement.SelectNodes(StringPool.GetString(366913), namespaceManager).Count;
+            string emisorRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[rfcAttribute].Value;
 
-            XmlNode optionalNode = document.DocumentElement.SelectSingleNode(StringPool.GetString(367012), namespaceManager);
-            string optionalValue = null;
-            if (optionalNode != null)
+            XmlNode nominaEmisor = document.DocumentElement.SelectSingleNode(StringPool.GetString(367012), namespaceManager);
+            string curp = null;
+            if (nominaEmisor != null)
             {
-                optionalValue = (optionalNode as XmlElement).HasAttribute(StringPool.GetString(82083))
-                    ? optionalNode.Attributes[StringPool.GetString(82083)].Value
+                curp = (nominaEmisor as XmlElement).HasAttribute(StringPool.GetString(82083))
+                    ? nominaEmisor.Attributes[StringPool.GetString(82083)].Value
                     : null;
             }
 
-            switch (identifier.Length)
+            switch (emisorRfc.Length)
             {
                 case 12:
-                    if (optionalValue != null)
+                    if (curp != null)
                     {
                         errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(367159) : StringPool.GetString(367146),
-                            string.Format(StringPool.GetString(367172), identifier, optionalValue));
+                            string.Format(StringPool.GetString(367172), emisorRfc, curp));
                     }
                     break;
                 case 13:
-                    if (string.IsNullOrEmpty(optionalValue))
+                    if (string.IsNullOrEmpty(curp))
                     {
                         errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(367333) : StringPool.GetString(367320),
-                            string.Format(StringPool.GetString(367346), identifier));
+                            string.Format(StringPool.GetString(367346), emisorRfc));
                     }
                     break;
                 default:
@@ -213,17 +213,17 @@ namespace App.Validation
 
             if (mode == ValidationMode.Standard)
             {
-                if (hasFirstNode)
+                if (hasDomicilioFiscal)
                 {
                     errors += FormatError(StringPool.GetString(367490), string.Format(StringPool.GetString(367503)));
                 }
-                if (hasSecondNode)
+                if (hasExpedidoEn)
                 {
                     errors += FormatError(StringPool.GetString(367490), string.Format(StringPool.GetString(367590)));
                 }
-                if (nodeCount != 1)
+                if (regimenFiscalCount != 1)
                 {
-                    errors += FormatError(StringPool.GetString(367667), string.Format(StringPool.GetString(367680), nodeCount));
+                    errors += FormatError(StringPool.GetString(367667), string.Format(StringPool.GetString(367680), regimenFiscalCount));
                 }
             }
         }
