@@ -17,124 +17,123 @@ namespace App.Validation
 
 		private void ValidateComprobanteAttributes()
 		{
-			List<string> list = new List<string>();
-			list.Add(StringPool.GetString(367812));
-			list.Add(StringPool.GetString(367843));
-			list.Add(StringPool.GetString(367864));
-			list.Add(StringPool.GetString(367899));
-			list.Add(StringPool.GetString(367940));
-			list.Add(StringPool.GetString(367981));
-			List<string> list2 = list;
-			string title = null;
-			string currency = null;
-			string countryOfOrigin = null;
-			string symbol = document.DocumentElement.HasAttribute(StringPool.GetString(66841)) ? document.DocumentElement.Attributes[StringPool.GetString(66841)].Value : null;
-			string privilege = null;
-			decimal amount = 0m;
-			decimal? incomeTax = null;
-			decimal vat = 0m;
-			string totalString = "";
-			string amountInWritten = null;
-			string symbol2 = null;
+			List<string> forbiddenAttributes = new List<string>();
+			forbiddenAttributes.Add(StringPool.GetString(367812));
+			forbiddenAttributes.Add(StringPool.GetString(367843));
+			forbiddenAttributes.Add(StringPool.GetString(367864));
+			forbiddenAttributes.Add(StringPool.GetString(367899));
+			forbiddenAttributes.Add(StringPool.GetString(367940));
+			forbiddenAttributes.Add(StringPool.GetString(367981));
+			string fecha = null;
+			string metodoPago = null;
+			string noCertificado = null;
+			string moneda = document.DocumentElement.HasAttribute(StringPool.GetString(66841)) ? document.DocumentElement.Attributes[StringPool.GetString(66841)].Value : null;
+			string tipoCambio = null;
+			decimal subTotal = 0m;
+			decimal? descuento = null;
+			decimal total = 0m;
+			string tipoDeComprobante = "";
+			string lugarExpedicion = null;
+			string formaDePago = null;
 			switch (mode)
 			{
 			case ValidationMode.Standard:
-				totalString = document.DocumentElement.Attributes[StringPool.GetString(291652)].Value;
-				title = document.DocumentElement.Attributes[StringPool.GetString(276197)].Value;
-				currency = document.DocumentElement.Attributes[StringPool.GetString(368022)].Value;
-				countryOfOrigin = document.DocumentElement.Attributes[StringPool.GetString(368047)].Value;
-				privilege = (document.DocumentElement.HasAttribute(StringPool.GetString(62084)) ? document.DocumentElement.Attributes[StringPool.GetString(62084)].Value : null);
-				amount = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329017)].Value, CultureInfo.InvariantCulture);
-				incomeTax = ((!document.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? default(decimal?) : new decimal?(Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(276269)].Value, CultureInfo.InvariantCulture)));
-				vat = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329034)].Value, CultureInfo.InvariantCulture);
-				amountInWritten = document.DocumentElement.Attributes[StringPool.GetString(82255)].Value;
-				symbol2 = document.DocumentElement.Attributes[StringPool.GetString(368074)].Value;
+				tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(291652)].Value;
+				fecha = document.DocumentElement.Attributes[StringPool.GetString(276197)].Value;
+				metodoPago = document.DocumentElement.Attributes[StringPool.GetString(368022)].Value;
+				noCertificado = document.DocumentElement.Attributes[StringPool.GetString(368047)].Value;
+				tipoCambio = (document.DocumentElement.HasAttribute(StringPool.GetString(62084)) ? document.DocumentElement.Attributes[StringPool.GetString(62084)].Value : null);
+				subTotal = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329017)].Value, CultureInfo.InvariantCulture);
+				descuento = ((!document.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? default(decimal?) : new decimal?(Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(276269)].Value, CultureInfo.InvariantCulture)));
+				total = Convert.ToDecimal(document.DocumentElement.Attributes[StringPool.GetString(329034)].Value, CultureInfo.InvariantCulture);
+				lugarExpedicion = document.DocumentElement.Attributes[StringPool.GetString(82255)].Value;
+				formaDePago = document.DocumentElement.Attributes[StringPool.GetString(368074)].Value;
 				break;
 			case ValidationMode.Legacy:
-				totalString = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+				tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 				if (document.DocumentElement.HasAttribute(StringPool.GetString(82234)))
 				{
-					currency = document.DocumentElement.Attributes[StringPool.GetString(82234)].Value;
+					metodoPago = document.DocumentElement.Attributes[StringPool.GetString(82234)].Value;
 				}
 				break;
 			}
-			string legacySymbol = (document.DocumentElement.HasAttribute(StringPool.GetString(82117)) ? document.DocumentElement.Attributes[StringPool.GetString(82117)].Value : null);
+			string formaPago = (document.DocumentElement.HasAttribute(StringPool.GetString(82117)) ? document.DocumentElement.Attributes[StringPool.GetString(82117)].Value : null);
 			switch (mode)
 			{
 			case ValidationMode.Standard:
-				if (!StringValidators.IsFormatThree(title))
+				if (!StringValidators.IsFormatThree(fecha))
 				{
-					errors += FormatError(StringPool.GetString(368097), string.Format(StringPool.GetString(329277), StringPool.GetString(368110), title));
+					errors += FormatError(StringPool.GetString(368097), string.Format(StringPool.GetString(329277), StringPool.GetString(368110), fecha));
 				}
-				if (!currency.Equals(StringPool.GetString(368308)))
+				if (!metodoPago.Equals(StringPool.GetString(368308)))
 				{
-					errors += FormatError(StringPool.GetString(368313), string.Format(StringPool.GetString(368326), currency));
+					errors += FormatError(StringPool.GetString(368313), string.Format(StringPool.GetString(368326), metodoPago));
 				}
-				if (!StringValidators.IsFormatFour(countryOfOrigin))
+				if (!StringValidators.IsFormatFour(noCertificado))
 				{
-					errors += FormatError(StringPool.GetString(368437), string.Format(StringPool.GetString(368450), countryOfOrigin, StringPool.GetString(368594)));
+					errors += FormatError(StringPool.GetString(368437), string.Format(StringPool.GetString(368450), noCertificado, StringPool.GetString(368594)));
 				}
-				if (privilege != null && privilege != StringPool.GetString(152653))
+				if (tipoCambio != null && tipoCambio != StringPool.GetString(152653))
 				{
-					errors += FormatError(StringPool.GetString(368613), string.Format(StringPool.GetString(368626), privilege));
+					errors += FormatError(StringPool.GetString(368613), string.Format(StringPool.GetString(368626), tipoCambio));
 				}
-				if (amount != sumaTotalPercepciones + sumaTotalOtrosPagos)
+				if (subTotal != sumaTotalPercepciones + sumaTotalOtrosPagos)
 				{
-					errors += FormatError(StringPool.GetString(368735), string.Format(StringPool.GetString(368748), amount, sumaTotalPercepciones + sumaTotalOtrosPagos));
+					errors += FormatError(StringPool.GetString(368735), string.Format(StringPool.GetString(368748), subTotal, sumaTotalPercepciones + sumaTotalOtrosPagos));
 				}
-				if (incomeTax != sumaTotalDeducciones)
+				if (descuento != sumaTotalDeducciones)
 				{
-					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), incomeTax, sumaTotalDeducciones));
+					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), descuento, sumaTotalDeducciones));
 				}
-				if (StringValidators.IsFormatSix(vat.ToString()))
+				if (StringValidators.IsFormatSix(total.ToString()))
 				{
-					if (vat != sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m))
+					if (total != sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m))
 					{
-						errors = errors + FormatError(StringPool.GetString(369161), string.Format(StringPool.GetString(369174), vat, sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m)));
+						errors = errors + FormatError(StringPool.GetString(369161), string.Format(StringPool.GetString(369174), total, sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m)));
 					}
 				}
 				else
 				{
-					errors += FormatError(StringPool.GetString(369478), string.Format(StringPool.GetString(369491), vat, StringPool.GetString(369614)));
+					errors += FormatError(StringPool.GetString(369478), string.Format(StringPool.GetString(369491), total, StringPool.GetString(369614)));
 				}
-				if (totalString != StringPool.GetString(330909))
+				if (tipoDeComprobante != StringPool.GetString(330909))
 				{
-					errors += FormatError(StringPool.GetString(369665), string.Format(StringPool.GetString(369678), totalString));
+					errors += FormatError(StringPool.GetString(369665), string.Format(StringPool.GetString(369678), tipoDeComprobante));
 				}
-				if (!StringValidators.IsFormatFive(amountInWritten))
+				if (!StringValidators.IsFormatFive(lugarExpedicion))
 				{
-					errors += FormatError(StringPool.GetString(369808), string.Format(StringPool.GetString(369821), StringPool.GetString(370011), amountInWritten));
+					errors += FormatError(StringPool.GetString(369808), string.Format(StringPool.GetString(369821), StringPool.GetString(370011), lugarExpedicion));
 				}
-				if (symbol2 != StringPool.GetString(370028))
+				if (formaDePago != StringPool.GetString(370028))
 				{
-					errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(370073), symbol2));
+					errors += FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(370073), formaDePago));
 				}
-				foreach (string current in list2)
+				foreach (string attribute in forbiddenAttributes)
 				{
-					if (!document.DocumentElement.HasAttribute(current))
+					if (!document.DocumentElement.HasAttribute(attribute))
 					{
-						errors += FormatError(StringPool.GetString(370239), string.Format(StringPool.GetString(364833), current));
+						errors += FormatError(StringPool.GetString(370239), string.Format(StringPool.GetString(364833), attribute));
 					}
 				}
 				break;
 			case ValidationMode.Legacy:
-				if (legacySymbol != StringPool.GetString(273121))
+				if (formaPago != StringPool.GetString(273121))
 				{
-					errors += FormatError(StringPool.GetString(370252), string.Format(StringPool.GetString(370265), legacySymbol));
+					errors += FormatError(StringPool.GetString(370252), string.Format(StringPool.GetString(370265), formaPago));
 				}
-				if (totalString != StringPool.GetString(237471))
+				if (tipoDeComprobante != StringPool.GetString(237471))
 				{
-					errors += FormatError(StringPool.GetString(370366), string.Format(StringPool.GetString(370379), totalString));
+					errors += FormatError(StringPool.GetString(370366), string.Format(StringPool.GetString(370379), tipoDeComprobante));
 				}
-				if (currency == null || !currency.Equals(StringPool.GetString(272756)))
+				if (metodoPago == null || !metodoPago.Equals(StringPool.GetString(272756)))
 				{
-					errors = errors + FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(370521), currency ?? StringPool.GetString(186630)));
+					errors = errors + FormatError(StringPool.GetString(346345), string.Format(StringPool.GetString(370521), metodoPago ?? StringPool.GetString(186630)));
 				}
 				break;
 			}
-			if (symbol == null || !symbol.Equals(StringPool.GetString(268407)))
+			if (moneda == null || !moneda.Equals(StringPool.GetString(268407)))
 			{
-				errors = errors + FormatError((mode == ValidationMode.Standard) ? StringPool.GetString(370688) : StringPool.GetString(370675), string.Format(StringPool.GetString(370701), symbol ?? StringPool.GetString(186630)));
+				errors = errors + FormatError((mode == ValidationMode.Standard) ? StringPool.GetString(370688) : StringPool.GetString(370675), string.Format(StringPool.GetString(370701), moneda ?? StringPool.GetString(186630)));
 			}
 		}
 
@@ -154,9 +153,9 @@ namespace App.Validation
 			this.sumaTotalOtrosPagos = ((obj == null) ? 0m : Convert.ToDecimal(obj));
 		}
 
-		private string FormatError(string title, string message)
+		private string FormatError(string code, string message)
 		{
-			return string.Format(StringPool.GetString(91639), title, message, InvoiceValidator.LineBreak);
+			return string.Format(StringPool.GetString(91639), code, message, InvoiceValidator.LineBreak);
 		}
 	}
 }
