@@ -9,7 +9,7 @@ using System.Xml.XPath;
 namespace App.Validation {
 	internal sealed partial class DocumentValidator2 {
 
-		private void ValidateSettings() {
+		private void ValidateComercioExterior() {
 			object evaluated;
 			string prefixes = "";
 			string firstValue = null;
@@ -66,7 +66,7 @@ namespace App.Validation {
 			if (headerNode.Attributes[StringPool.GetString(81270)] != null) {
 				secondValue = headerNode.Attributes[StringPool.GetString(81270)].Value;
 			}
-			switch (kind) {
+			switch (cfdiVersion) {
 			case ValidationKind.Disabled:
 				dateNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
 				if (dateNode != null) {
@@ -102,15 +102,15 @@ namespace App.Validation {
 				prefixes = prefixes.Remove(prefixes.Length - 2);
 				report += FormatMessage(StringPool.GetString(309137), string.Format(StringPool.GetString(309150), prefixes));
 			}
-			if (kind == ValidationKind.Enabled && !string.IsNullOrEmpty(firstValue)) {
+			if (cfdiVersion == ValidationKind.Enabled && !string.IsNullOrEmpty(firstValue)) {
 				if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(15523)].Value != StringPool.GetString(18910)) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(309552), ""));
 				}
 			}
-			if (kind == ValidationKind.Disabled && firstValue == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
+			if (cfdiVersion == ValidationKind.Disabled && firstValue == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
 				report += FormatMessage(StringPool.GetString(309823), string.Format(StringPool.GetString(309836), ""));
 			}
-			if (kind == ValidationKind.Enabled && firstValue == StringPool.GetString(50930) && relatedNode == null) {
+			if (cfdiVersion == ValidationKind.Enabled && firstValue == StringPool.GetString(50930) && relatedNode == null) {
 				report += FormatMessage(StringPool.GetString(310060), string.Format(StringPool.GetString(310073), ""));
 			}
 			if (documentType == StringPool.GetString(310399)) {
@@ -135,10 +135,10 @@ namespace App.Validation {
 			if (secondValue == StringPool.GetString(153026) && headerNode.Attributes[StringPool.GetString(81305)] != null) {
 				report += FormatMessage(StringPool.GetString(311201), string.Format(StringPool.GetString(311214), ""));
 			}
-			if (headerNode.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(firstDate) && !rules.ExistsForDate(firstDate)) || (!string.IsNullOrEmpty(secondDate) && !rules.ExistsForDate(secondDate)))) {
+			if (headerNode.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(firstDate) && !catalogs.ExistsForDate(firstDate)) || (!string.IsNullOrEmpty(secondDate) && !catalogs.ExistsForDate(secondDate)))) {
 				report += FormatMessage(StringPool.GetString(311494), string.Format(StringPool.GetString(311507), headerNode.Attributes[StringPool.GetString(81346)].Value, string.IsNullOrEmpty(firstDate) ? StringPool.GetString(257497) : firstDate, string.IsNullOrEmpty(secondDate) ? StringPool.GetString(257497) : secondDate));
 			}
-			if (headerNode.Attributes[StringPool.GetString(81397)] != null && !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, headerNode.Attributes[StringPool.GetString(81397)].Value)) {
+			if (headerNode.Attributes[StringPool.GetString(81397)] != null && !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, headerNode.Attributes[StringPool.GetString(81397)].Value)) {
 				report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312025), headerNode.Attributes[StringPool.GetString(81397)].Value));
 			}
 			if (declaredAmount != computedAmount) {
@@ -149,19 +149,19 @@ namespace App.Validation {
 			}
 		}
 
-		private void ValidateAll() {
-			ValidateNodeReferences();
-			CheckRequiredNodeAttribute();
-			ValidateRootElement();
-			ValidateEntries();
-			CountEntries();
+		private void ValidateCfdi33() {
+			ValidateTipoDeComprobante33();
+			ValidateEmisor33();
+			ValidateReceptor33();
+			ValidateConceptos33();
+			CountImpuestos();
 		}
 
-		private void CountEntries() {
+		private void CountImpuestos() {
 			int count = xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count;
 		}
 
-		private void ValidateEntries() {
+		private void ValidateConceptos33() {
 			foreach (XmlNode entry in xmlDocument.SelectNodes(StringPool.GetString(235224), namespaceManager)) {
 				if (entry[StringPool.GetString(125453)] != null) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312645), ""));

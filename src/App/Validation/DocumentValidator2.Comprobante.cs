@@ -5,7 +5,7 @@ using System.Xml.Linq;
 
 namespace App.Validation {
     internal sealed partial class DocumentValidator2 {
-        private void ValidateAmounts() {
+        private void ValidateComprobante32() {
             object evaluated = null;
             decimal subTotal = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329017)].Value, global::System.Globalization.CultureInfo.InvariantCulture);
             decimal itemsTotal = 0.0M;
@@ -28,7 +28,7 @@ namespace App.Validation {
                 report += FormatMessage(StringPool.GetString(329404), string.Format(StringPool.GetString(329417), subTotal, itemsTotal));
             }
             if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(66841))) {
-                if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)].Value)) {
+                if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)].Value)) {
                     report += FormatMessage(StringPool.GetString(329779), string.Format(StringPool.GetString(329792), xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)].Value));
                 }
                 if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)].Value == StringPool.GetString(268407) && xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(62084)) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(62084)].Value != StringPool.GetString(152653)) {
@@ -67,12 +67,12 @@ namespace App.Validation {
             if (total != computedTotal) {
                 report += FormatMessage(StringPool.GetString(332263), string.Format(StringPool.GetString(332276), total, computedTotal));
             }
-            if (!StringValidators.IsFormatFive(xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value) || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value)) {
+            if (!StringValidators.IsFormatFive(xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value) || !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value)) {
                 report += FormatMessage(StringPool.GetString(332780), string.Format(StringPool.GetString(332793), xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value));
             }
         }
-        private void ValidateMode() {
-            if (kind != ValidationKind.Disabled && kind != ValidationKind.Enabled) {
+        private void ValidateVersion() {
+            if (cfdiVersion != ValidationKind.Disabled && cfdiVersion != ValidationKind.Enabled) {
                 report += FormatMessage(StringPool.GetString(332989), string.Format(StringPool.GetString(333002), string.Empty));
             }
         }

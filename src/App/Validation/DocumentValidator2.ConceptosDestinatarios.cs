@@ -34,13 +34,13 @@ namespace App.Validation
             decimal result = TruncateDecimal( ( amount - ( amountUnit / 2 ) ) * ( numerator - ( numeratorUnit / 2 ) ) / ( denominator + ( numeratorUnit / 2 ) - epsilon ), 2 );
             return result;
         }
-        void Validate( )
+        void ValidateMercanciaConceptos( )
         {
             short foundCount = 0;
             string statusText = null;
             short decimalLimit = 0;
             string nodeName = "", quantityAttribute = "", codeAttribute = "", priceAttribute = "", amountAttribute = "";
-            switch ( kind )
+            switch ( cfdiVersion )
             {
                 case ValidationKind.Disabled:
                     nodeName = StringPool.GetString( 276223 );
@@ -61,7 +61,7 @@ namespace App.Validation
             if ( xmlDocument.DocumentElement.HasAttribute( StringPool.GetString( 66841 ) ) )
             {
                 statusText = xmlDocument.DocumentElement.Attributes[StringPool.GetString( 66841 )].Value;
-                decimalLimit = rules.GetStatusCode( statusText );
+                decimalLimit = catalogs.GetStatusCode( statusText );
             }
 
             if ( xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 287969 ), nodeName ), namespaceManager ).Count > 0 )
@@ -112,7 +112,7 @@ namespace App.Validation
                             report += FormatMessage( StringPool.GetString( 289715 ), string.Format( StringPool.GetString( 289728 ), item.Attributes[quantityAttribute].Value ) );
                         }
 
-                        if ( item.Attributes[codeAttribute] == null || !rules.TryValidateByDocumentKind( CfdiRepository.DocumentKind.Kind13,
+                        if ( item.Attributes[codeAttribute] == null || !catalogs.TryValidateByDocumentKind( CfdiRepository.DocumentKind.Kind13,
                                                                                   item.Attributes[codeAttribute].Value ) )
                         {
                             report = report +
@@ -185,12 +185,12 @@ namespace App.Validation
             return result;
         }
 
-        void CheckSections( )
+        void ValidateDestinatarios( )
         {
             string value = "";
             string suffix = "";
 
-            switch ( kind )
+            switch ( cfdiVersion )
             {
                 case ValidationKind.Disabled:
                     suffix = StringPool.GetString( 291652 );
@@ -219,12 +219,12 @@ namespace App.Validation
                 pattern = section.Attributes[StringPool.GetString( 79425 )] != null ? section.Attributes[StringPool.GetString( 79425 )].Value : null;
                 if ( pattern != null )
                 {
-                    if ( !rules.AlwaysValid( pattern, code ) )
+                    if ( !catalogs.AlwaysValid( pattern, code ) )
                     {
                         report += FormatMessage( StringPool.GetString( 291985 ),
                                              string.Format( StringPool.GetString( 291998 ), pattern, code ) );
                     }
-                    if ( !rules.ValidatePatternMatch( pattern, code, ref expected ) )
+                    if ( !catalogs.ValidatePatternMatch( pattern, code, ref expected ) )
                     {
                         report += FormatMessage( StringPool.GetString( 292400 ),
                                              string.Format( StringPool.GetString( 292413 ), pattern, expected, code ) );
@@ -232,7 +232,7 @@ namespace App.Validation
                 }
                 foreach ( XmlNode ruleNode in section.SelectNodes( StringPool.GetString( 292927 ), namespaceManager ) )
                 {
-                    ValidateRule( ruleNode );
+                    ValidateDestinatarioDomicilio( ruleNode );
                 }
             }
         }

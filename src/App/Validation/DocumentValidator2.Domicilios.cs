@@ -5,7 +5,7 @@ namespace App.Validation
     internal sealed partial class DocumentValidator2
     {
         #region 方法
-        private void ValidateRule(XmlNode node)
+        private void ValidateDestinatarioDomicilio(XmlNode node)
         {
             string key = node.Attributes[StringPool.GetString(66647)].Value;
             string type = node.Attributes[StringPool.GetString(66979)].Value;
@@ -29,40 +29,40 @@ namespace App.Validation
             }
 
             if ((reference != null) && (type == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), reference, code));
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((type == StringPool.GetString(130227)) && (linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(293573), string.Format(StringPool.GetString(293586), linked, key));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((type == StringPool.GetString(130227)) && (related != null) && (!catalogs.ExistsByKeys(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(294112), string.Format(StringPool.GetString(294125), related, key));
             }
 
-            if ((type != StringPool.GetString(294649)) && (!rules.ExistsByPair(key, type)))
+            if ((type != StringPool.GetString(294649)) && (!catalogs.ExistsByPair(key, type)))
             {
                 report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), key, type));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!rules.ValidateFromRegistry(code, type, ref expected)))
+            if ((type != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(code, type, ref expected)))
             {
                 report += FormatMessage(StringPool.GetString(295325), string.Format(StringPool.GetString(295338), code, expected, type));
             }
 
             if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked))))
+                && (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked))))
             {
                 report += FormatMessage(StringPool.GetString(295678), string.Format(StringPool.GetString(295691),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
             }
         }
 
-        private void ValidateSelection()
+        private void ValidateCceReceptor()
         {
             XmlNode element = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296653), namespaceManager);
             XmlNode valueNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
@@ -81,7 +81,7 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(297059), leftNode.Value, rightNode.Value));
             }
 
-            switch (kind)
+            switch (cfdiVersion)
             {
                 case ValidationKind.Enabled:
                     if ((element != null) && (element.Attributes[StringPool.GetString(79425)] != null))
@@ -102,12 +102,12 @@ namespace App.Validation
                     else
                     {
                         string attributeValue = element.Attributes[StringPool.GetString(79425)].Value;
-                        if (string.IsNullOrEmpty(value) || (!rules.AlwaysValid(attributeValue, value)))
+                        if (string.IsNullOrEmpty(value) || (!catalogs.AlwaysValid(attributeValue, value)))
                         {
                             report += FormatMessage(StringPool.GetString(297994), string.Format(StringPool.GetString(298007),
                                 attributeValue, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
                         }
-                        if (string.IsNullOrEmpty(value) || (!rules.ValidatePatternMatch(attributeValue, value, ref expected)))
+                        if (string.IsNullOrEmpty(value) || (!catalogs.ValidatePatternMatch(attributeValue, value, ref expected)))
                         {
                             report += FormatMessage(StringPool.GetString(298381), string.Format(StringPool.GetString(298394),
                                 attributeValue, expected, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
@@ -122,11 +122,11 @@ namespace App.Validation
 
             if ((element != null) && (element[StringPool.GetString(291954)] != null))
             {
-                ValidateSingleNode();
+                ValidateCceReceptorDomicilio();
             }
         }
 
-        private void ValidateSingleNode()
+        private void ValidateCceReceptorDomicilio()
         {
             XmlNode node = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(299091), namespaceManager);
             string type = node.Attributes[StringPool.GetString(66979)].Value;
@@ -150,46 +150,46 @@ namespace App.Validation
                 related = node.Attributes[StringPool.GetString(66947)].Value;
             }
 
-            if (kind != ValidationKind.Enabled)
+            if (cfdiVersion != ValidationKind.Enabled)
             {
                 return;
             }
 
             if ((type == StringPool.GetString(130227)) && (reference != null)
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), reference, code));
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((type == StringPool.GetString(130227)) && (linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(299924), string.Format(StringPool.GetString(299937), linked, key));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((type == StringPool.GetString(130227)) && (related != null) && (!catalogs.ExistsByKeys(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(300511), string.Format(StringPool.GetString(300524), related, key));
             }
 
-            if (!rules.ExistsByPair(key, type))
+            if (!catalogs.ExistsByPair(key, type))
             {
                 report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), key, type));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!rules.ValidateFromRegistry(code, type, ref expected)))
+            if ((type != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(code, type, ref expected)))
             {
                 report += FormatMessage(StringPool.GetString(301601), string.Format(StringPool.GetString(301614), code, expected, type));
             }
 
             if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked))))
+                && (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked))))
             {
                 report += FormatMessage(StringPool.GetString(302002), string.Format(StringPool.GetString(302015),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
             }
         }
 
-        private void ValidateAllNodes()
+        private void ValidatePropietarios()
         {
             foreach (XmlNode node in xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(275741), namespaceManager))
             {
@@ -197,21 +197,21 @@ namespace App.Validation
                 string pattern = node.Attributes[StringPool.GetString(82050)].Value;
                 string expected = "";
 
-                if (!rules.AlwaysValid(value, pattern))
+                if (!catalogs.AlwaysValid(value, pattern))
                 {
                     report += FormatMessage(StringPool.GetString(303025), string.Format(StringPool.GetString(303038), value, pattern));
                 }
 
-                if (!rules.ValidatePatternMatch(value, pattern, ref expected))
+                if (!catalogs.ValidatePatternMatch(value, pattern, ref expected))
                 {
                     report += FormatMessage(StringPool.GetString(303404), string.Format(StringPool.GetString(303417), value, expected, pattern));
                 }
             }
         }
 
-        private void ValidateElement2()
+        private void ValidateCceEmisor()
         {
-            if (kind != ValidationKind.Enabled)
+            if (cfdiVersion != ValidationKind.Enabled)
             {
                 return;
             }
@@ -243,27 +243,27 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), country));
             }
 
-            if (!rules.IsRegistered(key))
+            if (!catalogs.IsRegistered(key))
             {
                 report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), key));
             }
 
-            if ((related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((related != null) && (!catalogs.ExistsByKeys(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), related, key));
             }
 
-            if ((linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), linked, key));
             }
 
-            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), reference, code));
             }
 
-            if (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked)))
+            if (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked)))
             {
                 report += FormatMessage(StringPool.GetString(306096), string.Format(StringPool.GetString(306109),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));

@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace App.Validation {
 	internal sealed partial class DocumentValidator2 {
-		private void ValidateRootElement() {
+		private void ValidateReceptor33() {
 			XmlNode targetNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
 			string rootValue = xmlDocument.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 			XmlNode referenceNode = null;
@@ -30,7 +30,7 @@ namespace App.Validation {
 				report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(313894), ""));
 		}
 
-		private void CheckRequiredNodeAttribute() {
+		private void ValidateEmisor33() {
 			XmlNode targetNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager);
 
 			if (targetNode.Attributes[StringPool.GetString(69641)] == null) {
@@ -38,7 +38,7 @@ namespace App.Validation {
 			}
 		}
 
-		private void ValidateNodeReferences() {
+		private void ValidateTipoDeComprobante33() {
 			string rootValue = xmlDocument.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 			XmlNode referenceNode = null;
 			string referenceValue = null;
@@ -67,13 +67,13 @@ namespace App.Validation {
 			}
 		}
 
-		private void RunAllChecks() {
-			ValidateAmounts();
-			ValidateElement();
-			ValidateNestedElements();
+		private void ValidateCfdi32() {
+			ValidateComprobante32();
+			ValidateEmisor32();
+			ValidateReceptor32();
 		}
 
-		private void ValidateNestedElements() {
+		private void ValidateReceptor32() {
 			XmlNode targetNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager);
 			XmlNode referenceNode = null;
 			referenceNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
@@ -89,7 +89,7 @@ namespace App.Validation {
 			}
 
 			if (targetNode[StringPool.GetString(316266)] != null)
-				ValidateElement(targetNode[StringPool.GetString(316266)]);
+				ValidateReceptorDomicilio32(targetNode[StringPool.GetString(316266)]);
 			else
 				report += FormatMessage(StringPool.GetString(316295), string.Format(StringPool.GetString(316308), ""));
 			return;

@@ -2,7 +2,7 @@ namespace App.Validation
 {
     internal sealed partial class DocumentValidator2
     {
-        private void BuildReportText()
+        private void ValidateMercancias()
         {
             System.DateTime documentDate = System.DateTime.Now;
             string currency = null;
@@ -19,7 +19,7 @@ namespace App.Validation
             int expectedCount = 0;
             int nodeCount = 0;
 
-            switch (kind)
+            switch (cfdiVersion)
             {
                 case ValidationKind.Disabled:
                     dateAttribute = StringPool.GetString(276197);
@@ -225,7 +225,7 @@ namespace App.Validation
                 System.Xml.XmlAttribute catalogAttribute = item.Attributes[StringPool.GetString(81581)];
                 if (catalogAttribute != null)
                 {
-                    if (!rules.IsValidOn(catalogAttribute.Value, documentDate))
+                    if (!catalogs.IsValidOn(catalogAttribute.Value, documentDate))
                     {
                         report += FormatMessage(
                             StringPool.GetString(281241),
@@ -234,7 +234,7 @@ namespace App.Validation
 
                     if (hasSecond)
                     {
-                        if (!rules.IsAllowedFor(secondAttribute.Value, catalogAttribute.Value))
+                        if (!catalogs.IsAllowedFor(secondAttribute.Value, catalogAttribute.Value))
                         {
                             report += FormatMessage(
                                 StringPool.GetString(281560),
@@ -250,7 +250,7 @@ namespace App.Validation
                         {
                             System.Xml.XmlAttribute lineCode = line.Attributes[codeAttribute];
                             if (lineCode != null
-                                && rules.IsAllowedFor(lineCode.Value, catalogAttribute.Value))
+                                && catalogs.IsAllowedFor(lineCode.Value, catalogAttribute.Value))
                             {
                                 continue;
                             }
@@ -265,7 +265,7 @@ namespace App.Validation
                     }
 
                     if (catalogAttribute.Value == StringPool.GetString(282845)
-                        && kind == ValidationKind.Disabled
+                        && cfdiVersion == ValidationKind.Disabled
                         && baseAmount > new decimal(0)
                         && ratesValid)
                     {
@@ -280,7 +280,7 @@ namespace App.Validation
                     }
 
                     if (catalogAttribute.Value == StringPool.GetString(282845)
-                        && kind == ValidationKind.Enabled
+                        && cfdiVersion == ValidationKind.Enabled
                         && lineBase > new decimal(0)
                         && ratesValid)
                     {

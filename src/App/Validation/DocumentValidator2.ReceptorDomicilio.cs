@@ -4,7 +4,7 @@ namespace App.Validation
 
     sealed partial class DocumentValidator2
     {
-        private void ValidateElement(XmlElement element)
+        private void ValidateReceptorDomicilio32(XmlElement element)
         {
             XmlNode publishNode = null;
             string method = element.Attributes[StringPool.GetString(316431)].Value;
@@ -36,24 +36,24 @@ namespace App.Validation
                     return;
                 }
 
-                AppendError(method, systemId, nodeCode, signEd, signId);
+                ValidateReceptorDomicilioExtranjero(method, systemId, nodeCode, signEd, signId);
                 return;
             }
 
             if (method != StringPool.GetString(130227))
             {
-                AppendError(method, systemId, nodeCode, signEd, signId);
+                ValidateReceptorDomicilioExtranjero(method, systemId, nodeCode, signEd, signId);
                 return;
             }
 
-            if (string.IsNullOrEmpty(signEd) || !rules.IsRegistered(signEd))
+            if (string.IsNullOrEmpty(signEd) || !catalogs.IsRegistered(signEd))
             {
                 report += FormatMessage(StringPool.GetString(316491), string.Format(
                         StringPool.GetString(316504),
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (string.IsNullOrEmpty(digEd) || string.IsNullOrEmpty(signEd) || !rules.ExistsByKeys(digEd, signEd))
+            if (string.IsNullOrEmpty(digEd) || string.IsNullOrEmpty(signEd) || !catalogs.ExistsByKeys(digEd, signEd))
             {
                 report += FormatMessage(StringPool.GetString(317052), string.Format(
                         StringPool.GetString(317065),
@@ -61,7 +61,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (!string.IsNullOrEmpty(signInfo) && (string.IsNullOrEmpty(signEd) || !rules.HasMatchingRecord(signInfo, signEd)))
+            if (!string.IsNullOrEmpty(signInfo) && (string.IsNullOrEmpty(signEd) || !catalogs.HasMatchingRecord(signInfo, signEd)))
             {
                 report += FormatMessage(StringPool.GetString(317741), string.Format(
                         StringPool.GetString(317754),
@@ -69,7 +69,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (string.IsNullOrEmpty(signKey) || string.IsNullOrEmpty(signId) || !rules.HasActiveRecord(signKey, signId))
+            if (string.IsNullOrEmpty(signKey) || string.IsNullOrEmpty(signId) || !catalogs.HasActiveRecord(signKey, signId))
             {
                 report += FormatMessage(StringPool.GetString(318432), string.Format(
                         StringPool.GetString(318445),
@@ -78,7 +78,7 @@ namespace App.Validation
             }
 
             if (string.IsNullOrEmpty(signId) || string.IsNullOrEmpty(signEd) || string.IsNullOrEmpty(digEd)
-                    || !rules.ExistsWithOptionalFilters(signId, signEd, digEd, signInfo))
+                    || !catalogs.ExistsWithOptionalFilters(signId, signEd, digEd, signInfo))
             {
                 object[] values = new object[4];
                 values[0] = string.IsNullOrEmpty(signId) ? StringPool.GetString(257497) : signId;
@@ -89,9 +89,9 @@ namespace App.Validation
                         StringPool.GetString(319134), values));
             }
         }
-        private void AppendError(string method, string systemId, string nodeCode, string signEd, string signId)
+        private void ValidateReceptorDomicilioExtranjero(string method, string systemId, string nodeCode, string signEd, string signId)
         {
-            if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, method))
+            if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, method))
             {
                 report += FormatMessage(StringPool.GetString(320304),
                         string.Format(
@@ -99,7 +99,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(systemId) ? StringPool.GetString(257497) : systemId));
             }
 
-            if (!rules.ExistsByPair(signEd, method))
+            if (!catalogs.ExistsByPair(signEd, method))
             {
                 report +=
                         FormatMessage(
@@ -117,7 +117,7 @@ namespace App.Validation
             }
 
             string registryValue = "";
-            if (!rules.ValidateFromRegistry(signId, method, ref registryValue))
+            if (!catalogs.ValidateFromRegistry(signId, method, ref registryValue))
             {
                 report += FormatMessage(
                         StringPool.GetString(321661), string.Format(

@@ -4,9 +4,9 @@ namespace App.Validation
 	{
 		private System.Xml.XmlDocument xmlDocument;
 		private System.Xml.Linq.XDocument linqDocument;
-		private DocumentValidator2.ValidationKind kind;
+		private DocumentValidator2.ValidationKind cfdiVersion;
 		private System.Xml.XmlNamespaceManager namespaceManager;
-		private CfdiRepository rules;
+		private CfdiRepository catalogs;
 		private string report = "";
 		
 		public DocumentValidator2 (System.Xml.XmlDocument document, string connectionString)
@@ -26,11 +26,11 @@ namespace App.Validation
 			this.xmlDocument = document;
 			this.linqDocument = System.Xml.Linq.XDocument.Load (new System.Xml.XmlNodeReader (this.xmlDocument));
 			if (version != null && version == StringPool.GetString (333125)) {
-				this.kind = DocumentValidator2.ValidationKind.Disabled;
-				this.rules = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (276197)].Value));
+				this.cfdiVersion = DocumentValidator2.ValidationKind.Disabled;
+				this.catalogs = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (276197)].Value));
 			} else if (version != null && version == StringPool.GetString (16052)) {
-				this.kind = DocumentValidator2.ValidationKind.Enabled;
-				this.rules = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (1619)].Value));
+				this.cfdiVersion = DocumentValidator2.ValidationKind.Enabled;
+				this.catalogs = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (1619)].Value));
 			} else {
 				throw new System.Exception (StringPool.GetString (186746));
 			}
@@ -39,9 +39,9 @@ namespace App.Validation
 		
 		internal static readonly string LineBreak = System.Environment.NewLine;
 		
-		private string FormatMessage (string field, string message)
+		private string FormatMessage (string code, string message)
 		{
-			return string.Format (StringPool.GetString (91639), field, message, DocumentValidator2.LineBreak);
+			return string.Format (StringPool.GetString (91639), code, message, DocumentValidator2.LineBreak);
 		}
 		
 		private void RegisterNamespaces ()
@@ -54,37 +54,37 @@ namespace App.Validation
 		public bool TryLoad (ref string messages)
 		{
 			this.report = "";
-			this.ValidateMode ();
-			switch (this.kind) {
+			this.ValidateVersion ();
+			switch (this.cfdiVersion) {
 			case DocumentValidator2.ValidationKind.Disabled:
-				this.RunAllChecks ();
+				this.ValidateCfdi32 ();
 				break;
 			case DocumentValidator2.ValidationKind.Enabled:
-				this.ValidateAll ();
+				this.ValidateCfdi33 ();
 				break;
 			}
 			System.Xml.XmlNode node = this.xmlDocument.DocumentElement.SelectSingleNode (StringPool.GetString (275692), this.namespaceManager);
 			if (node != null) {
-				this.ValidateNodeCounts ();
+				this.ValidateComplemento ();
 			}
 			messages = this.report;
 			return this.report == "";
 		}
 		
-		private void ValidateNodeCounts ()
+		private void ValidateComplemento ()
 		{
-			this.ValidateSettings ();
-			this.ValidateElement2 ();
+			this.ValidateComercioExterior ();
+			this.ValidateCceEmisor ();
 			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275741), this.namespaceManager).Count > 0) {
-				this.ValidateAllNodes ();
+				this.ValidatePropietarios ();
 			}
-			this.ValidateSelection ();
+			this.ValidateCceReceptor ();
 			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (275893), this.namespaceManager).Count > 0) {
-				this.CheckSections ();
+				this.ValidateDestinatarios ();
 			}
 			if (this.xmlDocument.DocumentElement.SelectNodes (StringPool.GetString (276047), this.namespaceManager).Count > 0) {
-				this.Validate ();
-				this.BuildReportText ();
+				this.ValidateMercanciaConceptos ();
+				this.ValidateMercancias ();
 			}
 		}
 	}
