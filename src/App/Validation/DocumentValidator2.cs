@@ -51,7 +51,7 @@ namespace App.Validation
 			this.namespaceManager.AddNamespace (StringPool.GetString (13914), StringPool.GetString (13925));
 		}
 		
-		public bool TryLoad (ref string messages)
+		public bool TryValidate (ref string messages)
 		{
 			this.report = "";
 			this.ValidateVersion ();

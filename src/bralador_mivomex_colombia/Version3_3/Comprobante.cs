@@ -1164,7 +1164,7 @@ namespace MiteRia.Version3_3 {
                     DocumentValidator2 documentValidator2 = new DocumentValidator2(doc_uuid, UUID);
                     ErrorEtapa = "";
                     Console.WriteLine(string.Format(StringPool.GetString(15260), System.DateTime.Now));
-                    Documento2 = documentValidator2.TryLoad(ref ErrorEtapa);
+                    Documento2 = documentValidator2.TryValidate(ref ErrorEtapa);
                     Console.WriteLine(string.Format(StringPool.GetString(15335), System.DateTime.Now));
                     if (!Documento2)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15412) + System.Environment.NewLine + ErrorEtapa;
