@@ -8,24 +8,24 @@ namespace App.Validation {
         private void ValidateComprobante32() {
             object evaluated = null;
             decimal subTotal = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329017)].Value, global::System.Globalization.CultureInfo.InvariantCulture);
-            decimal itemsTotal = 0.0M;
+            decimal importesSum = 0.0M;
             decimal total = global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(329034)].Value, global::System.Globalization.CultureInfo.InvariantCulture);
-            decimal computedTotal = 0.0M;
-            global::System.Xml.XmlNode detailNode = null;
+            decimal expectedTotal = 0.0M;
+            global::System.Xml.XmlNode comercioExterior = null;
             evaluated = global::System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(329045), namespaceManager);
-            itemsTotal = (evaluated == null) ? 0.0M : global::System.Convert.ToDecimal(evaluated);
-            detailNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
-            decimal startAmount = computedTotal = subTotal;
-            computedTotal = startAmount - ((xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276269)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
-            decimal afterDiscount = computedTotal;
-            computedTotal = afterDiscount + ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329166)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
-            decimal afterAdditions = computedTotal;
-            computedTotal = afterAdditions - ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329217)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
+            importesSum = (evaluated == null) ? 0.0M : global::System.Convert.ToDecimal(evaluated);
+            comercioExterior = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
+            decimal startAmount = expectedTotal = subTotal;
+            expectedTotal = startAmount - ((xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(276269))) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276269)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
+            decimal afterDiscount = expectedTotal;
+            expectedTotal = afterDiscount + ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329166)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
+            decimal afterAdditions = expectedTotal;
+            expectedTotal = afterAdditions - ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329217)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
             if (!StringValidators.IsFormatThirtyFour(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value)) {
                 report += FormatMessage(StringPool.GetString(329264), string.Format(StringPool.GetString(329277), StringPool.GetString(263810), xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value));
             }
-            if (subTotal != itemsTotal) {
-                report += FormatMessage(StringPool.GetString(329404), string.Format(StringPool.GetString(329417), subTotal, itemsTotal));
+            if (subTotal != importesSum) {
+                report += FormatMessage(StringPool.GetString(329404), string.Format(StringPool.GetString(329417), subTotal, importesSum));
             }
             if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(66841))) {
                 if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind07, xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)].Value)) {
@@ -50,22 +50,22 @@ namespace App.Validation {
                 report += FormatMessage(StringPool.GetString(330922), string.Format(StringPool.GetString(330935), xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value));
             }
             if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value == StringPool.GetString(291726)) {
-                if (detailNode != null && detailNode.Attributes[StringPool.GetString(81181)] == null) {
+                if (comercioExterior != null && comercioExterior.Attributes[StringPool.GetString(81181)] == null) {
                     report += FormatMessage(StringPool.GetString(331135), string.Format(StringPool.GetString(331148), StringPool.GetString(257497)));
                 }
-                if (detailNode != null && detailNode.Attributes[StringPool.GetString(81181)] != null && detailNode.Attributes[StringPool.GetString(81181)].Value == StringPool.GetString(112391) && detailNode[StringPool.GetString(314714)] == null) {
+                if (comercioExterior != null && comercioExterior.Attributes[StringPool.GetString(81181)] != null && comercioExterior.Attributes[StringPool.GetString(81181)].Value == StringPool.GetString(112391) && comercioExterior[StringPool.GetString(314714)] == null) {
                     report += FormatMessage(StringPool.GetString(331372), string.Format(StringPool.GetString(331385), StringPool.GetString(257497)));
                 }
             } else {
-                if (detailNode != null && detailNode.Attributes[StringPool.GetString(81181)] != null) {
+                if (comercioExterior != null && comercioExterior.Attributes[StringPool.GetString(81181)] != null) {
                     report += FormatMessage(StringPool.GetString(331671), string.Format(StringPool.GetString(331684), xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value));
                 }
-                if (detailNode != null && (detailNode.Attributes[StringPool.GetString(81181)] == null || detailNode.Attributes[StringPool.GetString(81181)].Value != StringPool.GetString(112391)) && detailNode[StringPool.GetString(314714)] != null) {
-                    report = report + FormatMessage(StringPool.GetString(331918), string.Format(StringPool.GetString(331931), xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value, (detailNode.Attributes[StringPool.GetString(81181)] == null) ? StringPool.GetString(257497) : detailNode.Attributes[StringPool.GetString(81181)].Value));
+                if (comercioExterior != null && (comercioExterior.Attributes[StringPool.GetString(81181)] == null || comercioExterior.Attributes[StringPool.GetString(81181)].Value != StringPool.GetString(112391)) && comercioExterior[StringPool.GetString(314714)] != null) {
+                    report = report + FormatMessage(StringPool.GetString(331918), string.Format(StringPool.GetString(331931), xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value, (comercioExterior.Attributes[StringPool.GetString(81181)] == null) ? StringPool.GetString(257497) : comercioExterior.Attributes[StringPool.GetString(81181)].Value));
                 }
             }
-            if (total != computedTotal) {
-                report += FormatMessage(StringPool.GetString(332263), string.Format(StringPool.GetString(332276), total, computedTotal));
+            if (total != expectedTotal) {
+                report += FormatMessage(StringPool.GetString(332263), string.Format(StringPool.GetString(332276), total, expectedTotal));
             }
             if (!StringValidators.IsFormatFive(xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value) || !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value)) {
                 report += FormatMessage(StringPool.GetString(332780), string.Format(StringPool.GetString(332793), xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value));

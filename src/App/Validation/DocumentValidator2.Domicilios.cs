@@ -5,122 +5,122 @@ namespace App.Validation
     internal sealed partial class DocumentValidator2
     {
         #region 方法
-        private void ValidateDestinatarioDomicilio(XmlNode node)
+        private void ValidateDestinatarioDomicilio(XmlNode domicilio)
         {
-            string key = node.Attributes[StringPool.GetString(66647)].Value;
-            string type = node.Attributes[StringPool.GetString(66979)].Value;
-            string code = node.Attributes[StringPool.GetString(82002)].Value;
-            string expected = "";
+            string estado = domicilio.Attributes[StringPool.GetString(66647)].Value;
+            string pais = domicilio.Attributes[StringPool.GetString(66979)].Value;
+            string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)].Value;
+            string expectedPattern = "";
 
-            string reference = null;
-            if (node.Attributes[StringPool.GetString(81966)] != null)
+            string colonia = null;
+            if (domicilio.Attributes[StringPool.GetString(81966)] != null)
             {
-                reference = node.Attributes[StringPool.GetString(81966)].Value;
+                colonia = domicilio.Attributes[StringPool.GetString(81966)].Value;
             }
-            string linked = null;
-            if (node.Attributes[StringPool.GetString(66805)] != null)
+            string localidad = null;
+            if (domicilio.Attributes[StringPool.GetString(66805)] != null)
             {
-                linked = node.Attributes[StringPool.GetString(66805)].Value;
+                localidad = domicilio.Attributes[StringPool.GetString(66805)].Value;
             }
-            string related = null;
-            if (node.Attributes[StringPool.GetString(66947)] != null)
+            string municipio = null;
+            if (domicilio.Attributes[StringPool.GetString(66947)] != null)
             {
-                related = node.Attributes[StringPool.GetString(66947)].Value;
-            }
-
-            if ((reference != null) && (type == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
-            {
-                report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), reference, code));
+                municipio = domicilio.Attributes[StringPool.GetString(66947)].Value;
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
+            if ((colonia != null) && (pais == StringPool.GetString(130227))
+                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
             {
-                report += FormatMessage(StringPool.GetString(293573), string.Format(StringPool.GetString(293586), linked, key));
+                report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), colonia, codigoPostal));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!catalogs.ExistsByKeys(related, key)))
+            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
             {
-                report += FormatMessage(StringPool.GetString(294112), string.Format(StringPool.GetString(294125), related, key));
+                report += FormatMessage(StringPool.GetString(293573), string.Format(StringPool.GetString(293586), localidad, estado));
             }
 
-            if ((type != StringPool.GetString(294649)) && (!catalogs.ExistsByPair(key, type)))
+            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
             {
-                report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), key, type));
+                report += FormatMessage(StringPool.GetString(294112), string.Format(StringPool.GetString(294125), municipio, estado));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(code, type, ref expected)))
+            if ((pais != StringPool.GetString(294649)) && (!catalogs.ExistsByPair(estado, pais)))
             {
-                report += FormatMessage(StringPool.GetString(295325), string.Format(StringPool.GetString(295338), code, expected, type));
+                report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), estado, pais));
             }
 
-            if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked))))
+            if ((pais != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern)))
+            {
+                report += FormatMessage(StringPool.GetString(295325), string.Format(StringPool.GetString(295338), codigoPostal, expectedPattern, pais));
+            }
+
+            if ((pais == StringPool.GetString(130227))
+                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))))
             {
                 report += FormatMessage(StringPool.GetString(295678), string.Format(StringPool.GetString(295691),
-                    code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
+                    codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));
             }
         }
 
         private void ValidateCceReceptor()
         {
-            XmlNode element = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296653), namespaceManager);
-            XmlNode valueNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
-            XmlNode leftNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296904), namespaceManager);
-            XmlNode rightNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296973), namespaceManager);
-            string value = null;
-            string expected = "";
+            XmlNode cceReceptor = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296653), namespaceManager);
+            XmlNode receptorPaisNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
+            XmlNode emisorRfcNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296904), namespaceManager);
+            XmlNode receptorRfcNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296973), namespaceManager);
+            string receptorPais = null;
+            string expectedPattern = "";
 
-            if (valueNode != null)
+            if (receptorPaisNode != null)
             {
-                value = valueNode.Value;
+                receptorPais = receptorPaisNode.Value;
             }
 
-            if ((leftNode.Value == rightNode.Value) && (element != null))
+            if ((emisorRfcNode.Value == receptorRfcNode.Value) && (cceReceptor != null))
             {
-                report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(297059), leftNode.Value, rightNode.Value));
+                report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(297059), emisorRfcNode.Value, receptorRfcNode.Value));
             }
 
             switch (cfdiVersion)
             {
                 case ValidationKind.Enabled:
-                    if ((element != null) && (element.Attributes[StringPool.GetString(79425)] != null))
+                    if ((cceReceptor != null) && (cceReceptor.Attributes[StringPool.GetString(79425)] != null))
                     {
                         report += FormatMessage(StringPool.GetString(297333), string.Format(StringPool.GetString(297346),
-                            element.Attributes[StringPool.GetString(79425)].Value));
+                            cceReceptor.Attributes[StringPool.GetString(79425)].Value));
                     }
-                    if ((leftNode.Value != rightNode.Value) && ((element == null) || (element[StringPool.GetString(291954)] == null)))
+                    if ((emisorRfcNode.Value != receptorRfcNode.Value) && ((cceReceptor == null) || (cceReceptor[StringPool.GetString(291954)] == null)))
                     {
                         report += FormatMessage(StringPool.GetString(297570), string.Format(StringPool.GetString(297583), ""));
                     }
                     break;
                 case ValidationKind.Disabled:
-                    if ((element == null) || (element.Attributes[StringPool.GetString(79425)] == null))
+                    if ((cceReceptor == null) || (cceReceptor.Attributes[StringPool.GetString(79425)] == null))
                     {
                         report += FormatMessage(StringPool.GetString(297775), string.Format(StringPool.GetString(297788), ""));
                     }
                     else
                     {
-                        string attributeValue = element.Attributes[StringPool.GetString(79425)].Value;
-                        if (string.IsNullOrEmpty(value) || (!catalogs.AlwaysValid(attributeValue, value)))
+                        string numRegIdTrib = cceReceptor.Attributes[StringPool.GetString(79425)].Value;
+                        if (string.IsNullOrEmpty(receptorPais) || (!catalogs.AlwaysValid(numRegIdTrib, receptorPais)))
                         {
                             report += FormatMessage(StringPool.GetString(297994), string.Format(StringPool.GetString(298007),
-                                attributeValue, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
+                                numRegIdTrib, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais));
                         }
-                        if (string.IsNullOrEmpty(value) || (!catalogs.ValidatePatternMatch(attributeValue, value, ref expected)))
+                        if (string.IsNullOrEmpty(receptorPais) || (!catalogs.ValidatePatternMatch(numRegIdTrib, receptorPais, ref expectedPattern)))
                         {
                             report += FormatMessage(StringPool.GetString(298381), string.Format(StringPool.GetString(298394),
-                                attributeValue, expected, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
+                                numRegIdTrib, expectedPattern, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais));
                         }
                     }
-                    if ((element != null) && (element[StringPool.GetString(291954)] != null))
+                    if ((cceReceptor != null) && (cceReceptor[StringPool.GetString(291954)] != null))
                     {
                         report += FormatMessage(StringPool.GetString(298880), string.Format(StringPool.GetString(298893), ""));
                     }
                     break;
             }
 
-            if ((element != null) && (element[StringPool.GetString(291954)] != null))
+            if ((cceReceptor != null) && (cceReceptor[StringPool.GetString(291954)] != null))
             {
                 ValidateCceReceptorDomicilio();
             }
@@ -128,26 +128,26 @@ namespace App.Validation
 
         private void ValidateCceReceptorDomicilio()
         {
-            XmlNode node = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(299091), namespaceManager);
-            string type = node.Attributes[StringPool.GetString(66979)].Value;
-            string code = node.Attributes[StringPool.GetString(82002)].Value;
-            string key = node.Attributes[StringPool.GetString(66647)].Value;
-            string related = null;
-            string linked = null;
-            string reference = null;
-            string expected = "";
+            XmlNode domicilio = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(299091), namespaceManager);
+            string pais = domicilio.Attributes[StringPool.GetString(66979)].Value;
+            string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)].Value;
+            string estado = domicilio.Attributes[StringPool.GetString(66647)].Value;
+            string municipio = null;
+            string localidad = null;
+            string colonia = null;
+            string expectedPattern = "";
 
-            if (node.Attributes[StringPool.GetString(81966)] != null)
+            if (domicilio.Attributes[StringPool.GetString(81966)] != null)
             {
-                reference = node.Attributes[StringPool.GetString(81966)].Value;
+                colonia = domicilio.Attributes[StringPool.GetString(81966)].Value;
             }
-            if (node.Attributes[StringPool.GetString(66805)] != null)
+            if (domicilio.Attributes[StringPool.GetString(66805)] != null)
             {
-                linked = node.Attributes[StringPool.GetString(66805)].Value;
+                localidad = domicilio.Attributes[StringPool.GetString(66805)].Value;
             }
-            if (node.Attributes[StringPool.GetString(66947)] != null)
+            if (domicilio.Attributes[StringPool.GetString(66947)] != null)
             {
-                related = node.Attributes[StringPool.GetString(66947)].Value;
+                municipio = domicilio.Attributes[StringPool.GetString(66947)].Value;
             }
 
             if (cfdiVersion != ValidationKind.Enabled)
@@ -155,56 +155,56 @@ namespace App.Validation
                 return;
             }
 
-            if ((type == StringPool.GetString(130227)) && (reference != null)
-                && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
+            if ((pais == StringPool.GetString(130227)) && (colonia != null)
+                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
             {
-                report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), reference, code));
+                report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), colonia, codigoPostal));
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
+            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
             {
-                report += FormatMessage(StringPool.GetString(299924), string.Format(StringPool.GetString(299937), linked, key));
+                report += FormatMessage(StringPool.GetString(299924), string.Format(StringPool.GetString(299937), localidad, estado));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!catalogs.ExistsByKeys(related, key)))
+            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
             {
-                report += FormatMessage(StringPool.GetString(300511), string.Format(StringPool.GetString(300524), related, key));
+                report += FormatMessage(StringPool.GetString(300511), string.Format(StringPool.GetString(300524), municipio, estado));
             }
 
-            if (!catalogs.ExistsByPair(key, type))
+            if (!catalogs.ExistsByPair(estado, pais))
             {
-                report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), key, type));
+                report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), estado, pais));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(code, type, ref expected)))
+            if ((pais != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern)))
             {
-                report += FormatMessage(StringPool.GetString(301601), string.Format(StringPool.GetString(301614), code, expected, type));
+                report += FormatMessage(StringPool.GetString(301601), string.Format(StringPool.GetString(301614), codigoPostal, expectedPattern, pais));
             }
 
-            if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked))))
+            if ((pais == StringPool.GetString(130227))
+                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))))
             {
                 report += FormatMessage(StringPool.GetString(302002), string.Format(StringPool.GetString(302015),
-                    code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
+                    codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));
             }
         }
 
         private void ValidatePropietarios()
         {
-            foreach (XmlNode node in xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(275741), namespaceManager))
+            foreach (XmlNode propietario in xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(275741), namespaceManager))
             {
-                string value = node.Attributes[StringPool.GetString(79425)].Value;
-                string pattern = node.Attributes[StringPool.GetString(82050)].Value;
-                string expected = "";
+                string numRegIdTrib = propietario.Attributes[StringPool.GetString(79425)].Value;
+                string residenciaFiscal = propietario.Attributes[StringPool.GetString(82050)].Value;
+                string expectedPattern = "";
 
-                if (!catalogs.AlwaysValid(value, pattern))
+                if (!catalogs.AlwaysValid(numRegIdTrib, residenciaFiscal))
                 {
-                    report += FormatMessage(StringPool.GetString(303025), string.Format(StringPool.GetString(303038), value, pattern));
+                    report += FormatMessage(StringPool.GetString(303025), string.Format(StringPool.GetString(303038), numRegIdTrib, residenciaFiscal));
                 }
 
-                if (!catalogs.ValidatePatternMatch(value, pattern, ref expected))
+                if (!catalogs.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref expectedPattern))
                 {
-                    report += FormatMessage(StringPool.GetString(303404), string.Format(StringPool.GetString(303417), value, expected, pattern));
+                    report += FormatMessage(StringPool.GetString(303404), string.Format(StringPool.GetString(303417), numRegIdTrib, expectedPattern, residenciaFiscal));
                 }
             }
         }
@@ -216,13 +216,13 @@ namespace App.Validation
                 return;
             }
 
-            XmlNode node = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(304044), namespaceManager);
-            string rfc = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
-            XmlNode domicilio = (node != null) ? node[StringPool.GetString(291954)] : null;
+            XmlNode cceEmisor = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(304044), namespaceManager);
+            string emisorRfc = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
+            XmlNode domicilio = (cceEmisor != null) ? cceEmisor[StringPool.GetString(291954)] : null;
 
-            if (((node != null) && (node.Attributes[StringPool.GetString(82083)] != null)) == (rfc.Length == 12))
+            if (((cceEmisor != null) && (cceEmisor.Attributes[StringPool.GetString(82083)] != null)) == (emisorRfc.Length == 12))
             {
-                report += FormatMessage(StringPool.GetString(304186), string.Format(StringPool.GetString(304199), rfc));
+                report += FormatMessage(StringPool.GetString(304186), string.Format(StringPool.GetString(304199), emisorRfc));
             }
 
             if (domicilio == null)
@@ -231,42 +231,42 @@ namespace App.Validation
                 return;
             }
 
-            string country = domicilio.Attributes[StringPool.GetString(66979)].Value;
-            string key = domicilio.Attributes[StringPool.GetString(66647)].Value;
-            string code = domicilio.Attributes[StringPool.GetString(82002)].Value;
-            string reference = (domicilio.Attributes[StringPool.GetString(81966)] != null) ? domicilio.Attributes[StringPool.GetString(81966)].Value : null;
-            string linked = (domicilio.Attributes[StringPool.GetString(66805)] != null) ? domicilio.Attributes[StringPool.GetString(66805)].Value : null;
-            string related = (domicilio.Attributes[StringPool.GetString(66947)] != null) ? domicilio.Attributes[StringPool.GetString(66947)].Value : null;
+            string pais = domicilio.Attributes[StringPool.GetString(66979)].Value;
+            string estado = domicilio.Attributes[StringPool.GetString(66647)].Value;
+            string codigoPostal = domicilio.Attributes[StringPool.GetString(82002)].Value;
+            string colonia = (domicilio.Attributes[StringPool.GetString(81966)] != null) ? domicilio.Attributes[StringPool.GetString(81966)].Value : null;
+            string localidad = (domicilio.Attributes[StringPool.GetString(66805)] != null) ? domicilio.Attributes[StringPool.GetString(66805)].Value : null;
+            string municipio = (domicilio.Attributes[StringPool.GetString(66947)] != null) ? domicilio.Attributes[StringPool.GetString(66947)].Value : null;
 
-            if (country != StringPool.GetString(130227))
+            if (pais != StringPool.GetString(130227))
             {
-                report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), country));
+                report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), pais));
             }
 
-            if (!catalogs.IsRegistered(key))
+            if (!catalogs.IsRegistered(estado))
             {
-                report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), key));
+                report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), estado));
             }
 
-            if ((related != null) && (!catalogs.ExistsByKeys(related, key)))
+            if ((municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
             {
-                report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), related, key));
+                report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), municipio, estado));
             }
 
-            if ((linked != null) && (!catalogs.HasMatchingRecord(linked, key)))
+            if ((localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
             {
-                report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), linked, key));
+                report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), localidad, estado));
             }
 
-            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!catalogs.HasActiveRecord(reference, code)))
+            if ((colonia != null) && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
             {
-                report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), reference, code));
+                report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), colonia, codigoPostal));
             }
 
-            if (string.IsNullOrEmpty(related) || (!catalogs.ExistsWithOptionalFilters(code, key, related, linked)))
+            if (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad)))
             {
                 report += FormatMessage(StringPool.GetString(306096), string.Format(StringPool.GetString(306109),
-                    code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
+                    codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));
             }
         }
         #endregion

@@ -63,8 +63,8 @@ namespace App.Validation
 				this.ValidateCfdi33 ();
 				break;
 			}
-			System.Xml.XmlNode node = this.xmlDocument.DocumentElement.SelectSingleNode (StringPool.GetString (275692), this.namespaceManager);
-			if (node != null) {
+			System.Xml.XmlNode comercioExterior = this.xmlDocument.DocumentElement.SelectSingleNode (StringPool.GetString (275692), this.namespaceManager);
+			if (comercioExterior != null) {
 				this.ValidateComplemento ();
 			}
 			messages = this.report;
