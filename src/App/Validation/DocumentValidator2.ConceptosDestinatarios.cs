@@ -36,23 +36,23 @@ namespace App.Validation
         }
         void ValidateMercanciaConceptos( )
         {
-            short foundCount = 0;
-            string statusText = null;
-            short decimalLimit = 0;
-            string nodeName = "", quantityAttribute = "", codeAttribute = "", priceAttribute = "", amountAttribute = "";
+            short matchedMercanciaCount = 0;
+            string moneda = null;
+            short monedaDecimals = 0;
+            string noIdentificacionAttribute = "", quantityAttribute = "", unidadAttribute = "", priceAttribute = "", amountAttribute = "";
             switch ( cfdiVersion )
             {
                 case ValidationKind.Disabled:
-                    nodeName = StringPool.GetString( 276223 );
+                    noIdentificacionAttribute = StringPool.GetString( 276223 );
                     quantityAttribute = StringPool.GetString( 287925 );
-                    codeAttribute = StringPool.GetString( 276256 );
+                    unidadAttribute = StringPool.GetString( 276256 );
                     priceAttribute = StringPool.GetString( 287942 );
                     amountAttribute = StringPool.GetString( 276208 );
                     break;
                 case ValidationKind.Enabled:
-                    nodeName = StringPool.GetString( 81548 );
+                    noIdentificacionAttribute = StringPool.GetString( 81548 );
                     quantityAttribute = StringPool.GetString( 82584 );
-                    codeAttribute = StringPool.GetString( 67145 );
+                    unidadAttribute = StringPool.GetString( 67145 );
                     priceAttribute = StringPool.GetString( 82624 );
                     amountAttribute = StringPool.GetString( 82525 );
                     break;
@@ -60,101 +60,101 @@ namespace App.Validation
 
             if ( xmlDocument.DocumentElement.HasAttribute( StringPool.GetString( 66841 ) ) )
             {
-                statusText = xmlDocument.DocumentElement.Attributes[StringPool.GetString( 66841 )].Value;
-                decimalLimit = catalogs.GetStatusCode( statusText );
+                moneda = xmlDocument.DocumentElement.Attributes[StringPool.GetString( 66841 )].Value;
+                monedaDecimals = catalogs.GetStatusCode( moneda );
             }
 
-            if ( xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 287969 ), nodeName ), namespaceManager ).Count > 0 )
+            if ( xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 287969 ), noIdentificacionAttribute ), namespaceManager ).Count > 0 )
             {
                 report += FormatMessage( StringPool.GetString( 288084 ), string.Format( StringPool.GetString( 288097 ), "" ) );
             }
 
-            foreach ( XmlNode ruleNode in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 276750 ), namespaceManager ) )
+            foreach ( XmlNode mercancia in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 276750 ), namespaceManager ) )
             {
-                string filter = "";
-                string ruleQualifier = null;
-                string ruleKey = ruleNode.Attributes[StringPool.GetString( 81548 )].Value;
-                int matchCount = 0;
+                string fraccionFilter = "";
+                string fraccionArancelaria = null;
+                string noIdentificacion = mercancia.Attributes[StringPool.GetString( 81548 )].Value;
+                int conceptoCount = 0;
                 int duplicateCount = 0;
 
-                object evaluation = ( System.Xml.XPath.Extensions.XPathEvaluate( linqDocument, string.Format( StringPool.GetString( 278742 ), nodeName, ruleKey ), namespaceManager ) );
-                matchCount = ( evaluation != null ) ? Convert.ToInt16( evaluation ) : 0;
-                ruleQualifier = ( ruleNode.Attributes[StringPool.GetString( 81581 )] != null ) ? ruleNode.Attributes[StringPool.GetString( 81581 )].Value : null;
-                if ( ruleQualifier != null )
+                object evaluation = ( System.Xml.XPath.Extensions.XPathEvaluate( linqDocument, string.Format( StringPool.GetString( 278742 ), noIdentificacionAttribute, noIdentificacion ), namespaceManager ) );
+                conceptoCount = ( evaluation != null ) ? Convert.ToInt16( evaluation ) : 0;
+                fraccionArancelaria = ( mercancia.Attributes[StringPool.GetString( 81581 )] != null ) ? mercancia.Attributes[StringPool.GetString( 81581 )].Value : null;
+                if ( fraccionArancelaria != null )
                 {
-                    filter = string.Format( StringPool.GetString( 288297 ), ruleQualifier );
+                    fraccionFilter = string.Format( StringPool.GetString( 288297 ), fraccionArancelaria );
                 }
 
-                evaluation = ( System.Xml.XPath.Extensions.XPathEvaluate( linqDocument, string.Format( StringPool.GetString( 288364 ), ruleKey, filter ), namespaceManager ) );
+                evaluation = ( System.Xml.XPath.Extensions.XPathEvaluate( linqDocument, string.Format( StringPool.GetString( 288364 ), noIdentificacion, fraccionFilter ), namespaceManager ) );
                 duplicateCount = ( evaluation != null ) ? Convert.ToInt16( evaluation ) : 0;
-                XmlNodeList items = xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 288620 ), nodeName, ruleKey ), namespaceManager );
-                if ( matchCount == 0 )
+                XmlNodeList conceptos = xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 288620 ), noIdentificacionAttribute, noIdentificacion ), namespaceManager );
+                if ( conceptoCount == 0 )
                 {
-                    report += FormatMessage( StringPool.GetString( 288739 ), string.Format( StringPool.GetString( 288752 ), ruleKey ) );
+                    report += FormatMessage( StringPool.GetString( 288739 ), string.Format( StringPool.GetString( 288752 ), noIdentificacion ) );
                 }
                 else
                 {
-                    foundCount++;
+                    matchedMercanciaCount++;
                 }
 
                 if ( duplicateCount > 1 )
                 {
-                    report += FormatMessage( StringPool.GetString( 289372 ), string.Format( StringPool.GetString( 289385 ), ruleKey, ruleQualifier ) );
+                    report += FormatMessage( StringPool.GetString( 289372 ), string.Format( StringPool.GetString( 289385 ), noIdentificacion, fraccionArancelaria ) );
                 }
 
-                if ( ruleNode.Attributes[StringPool.GetString( 81620 )] == null )
+                if ( mercancia.Attributes[StringPool.GetString( 81620 )] == null )
                 {
-                    foreach ( XmlNode item in items )
+                    foreach ( XmlNode concepto in conceptos )
                     {
-                        if ( Convert.ToDecimal( item.Attributes[quantityAttribute].Value ) < 0.001M ||
-                            !StringValidators.IsFormatThirtySeven( item.Attributes[quantityAttribute].Value ) )
+                        if ( Convert.ToDecimal( concepto.Attributes[quantityAttribute].Value ) < 0.001M ||
+                            !StringValidators.IsFormatThirtySeven( concepto.Attributes[quantityAttribute].Value ) )
                         {
-                            report += FormatMessage( StringPool.GetString( 289715 ), string.Format( StringPool.GetString( 289728 ), item.Attributes[quantityAttribute].Value ) );
+                            report += FormatMessage( StringPool.GetString( 289715 ), string.Format( StringPool.GetString( 289728 ), concepto.Attributes[quantityAttribute].Value ) );
                         }
 
-                        if ( item.Attributes[codeAttribute] == null || !catalogs.TryValidateByDocumentKind( CfdiRepository.DocumentKind.Kind13,
-                                                                                  item.Attributes[codeAttribute].Value ) )
+                        if ( concepto.Attributes[unidadAttribute] == null || !catalogs.TryValidateByDocumentKind( CfdiRepository.DocumentKind.Kind13,
+                                                                                  concepto.Attributes[unidadAttribute].Value ) )
                         {
                             report = report +
                                 FormatMessage( StringPool.GetString( 290134 ),
                                                string.Format( StringPool.GetString( 290147 ),
-                                                             item.Attributes[codeAttribute] != null ? item.Attributes[codeAttribute].Value : StringPool.GetString( 257497 ) ) );
+                                                             concepto.Attributes[unidadAttribute] != null ? concepto.Attributes[unidadAttribute].Value : StringPool.GetString( 257497 ) ) );
                         }
 
-                        if ( Convert.ToDecimal( item.Attributes[priceAttribute].Value ) >= 0.0001M &&
-                            StringValidators.IsFormatThirtyEight( item.Attributes[priceAttribute].Value ) )
+                        if ( Convert.ToDecimal( concepto.Attributes[priceAttribute].Value ) >= 0.0001M &&
+                            StringValidators.IsFormatThirtyEight( concepto.Attributes[priceAttribute].Value ) )
                         {
-                            if ( decimalLimit >= 0 && CountDecimalPlaces( item.Attributes[priceAttribute].Value ) > decimalLimit )
+                            if ( monedaDecimals >= 0 && CountDecimalPlaces( concepto.Attributes[priceAttribute].Value ) > monedaDecimals )
                             {
                                 report += FormatMessage( StringPool.GetString( 290549 ),
-                                                        string.Format( StringPool.GetString( 290562 ), item.Attributes[priceAttribute].Value ) );
+                                                        string.Format( StringPool.GetString( 290562 ), concepto.Attributes[priceAttribute].Value ) );
                             }
                         }
                         else
                         {
                             report += FormatMessage( StringPool.GetString( 290549 ),
-                                                    string.Format( StringPool.GetString( 290562 ), item.Attributes[priceAttribute].Value ) );
+                                                    string.Format( StringPool.GetString( 290562 ), concepto.Attributes[priceAttribute].Value ) );
                         }
                     }
                 }
             }
 
-            if ( foundCount == 0 )
+            if ( matchedMercanciaCount == 0 )
             {
                 report += FormatMessage( StringPool.GetString( 290978 ), string.Format( StringPool.GetString( 290991 ), "" ) );
             }
 
-            if ( decimalLimit >= 0 )
+            if ( monedaDecimals >= 0 )
             {
-                foreach ( XmlNode line in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 235224 ), namespaceManager ) )
+                foreach ( XmlNode concepto in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 235224 ), namespaceManager ) )
                 {
-                    decimal lowerBound = ComputeLowerProduct( line.Attributes[quantityAttribute].Value, line.Attributes[priceAttribute].Value, decimalLimit );
-                    decimal upperBound = ComputeUpperProduct( line.Attributes[quantityAttribute].Value, line.Attributes[priceAttribute].Value, decimalLimit );
-                    decimal amount = System.Convert.ToDecimal( line.Attributes[amountAttribute].Value );
+                    decimal lowerBound = ComputeLowerProduct( concepto.Attributes[quantityAttribute].Value, concepto.Attributes[priceAttribute].Value, monedaDecimals );
+                    decimal upperBound = ComputeUpperProduct( concepto.Attributes[quantityAttribute].Value, concepto.Attributes[priceAttribute].Value, monedaDecimals );
+                    decimal amount = System.Convert.ToDecimal( concepto.Attributes[amountAttribute].Value );
                     if ( amount < lowerBound || amount > upperBound )
                     {
                         report += FormatMessage( StringPool.GetString( 291301 ),
-                                                string.Format( StringPool.GetString( 291314 ), line.Attributes[amountAttribute].Value, lowerBound, upperBound ) );
+                                                string.Format( StringPool.GetString( 291314 ), concepto.Attributes[amountAttribute].Value, lowerBound, upperBound ) );
                     }
                 }
             }
@@ -187,52 +187,52 @@ namespace App.Validation
 
         void ValidateDestinatarios( )
         {
-            string value = "";
-            string suffix = "";
+            string tipoDeComprobante = "";
+            string tipoDeComprobanteAttribute = "";
 
             switch ( cfdiVersion )
             {
                 case ValidationKind.Disabled:
-                    suffix = StringPool.GetString( 291652 );
+                    tipoDeComprobanteAttribute = StringPool.GetString( 291652 );
                     break;
                 case ValidationKind.Enabled:
-                    suffix = StringPool.GetString( 15523 );
+                    tipoDeComprobanteAttribute = StringPool.GetString( 15523 );
                     break;
             }
 
-            value = xmlDocument.SelectSingleNode( StringPool.GetString( 291687 ) + suffix, namespaceManager ).Value;
-            if ( value == StringPool.GetString( 18910 ) || value == StringPool.GetString( 291726 ) )
+            tipoDeComprobante = xmlDocument.SelectSingleNode( StringPool.GetString( 291687 ) + tipoDeComprobanteAttribute, namespaceManager ).Value;
+            if ( tipoDeComprobante == StringPool.GetString( 18910 ) || tipoDeComprobante == StringPool.GetString( 291726 ) )
             {
                 if ( xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 275893 ), namespaceManager ).Count > 1 )
                 {
                     report += FormatMessage( StringPool.GetString( 291743 ),
                                                 string.Format( StringPool.GetString( 291756 ),
-                                                value ) );
+                                                tipoDeComprobante ) );
                 }
             }
 
-            string pattern, code, expected;
-            foreach ( XmlNode section in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 275893 ), namespaceManager ) )
+            string numRegIdTrib, pais, expectedPattern;
+            foreach ( XmlNode destinatario in xmlDocument.DocumentElement.SelectNodes( StringPool.GetString( 275893 ), namespaceManager ) )
             {
-                code = section[StringPool.GetString( 291954 )].Attributes[StringPool.GetString( 66979 )].Value;
-                expected = "";
-                pattern = section.Attributes[StringPool.GetString( 79425 )] != null ? section.Attributes[StringPool.GetString( 79425 )].Value : null;
-                if ( pattern != null )
+                pais = destinatario[StringPool.GetString( 291954 )].Attributes[StringPool.GetString( 66979 )].Value;
+                expectedPattern = "";
+                numRegIdTrib = destinatario.Attributes[StringPool.GetString( 79425 )] != null ? destinatario.Attributes[StringPool.GetString( 79425 )].Value : null;
+                if ( numRegIdTrib != null )
                 {
-                    if ( !catalogs.AlwaysValid( pattern, code ) )
+                    if ( !catalogs.AlwaysValid( numRegIdTrib, pais ) )
                     {
                         report += FormatMessage( StringPool.GetString( 291985 ),
-                                             string.Format( StringPool.GetString( 291998 ), pattern, code ) );
+                                             string.Format( StringPool.GetString( 291998 ), numRegIdTrib, pais ) );
                     }
-                    if ( !catalogs.ValidatePatternMatch( pattern, code, ref expected ) )
+                    if ( !catalogs.ValidatePatternMatch( numRegIdTrib, pais, ref expectedPattern ) )
                     {
                         report += FormatMessage( StringPool.GetString( 292400 ),
-                                             string.Format( StringPool.GetString( 292413 ), pattern, expected, code ) );
+                                             string.Format( StringPool.GetString( 292413 ), numRegIdTrib, expectedPattern, pais ) );
                     }
                 }
-                foreach ( XmlNode ruleNode in section.SelectNodes( StringPool.GetString( 292927 ), namespaceManager ) )
+                foreach ( XmlNode domicilio in destinatario.SelectNodes( StringPool.GetString( 292927 ), namespaceManager ) )
                 {
-                    ValidateDestinatarioDomicilio( ruleNode );
+                    ValidateDestinatarioDomicilio( domicilio );
                 }
             }
         }
