@@ -5,204 +5,204 @@ namespace App.Validation
         private void ValidateMercancias()
         {
             System.DateTime documentDate = System.DateTime.Now;
-            string currency = null;
-            string exchangeRate = null;
-            string baseRate = null;
-            decimal documentLimit = new decimal(0);
-            decimal lineLimit = new decimal(0);
+            string moneda = null;
+            string tipoCambio = null;
+            string tipoCambioUsd = null;
+            decimal comprobanteDescuento = new decimal(0);
+            decimal conceptosDescuento = new decimal(0);
             string dateAttribute = "";
             string amountAttribute = "";
-            string keyAttribute = "";
-            string codeAttribute = "";
-            string limitAttribute = "";
+            string noIdentificacionAttribute = "";
+            string unidadAttribute = "";
+            string descuentoAttribute = "";
             object result;
-            int expectedCount = 0;
-            int nodeCount = 0;
+            int conceptoCount = 0;
+            int mercanciaCount = 0;
 
             switch (cfdiVersion)
             {
                 case ValidationKind.Disabled:
                     dateAttribute = StringPool.GetString(276197);
                     amountAttribute = StringPool.GetString(276208);
-                    keyAttribute = StringPool.GetString(276223);
-                    codeAttribute = StringPool.GetString(276256);
-                    limitAttribute = StringPool.GetString(276269);
+                    noIdentificacionAttribute = StringPool.GetString(276223);
+                    unidadAttribute = StringPool.GetString(276256);
+                    descuentoAttribute = StringPool.GetString(276269);
                     break;
                 case ValidationKind.Enabled:
                     dateAttribute = StringPool.GetString(1619);
                     amountAttribute = StringPool.GetString(82525);
-                    keyAttribute = StringPool.GetString(81548);
-                    codeAttribute = StringPool.GetString(67145);
-                    limitAttribute = StringPool.GetString(82215);
+                    noIdentificacionAttribute = StringPool.GetString(81548);
+                    unidadAttribute = StringPool.GetString(67145);
+                    descuentoAttribute = StringPool.GetString(82215);
                     break;
             }
 
             documentDate = System.Convert.ToDateTime(
                 xmlDocument.DocumentElement.Attributes[dateAttribute].Value);
 
-            System.Xml.XmlAttribute currencyNode
+            System.Xml.XmlAttribute monedaNode
                 = xmlDocument.DocumentElement.Attributes[StringPool.GetString(66841)];
-            currency = currencyNode != null ? currencyNode.Value : null;
+            moneda = monedaNode != null ? monedaNode.Value : null;
 
-            System.Xml.XmlAttribute exchangeRateNode
+            System.Xml.XmlAttribute tipoCambioNode
                 = xmlDocument.DocumentElement.Attributes[StringPool.GetString(62084)];
-            exchangeRate = exchangeRateNode != null ? exchangeRateNode.Value : null;
+            tipoCambio = tipoCambioNode != null ? tipoCambioNode.Value : null;
 
-            if (currency == StringPool.GetString(268407)
-                || currency == StringPool.GetString(119879))
+            if (moneda == StringPool.GetString(268407)
+                || moneda == StringPool.GetString(119879))
             {
-                if (exchangeRate == null)
+                if (tipoCambio == null)
                 {
-                    exchangeRate = StringPool.GetString(152653);
+                    tipoCambio = StringPool.GetString(152653);
                 }
             }
 
-            System.Xml.XmlNode baseRateNode = xmlDocument.SelectSingleNode(
+            System.Xml.XmlNode tipoCambioUsdNode = xmlDocument.SelectSingleNode(
                 StringPool.GetString(276288), namespaceManager);
-            baseRate = baseRateNode != null ? baseRateNode.Value : null;
+            tipoCambioUsd = tipoCambioUsdNode != null ? tipoCambioUsdNode.Value : null;
 
-            System.Xml.XmlAttribute limitNode = xmlDocument.DocumentElement.Attributes[limitAttribute];
-            documentLimit = limitNode != null
-                ? System.Convert.ToDecimal(limitNode.Value, System.Globalization.CultureInfo.InvariantCulture)
+            System.Xml.XmlAttribute descuentoNode = xmlDocument.DocumentElement.Attributes[descuentoAttribute];
+            comprobanteDescuento = descuentoNode != null
+                ? System.Convert.ToDecimal(descuentoNode.Value, System.Globalization.CultureInfo.InvariantCulture)
                 : new decimal(0);
 
             result = System.Xml.XPath.Extensions.XPathEvaluate(
                 linqDocument, StringPool.GetString(276434), namespaceManager);
-            expectedCount = result != null ? System.Convert.ToInt16(result) : 0;
+            conceptoCount = result != null ? System.Convert.ToInt16(result) : 0;
 
-            nodeCount = xmlDocument.SelectNodes(StringPool.GetString(276750), namespaceManager).Count;
+            mercanciaCount = xmlDocument.SelectNodes(StringPool.GetString(276750), namespaceManager).Count;
 
             bool ratesValid;
 
-            foreach (System.Xml.XmlNode item in xmlDocument.DocumentElement.SelectNodes(
+            foreach (System.Xml.XmlNode mercancia in xmlDocument.DocumentElement.SelectNodes(
                 StringPool.GetString(276750), namespaceManager))
             {
-                string key = item.Attributes[StringPool.GetString(81548)].Value;
-                decimal amount = new decimal(0);
-                decimal reportedAmount = new decimal(0);
+                string noIdentificacion = mercancia.Attributes[StringPool.GetString(81548)].Value;
+                decimal importeSum = new decimal(0);
+                decimal valorDolaresSum = new decimal(0);
                 decimal lowerBound = new decimal(0);
                 decimal upperBound = new decimal(0);
-                decimal baseAmount = new decimal(0);
-                decimal convertedBase = new decimal(0);
-                decimal convertedBaseLimit = new decimal(0);
-                decimal lineBase = new decimal(0);
-                decimal convertedLine = new decimal(0);
-                decimal convertedLineLimit = new decimal(0);
-                int firstCodeCount = 0;
-                int secondCodeCount = 0;
-                bool hasFirst = false;
-                bool hasSecond = false;
-                bool hasThird = false;
-                int primaryCount = 0;
-                int secondaryCount = 0;
-                int tertiaryCount = 0;
-                string firstValue = null;
-                string thirdValue = null;
+                decimal fraccion98010001Sum = new decimal(0);
+                decimal fraccion98010001Mxn = new decimal(0);
+                decimal fraccion98010001Limit = new decimal(0);
+                decimal noIdentificacion98010001Sum = new decimal(0);
+                decimal noIdentificacion98010001Mxn = new decimal(0);
+                decimal noIdentificacion98010001Limit = new decimal(0);
+                int conceptosNoServicioCount = 0;
+                int conceptosServicioCount = 0;
+                bool hasCantidadAduana = false;
+                bool hasUnidadAduana = false;
+                bool hasValorUnitarioAduana = false;
+                int noIdentificacionConceptoCount = 0;
+                int noIdentificacionMercanciaCount = 0;
+                int mercanciasIncompletasCount = 0;
+                string cantidadAduana = null;
+                string valorUnitarioAduana = null;
                 decimal lowerProduct = new decimal(0);
                 decimal upperProduct = new decimal(0);
-                decimal quantity = System.Convert.ToDecimal(
-                    item.Attributes[StringPool.GetString(81713)].Value, System.Globalization.CultureInfo.InvariantCulture);
+                decimal valorDolares = System.Convert.ToDecimal(
+                    mercancia.Attributes[StringPool.GetString(81713)].Value, System.Globalization.CultureInfo.InvariantCulture);
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(277168), keyAttribute, key, amountAttribute),
+                    string.Format(StringPool.GetString(277168), noIdentificacionAttribute, noIdentificacion, amountAttribute),
                     namespaceManager);
-                amount = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
+                importeSum = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
-                ratesValid = exchangeRate != null
-                             && System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)
-                             && baseRate != null
-                             && System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0);
+                ratesValid = tipoCambio != null
+                             && System.Convert.ToDecimal(tipoCambio, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)
+                             && tipoCambioUsd != null
+                             && System.Convert.ToDecimal(tipoCambioUsd, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0);
 
                 if (ratesValid)
                 {
-                    lowerBound = ComputeLowerRatio(amount, exchangeRate, baseRate);
-                    upperBound = ComputeUpperRatio(amount, exchangeRate, baseRate);
+                    lowerBound = ComputeLowerRatio(importeSum, tipoCambio, tipoCambioUsd);
+                    upperBound = ComputeUpperRatio(importeSum, tipoCambio, tipoCambioUsd);
                 }
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(277310), key),
+                    string.Format(StringPool.GetString(277310), noIdentificacion),
                     namespaceManager);
-                reportedAmount = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
+                valorDolaresSum = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(277584), keyAttribute, key, codeAttribute),
+                    string.Format(StringPool.GetString(277584), noIdentificacionAttribute, noIdentificacion, unidadAttribute),
                     namespaceManager);
-                firstCodeCount = result != null ? System.Convert.ToInt16(result) : 0;
+                conceptosNoServicioCount = result != null ? System.Convert.ToInt16(result) : 0;
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(277754), keyAttribute, key, codeAttribute),
+                    string.Format(StringPool.GetString(277754), noIdentificacionAttribute, noIdentificacion, unidadAttribute),
                     namespaceManager);
-                secondCodeCount = result != null ? System.Convert.ToInt16(result) : 0;
+                conceptosServicioCount = result != null ? System.Convert.ToInt16(result) : 0;
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument, StringPool.GetString(277922), namespaceManager);
-                baseAmount = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
+                fraccion98010001Sum = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(278212), key),
+                    string.Format(StringPool.GetString(278212), noIdentificacion),
                     namespaceManager);
-                lineLimit = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
+                conceptosDescuento = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(278392), key),
+                    string.Format(StringPool.GetString(278392), noIdentificacion),
                     namespaceManager);
-                lineBase = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
+                noIdentificacion98010001Sum = result != null ? System.Convert.ToDecimal(result) : new decimal(0);
 
-                System.Xml.XmlAttribute firstAttribute = item.Attributes[StringPool.GetString(81620)];
-                System.Xml.XmlAttribute secondAttribute = item.Attributes[StringPool.GetString(81649)];
-                System.Xml.XmlAttribute thirdAttribute = item.Attributes[StringPool.GetString(81674)];
-                hasFirst = firstAttribute != null;
-                hasSecond = secondAttribute != null;
-                hasThird = thirdAttribute != null;
+                System.Xml.XmlAttribute cantidadAduanaAttribute = mercancia.Attributes[StringPool.GetString(81620)];
+                System.Xml.XmlAttribute unidadAduanaAttribute = mercancia.Attributes[StringPool.GetString(81649)];
+                System.Xml.XmlAttribute valorUnitarioAduanaAttribute = mercancia.Attributes[StringPool.GetString(81674)];
+                hasCantidadAduana = cantidadAduanaAttribute != null;
+                hasUnidadAduana = unidadAduanaAttribute != null;
+                hasValorUnitarioAduana = valorUnitarioAduanaAttribute != null;
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(278742), keyAttribute, key),
+                    string.Format(StringPool.GetString(278742), noIdentificacionAttribute, noIdentificacion),
                     namespaceManager);
-                primaryCount = result != null ? System.Convert.ToInt16(result) : 0;
+                noIdentificacionConceptoCount = result != null ? System.Convert.ToInt16(result) : 0;
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(278878), key),
+                    string.Format(StringPool.GetString(278878), noIdentificacion),
                     namespaceManager);
-                secondaryCount = result != null ? System.Convert.ToInt16(result) : 0;
+                noIdentificacionMercanciaCount = result != null ? System.Convert.ToInt16(result) : 0;
 
                 result = System.Xml.XPath.Extensions.XPathEvaluate(
                     linqDocument,
-                    string.Format(StringPool.GetString(279128), key),
+                    string.Format(StringPool.GetString(279128), noIdentificacion),
                     namespaceManager);
-                tertiaryCount = result != null ? System.Convert.ToInt16(result) : 0;
+                mercanciasIncompletasCount = result != null ? System.Convert.ToInt16(result) : 0;
 
-                firstValue = hasFirst ? firstAttribute.Value : null;
-                thirdValue = hasThird ? thirdAttribute.Value : null;
+                cantidadAduana = hasCantidadAduana ? cantidadAduanaAttribute.Value : null;
+                valorUnitarioAduana = hasValorUnitarioAduana ? valorUnitarioAduanaAttribute.Value : null;
 
-                if (hasFirst && hasThird)
+                if (hasCantidadAduana && hasValorUnitarioAduana)
                 {
-                    lowerProduct = ComputeLowerProduct(firstValue, thirdValue, 2);
-                    upperProduct = ComputeUpperProduct(firstValue, thirdValue, 2);
+                    lowerProduct = ComputeLowerProduct(cantidadAduana, valorUnitarioAduana, 2);
+                    upperProduct = ComputeUpperProduct(cantidadAduana, valorUnitarioAduana, 2);
                 }
 
-                if (quantity != new decimal(0) && quantity != new decimal(1) && ratesValid)
+                if (valorDolares != new decimal(0) && valorDolares != new decimal(1) && ratesValid)
                 {
-                    if (reportedAmount < lowerBound || reportedAmount > upperBound)
+                    if (valorDolaresSum < lowerBound || valorDolaresSum > upperBound)
                     {
                         report += FormatMessage(
                             StringPool.GetString(279534),
                             string.Format(StringPool.GetString(279547),
-                                new object[] { reportedAmount, key, lowerBound, upperBound }));
+                                new object[] { valorDolaresSum, noIdentificacion, lowerBound, upperBound }));
                     }
                 }
 
-                if ((hasSecond && secondAttribute.Value != StringPool.GetString(273121))
-                    || firstCodeCount > 0)
+                if ((hasUnidadAduana && unidadAduanaAttribute.Value != StringPool.GetString(273121))
+                    || conceptosNoServicioCount > 0)
                 {
-                    if (item.Attributes[StringPool.GetString(81581)] == null)
+                    if (mercancia.Attributes[StringPool.GetString(81581)] == null)
                     {
                         report += FormatMessage(
                             StringPool.GetString(280185),
@@ -210,138 +210,138 @@ namespace App.Validation
                     }
                 }
 
-                if ((hasSecond && secondAttribute.Value == StringPool.GetString(273121))
-                    || secondCodeCount > 0)
+                if ((hasUnidadAduana && unidadAduanaAttribute.Value == StringPool.GetString(273121))
+                    || conceptosServicioCount > 0)
                 {
-                    System.Xml.XmlAttribute catalogNode = item.Attributes[StringPool.GetString(81581)];
-                    if (catalogNode != null)
+                    System.Xml.XmlAttribute fraccionNode = mercancia.Attributes[StringPool.GetString(81581)];
+                    if (fraccionNode != null)
                     {
                         report += FormatMessage(
                             StringPool.GetString(280716),
-                            string.Format(StringPool.GetString(280729), catalogNode.Value));
+                            string.Format(StringPool.GetString(280729), fraccionNode.Value));
                     }
                 }
 
-                System.Xml.XmlAttribute catalogAttribute = item.Attributes[StringPool.GetString(81581)];
-                if (catalogAttribute != null)
+                System.Xml.XmlAttribute fraccionAttribute = mercancia.Attributes[StringPool.GetString(81581)];
+                if (fraccionAttribute != null)
                 {
-                    if (!catalogs.IsValidOn(catalogAttribute.Value, documentDate))
+                    if (!catalogs.IsValidOn(fraccionAttribute.Value, documentDate))
                     {
                         report += FormatMessage(
                             StringPool.GetString(281241),
-                            string.Format(StringPool.GetString(281254), catalogAttribute.Value));
+                            string.Format(StringPool.GetString(281254), fraccionAttribute.Value));
                     }
 
-                    if (hasSecond)
+                    if (hasUnidadAduana)
                     {
-                        if (!catalogs.IsAllowedFor(secondAttribute.Value, catalogAttribute.Value))
+                        if (!catalogs.IsAllowedFor(unidadAduanaAttribute.Value, fraccionAttribute.Value))
                         {
                             report += FormatMessage(
                                 StringPool.GetString(281560),
                                 string.Format(StringPool.GetString(281573),
-                                    secondAttribute.Value, catalogAttribute.Value));
+                                    unidadAduanaAttribute.Value, fraccionAttribute.Value));
                         }
                     }
                     else
                     {
-                        foreach (System.Xml.XmlNode line in xmlDocument.DocumentElement.SelectNodes(
-                            string.Format(StringPool.GetString(282117), keyAttribute, key),
+                        foreach (System.Xml.XmlNode concepto in xmlDocument.DocumentElement.SelectNodes(
+                            string.Format(StringPool.GetString(282117), noIdentificacionAttribute, noIdentificacion),
                             namespaceManager))
                         {
-                            System.Xml.XmlAttribute lineCode = line.Attributes[codeAttribute];
-                            if (lineCode != null
-                                && catalogs.IsAllowedFor(lineCode.Value, catalogAttribute.Value))
+                            System.Xml.XmlAttribute conceptoUnidad = concepto.Attributes[unidadAttribute];
+                            if (conceptoUnidad != null
+                                && catalogs.IsAllowedFor(conceptoUnidad.Value, fraccionAttribute.Value))
                             {
                                 continue;
                             }
 
-                            string code = lineCode != null
-                                ? lineCode.Value
+                            string unidad = conceptoUnidad != null
+                                ? conceptoUnidad.Value
                                 : StringPool.GetString(257497);
                             report += FormatMessage(
                                 StringPool.GetString(282238),
-                                string.Format(StringPool.GetString(282251), code, catalogAttribute.Value));
+                                string.Format(StringPool.GetString(282251), unidad, fraccionAttribute.Value));
                         }
                     }
 
-                    if (catalogAttribute.Value == StringPool.GetString(282845)
+                    if (fraccionAttribute.Value == StringPool.GetString(282845)
                         && cfdiVersion == ValidationKind.Disabled
-                        && baseAmount > new decimal(0)
+                        && fraccion98010001Sum > new decimal(0)
                         && ratesValid)
                     {
-                        convertedBase = baseAmount * System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture);
-                        convertedBaseLimit = convertedBase / System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture);
-                        if (!(documentLimit >= convertedBaseLimit))
+                        fraccion98010001Mxn = fraccion98010001Sum * System.Convert.ToDecimal(tipoCambioUsd, System.Globalization.CultureInfo.InvariantCulture);
+                        fraccion98010001Limit = fraccion98010001Mxn / System.Convert.ToDecimal(tipoCambio, System.Globalization.CultureInfo.InvariantCulture);
+                        if (!(comprobanteDescuento >= fraccion98010001Limit))
                         {
                             report += FormatMessage(
                                 StringPool.GetString(282862),
-                                string.Format(StringPool.GetString(282875), documentLimit, baseAmount));
+                                string.Format(StringPool.GetString(282875), comprobanteDescuento, fraccion98010001Sum));
                         }
                     }
 
-                    if (catalogAttribute.Value == StringPool.GetString(282845)
+                    if (fraccionAttribute.Value == StringPool.GetString(282845)
                         && cfdiVersion == ValidationKind.Enabled
-                        && lineBase > new decimal(0)
+                        && noIdentificacion98010001Sum > new decimal(0)
                         && ratesValid)
                     {
-                        convertedLine = lineBase * System.Convert.ToDecimal(baseRate, System.Globalization.CultureInfo.InvariantCulture);
-                        convertedLineLimit = convertedLine / System.Convert.ToDecimal(exchangeRate, System.Globalization.CultureInfo.InvariantCulture);
-                        if (!(lineLimit >= convertedLineLimit))
+                        noIdentificacion98010001Mxn = noIdentificacion98010001Sum * System.Convert.ToDecimal(tipoCambioUsd, System.Globalization.CultureInfo.InvariantCulture);
+                        noIdentificacion98010001Limit = noIdentificacion98010001Mxn / System.Convert.ToDecimal(tipoCambio, System.Globalization.CultureInfo.InvariantCulture);
+                        if (!(conceptosDescuento >= noIdentificacion98010001Limit))
                         {
                             report += FormatMessage(
                                 StringPool.GetString(283473),
-                                string.Format(StringPool.GetString(283486), lineLimit,
-                                    item.Attributes[StringPool.GetString(81548)].Value, lineBase));
+                                string.Format(StringPool.GetString(283486), conceptosDescuento,
+                                    mercancia.Attributes[StringPool.GetString(81548)].Value, noIdentificacion98010001Sum));
                         }
                     }
                 }
 
-                if ((hasFirst || hasSecond || hasThird || primaryCount > 1 || secondaryCount > 1)
-                    && tertiaryCount > 0)
+                if ((hasCantidadAduana || hasUnidadAduana || hasValorUnitarioAduana || noIdentificacionConceptoCount > 1 || noIdentificacionMercanciaCount > 1)
+                    && mercanciasIncompletasCount > 0)
                 {
                     report += FormatMessage(
                         StringPool.GetString(284416),
-                        string.Format(StringPool.GetString(284429), key));
+                        string.Format(StringPool.GetString(284429), noIdentificacion));
                 }
 
-                if (hasSecond && hasThird
-                    && secondAttribute.Value != StringPool.GetString(273121)
-                    && !(System.Convert.ToDecimal(thirdAttribute.Value, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)))
+                if (hasUnidadAduana && hasValorUnitarioAduana
+                    && unidadAduanaAttribute.Value != StringPool.GetString(273121)
+                    && !(System.Convert.ToDecimal(valorUnitarioAduanaAttribute.Value, System.Globalization.CultureInfo.InvariantCulture) > new decimal(0)))
                 {
                     report += FormatMessage(
                         StringPool.GetString(284977),
                         string.Format(StringPool.GetString(284990),
-                            thirdAttribute.Value, secondAttribute.Value));
+                            valorUnitarioAduanaAttribute.Value, unidadAduanaAttribute.Value));
                 }
 
-                if (hasFirst && hasThird)
+                if (hasCantidadAduana && hasValorUnitarioAduana)
                 {
-                    if ((quantity < lowerProduct || quantity > upperProduct)
-                        && quantity != new decimal(1))
+                    if ((valorDolares < lowerProduct || valorDolares > upperProduct)
+                        && valorDolares != new decimal(1))
                     {
                         report += FormatMessage(
                             StringPool.GetString(285382),
                             string.Format(StringPool.GetString(285395),
-                                quantity, lowerProduct, upperProduct));
+                                valorDolares, lowerProduct, upperProduct));
                     }
                 }
 
-                if (!hasFirst && ratesValid && primaryCount == 1 && secondaryCount == 1
-                    && (quantity < lowerBound || quantity > upperBound)
-                    && quantity != new decimal(1))
+                if (!hasCantidadAduana && ratesValid && noIdentificacionConceptoCount == 1 && noIdentificacionMercanciaCount == 1
+                    && (valorDolares < lowerBound || valorDolares > upperBound)
+                    && valorDolares != new decimal(1))
                 {
-                    bool exempt = (hasSecond && secondAttribute.Value == StringPool.GetString(273121))
-                                  || secondCodeCount > 0;
-                    if (!exempt || quantity != new decimal(0))
+                    bool exempt = (hasUnidadAduana && unidadAduanaAttribute.Value == StringPool.GetString(273121))
+                                  || conceptosServicioCount > 0;
+                    if (!exempt || valorDolares != new decimal(0))
                     {
                         report += FormatMessage(
                             StringPool.GetString(286019),
-                            string.Format(StringPool.GetString(286032), quantity, key));
+                            string.Format(StringPool.GetString(286032), valorDolares, noIdentificacion));
                     }
                 }
             }
 
-            if (expectedCount >= 1 && nodeCount > expectedCount)
+            if (conceptoCount >= 1 && mercanciaCount > conceptoCount)
             {
                 report += FormatMessage(
                     StringPool.GetString(287552),
