@@ -4,124 +4,124 @@ namespace App.Validation
 
     sealed partial class DocumentValidator2
     {
-        private void ValidateReceptorDomicilio32(XmlElement element)
+        private void ValidateReceptorDomicilio32(XmlElement domicilio)
         {
-            XmlNode publishNode = null;
-            string method = element.Attributes[StringPool.GetString(316431)].Value;
-            string signEd;
-            string digEd;
-            string signInfo;
-            string signKey;
-            string signId;
-            string nodeCode = xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value;
-            string systemId = null;
-            signEd = element.HasAttribute(StringPool.GetString(316440)) ? element.Attributes[StringPool.GetString(316440)].Value : null;
-            digEd = element.HasAttribute(StringPool.GetString(316453)) ? element.Attributes[StringPool.GetString(316453)].Value : null;
-            signInfo = element.HasAttribute(StringPool.GetString(316472)) ? element.Attributes[StringPool.GetString(316472)].Value : null;
-            signKey = element.HasAttribute(StringPool.GetString(66615)) ? element.Attributes[StringPool.GetString(66615)].Value : null;
-            signId = element.HasAttribute(StringPool.GetString(66563)) ? element.Attributes[StringPool.GetString(66563)].Value : null;
-            publishNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
-            if (publishNode != null && publishNode.Attributes[StringPool.GetString(81181)] != null)
+            XmlNode comercioExterior = null;
+            string pais = domicilio.Attributes[StringPool.GetString(316431)].Value;
+            string estado;
+            string municipio;
+            string localidad;
+            string colonia;
+            string codigoPostal;
+            string tipoDeComprobante = xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value;
+            string motivoTraslado = null;
+            estado = domicilio.HasAttribute(StringPool.GetString(316440)) ? domicilio.Attributes[StringPool.GetString(316440)].Value : null;
+            municipio = domicilio.HasAttribute(StringPool.GetString(316453)) ? domicilio.Attributes[StringPool.GetString(316453)].Value : null;
+            localidad = domicilio.HasAttribute(StringPool.GetString(316472)) ? domicilio.Attributes[StringPool.GetString(316472)].Value : null;
+            colonia = domicilio.HasAttribute(StringPool.GetString(66615)) ? domicilio.Attributes[StringPool.GetString(66615)].Value : null;
+            codigoPostal = domicilio.HasAttribute(StringPool.GetString(66563)) ? domicilio.Attributes[StringPool.GetString(66563)].Value : null;
+            comercioExterior = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
+            if (comercioExterior != null && comercioExterior.Attributes[StringPool.GetString(81181)] != null)
             {
-                systemId = publishNode.Attributes[StringPool.GetString(81181)].Value;
+                motivoTraslado = comercioExterior.Attributes[StringPool.GetString(81181)].Value;
             }
 
-            if (nodeCode != StringPool.GetString(291726) || systemId != StringPool.GetString(50935))
+            if (tipoDeComprobante != StringPool.GetString(291726) || motivoTraslado != StringPool.GetString(50935))
             {
-                if (method == StringPool.GetString(130227))
+                if (pais == StringPool.GetString(130227))
                 {
                     report += FormatMessage(StringPool.GetString(320304), string.Format(
-                            StringPool.GetString(320317), method, nodeCode,
-                            string.IsNullOrEmpty(systemId) ? StringPool.GetString(257497) : systemId));
+                            StringPool.GetString(320317), pais, tipoDeComprobante,
+                            string.IsNullOrEmpty(motivoTraslado) ? StringPool.GetString(257497) : motivoTraslado));
                     return;
                 }
 
-                ValidateReceptorDomicilioExtranjero(method, systemId, nodeCode, signEd, signId);
+                ValidateReceptorDomicilioExtranjero(pais, motivoTraslado, tipoDeComprobante, estado, codigoPostal);
                 return;
             }
 
-            if (method != StringPool.GetString(130227))
+            if (pais != StringPool.GetString(130227))
             {
-                ValidateReceptorDomicilioExtranjero(method, systemId, nodeCode, signEd, signId);
+                ValidateReceptorDomicilioExtranjero(pais, motivoTraslado, tipoDeComprobante, estado, codigoPostal);
                 return;
             }
 
-            if (string.IsNullOrEmpty(signEd) || !catalogs.IsRegistered(signEd))
+            if (string.IsNullOrEmpty(estado) || !catalogs.IsRegistered(estado))
             {
                 report += FormatMessage(StringPool.GetString(316491), string.Format(
                         StringPool.GetString(316504),
-                        string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
+                        string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (string.IsNullOrEmpty(digEd) || string.IsNullOrEmpty(signEd) || !catalogs.ExistsByKeys(digEd, signEd))
+            if (string.IsNullOrEmpty(municipio) || string.IsNullOrEmpty(estado) || !catalogs.ExistsByKeys(municipio, estado))
             {
                 report += FormatMessage(StringPool.GetString(317052), string.Format(
                         StringPool.GetString(317065),
-                        string.IsNullOrEmpty(digEd) ? StringPool.GetString(257497) : digEd,
-                        string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
+                        string.IsNullOrEmpty(municipio) ? StringPool.GetString(257497) : municipio,
+                        string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (!string.IsNullOrEmpty(signInfo) && (string.IsNullOrEmpty(signEd) || !catalogs.HasMatchingRecord(signInfo, signEd)))
+            if (!string.IsNullOrEmpty(localidad) && (string.IsNullOrEmpty(estado) || !catalogs.HasMatchingRecord(localidad, estado)))
             {
                 report += FormatMessage(StringPool.GetString(317741), string.Format(
                         StringPool.GetString(317754),
-                        string.IsNullOrEmpty(signInfo) ? StringPool.GetString(257497) : signInfo,
-                        string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
+                        string.IsNullOrEmpty(localidad) ? StringPool.GetString(257497) : localidad,
+                        string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (string.IsNullOrEmpty(signKey) || string.IsNullOrEmpty(signId) || !catalogs.HasActiveRecord(signKey, signId))
+            if (string.IsNullOrEmpty(colonia) || string.IsNullOrEmpty(codigoPostal) || !catalogs.HasActiveRecord(colonia, codigoPostal))
             {
                 report += FormatMessage(StringPool.GetString(318432), string.Format(
                         StringPool.GetString(318445),
-                        string.IsNullOrEmpty(signKey) ? StringPool.GetString(257497) : signKey,
-                        string.IsNullOrEmpty(signId) ? StringPool.GetString(257497) : signId));
+                        string.IsNullOrEmpty(colonia) ? StringPool.GetString(257497) : colonia,
+                        string.IsNullOrEmpty(codigoPostal) ? StringPool.GetString(257497) : codigoPostal));
             }
 
-            if (string.IsNullOrEmpty(signId) || string.IsNullOrEmpty(signEd) || string.IsNullOrEmpty(digEd)
-                    || !catalogs.ExistsWithOptionalFilters(signId, signEd, digEd, signInfo))
+            if (string.IsNullOrEmpty(codigoPostal) || string.IsNullOrEmpty(estado) || string.IsNullOrEmpty(municipio)
+                    || !catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))
             {
                 object[] values = new object[4];
-                values[0] = string.IsNullOrEmpty(signId) ? StringPool.GetString(257497) : signId;
-                values[1] = string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd;
-                values[2] = string.IsNullOrEmpty(digEd) ? StringPool.GetString(257497) : digEd;
-                values[3] = string.IsNullOrEmpty(signInfo) ? StringPool.GetString(257497) : signInfo;
+                values[0] = string.IsNullOrEmpty(codigoPostal) ? StringPool.GetString(257497) : codigoPostal;
+                values[1] = string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado;
+                values[2] = string.IsNullOrEmpty(municipio) ? StringPool.GetString(257497) : municipio;
+                values[3] = string.IsNullOrEmpty(localidad) ? StringPool.GetString(257497) : localidad;
                 report += FormatMessage(StringPool.GetString(319121), string.Format(
                         StringPool.GetString(319134), values));
             }
         }
-        private void ValidateReceptorDomicilioExtranjero(string method, string systemId, string nodeCode, string signEd, string signId)
+        private void ValidateReceptorDomicilioExtranjero(string pais, string motivoTraslado, string tipoDeComprobante, string estado, string codigoPostal)
         {
-            if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, method))
+            if (!catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pais))
             {
                 report += FormatMessage(StringPool.GetString(320304),
                         string.Format(
-                        StringPool.GetString(320317), method, nodeCode,
-                        string.IsNullOrEmpty(systemId) ? StringPool.GetString(257497) : systemId));
+                        StringPool.GetString(320317), pais, tipoDeComprobante,
+                        string.IsNullOrEmpty(motivoTraslado) ? StringPool.GetString(257497) : motivoTraslado));
             }
 
-            if (!catalogs.ExistsByPair(signEd, method))
+            if (!catalogs.ExistsByPair(estado, pais))
             {
                 report +=
                         FormatMessage(
                         StringPool.GetString(320761), string.Format(
-                        StringPool.GetString(320774), signEd, method));
+                        StringPool.GetString(320774), estado, pais));
             }
 
-            if (string.IsNullOrEmpty(signId))
+            if (string.IsNullOrEmpty(codigoPostal))
             {
-                string systemText = string.IsNullOrEmpty(systemId) ? StringPool.GetString(257497) : systemId;
+                string motivoTrasladoText = string.IsNullOrEmpty(motivoTraslado) ? StringPool.GetString(257497) : motivoTraslado;
                 report += FormatMessage(StringPool.GetString(321216),
                         string.Format(
-                        StringPool.GetString(321229), nodeCode, systemText, method));
+                        StringPool.GetString(321229), tipoDeComprobante, motivoTrasladoText, pais));
                 return;
             }
 
-            string registryValue = "";
-            if (!catalogs.ValidateFromRegistry(signId, method, ref registryValue))
+            string expectedPattern = "";
+            if (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern))
             {
                 report += FormatMessage(
                         StringPool.GetString(321661), string.Format(
-                        StringPool.GetString(321674), signId, registryValue, method));
+                        StringPool.GetString(321674), codigoPostal, expectedPattern, pais));
             }
         }
     }
