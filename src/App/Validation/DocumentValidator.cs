@@ -19,7 +19,7 @@ namespace App.Validation
         private XDocument _xDocument;
         private ValidationMode _mode;
         private XmlNamespaceManager _namespaces;
-        private CfdiRepository _repository;
+        private CfdiRepository _catalogs;
         private string _errors = "";
         private MidpointRounding _rounding = MidpointRounding.AwayFromZero;
         public DocumentValidator(XmlDocument document, string connectionString, MidpointRounding rounding = MidpointRounding.AwayFromZero)
@@ -39,7 +39,7 @@ namespace App.Validation
             {
                 throw new System.Exception(StringPool.GetString(186746));
             }
-            _repository = new CfdiRepository(connectionString, System.Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            _catalogs = new CfdiRepository(connectionString, System.Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
             _document = document;
             _xDocument = XDocument.Load(new XmlNodeReader(_document));
             InitializeNamespaces();
@@ -61,7 +61,7 @@ namespace App.Validation
         public bool TryValidate(ref string errors)
         {
             _errors = "";
-            ValidateHeader();
+            ValidateComprobante();
             ValidatePayments();
             errors = _errors;
             return _errors == "";
@@ -98,72 +98,72 @@ namespace App.Validation
         }
         private void ValidatePayment(XmlNode payment)
         {
-            string currency = payment.Attributes[StringPool.GetString(372161)].Value;
-            decimal maxRate = new decimal(0);
-            decimal minRate = new decimal(0);
-            string exchangeRateText = null;
+            string monedaP = payment.Attributes[StringPool.GetString(372161)].Value;
+            decimal maxTipoCambio = new decimal(0);
+            decimal minTipoCambio = new decimal(0);
+            string tipoCambioPText = null;
             XElement paymentElement = XmlConversionExtensions.ToXElement(payment);
-            decimal amount = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372176)].Value);
+            decimal monto = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372176)].Value);
             short decimals = 0;
-            decimal convertedAmount = new decimal(0);
-            decimal maxAmount = new decimal(0);
-            string payerAccountPattern = null;
-            string payeeAccountPattern = null;
-            System.Xml.XmlNodeList relatedDocuments = payment.SelectNodes(StringPool.GetString(372187), _namespaces);
+            decimal montoMxn = new decimal(0);
+            decimal maxMontoMxn = new decimal(0);
+            string ctaOrdenantePattern = null;
+            string ctaBeneficiarioPattern = null;
+            System.Xml.XmlNodeList doctosRelacionados = payment.SelectNodes(StringPool.GetString(372187), _namespaces);
             decimal amountHigh = new decimal(0);
             decimal amountLow = new decimal(0);
-            decimal? exchangeRate = null;
-            decimal paidTotal = new decimal(0);
-            if (currency == StringPool.GetString(261139) || currency == StringPool.GetString(261146) || currency == StringPool.GetString(261153) || currency == StringPool.GetString(261160))
+            decimal? tipoCambioP = null;
+            decimal impPagadoSum = new decimal(0);
+            if (monedaP == StringPool.GetString(261139) || monedaP == StringPool.GetString(261146) || monedaP == StringPool.GetString(261153) || monedaP == StringPool.GetString(261160))
             {
-                var discountedAmount = _repository.GetDiscountedAmount(currency, ref maxRate, ref minRate);
+                _catalogs.GetDiscountedAmount(monedaP, ref maxTipoCambio, ref minTipoCambio);
             }
             if (payment.Attributes[StringPool.GetString(372238)] != null)
             {
-                exchangeRateText = payment.Attributes[StringPool.GetString(372238)].Value;
-                exchangeRate = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372238)].Value);
+                tipoCambioPText = payment.Attributes[StringPool.GetString(372238)].Value;
+                tipoCambioP = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372238)].Value);
             }
-            decimals = _repository.GetStatusCode(currency);
-            maxAmount = _repository.GetTotalAmount(StringPool.GetString(15558), ref amountHigh, ref amountLow);
-            _repository.LoadNameFields(payment.Attributes[StringPool.GetString(372261)].Value, ref payerAccountPattern, ref payeeAccountPattern);
-            if (!exchangeRate.HasValue)
+            decimals = _catalogs.GetStatusCode(monedaP);
+            maxMontoMxn = _catalogs.GetTotalAmount(StringPool.GetString(15558), ref amountHigh, ref amountLow);
+            _catalogs.LoadNameFields(payment.Attributes[StringPool.GetString(372261)].Value, ref ctaOrdenantePattern, ref ctaBeneficiarioPattern);
+            if (!tipoCambioP.HasValue)
             {
-                exchangeRate = new decimal(1);
+                tipoCambioP = new decimal(1);
             }
-            if (!(relatedDocuments.Count != 0))
+            if (!(doctosRelacionados.Count != 0))
             {
-                paidTotal = amount;
+                impPagadoSum = monto;
             }
             else
             {
-                foreach (XmlNode relatedDocument in relatedDocuments)
+                foreach (XmlNode doctoRelacionado in doctosRelacionados)
                 {
-                    string documentCurrency = relatedDocument.Attributes[StringPool.GetString(372286)].Value;
-                    decimal? documentRate = null;
-                    if (relatedDocument.Attributes[StringPool.GetString(372303)] != null)
+                    string monedaDR = doctoRelacionado.Attributes[StringPool.GetString(372286)].Value;
+                    decimal? tipoCambioDR = null;
+                    if (doctoRelacionado.Attributes[StringPool.GetString(372303)] != null)
                     {
-                        documentRate = System.Convert.ToDecimal(relatedDocument.Attributes[StringPool.GetString(372303)].Value);
+                        tipoCambioDR = System.Convert.ToDecimal(doctoRelacionado.Attributes[StringPool.GetString(372303)].Value);
                     }
                     else
                     {
-                        documentRate = null;
+                        tipoCambioDR = null;
                     }
-                    decimal paidAmount = new decimal(0);
-                    if (relatedDocument.Attributes[StringPool.GetString(372328)] != null)
+                    decimal impPagado = new decimal(0);
+                    if (doctoRelacionado.Attributes[StringPool.GetString(372328)] != null)
                     {
-                        paidAmount = System.Convert.ToDecimal(relatedDocument.Attributes[StringPool.GetString(372328)].Value);
-                    }
-                    else
-                    {
-                        paidAmount = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372176)].Value);
-                    }
-                    if (!documentRate.HasValue)
-                    {
-                        paidTotal = paidTotal + paidAmount;
+                        impPagado = System.Convert.ToDecimal(doctoRelacionado.Attributes[StringPool.GetString(372328)].Value);
                     }
                     else
                     {
-                        paidTotal = paidTotal + System.Math.Round(paidAmount / documentRate.Value, decimals);
+                        impPagado = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372176)].Value);
+                    }
+                    if (!tipoCambioDR.HasValue)
+                    {
+                        impPagadoSum = impPagadoSum + impPagado;
+                    }
+                    else
+                    {
+                        impPagadoSum = impPagadoSum + System.Math.Round(impPagado / tipoCambioDR.Value, decimals);
                     }
                 }
             }
@@ -171,11 +171,11 @@ namespace App.Validation
             {
                 _errors += FormatError(StringPool.GetString(372347), string.Format(StringPool.GetString(372360), payment.Attributes[StringPool.GetString(372261)].Value));
             }
-            if (currency.Equals(StringPool.GetString(119879)))
+            if (monedaP.Equals(StringPool.GetString(119879)))
             {
-                _errors += FormatError(StringPool.GetString(372487), string.Format(StringPool.GetString(372500), currency));
+                _errors += FormatError(StringPool.GetString(372487), string.Format(StringPool.GetString(372500), monedaP));
             }
-            if (currency.Equals(StringPool.GetString(268407)))
+            if (monedaP.Equals(StringPool.GetString(268407)))
             {
                 if (payment.Attributes[StringPool.GetString(372238)] != null)
                 {
@@ -184,43 +184,43 @@ namespace App.Validation
             }
             else if (payment.Attributes[StringPool.GetString(372238)] == null || string.IsNullOrEmpty(payment.Attributes[StringPool.GetString(372238)].Value))
             {
-                _errors += FormatError(StringPool.GetString(372753), string.Format(StringPool.GetString(372766), currency));
+                _errors += FormatError(StringPool.GetString(372753), string.Format(StringPool.GetString(372766), monedaP));
             }
-            else if (currency == StringPool.GetString(261139) || currency == StringPool.GetString(261146) || currency == StringPool.GetString(261153) || currency == StringPool.GetString(261160))
+            else if (monedaP == StringPool.GetString(261139) || monedaP == StringPool.GetString(261146) || monedaP == StringPool.GetString(261153) || monedaP == StringPool.GetString(261160))
             {
-                if (System.Convert.ToDecimal(exchangeRateText) < minRate || System.Convert.ToDecimal(exchangeRateText) > maxRate)
+                if (System.Convert.ToDecimal(tipoCambioPText) < minTipoCambio || System.Convert.ToDecimal(tipoCambioPText) > maxTipoCambio)
                 {
                     if (!_document.DocumentElement.HasAttribute(StringPool.GetString(82286)))
                     {
-                        _errors += FormatError(StringPool.GetString(372885), string.Format(StringPool.GetString(372898), exchangeRateText, minRate, maxRate));
+                        _errors += FormatError(StringPool.GetString(372885), string.Format(StringPool.GetString(372898), tipoCambioPText, minTipoCambio, maxTipoCambio));
                     }
                 }
             }
-            if (paidTotal > amount)
+            if (impPagadoSum > monto)
             {
-                _errors += FormatError(StringPool.GetString(373184), string.Format(StringPool.GetString(373197), paidTotal, amount));
+                _errors += FormatError(StringPool.GetString(373184), string.Format(StringPool.GetString(373197), impPagadoSum, monto));
             }
-            if (amount <= new decimal(0))
+            if (monto <= new decimal(0))
             {
-                _errors += FormatError(StringPool.GetString(373501), string.Format(StringPool.GetString(373514), amount));
+                _errors += FormatError(StringPool.GetString(373501), string.Format(StringPool.GetString(373514), monto));
             }
             if (!HasValidDecimals(payment.Attributes[StringPool.GetString(372176)].Value, decimals))
             {
-                _errors += FormatError(StringPool.GetString(373625), string.Format(StringPool.GetString(373638), currency, decimals, payment.Attributes[StringPool.GetString(372176)].Value));
+                _errors += FormatError(StringPool.GetString(373625), string.Format(StringPool.GetString(373638), monedaP, decimals, payment.Attributes[StringPool.GetString(372176)].Value));
             }
-            if (exchangeRateText != null)
+            if (tipoCambioPText != null)
             {
-                convertedAmount = amount * System.Convert.ToDecimal(exchangeRateText);
+                montoMxn = monto * System.Convert.ToDecimal(tipoCambioPText);
             }
             else
             {
-                convertedAmount = amount;
+                montoMxn = monto;
             }
-            if (convertedAmount > maxAmount)
+            if (montoMxn > maxMontoMxn)
             {
                 if (!_document.DocumentElement.HasAttribute(StringPool.GetString(82286)))
                 {
-                    _errors += FormatError(StringPool.GetString(373918), string.Format(StringPool.GetString(373931), convertedAmount, maxAmount));
+                    _errors += FormatError(StringPool.GetString(373918), string.Format(StringPool.GetString(373931), montoMxn, maxMontoMxn));
                 }
             }
             if (payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(50935) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(50940) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(71184) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(112391) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(352742) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(374203) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(374208))
@@ -256,9 +256,9 @@ namespace App.Validation
             }
             if (payment.Attributes[StringPool.GetString(374725)] != null)
             {
-                if (!string.IsNullOrEmpty(payerAccountPattern) && !Regex.IsMatch(payment.Attributes[StringPool.GetString(374725)].Value, string.Format(StringPool.GetString(64177), payerAccountPattern)))
+                if (!string.IsNullOrEmpty(ctaOrdenantePattern) && !Regex.IsMatch(payment.Attributes[StringPool.GetString(374725)].Value, string.Format(StringPool.GetString(64177), ctaOrdenantePattern)))
                 {
-                    _errors += FormatError(StringPool.GetString(374860), string.Format(StringPool.GetString(374873), payment.Attributes[StringPool.GetString(374725)].Value, payerAccountPattern));
+                    _errors += FormatError(StringPool.GetString(374860), string.Format(StringPool.GetString(374873), payment.Attributes[StringPool.GetString(374725)].Value, ctaOrdenantePattern));
                 }
             }
             if (payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(50935) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(50940) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(71184) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(112391) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(374203) && payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(374208))
@@ -274,9 +274,9 @@ namespace App.Validation
             }
             if (payment.Attributes[StringPool.GetString(375156)] != null)
             {
-                if (!string.IsNullOrEmpty(payeeAccountPattern) && !Regex.IsMatch(payment.Attributes[StringPool.GetString(375156)].Value, string.Format(StringPool.GetString(64177), payeeAccountPattern)))
+                if (!string.IsNullOrEmpty(ctaBeneficiarioPattern) && !Regex.IsMatch(payment.Attributes[StringPool.GetString(375156)].Value, string.Format(StringPool.GetString(64177), ctaBeneficiarioPattern)))
                 {
-                    _errors += FormatError(StringPool.GetString(375303), string.Format(StringPool.GetString(375316), payment.Attributes[StringPool.GetString(375156)].Value, payeeAccountPattern));
+                    _errors += FormatError(StringPool.GetString(375303), string.Format(StringPool.GetString(375316), payment.Attributes[StringPool.GetString(375156)].Value, ctaBeneficiarioPattern));
                 }
             }
             if (payment.Attributes[StringPool.GetString(372261)].Value != StringPool.GetString(50940))
@@ -316,15 +316,15 @@ namespace App.Validation
                     _errors += FormatError(StringPool.GetString(376292), string.Format(StringPool.GetString(376305), ""));
                 }
             }
-            if (relatedDocuments.Count == 0)
+            if (doctosRelacionados.Count == 0)
             {
                 _errors += FormatError(StringPool.GetString(371473), string.Format(StringPool.GetString(376432), ""));
             }
             else
             {
-                foreach (XmlNode relatedDocument in relatedDocuments)
+                foreach (XmlNode doctoRelacionado in doctosRelacionados)
                 {
-                    ValidateRelatedDocument(relatedDocument, amount, currency, convertedAmount, relatedDocuments.Count);
+                    ValidateRelatedDocument(doctoRelacionado, monto, monedaP, montoMxn, doctosRelacionados.Count);
                 }
             }
             if (payment.SelectNodes(StringPool.GetString(376592), _namespaces).Count > 0)
@@ -336,7 +336,7 @@ namespace App.Validation
         {
             short decimals = 0;
             decimal balance = new decimal(0);
-            decimals = _repository.GetStatusCode(document.Attributes[StringPool.GetString(372286)].Value);
+            decimals = _catalogs.GetStatusCode(document.Attributes[StringPool.GetString(372286)].Value);
             if (document.Attributes[StringPool.GetString(376786)] != null)
             {
                 balance += System.Convert.ToDecimal(document.Attributes[StringPool.GetString(376786)].Value);
@@ -487,22 +487,22 @@ namespace App.Validation
             }
             return true;
         }
-        private void ValidateHeader()
+        private void ValidateComprobante()
         {
-            ValidateRootAttributes();
-            ValidateReceiver();
-            ValidateIssuer();
+            ValidateComprobanteAttributes();
+            ValidateCfdiRelacionados();
+            ValidateReceptor();
             ValidateConcepts();
             ValidateTaxesAbsent();
         }
-        private void ValidateReceiver()
+        private void ValidateCfdiRelacionados()
         {
-            XmlNode receiver = _document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), _namespaces);
-            if (receiver != null)
+            XmlNode cfdiRelacionados = _document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), _namespaces);
+            if (cfdiRelacionados != null)
             {
-                if (!receiver.Attributes[StringPool.GetString(82884)].Value.Equals(StringPool.GetString(71184)))
+                if (!cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value.Equals(StringPool.GetString(71184)))
                 {
-                    _errors += FormatError(StringPool.GetString(371473), string.Format(StringPool.GetString(380066), receiver.Attributes[StringPool.GetString(82884)].Value));
+                    _errors += FormatError(StringPool.GetString(371473), string.Format(StringPool.GetString(380066), cfdiRelacionados.Attributes[StringPool.GetString(82884)].Value));
                 }
             }
         }
@@ -590,20 +590,20 @@ namespace App.Validation
                 }
             }
         }
-        private void ValidateIssuer()
+        private void ValidateReceptor()
         {
-            XmlNode issuer = _document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), _namespaces);
-            if (!issuer.Attributes[StringPool.GetString(82809)].Value.Equals(StringPool.GetString(122133)))
+            XmlNode receptor = _document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), _namespaces);
+            if (!receptor.Attributes[StringPool.GetString(82809)].Value.Equals(StringPool.GetString(122133)))
             {
-                _errors += FormatError(StringPool.GetString(381871), string.Format(StringPool.GetString(381884), issuer.Attributes[StringPool.GetString(82809)].Value));
+                _errors += FormatError(StringPool.GetString(381871), string.Format(StringPool.GetString(381884), receptor.Attributes[StringPool.GetString(82809)].Value));
             }
         }
-        private void ValidateRootAttributes()
+        private void ValidateComprobanteAttributes()
         {
-            string currency = _document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
-            if (!currency.Equals(StringPool.GetString(15558)))
+            string tipoDeComprobante = _document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
+            if (!tipoDeComprobante.Equals(StringPool.GetString(15558)))
             {
-                _errors += FormatError(StringPool.GetString(381979), string.Format(StringPool.GetString(381992), currency));
+                _errors += FormatError(StringPool.GetString(381979), string.Format(StringPool.GetString(381992), tipoDeComprobante));
             }
             if (_document.DocumentElement.Attributes[StringPool.GetString(82198)].Value != StringPool.GetString(153026))
             {
