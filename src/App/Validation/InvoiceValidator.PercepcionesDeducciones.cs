@@ -16,8 +16,8 @@ namespace App.Validation
 			object result;
 			decimal isrRetenido;
 			int incapacidadDeduccionCount = 0;
-			decimal incapacidadDeduccionImporte = (decimal)0;
-			decimal importeMonetarioSum = (decimal)0;
+			decimal incapacidadDeduccionImporte = 0m;
+			decimal importeMonetarioSum = 0m;
 			result = System.Xml.XPath.Extensions.XPathEvaluate(deduccionesElement, StringPool.GetString(337243), namespaceManager);
 			if ((result != null))
 			{
@@ -34,7 +34,7 @@ namespace App.Validation
 			}
 			else
 			{
-				incapacidadDeduccionImporte = (decimal)0;
+				incapacidadDeduccionImporte = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(nominaElement, StringPool.GetString(337463), namespaceManager);
 			if ((result != null))
@@ -43,7 +43,7 @@ namespace App.Validation
 			}
 			else
 			{
-				importeMonetarioSum = (decimal)0;
+				importeMonetarioSum = 0m;
 			}
 			if ((deducciones.Attributes[StringPool.GetString(82349)] != null))
 			{
@@ -54,7 +54,7 @@ namespace App.Validation
 				}
 				else
 				{
-					isrRetenido = (decimal)0;
+					isrRetenido = 0m;
 				}
 
 
@@ -99,21 +99,21 @@ namespace App.Validation
 			System.Xml.XmlNode percepciones = nomina[StringPool.GetString(339641)];
 			System.Xml.Linq.XElement percepcionesElement = XmlConversionExtensions.ToXElement(percepciones);
 			System.Xml.Linq.XElement nominaElement = XmlConversionExtensions.ToXElement(nomina);
-			decimal totalesSum = (decimal)0;
-			decimal gravadoMasExento = (decimal)0;
-			decimal sueldosSum = (decimal)0;
-			decimal separacionIndemnizacionSum = (decimal)0;
-			decimal jubilacionPensionRetiroSum = (decimal)0;
-			decimal importeGravadoSum = (decimal)0;
-			decimal importeExentoSum = (decimal)0;
+			decimal totalesSum = 0m;
+			decimal gravadoMasExento = 0m;
+			decimal sueldosSum = 0m;
+			decimal separacionIndemnizacionSum = 0m;
+			decimal jubilacionPensionRetiroSum = 0m;
+			decimal importeGravadoSum = 0m;
+			decimal importeExentoSum = 0m;
 			object result;
 			int sueldosCount = 0;
 			int separacionIndemnizacionCount = 0;
 			int jubilacionPensionRetiroCount = 0;
 			int incapacidadPercepcionCount = 0;
-			decimal importeMonetarioSum = (decimal)0;
-			decimal incapacidadPercepcionImporte = (decimal)0;
-			totalesSum = ((decimal)0);
+			decimal importeMonetarioSum = 0m;
+			decimal incapacidadPercepcionImporte = 0m;
+			totalesSum = 0m;
 			if (((System.Xml.XmlElement)percepciones).HasAttribute(StringPool.GetString(339684)))
 			{
 				totalesSum = (totalesSum + System.Convert.ToDecimal(percepciones.Attributes[StringPool.GetString(339684)].Value));
@@ -134,7 +134,7 @@ namespace App.Validation
 			}
 			else
 			{
-				sueldosSum = (decimal)0;
+				sueldosSum = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(percepcionesElement, StringPool.GetString(340657), namespaceManager);
 			if ((result != null))
@@ -143,7 +143,7 @@ namespace App.Validation
 			}
 			else
 			{
-				separacionIndemnizacionSum = (decimal)0;
+				separacionIndemnizacionSum = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(percepcionesElement, StringPool.GetString(341175), namespaceManager);
 			if ((result != null))
@@ -152,7 +152,7 @@ namespace App.Validation
 			}
 			else
 			{
-				jubilacionPensionRetiroSum = (decimal)0;
+				jubilacionPensionRetiroSum = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(percepcionesElement, StringPool.GetString(341577), namespaceManager);
 			if ((result != null))
@@ -161,7 +161,7 @@ namespace App.Validation
 			}
 			else
 			{
-				importeGravadoSum = (decimal)0;
+				importeGravadoSum = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(percepcionesElement, StringPool.GetString(341664), namespaceManager);
 			if ((result != null))
@@ -170,7 +170,7 @@ namespace App.Validation
 			}
 			else
 			{
-				importeExentoSum = (decimal)0;
+				importeExentoSum = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(percepcionesElement, StringPool.GetString(341749), namespaceManager);
 			if ((result != null))
@@ -215,7 +215,7 @@ namespace App.Validation
 			}
 			else
 			{
-				incapacidadPercepcionImporte = (decimal)0;
+				incapacidadPercepcionImporte = 0m;
 			}
 			result = System.Xml.XPath.Extensions.XPathEvaluate(nominaElement, StringPool.GetString(337463), namespaceManager);
 			if ((result != null))
@@ -224,7 +224,7 @@ namespace App.Validation
 			}
 			else
 			{
-				importeMonetarioSum = (decimal)0;
+				importeMonetarioSum = 0m;
 			}
 			if ((totalesSum != gravadoMasExento))
 			{

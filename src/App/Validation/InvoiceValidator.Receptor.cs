@@ -44,7 +44,7 @@ namespace App.Validation {
             bool hasOtroPago007 = false;
             bool hasOtroPago008 = false;
             bool hasOtroPago002 = false;
-            object result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(receptorElement)), (StringPool.GetString(352777)), namespaceManager);
+            object result = System.Xml.XPath.Extensions.XPathEvaluate(receptorElement, (StringPool.GetString(352777)), namespaceManager);
             decimal porcentajeTiempoSum = new decimal(0);
             if ((!(result == null))) {
                 porcentajeTiempoSum = System.Convert.ToDecimal(result);
@@ -53,19 +53,19 @@ namespace App.Validation {
             System.Xml.Linq.XElement otrosPagosElement = default(System.Xml.Linq.XElement);
             if ((!(nomina[StringPool.GetString(352878)] == null))) {
                 otrosPagosElement = XmlConversionExtensions.ToXElement(nomina[StringPool.GetString(352878)]);
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(352917)), namespaceManager);
+                result = System.Xml.XPath.Extensions.XPathEvaluate(otrosPagosElement, (StringPool.GetString(352917)), namespaceManager);
                 bool otroPago007Flag = false;
                 if ((!(result == null))) {
                     otroPago007Flag = (System.Convert.ToInt16(result) > 0);
                 }
                 hasOtroPago007 = otroPago007Flag;
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(353012)), namespaceManager);
+                result = System.Xml.XPath.Extensions.XPathEvaluate(otrosPagosElement, (StringPool.GetString(353012)), namespaceManager);
                 bool otroPago008Flag = false;
                 if ((!(result == null))) {
                     otroPago008Flag = (System.Convert.ToInt16(result) > 0);
                 }
                 hasOtroPago008 = otroPago008Flag;
-                result = System.Xml.XPath.Extensions.XPathEvaluate(((System.Xml.Linq.XNode)(otrosPagosElement)), (StringPool.GetString(353107)), namespaceManager);
+                result = System.Xml.XPath.Extensions.XPathEvaluate(otrosPagosElement, (StringPool.GetString(353107)), namespaceManager);
                 bool otroPago002Flag = false;
                 if ((!(result == null))) {
                     otroPago002Flag = (System.Convert.ToInt16(result) > 0);
