@@ -468,7 +468,7 @@ namespace App.Validation
         }
         private bool HasValidDecimals(string value, short maxDecimals)
         {
-            if (maxDecimals == (short)-1)
+            if (maxDecimals == -1)
             {
                 throw new ArgumentOutOfRangeException(StringPool.GetString(275273));
             }
