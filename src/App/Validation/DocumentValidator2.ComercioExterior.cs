@@ -12,140 +12,136 @@ namespace App.Validation {
 		private void ValidateComercioExterior() {
 			object evaluated;
 			string prefixes = "";
-			string firstValue = null;
-			string documentType;
-			string secondValue = null;
-			string firstDate = null;
-			string secondDate = null;
-			XmlNode settingsNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(275692), namespaceManager);
-			XmlNode headerNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
-			XmlNode relatedNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(308195), namespaceManager);
-			XmlNode detailNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(276047), namespaceManager);
-			List<string> forbiddenAttributes;
-			List<string> requiredAttributes;
-			string amountText;
-			decimal? declaredAmount;
-			decimal? computedAmount;
-			XmlNode dateNode;
-			XmlNode headerDateNode;
-			XmlNode secondDateNode;
-			List<string> forbidden = new List<string>();
-			forbidden.Add(StringPool.GetString(81181));
-			forbidden.Add(StringPool.GetString(81237));
-			forbidden.Add(StringPool.GetString(81270));
-			forbidden.Add(StringPool.GetString(81305));
-			forbidden.Add(StringPool.GetString(308318));
-			forbidden.Add(StringPool.GetString(81397));
-			forbidden.Add(StringPool.GetString(308363));
-			forbidden.Add(StringPool.GetString(81464));
-			forbidden.Add(StringPool.GetString(81491));
-			forbiddenAttributes = forbidden;
-			List<string> required = new List<string>();
-			required.Add(StringPool.GetString(81237));
-			required.Add(StringPool.GetString(81270));
-			required.Add(StringPool.GetString(81397));
-			required.Add(StringPool.GetString(81414));
-			required.Add(StringPool.GetString(81464));
-			required.Add(StringPool.GetString(81491));
-			requiredAttributes = required;
-			amountText = null;
-			declaredAmount = default(decimal?);
-			computedAmount = default(decimal?);
+			string motivoTraslado = null;
+			string tipoOperacion;
+			string certificadoOrigen = null;
+			string receptorPais = null;
+			string destinatarioPais = null;
+			XmlNode anyComercioExterior = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(275692), namespaceManager);
+			XmlNode comercioExterior = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(14390), namespaceManager);
+			XmlNode cfdiRelacionados05 = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(308195), namespaceManager);
+			XmlNode mercancias = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(276047), namespaceManager);
+			string totalUsdText;
+			decimal? totalUsd;
+			decimal? valorDolaresSum;
+			XmlNode receptorPaisNode;
+			XmlNode cceReceptorPaisNode;
+			XmlNode destinatarioPaisNode;
+			List<string> forbiddenAttributes = new List<string>();
+			forbiddenAttributes.Add(StringPool.GetString(81181));
+			forbiddenAttributes.Add(StringPool.GetString(81237));
+			forbiddenAttributes.Add(StringPool.GetString(81270));
+			forbiddenAttributes.Add(StringPool.GetString(81305));
+			forbiddenAttributes.Add(StringPool.GetString(308318));
+			forbiddenAttributes.Add(StringPool.GetString(81397));
+			forbiddenAttributes.Add(StringPool.GetString(308363));
+			forbiddenAttributes.Add(StringPool.GetString(81464));
+			forbiddenAttributes.Add(StringPool.GetString(81491));
+			List<string> requiredAttributes = new List<string>();
+			requiredAttributes.Add(StringPool.GetString(81237));
+			requiredAttributes.Add(StringPool.GetString(81270));
+			requiredAttributes.Add(StringPool.GetString(81397));
+			requiredAttributes.Add(StringPool.GetString(81414));
+			requiredAttributes.Add(StringPool.GetString(81464));
+			requiredAttributes.Add(StringPool.GetString(81491));
+			totalUsdText = null;
+			totalUsd = default(decimal?);
+			valorDolaresSum = default(decimal?);
 			if (xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(275692), namespaceManager).Count != 1) {
 				report += FormatMessage(StringPool.GetString(308386), string.Format(StringPool.GetString(308399), ""));
 				return;
 			}
-			if (settingsNode.ParentNode.Name != StringPool.GetString(78030)) {
-				report += FormatMessage(StringPool.GetString(308533), string.Format(StringPool.GetString(308546), settingsNode.ParentNode.Name));
+			if (anyComercioExterior.ParentNode.Name != StringPool.GetString(78030)) {
+				report += FormatMessage(StringPool.GetString(308533), string.Format(StringPool.GetString(308546), anyComercioExterior.ParentNode.Name));
 				return;
 			}
-			if (headerNode.Attributes[StringPool.GetString(81181)] != null) {
-				firstValue = headerNode.Attributes[StringPool.GetString(81181)].Value;
+			if (comercioExterior.Attributes[StringPool.GetString(81181)] != null) {
+				motivoTraslado = comercioExterior.Attributes[StringPool.GetString(81181)].Value;
 			}
-			documentType = headerNode.Attributes[StringPool.GetString(81210)].Value;
-			if (headerNode.Attributes[StringPool.GetString(81270)] != null) {
-				secondValue = headerNode.Attributes[StringPool.GetString(81270)].Value;
+			tipoOperacion = comercioExterior.Attributes[StringPool.GetString(81210)].Value;
+			if (comercioExterior.Attributes[StringPool.GetString(81270)] != null) {
+				certificadoOrigen = comercioExterior.Attributes[StringPool.GetString(81270)].Value;
 			}
 			switch (cfdiVersion) {
 			case ValidationKind.Disabled:
-				dateNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
-				if (dateNode != null) {
-					firstDate = dateNode.Value;
+				receptorPaisNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
+				if (receptorPaisNode != null) {
+					receptorPais = receptorPaisNode.Value;
 				}
 				break;
 			case ValidationKind.Enabled:
-				headerDateNode = headerNode.SelectSingleNode(StringPool.GetString(308778), namespaceManager);
-				if (headerDateNode != null) {
-					firstDate = headerDateNode.Value;
+				cceReceptorPaisNode = comercioExterior.SelectSingleNode(StringPool.GetString(308778), namespaceManager);
+				if (cceReceptorPaisNode != null) {
+					receptorPais = cceReceptorPaisNode.Value;
 				}
 				break;
 			}
-			secondDateNode = headerNode.SelectSingleNode(StringPool.GetString(308778), namespaceManager);
-			if (secondDateNode != null) {
-				secondDate = secondDateNode.Value;
+			destinatarioPaisNode = comercioExterior.SelectSingleNode(StringPool.GetString(308778), namespaceManager);
+			if (destinatarioPaisNode != null) {
+				destinatarioPais = destinatarioPaisNode.Value;
 			}
-			amountText = ((headerNode.Attributes[StringPool.GetString(81491)] != null) ? headerNode.Attributes[StringPool.GetString(81491)].Value : null);
-			declaredAmount = ((headerNode.Attributes[StringPool.GetString(81491)] != null) ? new decimal?(Convert.ToDecimal(headerNode.Attributes[StringPool.GetString(81491)].Value, CultureInfo.InvariantCulture)) : null);
-			if (headerNode[StringPool.GetString(308855)] != null) {
+			totalUsdText = ((comercioExterior.Attributes[StringPool.GetString(81491)] != null) ? comercioExterior.Attributes[StringPool.GetString(81491)].Value : null);
+			totalUsd = ((comercioExterior.Attributes[StringPool.GetString(81491)] != null) ? new decimal?(Convert.ToDecimal(comercioExterior.Attributes[StringPool.GetString(81491)].Value, CultureInfo.InvariantCulture)) : null);
+			if (comercioExterior[StringPool.GetString(308855)] != null) {
 				evaluated = linqDocument.XPathEvaluate(StringPool.GetString(308888), namespaceManager);
-				computedAmount = ((evaluated != null) ? new decimal?(Convert.ToDecimal(evaluated)) : null);
+				valorDolaresSum = ((evaluated != null) ? new decimal?(Convert.ToDecimal(evaluated)) : null);
 			} else {
-				computedAmount = null;
+				valorDolaresSum = null;
 			}
-			foreach (XmlNode child in xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager).ChildNodes) {
-				if (child.Prefix == StringPool.GetString(77491) || child.Prefix == StringPool.GetString(45799) || child.Prefix == StringPool.GetString(84672) || child.Prefix == StringPool.GetString(14142) || child.Prefix == StringPool.GetString(309108) || child.Prefix == StringPool.GetString(13914)) {
+			foreach (XmlNode complemento in xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(122687), namespaceManager).ChildNodes) {
+				if (complemento.Prefix == StringPool.GetString(77491) || complemento.Prefix == StringPool.GetString(45799) || complemento.Prefix == StringPool.GetString(84672) || complemento.Prefix == StringPool.GetString(14142) || complemento.Prefix == StringPool.GetString(309108) || complemento.Prefix == StringPool.GetString(13914)) {
 					continue;
 				}
-				prefixes = prefixes + child.Prefix + StringPool.GetString(122756);
+				prefixes = prefixes + complemento.Prefix + StringPool.GetString(122756);
 			}
 			if (prefixes != "") {
 				prefixes = prefixes.Remove(prefixes.Length - 2);
 				report += FormatMessage(StringPool.GetString(309137), string.Format(StringPool.GetString(309150), prefixes));
 			}
-			if (cfdiVersion == ValidationKind.Enabled && !string.IsNullOrEmpty(firstValue)) {
+			if (cfdiVersion == ValidationKind.Enabled && !string.IsNullOrEmpty(motivoTraslado)) {
 				if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(15523)].Value != StringPool.GetString(18910)) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(309552), ""));
 				}
 			}
-			if (cfdiVersion == ValidationKind.Disabled && firstValue == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
+			if (cfdiVersion == ValidationKind.Disabled && motivoTraslado == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
 				report += FormatMessage(StringPool.GetString(309823), string.Format(StringPool.GetString(309836), ""));
 			}
-			if (cfdiVersion == ValidationKind.Enabled && firstValue == StringPool.GetString(50930) && relatedNode == null) {
+			if (cfdiVersion == ValidationKind.Enabled && motivoTraslado == StringPool.GetString(50930) && cfdiRelacionados05 == null) {
 				report += FormatMessage(StringPool.GetString(310060), string.Format(StringPool.GetString(310073), ""));
 			}
-			if (documentType == StringPool.GetString(310399)) {
+			if (tipoOperacion == StringPool.GetString(310399)) {
 				foreach (string attributeName in forbiddenAttributes) {
-					if (((XmlElement)headerNode).HasAttribute(attributeName)) {
+					if (((XmlElement)comercioExterior).HasAttribute(attributeName)) {
 						report += FormatMessage(StringPool.GetString(310405), string.Format(StringPool.GetString(310418), attributeName));
 					}
 				}
-				if (detailNode != null) {
+				if (mercancias != null) {
 					report += FormatMessage(StringPool.GetString(310405), string.Format(StringPool.GetString(310604), StringPool.GetString(81508)));
 				}
-			} else if (documentType == StringPool.GetString(152653) || documentType == StringPool.GetString(310402)) {
+			} else if (tipoOperacion == StringPool.GetString(152653) || tipoOperacion == StringPool.GetString(310402)) {
 				foreach (string attributeName in requiredAttributes) {
-					if (!((XmlElement)headerNode).HasAttribute(attributeName)) {
+					if (!((XmlElement)comercioExterior).HasAttribute(attributeName)) {
 						report += FormatMessage(StringPool.GetString(310782), string.Format(StringPool.GetString(310795), attributeName));
 					}
 				}
-				if (detailNode == null) {
+				if (mercancias == null) {
 					report += FormatMessage(StringPool.GetString(310782), string.Format(StringPool.GetString(311017), StringPool.GetString(81508)));
 				}
 			}
-			if (secondValue == StringPool.GetString(153026) && headerNode.Attributes[StringPool.GetString(81305)] != null) {
+			if (certificadoOrigen == StringPool.GetString(153026) && comercioExterior.Attributes[StringPool.GetString(81305)] != null) {
 				report += FormatMessage(StringPool.GetString(311201), string.Format(StringPool.GetString(311214), ""));
 			}
-			if (headerNode.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(firstDate) && !catalogs.ExistsForDate(firstDate)) || (!string.IsNullOrEmpty(secondDate) && !catalogs.ExistsForDate(secondDate)))) {
-				report += FormatMessage(StringPool.GetString(311494), string.Format(StringPool.GetString(311507), headerNode.Attributes[StringPool.GetString(81346)].Value, string.IsNullOrEmpty(firstDate) ? StringPool.GetString(257497) : firstDate, string.IsNullOrEmpty(secondDate) ? StringPool.GetString(257497) : secondDate));
+			if (comercioExterior.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(receptorPais) && !catalogs.ExistsForDate(receptorPais)) || (!string.IsNullOrEmpty(destinatarioPais) && !catalogs.ExistsForDate(destinatarioPais)))) {
+				report += FormatMessage(StringPool.GetString(311494), string.Format(StringPool.GetString(311507), comercioExterior.Attributes[StringPool.GetString(81346)].Value, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais, string.IsNullOrEmpty(destinatarioPais) ? StringPool.GetString(257497) : destinatarioPais));
 			}
-			if (headerNode.Attributes[StringPool.GetString(81397)] != null && !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, headerNode.Attributes[StringPool.GetString(81397)].Value)) {
-				report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312025), headerNode.Attributes[StringPool.GetString(81397)].Value));
+			if (comercioExterior.Attributes[StringPool.GetString(81397)] != null && !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, comercioExterior.Attributes[StringPool.GetString(81397)].Value)) {
+				report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312025), comercioExterior.Attributes[StringPool.GetString(81397)].Value));
 			}
-			if (declaredAmount != computedAmount) {
-				report += FormatMessage(StringPool.GetString(312221), string.Format(StringPool.GetString(312234), declaredAmount, computedAmount));
+			if (totalUsd != valorDolaresSum) {
+				report += FormatMessage(StringPool.GetString(312221), string.Format(StringPool.GetString(312234), totalUsd, valorDolaresSum));
 			}
-			if (amountText != null && CountDecimalPlaces(amountText) != 2) {
-				report += FormatMessage(StringPool.GetString(312462), string.Format(StringPool.GetString(312475), amountText));
+			if (totalUsdText != null && CountDecimalPlaces(totalUsdText) != 2) {
+				report += FormatMessage(StringPool.GetString(312462), string.Format(StringPool.GetString(312475), totalUsdText));
 			}
 		}
 
@@ -158,15 +154,15 @@ namespace App.Validation {
 		}
 
 		private void CountImpuestos() {
-			int count = xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count;
+			int impuestosCount = xmlDocument.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count;
 		}
 
 		private void ValidateConceptos33() {
-			foreach (XmlNode entry in xmlDocument.SelectNodes(StringPool.GetString(235224), namespaceManager)) {
-				if (entry[StringPool.GetString(125453)] != null) {
+			foreach (XmlNode concepto in xmlDocument.SelectNodes(StringPool.GetString(235224), namespaceManager)) {
+				if (concepto[StringPool.GetString(125453)] != null) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312645), ""));
 				}
-				if (entry[StringPool.GetString(312797)] != null) {
+				if (concepto[StringPool.GetString(312797)] != null) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(312834), ""));
 				}
 			}
