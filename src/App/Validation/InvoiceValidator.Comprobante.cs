@@ -9,7 +9,7 @@ namespace App.Validation
 {
 	internal sealed partial class InvoiceValidator
 	{
-		private enum ValidationMode
+		private enum CfdiVersion
 		{
 			Standard,
 			Legacy
@@ -35,9 +35,9 @@ namespace App.Validation
 			string tipoDeComprobante = "";
 			string lugarExpedicion = null;
 			string formaDePago = null;
-			switch (mode)
+			switch (cfdiVersion)
 			{
-			case ValidationMode.Standard:
+			case CfdiVersion.Standard:
 				tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(291652)].Value;
 				fecha = document.DocumentElement.Attributes[StringPool.GetString(276197)].Value;
 				metodoPago = document.DocumentElement.Attributes[StringPool.GetString(368022)].Value;
@@ -49,7 +49,7 @@ namespace App.Validation
 				lugarExpedicion = document.DocumentElement.Attributes[StringPool.GetString(82255)].Value;
 				formaDePago = document.DocumentElement.Attributes[StringPool.GetString(368074)].Value;
 				break;
-			case ValidationMode.Legacy:
+			case CfdiVersion.Legacy:
 				tipoDeComprobante = document.DocumentElement.Attributes[StringPool.GetString(15523)].Value;
 				if (document.DocumentElement.HasAttribute(StringPool.GetString(82234)))
 				{
@@ -58,9 +58,9 @@ namespace App.Validation
 				break;
 			}
 			string formaPago = (document.DocumentElement.HasAttribute(StringPool.GetString(82117)) ? document.DocumentElement.Attributes[StringPool.GetString(82117)].Value : null);
-			switch (mode)
+			switch (cfdiVersion)
 			{
-			case ValidationMode.Standard:
+			case CfdiVersion.Standard:
 				if (!StringValidators.IsFormatThree(fecha))
 				{
 					errors += FormatError(StringPool.GetString(368097), string.Format(StringPool.GetString(329277), StringPool.GetString(368110), fecha));
@@ -116,7 +116,7 @@ namespace App.Validation
 					}
 				}
 				break;
-			case ValidationMode.Legacy:
+			case CfdiVersion.Legacy:
 				if (formaPago != StringPool.GetString(273121))
 				{
 					errors += FormatError(StringPool.GetString(370252), string.Format(StringPool.GetString(370265), formaPago));
@@ -133,7 +133,7 @@ namespace App.Validation
 			}
 			if (moneda == null || !moneda.Equals(StringPool.GetString(268407)))
 			{
-				errors = errors + FormatError((mode == ValidationMode.Standard) ? StringPool.GetString(370688) : StringPool.GetString(370675), string.Format(StringPool.GetString(370701), moneda ?? StringPool.GetString(186630)));
+				errors = errors + FormatError((cfdiVersion == CfdiVersion.Standard) ? StringPool.GetString(370688) : StringPool.GetString(370675), string.Format(StringPool.GetString(370701), moneda ?? StringPool.GetString(186630)));
 			}
 		}
 

@@ -19,9 +19,9 @@ namespace App.Validation
             decimal? descuento;
             descuento = null;
 
-            switch (mode)
+            switch (cfdiVersion)
             {
-                case ValidationMode.Standard:
+                case CfdiVersion.Standard:
                     expectedValues.Add(new string[] { StringPool.GetString(287925), StringPool.GetString(152653), StringPool.GetString(364507) });
                     expectedValues.Add(new string[] { StringPool.GetString(276256), StringPool.GetString(364520), StringPool.GetString(364527) });
                     expectedValues.Add(new string[] { StringPool.GetString(69654), StringPool.GetString(364540), StringPool.GetString(364569) });
@@ -29,7 +29,7 @@ namespace App.Validation
                     valorUnitarioAttribute = StringPool.GetString(287942);
                     importeAttribute = StringPool.GetString(276208);
                     break;
-                case ValidationMode.Legacy:
+                case CfdiVersion.Legacy:
                     expectedValues.Add(new string[] { StringPool.GetString(82557), StringPool.GetString(364582), StringPool.GetString(364599) });
                     expectedValues.Add(new string[] { StringPool.GetString(82584), StringPool.GetString(152653), StringPool.GetString(364612) });
                     expectedValues.Add(new string[] { StringPool.GetString(82601), StringPool.GetString(364520), StringPool.GetString(364625) });
@@ -45,7 +45,7 @@ namespace App.Validation
 
             if (conceptos == null || conceptos.Count == 0 || conceptos.Count > 1 || conceptos[0].HasChildNodes)
             {
-                errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(364664) : StringPool.GetString(364651),
+                errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(364664) : StringPool.GetString(364651),
                     string.Format(StringPool.GetString(364677)));
                 return;
             }
@@ -82,18 +82,18 @@ namespace App.Validation
 
             if (Convert.ToDecimal(conceptos[0].Attributes[valorUnitarioAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
-                errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365077) : StringPool.GetString(365064),
+                errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(365077) : StringPool.GetString(365064),
                     string.Format(StringPool.GetString(365090), LineBreak, valorUnitarioAttribute,
                         conceptos[0].Attributes[valorUnitarioAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
             if (Convert.ToDecimal(conceptos[0].Attributes[importeAttribute]?.Value, CultureInfo.InvariantCulture) != sumaTotalPercepciones + sumaTotalOtrosPagos)
             {
-                errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365375) : StringPool.GetString(365362),
+                errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(365375) : StringPool.GetString(365362),
                     string.Format(StringPool.GetString(365090), LineBreak, importeAttribute,
                         conceptos[0].Attributes[importeAttribute]?.Value ?? StringPool.GetString(186630), sumaTotalPercepciones + sumaTotalOtrosPagos));
             }
 
-            if (mode == ValidationMode.Legacy)
+            if (cfdiVersion == CfdiVersion.Legacy)
             {
                 if ((conceptos[0] as XmlElement).HasAttribute(StringPool.GetString(82215)))
                 {
@@ -115,12 +115,12 @@ namespace App.Validation
             string usoCfdi = "";
             string rfcAttribute = "";
 
-            switch (mode)
+            switch (cfdiVersion)
             {
-                case ValidationMode.Standard:
+                case CfdiVersion.Standard:
                     rfcAttribute = StringPool.GetString(304037);
                     break;
-                case ValidationMode.Legacy:
+                case CfdiVersion.Legacy:
                     rfcAttribute = StringPool.GetString(77394);
                     break;
                 default:
@@ -130,11 +130,11 @@ namespace App.Validation
             string receptorRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager).Attributes[rfcAttribute].Value;
             if (receptorRfc.Length != 13)
             {
-                errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(365747) : StringPool.GetString(365734),
+                errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(365747) : StringPool.GetString(365734),
                     string.Format(StringPool.GetString(365760), receptorRfc));
             }
 
-            if (mode == ValidationMode.Standard)
+            if (cfdiVersion == CfdiVersion.Standard)
             {
                 if (document.DocumentElement.SelectSingleNode(StringPool.GetString(365936), namespaceManager) != null)
                 {
@@ -142,7 +142,7 @@ namespace App.Validation
                 }
             }
 
-            if (mode == ValidationMode.Legacy)
+            if (cfdiVersion == CfdiVersion.Legacy)
             {
                 XmlNode receptor = document.DocumentElement.SelectSingleNode(StringPool.GetString(365669), namespaceManager);
                 usoCfdi = receptor.Attributes[StringPool.GetString(82809)].Value;
@@ -165,12 +165,12 @@ namespace App.Validation
         {
             string rfcAttribute = "";
 
-            switch (mode)
+            switch (cfdiVersion)
             {
-                case ValidationMode.Standard:
+                case CfdiVersion.Standard:
                     rfcAttribute = StringPool.GetString(304037);
                     break;
-                case ValidationMode.Legacy:
+                case CfdiVersion.Legacy:
                     rfcAttribute = StringPool.GetString(77394);
                     break;
                 default:
@@ -196,14 +196,14 @@ namespace App.Validation
                 case 12:
                     if (curp != null)
                     {
-                        errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(367159) : StringPool.GetString(367146),
+                        errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(367159) : StringPool.GetString(367146),
                             string.Format(StringPool.GetString(367172), emisorRfc, curp));
                     }
                     break;
                 case 13:
                     if (string.IsNullOrEmpty(curp))
                     {
-                        errors += FormatError(mode == ValidationMode.Standard ? StringPool.GetString(367333) : StringPool.GetString(367320),
+                        errors += FormatError(cfdiVersion == CfdiVersion.Standard ? StringPool.GetString(367333) : StringPool.GetString(367320),
                             string.Format(StringPool.GetString(367346), emisorRfc));
                     }
                     break;
@@ -211,7 +211,7 @@ namespace App.Validation
                     break;
             }
 
-            if (mode == ValidationMode.Standard)
+            if (cfdiVersion == CfdiVersion.Standard)
             {
                 if (hasDomicilioFiscal)
                 {

@@ -232,15 +232,15 @@ namespace App.Validation
 		private void ValidateComprobanteImpuestos()
 		{
 			XmlNode impuestos = document.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager);
-			switch (mode)
+			switch (cfdiVersion)
 			{
-			case ValidationMode.Standard:
+			case CfdiVersion.Standard:
 				if (impuestos == null || impuestos.HasChildNodes || impuestos.Attributes.Count > 0 || impuestos.InnerText.Length > 0)
 				{
 					errors += FormatError(StringPool.GetString(364263), string.Format(StringPool.GetString(364276), LineBreak));
 				}
 				break;
-			case ValidationMode.Legacy:
+			case CfdiVersion.Legacy:
 				if (impuestos != null)
 				{
 					errors += FormatError(StringPool.GetString(364393), string.Format(StringPool.GetString(364406), new object[0]));

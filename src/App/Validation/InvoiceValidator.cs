@@ -6,7 +6,7 @@ namespace App.Validation
 	internal sealed partial class InvoiceValidator
 	{
 		private XmlDocument document;
-		private ValidationMode mode;
+		private CfdiVersion cfdiVersion;
 		private XmlNamespaceManager namespaceManager;
 		private decimal sumaTotalPercepciones;
 		private decimal sumaTotalOtrosPagos;
@@ -43,11 +43,11 @@ namespace App.Validation
 			document = xml;
 			if (version == StringPool.GetString(333125))
 			{
-				mode = ValidationMode.Standard;
+				cfdiVersion = CfdiVersion.Standard;
 			}
 			else if (version == StringPool.GetString(16052))
 			{
-				mode = ValidationMode.Legacy;
+				cfdiVersion = CfdiVersion.Legacy;
 			}
 			else
 			{
