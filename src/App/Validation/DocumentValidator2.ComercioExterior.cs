@@ -63,13 +63,13 @@ namespace App.Validation {
 				certificadoOrigen = comercioExterior.Attributes[StringPool.GetString(81270)].Value;
 			}
 			switch (cfdiVersion) {
-			case ValidationKind.Disabled:
+			case CfdiVersion.Disabled:
 				receptorPaisNode = xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(296799), namespaceManager);
 				if (receptorPaisNode != null) {
 					receptorPais = receptorPaisNode.Value;
 				}
 				break;
-			case ValidationKind.Enabled:
+			case CfdiVersion.Enabled:
 				cceReceptorPaisNode = comercioExterior.SelectSingleNode(StringPool.GetString(308778), namespaceManager);
 				if (cceReceptorPaisNode != null) {
 					receptorPais = cceReceptorPaisNode.Value;
@@ -98,15 +98,15 @@ namespace App.Validation {
 				prefixes = prefixes.Remove(prefixes.Length - 2);
 				report += FormatMessage(StringPool.GetString(309137), string.Format(StringPool.GetString(309150), prefixes));
 			}
-			if (cfdiVersion == ValidationKind.Enabled && !string.IsNullOrEmpty(motivoTraslado)) {
+			if (cfdiVersion == CfdiVersion.Enabled && !string.IsNullOrEmpty(motivoTraslado)) {
 				if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(15523)].Value != StringPool.GetString(18910)) {
 					report += FormatMessage(StringPool.GetString(297046), string.Format(StringPool.GetString(309552), ""));
 				}
 			}
-			if (cfdiVersion == ValidationKind.Disabled && motivoTraslado == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
+			if (cfdiVersion == CfdiVersion.Disabled && motivoTraslado == StringPool.GetString(50930) && !xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(309792))) {
 				report += FormatMessage(StringPool.GetString(309823), string.Format(StringPool.GetString(309836), ""));
 			}
-			if (cfdiVersion == ValidationKind.Enabled && motivoTraslado == StringPool.GetString(50930) && cfdiRelacionados05 == null) {
+			if (cfdiVersion == CfdiVersion.Enabled && motivoTraslado == StringPool.GetString(50930) && cfdiRelacionados05 == null) {
 				report += FormatMessage(StringPool.GetString(310060), string.Format(StringPool.GetString(310073), ""));
 			}
 			if (tipoOperacion == StringPool.GetString(310399)) {

@@ -72,7 +72,7 @@ namespace App.Validation {
             }
         }
         private void ValidateVersion() {
-            if (cfdiVersion != ValidationKind.Disabled && cfdiVersion != ValidationKind.Enabled) {
+            if (cfdiVersion != CfdiVersion.Disabled && cfdiVersion != CfdiVersion.Enabled) {
                 report += FormatMessage(StringPool.GetString(332989), string.Format(StringPool.GetString(333002), string.Empty));
             }
         }
@@ -117,7 +117,7 @@ namespace App.Validation {
             }
             return result;
         }
-        private enum ValidationKind : int {
+        private enum CfdiVersion : int {
             Disabled = 0,
             Enabled = 1,
         }

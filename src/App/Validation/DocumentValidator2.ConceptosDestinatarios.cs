@@ -42,14 +42,14 @@ namespace App.Validation
             string noIdentificacionAttribute = "", quantityAttribute = "", unidadAttribute = "", priceAttribute = "", amountAttribute = "";
             switch ( cfdiVersion )
             {
-                case ValidationKind.Disabled:
+                case CfdiVersion.Disabled:
                     noIdentificacionAttribute = StringPool.GetString( 276223 );
                     quantityAttribute = StringPool.GetString( 287925 );
                     unidadAttribute = StringPool.GetString( 276256 );
                     priceAttribute = StringPool.GetString( 287942 );
                     amountAttribute = StringPool.GetString( 276208 );
                     break;
-                case ValidationKind.Enabled:
+                case CfdiVersion.Enabled:
                     noIdentificacionAttribute = StringPool.GetString( 81548 );
                     quantityAttribute = StringPool.GetString( 82584 );
                     unidadAttribute = StringPool.GetString( 67145 );
@@ -192,10 +192,10 @@ namespace App.Validation
 
             switch ( cfdiVersion )
             {
-                case ValidationKind.Disabled:
+                case CfdiVersion.Disabled:
                     tipoDeComprobanteAttribute = StringPool.GetString( 291652 );
                     break;
-                case ValidationKind.Enabled:
+                case CfdiVersion.Enabled:
                     tipoDeComprobanteAttribute = StringPool.GetString( 15523 );
                     break;
             }

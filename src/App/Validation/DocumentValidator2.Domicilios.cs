@@ -83,7 +83,7 @@ namespace App.Validation
 
             switch (cfdiVersion)
             {
-                case ValidationKind.Enabled:
+                case CfdiVersion.Enabled:
                     if ((cceReceptor != null) && (cceReceptor.Attributes[StringPool.GetString(79425)] != null))
                     {
                         report += FormatMessage(StringPool.GetString(297333), string.Format(StringPool.GetString(297346),
@@ -94,7 +94,7 @@ namespace App.Validation
                         report += FormatMessage(StringPool.GetString(297570), string.Format(StringPool.GetString(297583), ""));
                     }
                     break;
-                case ValidationKind.Disabled:
+                case CfdiVersion.Disabled:
                     if ((cceReceptor == null) || (cceReceptor.Attributes[StringPool.GetString(79425)] == null))
                     {
                         report += FormatMessage(StringPool.GetString(297775), string.Format(StringPool.GetString(297788), ""));
@@ -150,7 +150,7 @@ namespace App.Validation
                 municipio = domicilio.Attributes[StringPool.GetString(66947)].Value;
             }
 
-            if (cfdiVersion != ValidationKind.Enabled)
+            if (cfdiVersion != CfdiVersion.Enabled)
             {
                 return;
             }
@@ -211,7 +211,7 @@ namespace App.Validation
 
         private void ValidateCceEmisor()
         {
-            if (cfdiVersion != ValidationKind.Enabled)
+            if (cfdiVersion != CfdiVersion.Enabled)
             {
                 return;
             }

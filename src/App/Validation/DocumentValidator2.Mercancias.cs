@@ -21,14 +21,14 @@ namespace App.Validation
 
             switch (cfdiVersion)
             {
-                case ValidationKind.Disabled:
+                case CfdiVersion.Disabled:
                     dateAttribute = StringPool.GetString(276197);
                     amountAttribute = StringPool.GetString(276208);
                     noIdentificacionAttribute = StringPool.GetString(276223);
                     unidadAttribute = StringPool.GetString(276256);
                     descuentoAttribute = StringPool.GetString(276269);
                     break;
-                case ValidationKind.Enabled:
+                case CfdiVersion.Enabled:
                     dateAttribute = StringPool.GetString(1619);
                     amountAttribute = StringPool.GetString(82525);
                     noIdentificacionAttribute = StringPool.GetString(81548);
@@ -265,7 +265,7 @@ namespace App.Validation
                     }
 
                     if (fraccionAttribute.Value == StringPool.GetString(282845)
-                        && cfdiVersion == ValidationKind.Disabled
+                        && cfdiVersion == CfdiVersion.Disabled
                         && fraccion98010001Sum > new decimal(0)
                         && ratesValid)
                     {
@@ -280,7 +280,7 @@ namespace App.Validation
                     }
 
                     if (fraccionAttribute.Value == StringPool.GetString(282845)
-                        && cfdiVersion == ValidationKind.Enabled
+                        && cfdiVersion == CfdiVersion.Enabled
                         && noIdentificacion98010001Sum > new decimal(0)
                         && ratesValid)
                     {

@@ -4,7 +4,7 @@ namespace App.Validation
 	{
 		private System.Xml.XmlDocument xmlDocument;
 		private System.Xml.Linq.XDocument linqDocument;
-		private DocumentValidator2.ValidationKind cfdiVersion;
+		private DocumentValidator2.CfdiVersion cfdiVersion;
 		private System.Xml.XmlNamespaceManager namespaceManager;
 		private CfdiRepository catalogs;
 		private string report = "";
@@ -26,10 +26,10 @@ namespace App.Validation
 			this.xmlDocument = document;
 			this.linqDocument = System.Xml.Linq.XDocument.Load (new System.Xml.XmlNodeReader (this.xmlDocument));
 			if (version != null && version == StringPool.GetString (333125)) {
-				this.cfdiVersion = DocumentValidator2.ValidationKind.Disabled;
+				this.cfdiVersion = DocumentValidator2.CfdiVersion.Disabled;
 				this.catalogs = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (276197)].Value));
 			} else if (version != null && version == StringPool.GetString (16052)) {
-				this.cfdiVersion = DocumentValidator2.ValidationKind.Enabled;
+				this.cfdiVersion = DocumentValidator2.CfdiVersion.Enabled;
 				this.catalogs = new CfdiRepository (connectionString, System.Convert.ToDateTime (document.DocumentElement.Attributes [StringPool.GetString (1619)].Value));
 			} else {
 				throw new System.Exception (StringPool.GetString (186746));
@@ -56,10 +56,10 @@ namespace App.Validation
 			this.report = "";
 			this.ValidateVersion ();
 			switch (this.cfdiVersion) {
-			case DocumentValidator2.ValidationKind.Disabled:
+			case DocumentValidator2.CfdiVersion.Disabled:
 				this.ValidateCfdi32 ();
 				break;
-			case DocumentValidator2.ValidationKind.Enabled:
+			case DocumentValidator2.CfdiVersion.Enabled:
 				this.ValidateCfdi33 ();
 				break;
 			}
