@@ -1,8 +1,5 @@
 namespace MiteRia.ClasesRetenciones
 {
-    using txt = System.String;
-    using Nums = System.Int32;
-
     using System;
     using System.Collections.Generic;
     using MiteRia.Returns;
@@ -16,11 +13,11 @@ namespace MiteRia.ClasesRetenciones
     {
         private bool identityChecked;
         internal Retenciones document;
-        private txt connectionString;
+        private string connectionString;
         private CfdiRepository catalogRepository;
         internal ServiciosPlataformasTecnologicas platformServices;
-        private txt stampUser = "";
-        private txt stampPassword = "";
+        private string stampUser = "";
+        private string stampPassword = "";
         private ServiceEndpoints.EndpointTarget endpointTarget = ServiceEndpoints.EndpointTarget.Local;
         private MiteRia.Utils.namespaces retentionNamespace = new MiteRia.Utils.namespaces(StringPool.GetString(51945), StringPool.GetString(51968), StringPool.GetString(56000));
         private List<MiteRia.Utils.namespaces> additionalNamespaces = new List<MiteRia.Utils.namespaces>();
@@ -45,21 +42,21 @@ namespace MiteRia.ClasesRetenciones
             Provisional
         }
 
-        public retencion(txt connString, DateTime pFecha)
+        public retencion(string connString, DateTime pFecha)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo(StringPool.GetString(16), false);
-            if(txt.IsNullOrEmpty(connString))
+            if(string.IsNullOrEmpty(connString))
                 throw new ArgumentException(StringPool.GetString(56600), StringPool.GetString(56661));
             connectionString = connString;
 
             catalogRepository = new CfdiRepository(connString, pFecha);
         }
 
-        public void setIdentificacionBralador(txt pUsuarioBralador, txt pPasswordBralador, tipoTimbrado pTipo)
+        public void setIdentificacionBralador(string pUsuarioBralador, string pPasswordBralador, tipoTimbrado pTipo)
         {
-            if (txt.IsNullOrEmpty(pUsuarioBralador))
+            if (string.IsNullOrEmpty(pUsuarioBralador))
                 throw new ArgumentException(StringPool.GetString(5419), StringPool.GetString(5472));
-            if (txt.IsNullOrEmpty(pPasswordBralador))
+            if (string.IsNullOrEmpty(pPasswordBralador))
                 throw new ArgumentException(StringPool.GetString(5499), StringPool.GetString(5554));
             stampUser = pUsuarioBralador;
             stampPassword = pPasswordBralador;
@@ -91,14 +88,14 @@ namespace MiteRia.ClasesRetenciones
             }
         }
 
-        public void Reten_Define_Retenciones(txt pRutaCert, txt pFolioInt, DateTime pFechaExp, txt pCveRetenc, txt pDescRetenc)
+        public void Reten_Define_Retenciones(string pRutaCert, string pFolioInt, DateTime pFechaExp, string pCveRetenc, string pDescRetenc)
         {
             if (!FileHelper.FileExistsWithExtension(pRutaCert, StringPool.GetString(74)))
                 throw new Exception(string.Format(StringPool.GetString(16059), (object)pRutaCert));
 
             document = new Retenciones();
 
-            if (!txt.IsNullOrEmpty(pFolioInt))
+            if (!string.IsNullOrEmpty(pFolioInt))
             {
                 if (pFolioInt.Length > 20)
                     throw new Exception(StringPool.GetString(47717));
@@ -117,7 +114,7 @@ namespace MiteRia.ClasesRetenciones
 
             document.CveRetenc = pCveRetenc;
 
-            if (!txt.IsNullOrEmpty(pDescRetenc))
+            if (!string.IsNullOrEmpty(pDescRetenc))
             {
                 if (pDescRetenc.Length > 100)
                     throw new ArgumentException(StringPool.GetString(47928));
@@ -134,7 +131,7 @@ namespace MiteRia.ClasesRetenciones
         /// Alfanumérico de tamaño de 18 caracteres. Cuando el RFC del emisor es persona física, este atributo contiene la CURP del Emisor.
         /// Cuando el RFC del emisor es persona moral, este atributo no se expresa.
         /// </param>
-        public void Reten_Set_Emisor(txt pRFCEmisor, txt pNombDenRazSocE, txt pCURPE)
+        public void Reten_Set_Emisor(string pRFCEmisor, string pNombDenRazSocE, string pCURPE)
         {
             if (document == null)
                 throw new Exception(StringPool.GetString(48047));
@@ -143,14 +140,14 @@ namespace MiteRia.ClasesRetenciones
             if (!StringValidators.IsFormatFortySix(pRFCEmisor))
                 throw new Exception(string.Format(StringPool.GetString(48253), (object)pRFCEmisor));
             pEmisor.RFCEmisor = pRFCEmisor;
-            if (!txt.IsNullOrEmpty(pNombDenRazSocE))
+            if (!string.IsNullOrEmpty(pNombDenRazSocE))
             {
                 if (pNombDenRazSocE.Length > 300)
                     throw new ArgumentException(StringPool.GetString(48389));
                 pEmisor.NomDenRazSocE = pNombDenRazSocE;
             }
 
-            if (!txt.IsNullOrEmpty(pCURPE))
+            if (!string.IsNullOrEmpty(pCURPE))
             {
                 if (!StringValidators.IsFormatTwo(pCURPE))
                     throw new Exception(string.Format(StringPool.GetString(48531), (object)pCURPE));
@@ -168,7 +165,7 @@ namespace MiteRia.ClasesRetenciones
         /// Nombre completo.
         /// </param>
         /// <param name="pCURPR">CURP del receptor de la retención.</param>
-        public void Reten_Set_ReceptorNacional(txt pRFCRecep, txt pNombDenRazSocR, txt pCURPR)
+        public void Reten_Set_ReceptorNacional(string pRFCRecep, string pNombDenRazSocR, string pCURPR)
         {
             if (document == null)
                 throw new Exception(StringPool.GetString(48047));
@@ -182,7 +179,7 @@ namespace MiteRia.ClasesRetenciones
                 throw new Exception(string.Format(StringPool.GetString(48663), (object)pRFCRecep));
             pReceptorNacional.RFCRecep = pRFCRecep;
 
-            if (!txt.IsNullOrEmpty(pNombDenRazSocR))
+            if (!string.IsNullOrEmpty(pNombDenRazSocR))
             {
                 if (pNombDenRazSocR.Length > 300)
                     throw new ArgumentException(StringPool.GetString(48819));
@@ -190,7 +187,7 @@ namespace MiteRia.ClasesRetenciones
                 pReceptorNacional.NomDenRazSocR = pNombDenRazSocR;
             }
 
-            if (!txt.IsNullOrEmpty(pCURPR))
+            if (!string.IsNullOrEmpty(pCURPR))
             {
                 if (!StringValidators.IsFormatTwo(pCURPR))
                     throw new Exception(string.Format(StringPool.GetString(48983), (object)pCURPR));
@@ -207,7 +204,7 @@ namespace MiteRia.ClasesRetenciones
         /// <param name="pNomDenRazSocR">
         /// Nombre completo.
         /// </param>
-        public void Reten_Set_ReceptorExtranjero(txt pNumRegIdTrib, txt pNomDenRazSocR)
+        public void Reten_Set_ReceptorExtranjero(string pNumRegIdTrib, string pNomDenRazSocR)
         {
             if (document == null)
                 throw new Exception(StringPool.GetString(48047));
@@ -217,14 +214,14 @@ namespace MiteRia.ClasesRetenciones
             RetencionesReceptorExtranjero pReceptorExtranjero = new RetencionesReceptorExtranjero();
             pReceptor.Nacionalidad = RetencionesReceptorNacionalidad.Extranjero;
 
-            if (!txt.IsNullOrEmpty(pNumRegIdTrib))
+            if (!string.IsNullOrEmpty(pNumRegIdTrib))
             {
                 if (pNumRegIdTrib.Length > 20)
                     throw new ArgumentException(StringPool.GetString(49137));
                 pReceptorExtranjero.NumRegIdTrib = pNumRegIdTrib;
             }
 
-            if (txt.IsNullOrEmpty(pNomDenRazSocR))
+            if (string.IsNullOrEmpty(pNomDenRazSocR))
                 throw new ArgumentException(StringPool.GetString(49299));
 
             if (pNomDenRazSocR.Length > 300)
@@ -235,7 +232,7 @@ namespace MiteRia.ClasesRetenciones
             document.Receptor = pReceptor;
         }
 
-        public void Reten_Set_Periodo(Nums pMesIni, Nums pMesFin, Nums pEjerc)
+        public void Reten_Set_Periodo(int pMesIni, int pMesFin, int pEjerc)
         {
             if (document == null)
                 throw new Exception(StringPool.GetString(48047));
@@ -296,7 +293,7 @@ namespace MiteRia.ClasesRetenciones
         /// <param name="pImpuesto">13 Cve_impuesto	c_Impuesto** Clave de impuestos SAT.</param>
         /// <param name="pmontoRet">monto del impuesto retenido.</param>
         /// <param name="pTipoPagoRet">Indica si el CFDI de retención se expide por un pago provisional o por un pago definitivo.</param>
-        public void Reten_Add_ImpRetenidos(decimal? pBaseRet, txt pImpuesto, decimal pmontoRet, tipoPago pTipoPagoRet)
+        public void Reten_Add_ImpRetenidos(decimal? pBaseRet, string pImpuesto, decimal pmontoRet, tipoPago pTipoPagoRet)
         {
             if (document == null)
                 throw new Exception(StringPool.GetString(48047));
@@ -312,7 +309,7 @@ namespace MiteRia.ClasesRetenciones
                 pImp.BaseRetSpecified = true;
             }
 
-            if (!txt.IsNullOrEmpty(pImpuesto))
+            if (!string.IsNullOrEmpty(pImpuesto))
             {
                 switch(pImpuesto)
                 {
@@ -492,27 +489,27 @@ namespace MiteRia.ClasesRetenciones
             document.schemaLocation += ns.SchemaLocation;
         }
 
-        public ReturnXML sellaRetencion(XmlDocument xml, txt rutaCert, txt rutaKey, txt pwdCert, bool asignaFechaEmisionActual, bool validaXsds)
+        public ReturnXML sellaRetencion(XmlDocument xml, string rutaCert, string rutaKey, string pwdCert, bool asignaFechaEmisionActual, bool validaXsds)
         {
             if (!identityChecked)
             {
-                if (txt.IsNullOrEmpty(stampUser))
+                if (string.IsNullOrEmpty(stampUser))
                     throw new Exception(StringPool.GetString(17518));
                 identityChecked = true;
             }
             return XmlSignatureHelper.SignRetentionDocument(xml, rutaCert, rutaKey, pwdCert, asignaFechaEmisionActual, validaXsds, ref document);
         }
 
-        public ReturnTimbre timbraRetencion(txt serie, txt idEquipo, XmlDocument retencion)
+        public ReturnTimbre timbraRetencion(string serie, string idEquipo, XmlDocument retencion)
         {
-            txt errD = "";
+            string errD = "";
             BraladorStamper Tp = new BraladorStamper();
             return Tp.StampRetention(endpointTarget, retencion, stampUser, stampPassword, serie, idEquipo, ref errD);
         }
 
-        public static ReturnTimbre recuperaTimbreRetencion(txt usuario, txt password, XmlDocument xml, tipoTimbrado TipoTimbrado)
+        public static ReturnTimbre recuperaTimbreRetencion(string usuario, string password, XmlDocument xml, tipoTimbrado TipoTimbrado)
         {
-            txt errDesc = "";
+            string errDesc = "";
             BraladorStamper tHV = new BraladorStamper();
             ServiceEndpoints.EndpointTarget moEnvironment = ServiceEndpoints.EndpointTarget.Production;
             switch (TipoTimbrado)
@@ -610,7 +607,7 @@ namespace MiteRia.ClasesRetenciones
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pTipoDeServ), StringPool.GetString(54666));
             pServicio.TipoDeServ = pTipoDeServ;
 
-            if (!txt.IsNullOrEmpty(pSubTipServ))
+            if (!string.IsNullOrEmpty(pSubTipServ))
             {
                 if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind44, pSubTipServ))
                     throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pSubTipServ), StringPool.GetString(54689));
@@ -618,7 +615,7 @@ namespace MiteRia.ClasesRetenciones
                 pServicio.SubTipServSpecified = true;
             }
 
-            if (!txt.IsNullOrEmpty(pRFCTerceroAutorizado))
+            if (!string.IsNullOrEmpty(pRFCTerceroAutorizado))
             {
                 if (!StringValidators.IsFormatFortyEight(pRFCTerceroAutorizado))
                     throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pRFCTerceroAutorizado), StringPool.GetString(54712));
@@ -668,7 +665,7 @@ namespace MiteRia.ClasesRetenciones
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpContrib), StringPool.GetString(54946));
             item.ImpContrib = pImpContrib;
 
-            if (txt.IsNullOrEmpty(pEntidadDondePaga))
+            if (string.IsNullOrEmpty(pEntidadDondePaga))
                 throw new ArgumentException(string.Format(StringPool.GetString(54987), (object)""), StringPool.GetString(55155));
             if (!catalogRepository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind45, pEntidadDondePaga))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pEntidadDondePaga), StringPool.GetString(55155));
@@ -776,7 +773,7 @@ namespace MiteRia.ClasesRetenciones
 
             if(!identityChecked)
             {             
-                if(txt.IsNullOrEmpty(stampUser))
+                if(string.IsNullOrEmpty(stampUser))
                     throw new Exception(StringPool.GetString(17518));
                 errorDetalle = "";
                 identityChecked = true;
