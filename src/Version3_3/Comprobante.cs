@@ -87,19 +87,19 @@ namespace MiteRia.Version3_3 {
         public Comprobante() {
             this.versionField = "3.3";
         }
-        public Comprobante(string RfcEmisor, string Serie, string Folio, DateTime Fecha, string FormaPago, string CondicionesDePago, decimal SubTotal, decimal? Descuento, string Moneda, decimal? TipoCambio, decimal Total, string TipoDeComprobante, string MetodoPago, string LugarExpedicion, string Confirmacion, string RFCFacturador) {
-            if (!string.IsNullOrEmpty(RfcEmisor))
-                catSat = new CfdiRepository(RfcEmisor, Fecha);
+        public Comprobante(string CadenaConexion, string Serie, string Folio, DateTime Fecha, string FormaPago, string CondicionesDePago, decimal SubTotal, decimal? Descuento, string Moneda, decimal? TipoCambio, decimal Total, string TipoDeComprobante, string MetodoPago, string LugarExpedicion, string Confirmacion, string RutaCertificado) {
+            if (!string.IsNullOrEmpty(CadenaConexion))
+                catSat = new CfdiRepository(CadenaConexion, Fecha);
             else
                 catSat = null;
 
 
-            if (!FileHelper.FileExistsWithExtension(RFCFacturador, StringPool.GetString(74)))
-                throw new Exception(string.Format("El emisor ({0}) es diferente al certificado, nombre del certificado debe comenzar con RFC del Emisor y llamarse EKU9003173C9.cer / EKU9003173C9.key", RFCFacturador));
+            if (!FileHelper.FileExistsWithExtension(RutaCertificado, StringPool.GetString(74)))
+                throw new Exception(string.Format("El emisor ({0}) es diferente al certificado, nombre del certificado debe comenzar con RFC del Emisor y llamarse EKU9003173C9.cer / EKU9003173C9.key", RutaCertificado));
 
             Sello = "";
-            NoCertificado = CertificateHelper.DecodeSerialNumber(RFCFacturador);
-            Certificado = CertificateHelper.GetCertificateBase64(RFCFacturador);
+            NoCertificado = CertificateHelper.DecodeSerialNumber(RutaCertificado);
+            Certificado = CertificateHelper.GetCertificateBase64(RutaCertificado);
             Version = "3.3";
             
             if (!string.IsNullOrEmpty(Serie))
@@ -1051,7 +1051,7 @@ namespace MiteRia.Version3_3 {
             return lsNamespaces;
         }
 
-        public MiteRia.Returns.ReturnXML GenerateXml(string UUID, bool CrearConRespaldo = true, MidpointRounding typeRoundForConversion = MidpointRounding.AwayFromZero) {
+        public MiteRia.Returns.ReturnXML GenerateXml(string CadenaConexion, bool ValidarReglasSat = true, MidpointRounding typeRoundForConversion = MidpointRounding.AwayFromZero) {
             string ErrorEtapa = "";
 
             string LocalPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(12684));
@@ -1115,14 +1115,14 @@ namespace MiteRia.Version3_3 {
                     return RetXML;
                 }
 
-                if (!CrearConRespaldo)
+                if (!ValidarReglasSat)
                 {
                     Console.WriteLine(string.Format(StringPool.GetString(15799), System.DateTime.Now));
                     return RetXML;
                 }
 
                 ErrorEtapa = "";
-                ReportValidator reportValidator = new ReportValidator(doc_uuid, UUID, typeRoundForConversion);
+                ReportValidator reportValidator = new ReportValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
                 Console.WriteLine(string.Format(StringPool.GetString(13722), System.DateTime.Now));
                 bool reporteValido = reportValidator.Validate(ref ErrorEtapa);
                 Console.WriteLine(string.Format(StringPool.GetString(13722), System.DateTime.Now));
@@ -1152,7 +1152,7 @@ namespace MiteRia.Version3_3 {
 
                 if (validacionFactura)
                 {
-                    InvoiceValidator invoiceValidator = new InvoiceValidator(doc_uuid, UUID);
+                    InvoiceValidator invoiceValidator = new InvoiceValidator(doc_uuid, CadenaConexion);
                     ErrorEtapa = "";
                     Factura = invoiceValidator.TryBuildReport(ref ErrorEtapa);
                     if (!Factura)
@@ -1161,7 +1161,7 @@ namespace MiteRia.Version3_3 {
 
                 if (validacionDocumento2)
                 {
-                    DocumentValidator2 documentValidator2 = new DocumentValidator2(doc_uuid, UUID);
+                    DocumentValidator2 documentValidator2 = new DocumentValidator2(doc_uuid, CadenaConexion);
                     ErrorEtapa = "";
                     Console.WriteLine(string.Format(StringPool.GetString(15260), System.DateTime.Now));
                     Documento2 = documentValidator2.TryLoad(ref ErrorEtapa);
@@ -1172,7 +1172,7 @@ namespace MiteRia.Version3_3 {
 
                 if (validacionDocumento || doc_uuid.DocumentElement.Attributes[StringPool.GetString(15523)].Value.Equals(StringPool.GetString(15558)))
                 {
-                    DocumentValidator documentValidator = new DocumentValidator(doc_uuid, UUID, typeRoundForConversion);
+                    DocumentValidator documentValidator = new DocumentValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
                     Documento = documentValidator.TryValidate(ref ErrorEtapa);
                     if (!Documento)
@@ -1181,7 +1181,7 @@ namespace MiteRia.Version3_3 {
 
                 if (validacionXmlDocumento)
                 {
-                    XmlDocumentValidator xmlDocumentValidator = new XmlDocumentValidator(doc_uuid, UUID, typeRoundForConversion);
+                    XmlDocumentValidator xmlDocumentValidator = new XmlDocumentValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
                     XmlDocumento = xmlDocumentValidator.Validate(ref ErrorEtapa);
                     if (!XmlDocumento)
@@ -1190,7 +1190,7 @@ namespace MiteRia.Version3_3 {
 
                 if (validacionReglasXml)
                 {
-                    XmlRuleValidator xmlRuleValidator = new XmlRuleValidator(doc_uuid, UUID, typeRoundForConversion);
+                    XmlRuleValidator xmlRuleValidator = new XmlRuleValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
                     ReglasXml = xmlRuleValidator.Validate(ref ErrorEtapa);
                     if (!ReglasXml)
@@ -1221,9 +1221,9 @@ namespace MiteRia.Version3_3 {
             }
         }
 
-        public MiteRia.Returns.ReturnXML ValidateXmlDocument(System.Xml.XmlDocument xmlDocument, string user, string password, string urlWCF, bool esProduccion, bool PreValidacionCodBarraSAT, ref Comprobante comprobante)
+        public MiteRia.Returns.ReturnXML ValidateXmlDocument(System.Xml.XmlDocument xmlDocument, string rutaCertificado, string rutaLlave, string passwordLlave, bool asignaFechaActual, bool validaXsd, ref Comprobante comprobante)
         {
-            return XmlSignatureHelper.SignInvoice(xmlDocument, user, password, urlWCF, esProduccion, PreValidacionCodBarraSAT, ref comprobante);
+            return XmlSignatureHelper.SignInvoice(xmlDocument, rutaCertificado, rutaLlave, passwordLlave, asignaFechaActual, validaXsd, ref comprobante);
         }
     }
 }
