@@ -1054,48 +1054,48 @@ namespace MiteRia.Version3_3 {
         public MiteRia.Returns.ReturnXML GenerateXml(string CadenaConexion, bool ValidarReglasSat = true, MidpointRounding typeRoundForConversion = MidpointRounding.AwayFromZero) {
             string ErrorEtapa = "";
 
-            string LocalPath = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(12684));
+            string RutaXsd = System.IO.Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(12684));
 
             MiteRia.Returns.ReturnXML RetXML = new ReturnXML();
 
-            bool validacionFactura = false;
-            bool validacionDocumento2 = false;
-            bool validacionDocumento = false;
-            bool validacionXmlDocumento = false;
-            bool validacionReglasXml = false;
+            bool tieneNomina = false;
+            bool tieneComercioExterior = false;
+            bool tienePagos = false;
+            bool tieneCartaPorte10 = false;
+            bool tieneCartaPorte20 = false;
 
-            bool Factura = true;
-            bool Documento2 = true;
-            bool Documento = true;
-            bool XmlDocumento = true;
-            bool ReglasXml = true;
+            bool NominaValida = true;
+            bool ComercioExteriorValido = true;
+            bool PagosValidos = true;
+            bool CartaPorte10Valida = true;
+            bool CartaPorte20Valida = true;
 
             try
             {
                 Console.WriteLine(string.Format(StringPool.GetString(12721), System.DateTime.Now));
-                XmlDocument doc_uuid = CfdiXmlBuilder.BuildXmlDocument(this, ref ErrorEtapa, lsNamespaces);
+                XmlDocument docCfdi = CfdiXmlBuilder.BuildXmlDocument(this, ref ErrorEtapa, lsNamespaces);
                 Console.WriteLine(string.Format(StringPool.GetString(12774), System.DateTime.Now));
 
-                if (null == doc_uuid)
+                if (null == docCfdi)
                 {
                     RetXML.errorGeneracionXML(ReturnXML.tipoErrorGeneracionXML.ErrorConstruccionXML, ErrorEtapa);
                     return RetXML;
                 }
 
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(12829), StringPool.GetString(12872));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(12905), StringPool.GetString(12956));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(12985), StringPool.GetString(13024));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(13045), StringPool.GetString(13090));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(13113), StringPool.GetString(13144));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(13173), StringPool.GetString(13198));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(13223), StringPool.GetString(13266));
-                XmlSignatureHelper.RemoveAttribute(ref doc_uuid, StringPool.GetString(13299), StringPool.GetString(13346));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(12829), StringPool.GetString(12872));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(12905), StringPool.GetString(12956));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(12985), StringPool.GetString(13024));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(13045), StringPool.GetString(13090));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(13113), StringPool.GetString(13144));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(13173), StringPool.GetString(13198));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(13223), StringPool.GetString(13266));
+                XmlSignatureHelper.RemoveAttribute(ref docCfdi, StringPool.GetString(13299), StringPool.GetString(13346));
 
-                RetXML.XML = doc_uuid;
+                RetXML.XML = docCfdi;
                 RetXML.IsXMLCreated = true;
 
                 XmlDocument docValidacion = new XmlDocument();
-                docValidacion.LoadXml(doc_uuid.OuterXml.ToString());
+                docValidacion.LoadXml(docCfdi.OuterXml.ToString());
                 ErrorEtapa = "";
 
                 if (docValidacion.GetElementsByTagName(StringPool.GetString(13383)).Count == 1)
@@ -1106,7 +1106,7 @@ namespace MiteRia.Version3_3 {
                 }
 
                 Console.WriteLine(string.Format(StringPool.GetString(13505), System.DateTime.Now));
-                bool esquemasValidos = XmlSignatureHelper.ValidateAgainstSchemas(docValidacion, ref ErrorEtapa, LocalPath);
+                bool esquemasValidos = XmlSignatureHelper.ValidateAgainstSchemas(docValidacion, ref ErrorEtapa, RutaXsd);
                 Console.WriteLine(string.Format(StringPool.GetString(13568), System.DateTime.Now));
 
                 if (!esquemasValidos)
@@ -1122,7 +1122,7 @@ namespace MiteRia.Version3_3 {
                 }
 
                 ErrorEtapa = "";
-                ReportValidator reportValidator = new ReportValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
+                ReportValidator reportValidator = new ReportValidator(docCfdi, CadenaConexion, typeRoundForConversion);
                 Console.WriteLine(string.Format(StringPool.GetString(13722), System.DateTime.Now));
                 bool reporteValido = reportValidator.Validate(ref ErrorEtapa);
                 Console.WriteLine(string.Format(StringPool.GetString(13722), System.DateTime.Now));
@@ -1135,7 +1135,7 @@ namespace MiteRia.Version3_3 {
 
                 ErrorEtapa = "";
 
-                XmlNamespaceManager nsm = new XmlNamespaceManager(doc_uuid.NameTable);
+                XmlNamespaceManager nsm = new XmlNamespaceManager(docCfdi.NameTable);
                 nsm.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
                 nsm.AddNamespace(StringPool.GetString(13914), StringPool.GetString(13925));
                 nsm.AddNamespace(StringPool.GetString(14006), StringPool.GetString(14023));
@@ -1144,60 +1144,60 @@ namespace MiteRia.Version3_3 {
                 nsm.AddNamespace(StringPool.GetString(14210), StringPool.GetString(14231));
                 nsm.AddNamespace(StringPool.GetString(14296), StringPool.GetString(14321));
 
-                validacionDocumento2 = doc_uuid.DocumentElement.SelectNodes(StringPool.GetString(14390), nsm).Count > 0;
-                validacionFactura = doc_uuid.DocumentElement.SelectNodes(StringPool.GetString(14505), nsm).Count > 0;
-                validacionDocumento = doc_uuid.DocumentElement.SelectNodes(StringPool.GetString(14727), nsm).Count > 0;
-                validacionXmlDocumento = doc_uuid.DocumentElement.SelectNodes(StringPool.GetString(14859), nsm).Count > 0;
-                validacionReglasXml = doc_uuid.DocumentElement.SelectNodes(StringPool.GetString(15009), nsm).Count > 0;
+                tieneComercioExterior = docCfdi.DocumentElement.SelectNodes(StringPool.GetString(14390), nsm).Count > 0;
+                tieneNomina = docCfdi.DocumentElement.SelectNodes(StringPool.GetString(14505), nsm).Count > 0;
+                tienePagos = docCfdi.DocumentElement.SelectNodes(StringPool.GetString(14727), nsm).Count > 0;
+                tieneCartaPorte10 = docCfdi.DocumentElement.SelectNodes(StringPool.GetString(14859), nsm).Count > 0;
+                tieneCartaPorte20 = docCfdi.DocumentElement.SelectNodes(StringPool.GetString(15009), nsm).Count > 0;
 
-                if (validacionFactura)
+                if (tieneNomina)
                 {
-                    InvoiceValidator invoiceValidator = new InvoiceValidator(doc_uuid, CadenaConexion);
+                    InvoiceValidator invoiceValidator = new InvoiceValidator(docCfdi, CadenaConexion);
                     ErrorEtapa = "";
-                    Factura = invoiceValidator.TryBuildReport(ref ErrorEtapa);
-                    if (!Factura)
+                    NominaValida = invoiceValidator.TryBuildReport(ref ErrorEtapa);
+                    if (!NominaValida)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15163) + System.Environment.NewLine + ErrorEtapa;
                 }
 
-                if (validacionDocumento2)
+                if (tieneComercioExterior)
                 {
-                    DocumentValidator2 documentValidator2 = new DocumentValidator2(doc_uuid, CadenaConexion);
+                    DocumentValidator2 documentValidator2 = new DocumentValidator2(docCfdi, CadenaConexion);
                     ErrorEtapa = "";
                     Console.WriteLine(string.Format(StringPool.GetString(15260), System.DateTime.Now));
-                    Documento2 = documentValidator2.TryLoad(ref ErrorEtapa);
+                    ComercioExteriorValido = documentValidator2.TryLoad(ref ErrorEtapa);
                     Console.WriteLine(string.Format(StringPool.GetString(15335), System.DateTime.Now));
-                    if (!Documento2)
+                    if (!ComercioExteriorValido)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15412) + System.Environment.NewLine + ErrorEtapa;
                 }
 
-                if (validacionDocumento || doc_uuid.DocumentElement.Attributes[StringPool.GetString(15523)].Value.Equals(StringPool.GetString(15558)))
+                if (tienePagos || docCfdi.DocumentElement.Attributes[StringPool.GetString(15523)].Value.Equals(StringPool.GetString(15558)))
                 {
-                    DocumentValidator documentValidator = new DocumentValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
+                    DocumentValidator documentValidator = new DocumentValidator(docCfdi, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
-                    Documento = documentValidator.TryValidate(ref ErrorEtapa);
-                    if (!Documento)
+                    PagosValidos = documentValidator.TryValidate(ref ErrorEtapa);
+                    if (!PagosValidos)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15561) + System.Environment.NewLine + ErrorEtapa;
                 }
 
-                if (validacionXmlDocumento)
+                if (tieneCartaPorte10)
                 {
-                    XmlDocumentValidator xmlDocumentValidator = new XmlDocumentValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
+                    XmlDocumentValidator xmlDocumentValidator = new XmlDocumentValidator(docCfdi, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
-                    XmlDocumento = xmlDocumentValidator.Validate(ref ErrorEtapa);
-                    if (!XmlDocumento)
+                    CartaPorte10Valida = xmlDocumentValidator.Validate(ref ErrorEtapa);
+                    if (!CartaPorte10Valida)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15674) + System.Environment.NewLine + ErrorEtapa;
                 }
 
-                if (validacionReglasXml)
+                if (tieneCartaPorte20)
                 {
-                    XmlRuleValidator xmlRuleValidator = new XmlRuleValidator(doc_uuid, CadenaConexion, typeRoundForConversion);
+                    XmlRuleValidator xmlRuleValidator = new XmlRuleValidator(docCfdi, CadenaConexion, typeRoundForConversion);
                     ErrorEtapa = "";
-                    ReglasXml = xmlRuleValidator.Validate(ref ErrorEtapa);
-                    if (!ReglasXml)
+                    CartaPorte20Valida = xmlRuleValidator.Validate(ref ErrorEtapa);
+                    if (!CartaPorte20Valida)
                         RetXML.ErrorDetalle = RetXML.ErrorDetalle + StringPool.GetString(15674) + System.Environment.NewLine + ErrorEtapa;
                 }
 
-                RetXML.IsXMLCreated = Factura && Documento2 && Documento && XmlDocumento && ReglasXml;
+                RetXML.IsXMLCreated = NominaValida && ComercioExteriorValido && PagosValidos && CartaPorte10Valida && CartaPorte20Valida;
 
                 if (!RetXML.IsXMLCreated)
                     RetXML.errorGeneracionXML(ReturnXML.tipoErrorGeneracionXML.ErrorValidacionReglasSAT, RetXML.ErrorDetalle);
