@@ -218,7 +218,7 @@ namespace MiteRia.Version3_3 {
 
             CfdiRelacionados = new ComprobanteCfdiRelacionados();
             CfdiRelacionados.TipoRelacion = TipoRelacion;
-            ComprobanteCfdiRelacionadosCfdiRelacionado CfdiRelacionado = AddCfdiRelacionado(UUID);
+            AddCfdiRelacionado(UUID);
 
             return CfdiRelacionados;
         }
