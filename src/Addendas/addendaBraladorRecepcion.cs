@@ -55,8 +55,7 @@ namespace MiteRia.Addendas
 		public void setInfoMail(string mailTo, string cpp, string asunto, string cuerpo, bool incluirPdf)
 		{
 			this.recepcion.emailTo = mailTo;
-			bool flag = incluirPdf;
-			if (flag)
+			if (incluirPdf)
 			{
 				this.recepcion.incluirPdf = "true";
 			}
@@ -81,8 +80,7 @@ namespace MiteRia.Addendas
 
 		public void setPdfCustomValues(bool useCustomColor, string mainColor, string secundaryColor, bool useCustomLogo, string logoUrl)
 		{
-			bool flag = useCustomColor;
-			if (flag)
+			if (useCustomColor)
 			{
 				this.recepcion.pdfUseCustomColor = "true";
 			}
@@ -92,8 +90,7 @@ namespace MiteRia.Addendas
 			}
 			this.recepcion.pdfMainColor = mainColor;
 			this.recepcion.pdfSecundaryColor = secundaryColor;
-			bool flag2 = useCustomLogo;
-			if (flag2)
+			if (useCustomLogo)
 			{
 				this.recepcion.pdfUseCustomLogo = "true";
 			}
