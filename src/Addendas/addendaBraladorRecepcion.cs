@@ -129,16 +129,16 @@ namespace MiteRia.Addendas
 			XmlElement result;
 			try
 			{
-				MemoryStream M0 = new MemoryStream();
+				MemoryStream memoria = new MemoryStream();
 				XmlSerializerNamespaces nombresEspacios = new XmlSerializerNamespaces();
-				XmlTextWriter escritor = new XmlTextWriter(M0, System.Text.Encoding.UTF8);
+				XmlTextWriter escritor = new XmlTextWriter(memoria, System.Text.Encoding.UTF8);
 				XmlDocument documentoXML = new XmlDocument();
 				escritor.Formatting = Formatting.Indented;
 				escritor.Indentation = 4;
 				new XmlSerializer(typeof(braladorRecepcion)).Serialize(escritor, this.recepcion, nombresEspacios);
-				StreamReader M2 = new StreamReader(M0);
-				M0.Seek(0L, SeekOrigin.Begin);
-				documentoXML.LoadXml(M2.ReadToEnd());
+				StreamReader lector = new StreamReader(memoria);
+				memoria.Seek(0L, SeekOrigin.Begin);
+				documentoXML.LoadXml(lector.ReadToEnd());
 				escritor.Close();
 				result = documentoXML.DocumentElement;
 			}
