@@ -378,15 +378,15 @@ namespace MiteRia.ClasesRetenciones
             if (document == null || document.Emisor == null || document.Receptor == null || document.Periodo == null || document.Totales == null)
                 throw new Exception(string.Format(StringPool.GetString(51377), (object)""));
 
-            string myNamespace = "";
-            string myPath = Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(51472));
+            string errorDetalle = "";
+            string rutaXsd = Path.Combine(XmlSignatureHelper.GetAssemblyDirectory(), StringPool.GetString(51472));
 
             List<MiteRia.Utils.namespaces> vNamespace = new List<MiteRia.Utils.namespaces>();
             ReturnXML retVal = new ReturnXML();
 
             bool tieneComplemento = false;
             bool esValido = false;
-            string vers = "";
+            string cveRetenc = "";
             ReportValidator2 validador = null;
 
             try
@@ -396,27 +396,27 @@ namespace MiteRia.ClasesRetenciones
                 vNamespace.Add(new MiteRia.Utils.namespaces(StringPool.GetString(51549), StringPool.GetString(51690), ""));
                 vNamespace.AddRange(additionalNamespaces);
 
-                XmlDocument doc = XmlSignatureHelper.SerializeToDocument(document, vNamespace.ToArray(), typeof(Retenciones), ref myNamespace);
+                XmlDocument doc = XmlSignatureHelper.SerializeToDocument(document, vNamespace.ToArray(), typeof(Retenciones), ref errorDetalle);
 
                 if (doc == null)
                 {
-                    retVal.ErrorDetalle = myNamespace;
+                    retVal.ErrorDetalle = errorDetalle;
                     retVal.IsXMLCreated = false;
                     return retVal;
                 }
 
-                myNamespace = "";
+                errorDetalle = "";
                 XmlSignatureHelper.RemoveAttribute(ref doc, StringPool.GetString(51773), StringPool.GetString(51886));
                 identityChecked = true;
 
                 retVal.XML = doc;
                 retVal.IsXMLCreated = true;
 
-                myNamespace = "";
+                errorDetalle = "";
                 // MATRIZ SAT: Validación Estructura XML
-                if(!XmlSignatureHelper.ValidateAgainstLegacySchemas(doc, ref myNamespace, myPath))
+                if(!XmlSignatureHelper.ValidateAgainstLegacySchemas(doc, ref errorDetalle, rutaXsd))
                 {
-                    retVal.ErrorDetalle = StringPool.GetString(13633) + myNamespace;
+                    retVal.ErrorDetalle = StringPool.GetString(13633) + errorDetalle;
                     retVal.IsXMLCreated = false;
                     return retVal;
                 }
@@ -424,22 +424,22 @@ namespace MiteRia.ClasesRetenciones
                 if(!aplicaValidacionesMatrizSat)
                     return retVal;
 
-                myNamespace = "";
+                errorDetalle = "";
                 XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
                 nsmgr.AddNamespace(StringPool.GetString(51945), StringPool.GetString(51968));
                 nsmgr.AddNamespace(StringPool.GetString(52061), StringPool.GetString(52108));
 
-                vers = doc.DocumentElement.Attributes[StringPool.GetString(52254)].Value.ToString();
+                cveRetenc = doc.DocumentElement.Attributes[StringPool.GetString(52254)].Value.ToString();
 
                 tieneComplemento = doc.DocumentElement.SelectNodes(StringPool.GetString(52273), nsmgr).Count > 0;
 
-                if(vers == StringPool.GetString(52485) || tieneComplemento)
+                if(cveRetenc == StringPool.GetString(52485) || tieneComplemento)
                 {
                     validador = new ReportValidator2(doc, connectionString, pTipoRedondeo);
-                    myNamespace = "";
-                    if(!validador.ValidateReport(ref myNamespace))
+                    errorDetalle = "";
+                    if(!validador.ValidateReport(ref errorDetalle))
                     {
-                        retVal.ErrorDetalle = retVal.ErrorDetalle + StringPool.GetString(52490) + Environment.NewLine + myNamespace;
+                        retVal.ErrorDetalle = retVal.ErrorDetalle + StringPool.GetString(52490) + Environment.NewLine + errorDetalle;
                         esValido = false;
                     }
                     else
@@ -503,35 +503,35 @@ namespace MiteRia.ClasesRetenciones
         public ReturnTimbre timbraRetencion(string serie, string idEquipo, XmlDocument retencion)
         {
             string errD = "";
-            BraladorStamper Tp = new BraladorStamper();
-            return Tp.StampRetention(endpointTarget, retencion, stampUser, stampPassword, serie, idEquipo, ref errD);
+            BraladorStamper stamper = new BraladorStamper();
+            return stamper.StampRetention(endpointTarget, retencion, stampUser, stampPassword, serie, idEquipo, ref errD);
         }
 
         public static ReturnTimbre recuperaTimbreRetencion(string usuario, string password, XmlDocument xml, tipoTimbrado TipoTimbrado)
         {
             string errDesc = "";
-            BraladorStamper tHV = new BraladorStamper();
-            ServiceEndpoints.EndpointTarget moEnvironment = ServiceEndpoints.EndpointTarget.Production;
+            BraladorStamper stamper = new BraladorStamper();
+            ServiceEndpoints.EndpointTarget target = ServiceEndpoints.EndpointTarget.Production;
             switch (TipoTimbrado)
             {
                 case tipoTimbrado.Productivo:
                     {
-                        moEnvironment = ServiceEndpoints.EndpointTarget.Production;
+                        target = ServiceEndpoints.EndpointTarget.Production;
                         break;
                     }
                 case tipoTimbrado.Pruebas:
                     {
-                        moEnvironment = ServiceEndpoints.EndpointTarget.Development;
+                        target = ServiceEndpoints.EndpointTarget.Development;
                         break;
                     }
                 case tipoTimbrado.PruebasInternas:
                     {
-                        moEnvironment = ServiceEndpoints.EndpointTarget.Local;
+                        target = ServiceEndpoints.EndpointTarget.Local;
                         break;
                     }
             }
 
-            return tHV.StampRetentionFromXmlDocument(moEnvironment, xml, usuario, password, ref errDesc);
+            return stamper.StampRetentionFromXmlDocument(target, xml, usuario, password, ref errDesc);
         }
 
         public MiteRia.Utils.namespaces getNsPlataformasTecnologicas10()
@@ -791,10 +791,10 @@ namespace MiteRia.ClasesRetenciones
             }
             else
             {
-                string xmlstr = StringPool.GetString(51773);
-                string tagAEliminar = StringPool.GetString(51886);
+                string elemento = StringPool.GetString(51773);
+                string atributoAEliminar = StringPool.GetString(51886);
 
-                XmlSignatureHelper.RemoveAttribute(ref complemento, xmlstr, tagAEliminar);
+                XmlSignatureHelper.RemoveAttribute(ref complemento, elemento, atributoAEliminar);
 
                 retComplemento.IsXmlComplementoCreated = true;
                 retComplemento.XMLComplemento = complemento;
