@@ -55,8 +55,7 @@ namespace MiteRia.Addendas
 		public void setInfoMail(string mailTo, string cpp, string asunto, string cuerpo, bool incluirPdf)
 		{
 			this.recepcion.emailTo = mailTo;
-			bool flag = incluirPdf;
-			if (flag)
+			if (incluirPdf)
 			{
 				this.recepcion.incluirPdf = "true";
 			}
@@ -81,8 +80,7 @@ namespace MiteRia.Addendas
 
 		public void setPdfCustomValues(bool useCustomColor, string mainColor, string secundaryColor, bool useCustomLogo, string logoUrl)
 		{
-			bool flag = useCustomColor;
-			if (flag)
+			if (useCustomColor)
 			{
 				this.recepcion.pdfUseCustomColor = "true";
 			}
@@ -92,8 +90,7 @@ namespace MiteRia.Addendas
 			}
 			this.recepcion.pdfMainColor = mainColor;
 			this.recepcion.pdfSecundaryColor = secundaryColor;
-			bool flag2 = useCustomLogo;
-			if (flag2)
+			if (useCustomLogo)
 			{
 				this.recepcion.pdfUseCustomLogo = "true";
 			}
@@ -132,16 +129,16 @@ namespace MiteRia.Addendas
 			XmlElement result;
 			try
 			{
-				MemoryStream M0 = new MemoryStream();
+				MemoryStream memoria = new MemoryStream();
 				XmlSerializerNamespaces nombresEspacios = new XmlSerializerNamespaces();
-				XmlTextWriter escritor = new XmlTextWriter(M0, System.Text.Encoding.UTF8);
+				XmlTextWriter escritor = new XmlTextWriter(memoria, System.Text.Encoding.UTF8);
 				XmlDocument documentoXML = new XmlDocument();
 				escritor.Formatting = Formatting.Indented;
 				escritor.Indentation = 4;
 				new XmlSerializer(typeof(braladorRecepcion)).Serialize(escritor, this.recepcion, nombresEspacios);
-				StreamReader M2 = new StreamReader(M0);
-				M0.Seek(0L, SeekOrigin.Begin);
-				documentoXML.LoadXml(M2.ReadToEnd());
+				StreamReader lector = new StreamReader(memoria);
+				memoria.Seek(0L, SeekOrigin.Begin);
+				documentoXML.LoadXml(lector.ReadToEnd());
 				escritor.Close();
 				result = documentoXML.DocumentElement;
 			}
