@@ -1,6 +1,6 @@
 -- Catálogos del SAT para la validación de CFDI 3.3 y sus complementos (MiteRia).
 -- Una tabla por catálogo. Los nombres de tabla y de columna son los que CfdiRepository
--- (src/BraladorSignature3.3/SQLManager_MySql.cs) consulta: c_X en general; el nombre
+-- (src/App/Validation/CfdiRepository.cs) consulta: c_X en general; el nombre
 -- del atributo XML en los catálogos de domicilio (CodigoPostal, Colonia, Estado,
 -- Localidad, Municipio, Pais), Moneda, Regimen (c_RegimenFiscal) y Unidad (c_UnidadAduana);
 -- y un nombre más corto (sin el prefijo c_ o abreviado) donde la consulta lo pide así.
