@@ -117,45 +117,45 @@ namespace App.Validation
             obrasarte
         }
 
-        public CfdiRepository(string ostrConexion, DateTime odtFechaSistema)
+        public CfdiRepository(string connectionString, DateTime systemDate)
         {
-            if (string.IsNullOrEmpty(ostrConexion))
+            if (string.IsNullOrEmpty(connectionString))
                 throw new Exception(StringPool.GetString(74297));
-            this._connectionString = ostrConexion;
-            this._systemDate = odtFechaSistema;
+            this._connectionString = connectionString;
+            this._systemDate = systemDate;
         }
 
-        public bool TryInsertWithId(string IdUsuario, string code, string value, ref int CertificadoPersonal)
+        public bool TryInsertWithId(string aduana, string patente, string ejercicio, ref int cantidad)
         {
             string cmdText =
                 StringPool.GetString(
                     57460);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                new MySqlConnector.MySqlParameter("", (object) code),
-                new MySqlConnector.MySqlParameter("", (object) value),
+                new MySqlConnector.MySqlParameter("", (object) aduana),
+                new MySqlConnector.MySqlParameter("", (object) patente),
+                new MySqlConnector.MySqlParameter("", (object) ejercicio),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
-            object lobjResult = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
-            if (lobjResult != null && Convert.ToInt32(lobjResult) > 0)
+            object result = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
+            if (result != null && Convert.ToInt32(result) > 0)
             {
-                CertificadoPersonal = Convert.ToInt32(lobjResult);
+                cantidad = Convert.ToInt32(result);
                 return true;
             }
             return false;
         }
 
-        public bool RecordExists(string IdUsuario, string code, string value)
+        public bool RecordExists(string tasaOCuota, string impuesto, string factor)
         {
             string cmdText =
                StringPool.GetString(
                     57846);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySqlConnector.MySqlParameter("", (object) code),
-                new MySqlConnector.MySqlParameter("", (object) value),
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) impuesto),
+                new MySqlConnector.MySqlParameter("", (object) factor),
+                new MySqlConnector.MySqlParameter("", (object) tasaOCuota),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -164,14 +164,14 @@ namespace App.Validation
             return false;
         }
 
-        public bool TryGetAmounts(string IdUsuario, string code, ref decimal firstAmount, ref decimal secondAmount)
+        public bool TryGetAmounts(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
         {
-            bool flag = false;
+            bool found = false;
             string comandText = StringPool.GetString(58336);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                   new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                    new MySqlConnector.MySqlParameter("", (object) code),
+                   new MySqlConnector.MySqlParameter("", (object) impuesto),
+                    new MySqlConnector.MySqlParameter("", (object) factor),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -186,24 +186,24 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            firstAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58784)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58784));
-                            secondAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58797)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58797));
-                            flag = true;
+                            minimo = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58784)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58784));
+                            maximo = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58797)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58797));
+                            found = true;
                         }
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
-        public bool TryGetTaxAmounts(string strSucursal, string strUsuario, ref decimal firstAmount, ref decimal secondAmount)
+        public bool TryGetTaxAmounts(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
         {
-            bool flag = false;
+            bool found = false;
             string comandText = StringPool.GetString(58810);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                 new MySqlConnector.MySqlParameter("", (object) strSucursal),
-                    new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                 new MySqlConnector.MySqlParameter("", (object) impuesto),
+                    new MySqlConnector.MySqlParameter("", (object) factor),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -218,26 +218,26 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            firstAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58784)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58784));
-                            secondAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58797)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58797));
-                            flag = true;
+                            minimo = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58784)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58784));
+                            maximo = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(58797)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(58797));
+                            found = true;
                         }
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
-        public bool RecordExistsForPeriod(string strUsuario, string strPwd, string period)
+        public bool RecordExistsForPeriod(string tasaOCuota, string impuesto, string factor)
         {
             string cmdText =
                StringPool.GetString(
                     59256);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[4]
             {
-                new MySqlConnector.MySqlParameter("", (object) strPwd),
-                new MySqlConnector.MySqlParameter("", (object) period),
-                new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                new MySqlConnector.MySqlParameter("", (object) impuesto),
+                new MySqlConnector.MySqlParameter("", (object) factor),
+                new MySqlConnector.MySqlParameter("", (object) tasaOCuota),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -246,13 +246,13 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsByActiveState(string strUsuario, ActiveState state)
+        public bool ExistsByActiveState(string impuesto, ActiveState state)
         {
             string comandText = string.Format(StringPool.GetString(59744), state != ActiveState.Inactive ?
                 StringPool.GetString(60072) : StringPool.GetString(60091));
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                   new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                   new MySqlConnector.MySqlParameter("", (object) impuesto),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object result = this.ExecuteScalarQuery(comandText, CommandType.Text, oParameters);
@@ -261,15 +261,15 @@ namespace App.Validation
             return false;
         }
 
-        public bool TryGetPersonKinds(string IdUsuario, ref PersonKind firstKind, ref PersonKind secondKind)
+        public bool TryGetPersonKinds(string claveProdServ, ref PersonKind ivaTrasladado, ref PersonKind iepsTrasladado)
         {
-            bool flag = false;
+            bool found = false;
             string comandText = StringPool.GetString(60108);
-            string str1 = "";
-            string str2 = "";
+            string ivaValue = "";
+            string iepsValue = "";
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                 new MySqlConnector.MySqlParameter("", (object) claveProdServ),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -284,45 +284,45 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            str1 = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(60418)]) ? "" : oMySQLDataReader.GetString(StringPool.GetString(60418)).Trim().ToUpper();
-                            str2 = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(60445)]) ? "" : oMySQLDataReader.GetString(StringPool.GetString(60445)).Trim().ToUpper();
-                            flag = true;
+                            ivaValue = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(60418)]) ? "" : oMySQLDataReader.GetString(StringPool.GetString(60418)).Trim().ToUpper();
+                            iepsValue = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(60445)]) ? "" : oMySQLDataReader.GetString(StringPool.GetString(60445)).Trim().ToUpper();
+                            found = true;
                         }
                     }
                 }
             }
-            if (flag)
+            if (found)
             {
-                string index = str1;
+                string index = ivaValue;
                 if (index == StringPool.GetString(60474))
-                    firstKind = PersonKind.Unknown;
+                    ivaTrasladado = PersonKind.Unknown;
                 else if (index == StringPool.GetString(60491) ||
                     index == StringPool.GetString(6))
-                    firstKind = PersonKind.Physical;
+                    ivaTrasladado = PersonKind.Physical;
                 else
-                    flag = false;
-                string key = str2;
+                    found = false;
+                string key = iepsValue;
                 if (key == StringPool.GetString(60474))
-                    secondKind = PersonKind.Unknown;
+                    iepsTrasladado = PersonKind.Unknown;
                 else if (key == StringPool.GetString(11))
-                    secondKind = PersonKind.Physical;
+                    iepsTrasladado = PersonKind.Physical;
                 else
-                    flag = false;
+                    found = false;
             }
-            return flag;
+            return found;
         }
 
-        public cfdiComplementos GetComplementoType(string strIdSucursalEstablecimientoGentor, ref FoundState foundState)
+        public cfdiComplementos GetComplementoType(string claveProdServ, ref FoundState foundState)
         {
             cfdiComplementos complemento = cfdiComplementos.ninguno;
-            string strIdSucTipoComp = "";
-            string str = StringPool.GetString(60496);
+            string complementoKey = "";
+            string cmdText = StringPool.GetString(60496);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-             new MySqlConnector.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
+             new MySqlConnector.MySqlParameter("", (object) claveProdServ),
               new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
-            object obj = this.ExecuteScalarQuery(str, CommandType.Text, oParameters);
+            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj == null)
             {
                 foundState = FoundState.Missing;
@@ -333,18 +333,18 @@ namespace App.Validation
                 foundState = FoundState.Missing;
                 return cfdiComplementos.ninguno;
             }
-            string[] strArray = Convert.ToString(obj).Split(':');
-            if (strArray.Length == 2)
+            string[] parts = Convert.ToString(obj).Split(':');
+            if (parts.Length == 2)
             {
                 foundState = FoundState.Missing;
-                strIdSucTipoComp = strArray[1];
+                complementoKey = parts[1];
             }
             else
             {
                 foundState = FoundState.Present;
-                strIdSucTipoComp = strArray[0];
+                complementoKey = parts[0];
             }
-            string key = strIdSucTipoComp;
+            string key = complementoKey;
             if (key == StringPool.GetString(60770))
             {
                 complemento = cfdiComplementos.aerolineas;
@@ -365,20 +365,20 @@ namespace App.Validation
             {
                 if (!(key == StringPool.GetString(46067)))
                     throw new Exception(
-                        StringPool.GetString(60836) + strIdSucTipoComp);
+                        StringPool.GetString(60836) + complementoKey);
                 complemento = cfdiComplementos.iedu;
             }
             return complemento;
         }
 
-        public bool ExistsById(string strIdSucTipoComp)
+        public bool ExistsById(string claveProdServ)
         {
             string cmdText =
                 StringPool.GetString(
                     60895);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySqlConnector.MySqlParameter("", (object) strIdSucTipoComp)
+                new MySqlConnector.MySqlParameter("", (object) claveProdServ)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -386,14 +386,14 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsByCode(string strIdSucTipoComp)
+        public bool ExistsByCode(string codigoPostal)
         {
             string cmdText =
                 StringPool.GetString(
                     61063);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySqlConnector.MySqlParameter("", (object) strIdSucTipoComp)
+                new MySqlConnector.MySqlParameter("", (object) codigoPostal)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -401,17 +401,17 @@ namespace App.Validation
             return false;
         }
 
-        public decimal GetTotalAmount(string strIdSucursalEstablecimientoGentor, ref decimal secondAmount, ref decimal thirdAmount)
+        public decimal GetTotalAmount(string tipoDeComprobante, ref decimal ns, ref decimal nds)
         {
-            decimal num1 = new Decimal(0);
-            secondAmount = new Decimal(0);
-            thirdAmount = new Decimal(0);
+            decimal valorMaximo = new Decimal(0);
+            ns = new Decimal(0);
+            nds = new Decimal(0);
             string cmdText =
                 StringPool.GetString(
                     61231);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-               new MySqlConnector.MySqlParameter("", (object) strIdSucursalEstablecimientoGentor),
+               new MySqlConnector.MySqlParameter("", (object) tipoDeComprobante),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -426,27 +426,27 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            num1 = oMySQLDataReader.GetDecimal(StringPool.GetString(61535));
-                            secondAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(61558)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(61558));
-                            thirdAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(61563)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(61563));
+                            valorMaximo = oMySQLDataReader.GetDecimal(StringPool.GetString(61535));
+                            ns = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(61558)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(61558));
+                            nds = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(61563)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(61563));
                         }
                     }
                 }
             }
-            return num1;
+            return valorMaximo;
         }
 
-        public decimal GetDiscountedAmount(string strIdVenta, ref decimal increasedAmount, ref decimal reducedAmount)
+        public decimal GetDiscountedAmount(string moneda, ref decimal limiteSuperior, ref decimal limiteInferior)
         {
-            reducedAmount = new Decimal(0);
-            increasedAmount = new Decimal(0);
-            Decimal num1 = new Decimal(0);
-            Decimal num2 = new Decimal(0);
-            int num3 = 0;
+            limiteInferior = new Decimal(0);
+            limiteSuperior = new Decimal(0);
+            Decimal tipoCambio = new Decimal(0);
+            Decimal porcentajeVariacion = new Decimal(0);
+            int rowsRead = 0;
             string comandText = StringPool.GetString(61570);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                  new MySqlConnector.MySqlParameter("", (object) strIdVenta),
+                  new MySqlConnector.MySqlParameter("", (object) moneda),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -461,33 +461,33 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            num1 = oMySQLDataReader.GetDecimal(StringPool.GetString(62084));
-                            num2 = oMySQLDataReader.GetDecimal(StringPool.GetString(62105));
-                            num3 = 1;
+                            tipoCambio = oMySQLDataReader.GetDecimal(StringPool.GetString(62084));
+                            porcentajeVariacion = oMySQLDataReader.GetDecimal(StringPool.GetString(62105));
+                            rowsRead = 1;
                         }
                     }
                 }
             }
-            if (num3 != 0)
+            if (rowsRead != 0)
             {
-                increasedAmount = num1 * (num2 / new Decimal(100) + new Decimal(1));
-                reducedAmount = num1 * (new Decimal(1) - num2 / new Decimal(100));
-                if (reducedAmount < new Decimal(0))
-                    reducedAmount = new Decimal(0);
+                limiteSuperior = tipoCambio * (porcentajeVariacion / new Decimal(100) + new Decimal(1));
+                limiteInferior = tipoCambio * (new Decimal(1) - porcentajeVariacion / new Decimal(100));
+                if (limiteInferior < new Decimal(0))
+                    limiteInferior = new Decimal(0);
             }
-            return num1;
+            return tipoCambio;
         }
 
-        public bool ExistsBetweenDates(string IdUsuario, System.DateTime dtUltimaClave)
+        public bool ExistsBetweenDates(string moneda, System.DateTime fecha)
         {
             string cmdText =
                 StringPool.GetString(
                     62132);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                new MySqlConnector.MySqlParameter("", (object) dtUltimaClave),
-                new MySqlConnector.MySqlParameter("", (object) dtUltimaClave)
+                new MySqlConnector.MySqlParameter("", (object) moneda),
+                new MySqlConnector.MySqlParameter("", (object) fecha),
+                new MySqlConnector.MySqlParameter("", (object) fecha)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -495,15 +495,15 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsForUser(string value, string IdUsuario)
+        public bool ExistsForUser(string decimales, string moneda)
         {
             string cmdText =
                 StringPool.GetString(
                     62350);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                new MySqlConnector.MySqlParameter("", (object) value),
+                new MySqlConnector.MySqlParameter("", (object) moneda),
+                new MySqlConnector.MySqlParameter("", (object) decimales),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -512,14 +512,14 @@ namespace App.Validation
             return false;
         }
 
-        public short GetStatusCode(string IdUsuario)
+        public short GetStatusCode(string moneda)
         {
             string cmdText =
                 StringPool.GetString(
                     62706);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) moneda),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -528,16 +528,16 @@ namespace App.Validation
             return Convert.ToInt16(obj);
         }
 
-        public void LoadNameFields(string IdUsuario, ref string firstName, ref string secondName)
+        public void LoadNameFields(string formaPago, ref string patronCuentaOrdenante, ref string patronCuentaBeneficiaria)
         {
-            string str1 = (string)null;
-            string str = (string)null;
+            string ordenantePattern = (string)null;
+            string beneficiariaPattern = (string)null;
             string cmdText =
                 StringPool.GetString(
                     62944);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                 new MySqlConnector.MySqlParameter("", (object) formaPago),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -555,7 +555,7 @@ namespace App.Validation
                             if (string.IsNullOrEmpty(oMySQLDataReader.GetString(StringPool.GetString(
                                 63276))))
                             {
-                                str1 = (string)null;
+                                ordenantePattern = (string)null;
                             }
                             else
                             {
@@ -566,15 +566,15 @@ namespace App.Validation
                                         63276)).Equals(
                                         StringPool.GetString(
                                             63319)))
-                                    str1 = (string)null;
+                                    ordenantePattern = (string)null;
                                 else
-                                    str1 = oMySQLDataReader.GetString(StringPool.GetString(
+                                    ordenantePattern = oMySQLDataReader.GetString(StringPool.GetString(
                                         63276));
                             }
                             if (string.IsNullOrEmpty(oMySQLDataReader.GetString(StringPool.GetString(
                                 63336))))
                             {
-                                str = (string)null;
+                                beneficiariaPattern = (string)null;
                             }
                             else
                             {
@@ -585,34 +585,34 @@ namespace App.Validation
                                         63336)).Equals(
                                         StringPool.GetString(
                                             63319)))
-                                    str = (string)null;
+                                    beneficiariaPattern = (string)null;
                                 else
-                                    str = oMySQLDataReader.GetString(StringPool.GetString(
+                                    beneficiariaPattern = oMySQLDataReader.GetString(StringPool.GetString(
                                         63336));
                             }
                         }
                     }
                 }
             }
-            secondName = str;
-            firstName = str1;
+            patronCuentaBeneficiaria = beneficiariaPattern;
+            patronCuentaOrdenante = ordenantePattern;
         }
 
-        public bool TryValidateByDocumentKind(DocumentKind documentKind, string IdUsuario)
+        public bool TryValidateByDocumentKind(DocumentKind documentKind, string value)
         {
-            string idSucursal = "";
-            bool flag = false;
-            string str = this.GetBranchKey(documentKind, ref idSucursal, ref flag);
+            string keyColumn = "";
+            bool requiresDate = false;
+            string table = this.GetBranchKey(documentKind, ref keyColumn, ref requiresDate);
             string cmdText = string.Format(StringPool.GetString(
-                63385), (object)str, (object)idSucursal, (object)(flag ?
+                63385), (object)table, (object)keyColumn, (object)(requiresDate ?
                 StringPool.GetString(63527) :
                 ""));
             MySqlConnector.MySqlParameter[] sqlParameters;
-            if (flag)
+            if (requiresDate)
             {
                 MySqlConnector.MySqlParameter[] parameters = new MySqlConnector.MySqlParameter[2]
                       {
-                        new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                        new MySqlConnector.MySqlParameter("", (object) value),
                         new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
                       };
                 sqlParameters = parameters;
@@ -621,42 +621,42 @@ namespace App.Validation
             {
                 MySqlConnector.MySqlParameter[] parameters = new MySqlConnector.MySqlParameter[1]
                       {
-                        new MySqlConnector.MySqlParameter("", (object) IdUsuario)
+                        new MySqlConnector.MySqlParameter("", (object) value)
                       };
                 sqlParameters = parameters;
             }
-            object sBBool = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
-            if (sBBool != null && Convert.ToInt16(sBBool) > (short)0)
+            object result = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
+            if (result != null && Convert.ToInt16(result) > (short)0)
                 return true;
             return false;
         }
 
-        public string GetFormattedValue(DocumentKind documentKind, string IdUsuario)
+        public string GetFormattedValue(DocumentKind documentKind, string value)
         {
-            string CertificadoSocioComercial = "";
-            string idSucursal = "";
-            string sucursalPropietario = "";
-            string csdtFormat = this.GetOwnerBranchKey(documentKind, ref sucursalPropietario, ref idSucursal);
+            string description = "";
+            string keyColumn = "";
+            string descriptionColumn = "";
+            string table = this.GetOwnerBranchKey(documentKind, ref descriptionColumn, ref keyColumn);
             string cmdText = string.Format(StringPool.GetString(
-                63602), (object)sucursalPropietario, (object)csdtFormat, (object)idSucursal);
+                63602), (object)descriptionColumn, (object)table, (object)keyColumn);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[1]
               {
-                 new MySqlConnector.MySqlParameter("", (object) IdUsuario)
+                 new MySqlConnector.MySqlParameter("", (object) value)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
             if (obj != null && !(obj is System.DBNull) && !string.IsNullOrEmpty(obj.ToString()))
-                CertificadoSocioComercial = obj.ToString();
-            return CertificadoSocioComercial;
+                description = obj.ToString();
+            return description;
         }
 
-        public bool IsRegistered(string IdUsuario)
+        public bool IsRegistered(string estado)
         {
             string cmdText =
                 StringPool.GetString(
                     63671);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) estado)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -688,7 +688,7 @@ namespace App.Validation
             return obj != null && Convert.ToInt16(obj) > (short)0;
         }
 
-        public bool ValidatePatternMatch(string IdUsuario, string password, ref string pattern)
+        public bool ValidatePatternMatch(string numRegIdTrib, string pais, ref string pattern)
         {
             string expression = "";
             string cmdText =
@@ -696,7 +696,7 @@ namespace App.Validation
                     63801);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) password),
+                new MySqlConnector.MySqlParameter("", (object) pais),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -707,24 +707,24 @@ namespace App.Validation
             pattern = expression;
             if (expression == "")
                 return true;
-            return System.Text.RegularExpressions.Regex.IsMatch(IdUsuario, string.Format(
+            return System.Text.RegularExpressions.Regex.IsMatch(numRegIdTrib, string.Format(
                 StringPool.GetString(
                     64177), (object)expression));
         }
 
-        public bool AlwaysValid(string IdUsuario, string password)
+        public bool AlwaysValid(string numRegIdTrib, string pais)
         {
             return true;
         }
 
-        public bool ExistsForDate(string IdUsuario)
+        public bool ExistsForDate(string pais)
         {
             string cmdText =
                 StringPool.GetString(
                     64188);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) pais),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -733,16 +733,16 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsByPair(string IdUsuario, string newClave)
+        public bool ExistsByPair(string estado, string pais)
         {
             string cmdText =
                 StringPool.GetString(
                     64506);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySqlConnector.MySqlParameter("", (object) newClave),
-                new MySqlConnector.MySqlParameter("", (object) newClave),
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) pais),
+                new MySqlConnector.MySqlParameter("", (object) pais),
+                new MySqlConnector.MySqlParameter("", (object) estado)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -750,7 +750,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ValidateFromRegistry(string IdUsuario, string password, ref string expresionRegular)
+        public bool ValidateFromRegistry(string codigoPostal, string pais, ref string expresionRegular)
         {
             string expression = "";
             string cmdText =
@@ -758,7 +758,7 @@ namespace App.Validation
                     64834);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) password),
+                new MySqlConnector.MySqlParameter("", (object) pais),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -769,20 +769,20 @@ namespace App.Validation
             expresionRegular = expression;
             if (expression == "")
                 return true;
-            return System.Text.RegularExpressions.Regex.IsMatch(IdUsuario, string.Format(
+            return System.Text.RegularExpressions.Regex.IsMatch(codigoPostal, string.Format(
                 StringPool.GetString(
                     64177), (object)expression));
         }
 
-        public bool ExistsByKeys(string IdUsuario, string password)
+        public bool ExistsByKeys(string municipio, string estado)
         {
             string cmdText =
                 StringPool.GetString(
                     65056);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                new MySqlConnector.MySqlParameter("", (object) password)
+                new MySqlConnector.MySqlParameter("", (object) municipio),
+                new MySqlConnector.MySqlParameter("", (object) estado)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && Convert.ToInt16(obj) > (short)0)
@@ -790,15 +790,15 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasMatchingRecord(string IdUsuario, string password)
+        public bool HasMatchingRecord(string localidad, string estado)
         {
             string cmdText =
                 StringPool.GetString(
                     65194);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
-                new MySqlConnector.MySqlParameter("", (object) password)
+                new MySqlConnector.MySqlParameter("", (object) localidad),
+                new MySqlConnector.MySqlParameter("", (object) estado)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -806,15 +806,15 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasActiveRecord(string userId, string strClaveActual)
+        public bool HasActiveRecord(string colonia, string codigoPostal)
         {
             string cmdText =
                 StringPool.GetString(
                     65332);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) userId),
-                new MySqlConnector.MySqlParameter("", (object) strClaveActual)
+                new MySqlConnector.MySqlParameter("", (object) colonia),
+                new MySqlConnector.MySqlParameter("", (object) codigoPostal)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
@@ -822,36 +822,36 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsWithOptionalFilters(string userId, string strClaveActual, string strClaveHistorial1, string strClaveHistorial2)
+        public bool ExistsWithOptionalFilters(string codigoPostal, string estado, string municipio, string localidad)
         {
             string cmdText =
                 StringPool.GetString(
                     65482);
-            if (!string.IsNullOrEmpty(strClaveHistorial1))
+            if (!string.IsNullOrEmpty(municipio))
                 cmdText += StringPool.GetString(
                     65640);
-            if (!string.IsNullOrEmpty(strClaveHistorial2))
+            if (!string.IsNullOrEmpty(localidad))
                 cmdText += StringPool.GetString(65677);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[4]
               {
-                 new MySqlConnector.MySqlParameter("", (object) userId),
-                    new MySqlConnector.MySqlParameter("", (object) strClaveActual),
-                    new MySqlConnector.MySqlParameter("", (object) strClaveHistorial1),
-                    new MySqlConnector.MySqlParameter("", (object) strClaveHistorial2)
+                 new MySqlConnector.MySqlParameter("", (object) codigoPostal),
+                    new MySqlConnector.MySqlParameter("", (object) estado),
+                    new MySqlConnector.MySqlParameter("", (object) municipio),
+                    new MySqlConnector.MySqlParameter("", (object) localidad)
               };
-            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, string.IsNullOrEmpty(strClaveHistorial1) ? new[] { oParameters[0], oParameters[1], oParameters[3] } : oParameters);
+            object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, string.IsNullOrEmpty(municipio) ? new[] { oParameters[0], oParameters[1], oParameters[3] } : oParameters);
             if (obj != null)
                 return Convert.ToInt16(obj) > (short)0;
             return false;
         }
 
-        public bool ExistsForInclusion(string IdUsuario, InclusionState inclusion)
+        public bool ExistsForInclusion(string regimenFiscal, InclusionState inclusion)
         {
             string cmdText = string.Format(StringPool.GetString(65714), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66069) : StringPool.GetString(66058));
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                 new MySqlConnector.MySqlParameter("", (object) regimenFiscal),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
@@ -860,13 +860,13 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsForKind(string IdUsuario, InclusionState inclusion)
+        public bool ExistsForKind(string usoCfdi, InclusionState inclusion)
         {
             string cmdText = string.Format(StringPool.GetString(66082), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66461) : StringPool.GetString(66458));
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[2]
               {
-                 new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                 new MySqlConnector.MySqlParameter("", (object) usoCfdi),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, oParameters);
@@ -875,292 +875,292 @@ namespace App.Validation
             return false;
         }
 
-        private string GetBranchKey(DocumentKind documentKind, ref string idSucursal, ref bool requiresDate)
+        private string GetBranchKey(DocumentKind documentKind, ref string keyColumn, ref bool requiresDate)
         {
-            string result = "";
-            idSucursal = "";
+            string table = "";
+            keyColumn = "";
             requiresDate = true;
 
             switch (documentKind)
             {
                 case DocumentKind.Kind00:
-                    result = StringPool.GetString(66464);
-                    idSucursal = StringPool.GetString(66497);
+                    table = StringPool.GetString(66464);
+                    keyColumn = StringPool.GetString(66497);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind01:
-                    result = StringPool.GetString(66526);
-                    idSucursal = StringPool.GetString(66563);
+                    table = StringPool.GetString(66526);
+                    keyColumn = StringPool.GetString(66563);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind02:
-                    result = StringPool.GetString(66588);
-                    idSucursal = StringPool.GetString(66615);
+                    table = StringPool.GetString(66588);
+                    keyColumn = StringPool.GetString(66615);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind03:
-                    result = StringPool.GetString(66630);
-                    idSucursal = StringPool.GetString(66647);
+                    table = StringPool.GetString(66630);
+                    keyColumn = StringPool.GetString(66647);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind04:
-                    result = StringPool.GetString(66660);
-                    idSucursal = StringPool.GetString(66711);
+                    table = StringPool.GetString(66660);
+                    keyColumn = StringPool.GetString(66711);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind05:
-                    result = StringPool.GetString(66744);
-                    idSucursal = StringPool.GetString(66765);
+                    table = StringPool.GetString(66744);
+                    keyColumn = StringPool.GetString(66765);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind06:
-                    result = StringPool.GetString(66782);
-                    idSucursal = StringPool.GetString(66805);
+                    table = StringPool.GetString(66782);
+                    keyColumn = StringPool.GetString(66805);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind07:
-                    result = StringPool.GetString(66824);
-                    idSucursal = StringPool.GetString(66841);
+                    table = StringPool.GetString(66824);
+                    keyColumn = StringPool.GetString(66841);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind08:
-                    result = StringPool.GetString(66854);
-                    idSucursal = StringPool.GetString(66895);
+                    table = StringPool.GetString(66854);
+                    keyColumn = StringPool.GetString(66895);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind09:
-                    result = StringPool.GetString(66924);
-                    idSucursal = StringPool.GetString(66947);
+                    table = StringPool.GetString(66924);
+                    keyColumn = StringPool.GetString(66947);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind10:
-                    result = StringPool.GetString(66966);
-                    idSucursal = StringPool.GetString(66979);
+                    table = StringPool.GetString(66966);
+                    keyColumn = StringPool.GetString(66979);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind11:
-                    result = StringPool.GetString(66988);
-                    idSucursal = StringPool.GetString(67027);
+                    table = StringPool.GetString(66988);
+                    keyColumn = StringPool.GetString(67027);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind12:
-                    result = StringPool.GetString(67042);
-                    idSucursal = StringPool.GetString(67081);
+                    table = StringPool.GetString(67042);
+                    keyColumn = StringPool.GetString(67081);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind13:
-                    result = StringPool.GetString(67108);
-                    idSucursal = StringPool.GetString(67145);
+                    table = StringPool.GetString(67108);
+                    keyColumn = StringPool.GetString(67145);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind14:
-                    result = StringPool.GetString(67158);
-                    idSucursal = StringPool.GetString(67181);
+                    table = StringPool.GetString(67158);
+                    keyColumn = StringPool.GetString(67181);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind15:
-                    result = StringPool.GetString(67204);
-                    idSucursal = StringPool.GetString(67243);
+                    table = StringPool.GetString(67204);
+                    keyColumn = StringPool.GetString(67243);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind16:
-                    result = StringPool.GetString(67282);
-                    idSucursal = StringPool.GetString(67282);
+                    table = StringPool.GetString(67282);
+                    keyColumn = StringPool.GetString(67282);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind17:
-                    result = StringPool.GetString(67307);
-                    idSucursal = StringPool.GetString(67336);
+                    table = StringPool.GetString(67307);
+                    keyColumn = StringPool.GetString(67336);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind18:
-                    result = StringPool.GetString(67365);
-                    idSucursal = StringPool.GetString(67384);
+                    table = StringPool.GetString(67365);
+                    keyColumn = StringPool.GetString(67384);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind19:
-                    result = StringPool.GetString(67403);
-                    idSucursal = StringPool.GetString(67434);
+                    table = StringPool.GetString(67403);
+                    keyColumn = StringPool.GetString(67434);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind20:
-                    result = StringPool.GetString(67465);
-                    idSucursal = StringPool.GetString(67492);
+                    table = StringPool.GetString(67465);
+                    keyColumn = StringPool.GetString(67492);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind21:
-                    result = StringPool.GetString(67519);
-                    idSucursal = StringPool.GetString(67540);
+                    table = StringPool.GetString(67519);
+                    keyColumn = StringPool.GetString(67540);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind22:
-                    result = StringPool.GetString(67561);
-                    idSucursal = StringPool.GetString(67586);
+                    table = StringPool.GetString(67561);
+                    keyColumn = StringPool.GetString(67586);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind23:
-                    result = StringPool.GetString(67611);
-                    idSucursal = StringPool.GetString(58797);
+                    table = StringPool.GetString(67611);
+                    keyColumn = StringPool.GetString(58797);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind24:
-                    result = StringPool.GetString(67636);
-                    idSucursal = StringPool.GetString(67653);
+                    table = StringPool.GetString(67636);
+                    keyColumn = StringPool.GetString(67653);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind25:
-                    result = StringPool.GetString(67666);
-                    idSucursal = StringPool.GetString(67699);
+                    table = StringPool.GetString(67666);
+                    keyColumn = StringPool.GetString(67699);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind26:
-                    result = StringPool.GetString(67732);
-                    idSucursal = StringPool.GetString(67757);
+                    table = StringPool.GetString(67732);
+                    keyColumn = StringPool.GetString(67757);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind27:
-                    result = StringPool.GetString(67782);
-                    idSucursal = StringPool.GetString(67813);
+                    table = StringPool.GetString(67782);
+                    keyColumn = StringPool.GetString(67813);
                     requiresDate = false;
                     break;
                 case DocumentKind.Kind28:
-                    result = StringPool.GetString(67844);
-                    idSucursal = StringPool.GetString(67873);
+                    table = StringPool.GetString(67844);
+                    keyColumn = StringPool.GetString(67873);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind29:
-                    result = StringPool.GetString(67902);
-                    idSucursal = StringPool.GetString(67929);
+                    table = StringPool.GetString(67902);
+                    keyColumn = StringPool.GetString(67929);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind30:
-                    result = StringPool.GetString(67952);
-                    idSucursal = StringPool.GetString(67979);
+                    table = StringPool.GetString(67952);
+                    keyColumn = StringPool.GetString(67979);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind31:
-                    result = StringPool.GetString(68006);
-                    idSucursal = StringPool.GetString(68035);
+                    table = StringPool.GetString(68006);
+                    keyColumn = StringPool.GetString(68035);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind32:
-                    result = StringPool.GetString(68064);
-                    idSucursal = StringPool.GetString(68101);
+                    table = StringPool.GetString(68064);
+                    keyColumn = StringPool.GetString(68101);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind33:
-                    result = StringPool.GetString(68138);
-                    idSucursal = StringPool.GetString(68153);
+                    table = StringPool.GetString(68138);
+                    keyColumn = StringPool.GetString(68153);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind34:
-                    result = StringPool.GetString(68168);
-                    idSucursal = StringPool.GetString(68201);
+                    table = StringPool.GetString(68168);
+                    keyColumn = StringPool.GetString(68201);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind35:
-                    result = StringPool.GetString(68234);
-                    idSucursal = StringPool.GetString(68257);
+                    table = StringPool.GetString(68234);
+                    keyColumn = StringPool.GetString(68257);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind36:
-                    result = StringPool.GetString(68280);
-                    idSucursal = StringPool.GetString(68311);
+                    table = StringPool.GetString(68280);
+                    keyColumn = StringPool.GetString(68311);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind37:
-                    result = StringPool.GetString(68342);
-                    idSucursal = StringPool.GetString(68371);
+                    table = StringPool.GetString(68342);
+                    keyColumn = StringPool.GetString(68371);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind38:
-                    result = StringPool.GetString(68400);
-                    idSucursal = StringPool.GetString(68435);
+                    table = StringPool.GetString(68400);
+                    keyColumn = StringPool.GetString(68435);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind39:
-                    result = StringPool.GetString(68470);
-                    idSucursal = StringPool.GetString(68503);
+                    table = StringPool.GetString(68470);
+                    keyColumn = StringPool.GetString(68503);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind40:
-                    result = StringPool.GetString(68528);
-                    idSucursal = StringPool.GetString(68551);
+                    table = StringPool.GetString(68528);
+                    keyColumn = StringPool.GetString(68551);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind41:
-                    result = StringPool.GetString(68578);
-                    idSucursal = StringPool.GetString(68619);
+                    table = StringPool.GetString(68578);
+                    keyColumn = StringPool.GetString(68619);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind42:
-                    result = StringPool.GetString(68648);
-                    idSucursal = StringPool.GetString(68691);
+                    table = StringPool.GetString(68648);
+                    keyColumn = StringPool.GetString(68691);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind43:
-                    result = StringPool.GetString(68722);
-                    idSucursal = StringPool.GetString(68759);
+                    table = StringPool.GetString(68722);
+                    keyColumn = StringPool.GetString(68759);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind44:
-                    result = StringPool.GetString(68784);
-                    idSucursal = StringPool.GetString(68823);
+                    table = StringPool.GetString(68784);
+                    keyColumn = StringPool.GetString(68823);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind45:
-                    result = StringPool.GetString(68850);
-                    idSucursal = StringPool.GetString(68907);
+                    table = StringPool.GetString(68850);
+                    keyColumn = StringPool.GetString(68907);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind46:
-                    result = StringPool.GetString(68954);
-                    idSucursal = StringPool.GetString(68989);
+                    table = StringPool.GetString(68954);
+                    keyColumn = StringPool.GetString(68989);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind47:
-                    result = StringPool.GetString(69004);
-                    idSucursal = StringPool.GetString(69035);
+                    table = StringPool.GetString(69004);
+                    keyColumn = StringPool.GetString(69035);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind48:
-                    result = StringPool.GetString(69074);
-                    idSucursal = StringPool.GetString(69115);
+                    table = StringPool.GetString(69074);
+                    keyColumn = StringPool.GetString(69115);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind49:
-                    result = StringPool.GetString(69138);
-                    idSucursal = StringPool.GetString(69183);
+                    table = StringPool.GetString(69138);
+                    keyColumn = StringPool.GetString(69183);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind50:
-                    result = StringPool.GetString(69206);
-                    idSucursal = StringPool.GetString(69243);
+                    table = StringPool.GetString(69206);
+                    keyColumn = StringPool.GetString(69243);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind51:
-                    result = StringPool.GetString(69274);
-                    idSucursal = StringPool.GetString(69315);
+                    table = StringPool.GetString(69274);
+                    keyColumn = StringPool.GetString(69315);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind52:
-                    result = StringPool.GetString(69342);
-                    idSucursal = StringPool.GetString(69377);
+                    table = StringPool.GetString(69342);
+                    keyColumn = StringPool.GetString(69377);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind63:
-                    result = StringPool.GetString(69410);
-                    idSucursal = StringPool.GetString(69447);
+                    table = StringPool.GetString(69410);
+                    keyColumn = StringPool.GetString(69447);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind64:
-                    result = StringPool.GetString(69458);
-                    idSucursal = StringPool.GetString(69447);
+                    table = StringPool.GetString(69458);
+                    keyColumn = StringPool.GetString(69447);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind65:
-                    result = StringPool.GetString(69501);
-                    idSucursal = StringPool.GetString(69447);
+                    table = StringPool.GetString(69501);
+                    keyColumn = StringPool.GetString(69447);
                     requiresDate = true;
                     break;
                 case DocumentKind.Kind53:
@@ -1176,236 +1176,236 @@ namespace App.Validation
                 default:
                     throw new ArgumentOutOfRangeException(StringPool.GetString(69542));
             }
-            return result;
+            return table;
         }
 
-        private string GetOwnerBranchKey(DocumentKind documentKind, ref string sucursalPropietario, ref string idSucursal)
+        private string GetOwnerBranchKey(DocumentKind documentKind, ref string descriptionColumn, ref string keyColumn)
         {
-            string IdSucEstListado = "";
-            sucursalPropietario = "";
-            idSucursal = "";
+            string table = "";
+            descriptionColumn = "";
+            keyColumn = "";
 
             switch (documentKind)
             {
                 case DocumentKind.Kind00:
-                    IdSucEstListado = StringPool.GetString(66464);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66497);
+                    table = StringPool.GetString(66464);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66497);
                     break;
                 case DocumentKind.Kind02:
-                    IdSucEstListado = StringPool.GetString(66588);
-                    sucursalPropietario = StringPool.GetString(69616);
-                    idSucursal = StringPool.GetString(66615);
+                    table = StringPool.GetString(66588);
+                    descriptionColumn = StringPool.GetString(69616);
+                    keyColumn = StringPool.GetString(66615);
                     break;
                 case DocumentKind.Kind03:
-                    IdSucEstListado = StringPool.GetString(66630);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66647);
+                    table = StringPool.GetString(66630);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66647);
                     break;
                 case DocumentKind.Kind04:
-                    IdSucEstListado = StringPool.GetString(66660);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66711);
+                    table = StringPool.GetString(66660);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66711);
                     break;
                 case DocumentKind.Kind05:
-                    IdSucEstListado = StringPool.GetString(66744);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66765);
+                    table = StringPool.GetString(66744);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66765);
                     break;
                 case DocumentKind.Kind06:
-                    IdSucEstListado = StringPool.GetString(66782);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66805);
+                    table = StringPool.GetString(66782);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66805);
                     break;
                 case DocumentKind.Kind07:
-                    IdSucEstListado = StringPool.GetString(66824);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66841);
+                    table = StringPool.GetString(66824);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66841);
                     break;
                 case DocumentKind.Kind08:
-                    IdSucEstListado = StringPool.GetString(66854);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66895);
+                    table = StringPool.GetString(66854);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66895);
                     break;
                 case DocumentKind.Kind09:
-                    IdSucEstListado = StringPool.GetString(66924);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66947);
+                    table = StringPool.GetString(66924);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66947);
                     break;
                 case DocumentKind.Kind10:
-                    IdSucEstListado = StringPool.GetString(66966);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(66979);
+                    table = StringPool.GetString(66966);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(66979);
                     break;
                 case DocumentKind.Kind11:
-                    IdSucEstListado = StringPool.GetString(66988);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67027);
+                    table = StringPool.GetString(66988);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67027);
                     break;
                 case DocumentKind.Kind12:
-                    IdSucEstListado = StringPool.GetString(67042);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67081);
+                    table = StringPool.GetString(67042);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67081);
                     break;
                 case DocumentKind.Kind13:
-                    IdSucEstListado = StringPool.GetString(67108);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67145);
+                    table = StringPool.GetString(67108);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67145);
                     break;
                 case DocumentKind.Kind14:
-                    IdSucEstListado = StringPool.GetString(67158);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67181);
+                    table = StringPool.GetString(67158);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67181);
                     break;
                 case DocumentKind.Kind15:
-                    IdSucEstListado = StringPool.GetString(67204);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67243);
+                    table = StringPool.GetString(67204);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67243);
                     break;
                 case DocumentKind.Kind16:
-                    IdSucEstListado = StringPool.GetString(67282);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67282);
+                    table = StringPool.GetString(67282);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67282);
                     break;
                 case DocumentKind.Kind17:
-                    IdSucEstListado = StringPool.GetString(67307);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67336);
+                    table = StringPool.GetString(67307);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67336);
                     break;
                 case DocumentKind.Kind18:
-                    IdSucEstListado = StringPool.GetString(67365);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67384);
+                    table = StringPool.GetString(67365);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67384);
                     break;
                 case DocumentKind.Kind19:
-                    IdSucEstListado = StringPool.GetString(67403);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67434);
+                    table = StringPool.GetString(67403);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67434);
                     break;
                 case DocumentKind.Kind20:
-                    IdSucEstListado = StringPool.GetString(67465);
-                    sucursalPropietario = StringPool.GetString(69641);
-                    idSucursal = StringPool.GetString(67492);
+                    table = StringPool.GetString(67465);
+                    descriptionColumn = StringPool.GetString(69641);
+                    keyColumn = StringPool.GetString(67492);
                     break;
                 case DocumentKind.Kind21:
-                    IdSucEstListado = StringPool.GetString(67519);
-                    sucursalPropietario = StringPool.GetString(69593);
-                    idSucursal = StringPool.GetString(67540);
+                    table = StringPool.GetString(67519);
+                    descriptionColumn = StringPool.GetString(69593);
+                    keyColumn = StringPool.GetString(67540);
                     break;
                 case DocumentKind.Kind24:
-                    IdSucEstListado = StringPool.GetString(67636);
-                    sucursalPropietario = StringPool.GetString(69654);
-                    idSucursal = StringPool.GetString(67653);
+                    table = StringPool.GetString(67636);
+                    descriptionColumn = StringPool.GetString(69654);
+                    keyColumn = StringPool.GetString(67653);
                     break;
                 case DocumentKind.Kind46:
-                    IdSucEstListado = StringPool.GetString(68954);
-                    idSucursal = StringPool.GetString(68989);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(68954);
+                    keyColumn = StringPool.GetString(68989);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind47:
-                    IdSucEstListado = StringPool.GetString(69004);
-                    idSucursal = StringPool.GetString(69035);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69004);
+                    keyColumn = StringPool.GetString(69035);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind48:
-                    IdSucEstListado = StringPool.GetString(69074);
-                    idSucursal = StringPool.GetString(69115);
-                    sucursalPropietario = StringPool.GetString(69677);
+                    table = StringPool.GetString(69074);
+                    keyColumn = StringPool.GetString(69115);
+                    descriptionColumn = StringPool.GetString(69677);
                     break;
                 case DocumentKind.Kind49:
-                    IdSucEstListado = StringPool.GetString(69138);
-                    idSucursal = StringPool.GetString(69183);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69138);
+                    keyColumn = StringPool.GetString(69183);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind50:
-                    IdSucEstListado = StringPool.GetString(69206);
-                    idSucursal = StringPool.GetString(69243);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69206);
+                    keyColumn = StringPool.GetString(69243);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind51:
-                    IdSucEstListado = StringPool.GetString(69274);
-                    idSucursal = StringPool.GetString(69315);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69274);
+                    keyColumn = StringPool.GetString(69315);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind52:
-                    IdSucEstListado = StringPool.GetString(69342);
-                    idSucursal = StringPool.GetString(69377);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69342);
+                    keyColumn = StringPool.GetString(69377);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind53:
-                    IdSucEstListado = StringPool.GetString(69690);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69690);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind54:
-                    IdSucEstListado = StringPool.GetString(69723);
-                    idSucursal = StringPool.GetString(69774);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69723);
+                    keyColumn = StringPool.GetString(69774);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind55:
-                    IdSucEstListado = StringPool.GetString(69809);
-                    idSucursal = StringPool.GetString(69840);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69809);
+                    keyColumn = StringPool.GetString(69840);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind56:
-                    IdSucEstListado = StringPool.GetString(69875);
-                    idSucursal = StringPool.GetString(69914);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69875);
+                    keyColumn = StringPool.GetString(69914);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind57:
-                    IdSucEstListado = StringPool.GetString(69947);
-                    idSucursal = StringPool.GetString(69986);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69947);
+                    keyColumn = StringPool.GetString(69986);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind58:
-                    IdSucEstListado = StringPool.GetString(70015);
-                    idSucursal = StringPool.GetString(70062);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(70015);
+                    keyColumn = StringPool.GetString(70062);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind59:
-                    IdSucEstListado = StringPool.GetString(70091);
-                    idSucursal = StringPool.GetString(69035);
-                    sucursalPropietario = StringPool.GetString(70144);
+                    table = StringPool.GetString(70091);
+                    keyColumn = StringPool.GetString(69035);
+                    descriptionColumn = StringPool.GetString(70144);
                     break;
                 case DocumentKind.Kind60:
-                    IdSucEstListado = StringPool.GetString(70163);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(70163);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind61:
-                    IdSucEstListado = StringPool.GetString(70202);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(70231);
+                    table = StringPool.GetString(70202);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(70231);
                     break;
                 case DocumentKind.Kind62:
-                    IdSucEstListado = StringPool.GetString(70250);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(70250);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind63:
-                    IdSucEstListado = StringPool.GetString(69410);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69410);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind64:
-                    IdSucEstListado = StringPool.GetString(69458);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69458);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 case DocumentKind.Kind65:
-                    IdSucEstListado = StringPool.GetString(69501);
-                    idSucursal = StringPool.GetString(69447);
-                    sucursalPropietario = StringPool.GetString(69654);
+                    table = StringPool.GetString(69501);
+                    keyColumn = StringPool.GetString(69447);
+                    descriptionColumn = StringPool.GetString(69654);
                     break;
                 default:
                     throw new NotSupportedException();
             }
-            return IdSucEstListado;
+            return table;
         }
 
         private object ExecuteScalarQuery(string cmdText, CommandType cmdType, MySqlConnector.MySqlParameter[] cmdParms)
         {
-            object lobjResult = null;
+            object result = null;
             using (MySqlConnector.MySqlConnection conn = new MySqlConnector.MySqlConnection(_connectionString))
             {
                 using (MySqlConnector.MySqlCommand cmd = new MySqlConnector.MySqlCommand(cmdText, conn))
@@ -1419,7 +1419,7 @@ namespace App.Validation
                     conn.Open();
                     try
                     {
-                        lobjResult = cmd.ExecuteScalar();
+                        result = cmd.ExecuteScalar();
                     }
                     catch (Exception)
                     {
@@ -1427,19 +1427,19 @@ namespace App.Validation
                     }
                 }
             }
-            return lobjResult;
+            return result;
         }
 
-        public bool TryGetRate(decimal Suma, int IdBitacoraAutorizacionLineaCredito,
-            int level, string filter, ref decimal rate)
+        public bool TryGetRate(decimal monto, int ejercicio,
+            int dias, string tipoDeServ, ref decimal rate)
         {
-            bool flag = false;
-            string cmdText = string.Format(StringPool.GetString(70281), level, filter);
+            bool found = false;
+            string cmdText = string.Format(StringPool.GetString(70281), dias, tipoDeServ);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                         new MySqlConnector.MySqlParameter("", (object) IdBitacoraAutorizacionLineaCredito),
+                         new MySqlConnector.MySqlParameter("", (object) ejercicio),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date),
-                    new MySqlConnector.MySqlParameter("", (object) Suma)
+                    new MySqlConnector.MySqlParameter("", (object) monto)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
@@ -1455,47 +1455,47 @@ namespace App.Validation
                             oMySQLDataReader.Read();
                             rate = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(71177)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(
                                 71177));
-                            flag = true;
+                            found = true;
                         }
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
-        public bool TryGetMonthlyAmount(decimal Suma, string strTipoCredito,
-            int IdSucursalEstablecimientoGenTor, string filter, ref decimal amount)
+        public bool TryGetMonthlyAmount(decimal monto, string periodicidad,
+            int ejercicio, string tipoDeServ, ref decimal tasa)
         {
-            bool flag = false;
-            string str = "";
-            string key = strTipoCredito;
+            bool found = false;
+            string periodo = "";
+            string key = periodicidad;
             string cmdText;
             if (key == StringPool.GetString(50930))
             {
-                str = StringPool.GetString(71189);
+                periodo = StringPool.GetString(71189);
             }
             else if (key == StringPool.GetString(50935))
             {
-                str = StringPool.GetString(71228);
+                periodo = StringPool.GetString(71228);
             }
             else if (key == StringPool.GetString(50940))
             {
-                str = StringPool.GetString(71267);
+                periodo = StringPool.GetString(71267);
             }
             else if (key == StringPool.GetString(71184))
             {
-                str = StringPool.GetString(71312);
+                periodo = StringPool.GetString(71312);
             }
             else
             {
                 throw new ArgumentOutOfRangeException(StringPool.GetString(
-                    71353), strTipoCredito);
+                    71353), periodicidad);
             }
-            cmdText = string.Format(StringPool.GetString(71378), (object)str, (object)filter);
+            cmdText = string.Format(StringPool.GetString(71378), (object)periodo, (object)tipoDeServ);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                        new MySqlConnector.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
-                    new MySqlConnector.MySqlParameter("", (object) Suma),
+                        new MySqlConnector.MySqlParameter("", (object) ejercicio),
+                    new MySqlConnector.MySqlParameter("", (object) monto),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
@@ -1510,49 +1510,49 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            amount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(71177)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(
+                            tasa = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(71177)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(
                                 71177));
-                            flag = true;
+                            found = true;
                         }
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
-        public bool TryGetTaxBreakdown(decimal Suma, string strTipoCredito,
-            int IdSucursalEstablecimientoGenTor, ref decimal amount, ref decimal secondAmount)
+        public bool TryGetTaxBreakdown(decimal monto, string periodicidad,
+            int ejercicio, ref decimal tasaIsr, ref decimal tasaIva)
         {
-            bool flag = false;
-            amount = new Decimal(0);
-            secondAmount = new Decimal(0);
-            string str1 = "";
-            string str2 = "";
-            string key = strTipoCredito;
+            bool found = false;
+            tasaIsr = new Decimal(0);
+            tasaIva = new Decimal(0);
+            string periodo = "";
+            string cmdText = "";
+            string key = periodicidad;
             if (key == StringPool.GetString(50930))
             {
-                str1 = StringPool.GetString(71189);
+                periodo = StringPool.GetString(71189);
             }
             else
             {
                 if (!(key == StringPool.GetString(50935)))
                     throw new ArgumentOutOfRangeException(
                         StringPool.GetString(
-                            71353), strTipoCredito);
-                str1 = StringPool.GetString(
+                            71353), periodicidad);
+                periodo = StringPool.GetString(
                     71228);
             }
-            str2 = string.Format(StringPool.GetString(
-                71894), (object)str1);
+            cmdText = string.Format(StringPool.GetString(
+                71894), (object)periodo);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
-                      new MySqlConnector.MySqlParameter("", (object) IdSucursalEstablecimientoGenTor),
-                    new MySqlConnector.MySqlParameter("", (object) Suma),
+                      new MySqlConnector.MySqlParameter("", (object) ejercicio),
+                    new MySqlConnector.MySqlParameter("", (object) monto),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
               };
             using (MySqlConnector.MySqlConnection connection = new MySqlConnector.MySqlConnection(this._connectionString))
             {
-                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(str2, connection))
+                using (MySqlConnector.MySqlCommand oCommand = new MySqlConnector.MySqlCommand(cmdText, connection))
                 {
                     oCommand.CommandType = CommandType.Text;
                     oCommand.Parameters.AddRange((Array)oParameters);
@@ -1562,28 +1562,28 @@ namespace App.Validation
                         if (oMySQLDataReader.HasRows)
                         {
                             oMySQLDataReader.Read();
-                            amount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(
+                            tasaIsr = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(
                                 71177)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(
                                 71177));
-                            secondAmount = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(
+                            tasaIva = Convert.IsDBNull(oMySQLDataReader[StringPool.GetString(
                                 72126)]) ? new Decimal(0) : oMySQLDataReader.GetDecimal(StringPool.GetString(
                                 72126));
-                            flag = true;
+                            found = true;
                         }
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
-        public bool HasRecords(string strSucursal)
+        public bool HasRecords(string tipoDeServ)
         {
             string cmdText =
                 StringPool.GetString(
                     72133);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) strSucursal),
+                new MySqlConnector.MySqlParameter("", (object) tipoDeServ),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1592,15 +1592,15 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasRecordsForUser(string strSucursal, string strUsuario)
+        public bool HasRecordsForUser(string tipoDeServ, string subTipoServ)
         {
             string cmdText =
                 StringPool.GetString(
                     72335);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[3]
             {
-                new MySqlConnector.MySqlParameter("", (object) strSucursal),
-                new MySqlConnector.MySqlParameter("", (object) strUsuario),
+                new MySqlConnector.MySqlParameter("", (object) tipoDeServ),
+                new MySqlConnector.MySqlParameter("", (object) subTipoServ),
                     new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1609,33 +1609,33 @@ namespace App.Validation
             return false;
         }
 
-        internal bool TryGetValue(string sucursalBolsa, ref string idCuenta)
+        internal bool TryGetValue(string estacion, ref string designadorIata)
         {
             string cmdText =
                 StringPool.GetString(
                     72605);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) sucursalBolsa),
+                new MySqlConnector.MySqlParameter("", (object) estacion),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null && !object.ReferenceEquals(obj, (object)System.DBNull.Value) && (obj != null && !string.IsNullOrEmpty(obj.ToString().Trim())))
             {
-                idCuenta = obj.ToString();
+                designadorIata = obj.ToString();
                 return true;
             }
             return false;
         }
 
-        internal string GetStringValue(string SucursalOPropietario)
+        internal string GetStringValue(string estacion)
         {
             string cmdText =
                 StringPool.GetString(
                     72907);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) SucursalOPropietario),
+                new MySqlConnector.MySqlParameter("", (object) estacion),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1644,14 +1644,14 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetTrimmedText(string strIdUsuario)
+        internal string GetTrimmedText(string claveProdServ)
         {
             string cmdText =
                 StringPool.GetString(
                     73141);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) strIdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) claveProdServ),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1660,14 +1660,14 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetDisplayText(string strIdUsuario)
+        internal string GetDisplayText(string configVehicular)
         {
             string cmdText =
                 StringPool.GetString(
                     73385);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) strIdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) configVehicular),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1676,14 +1676,14 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetLabelText(string IdUsuario)
+        internal string GetLabelText(string tipoDeServicio)
         {
             string cmdText =
                 StringPool.GetString(
                     73629);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario),
+                new MySqlConnector.MySqlParameter("", (object) tipoDeServicio),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1692,14 +1692,14 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetNoteText(string SucursalOPropietario)
+        internal string GetNoteText(string estacion)
         {
             string cmdText =
                 StringPool.GetString(
                     73841);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[2]
             {
-                new MySqlConnector.MySqlParameter("", (object) SucursalOPropietario),
+                new MySqlConnector.MySqlParameter("", (object) estacion),
                 new MySqlConnector.MySqlParameter("", (object) this._systemDate.Date)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
@@ -1708,20 +1708,20 @@ namespace App.Validation
             return "";
         }
 
-        public string GetStringByCode(string IdUsuario)
+        public string GetStringByCode(string claveProdServ)
         {
-            string str = "";
+            string descripcion = "";
             string cmdText =
                 StringPool.GetString(
                     74083);
             MySqlConnector.MySqlParameter[] sqlParameters = new MySqlConnector.MySqlParameter[1]
             {
-                new MySqlConnector.MySqlParameter("", (object) IdUsuario)
+                new MySqlConnector.MySqlParameter("", (object) claveProdServ)
             };
             object obj = this.ExecuteScalarQuery(cmdText, CommandType.Text, sqlParameters);
             if (obj != null)
-                str = Convert.ToString(obj);
-            return str;
+                descripcion = Convert.ToString(obj);
+            return descripcion;
         }
     }
 }
