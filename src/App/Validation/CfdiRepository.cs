@@ -495,7 +495,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsForUser(string decimales, string moneda)
+        public bool ExistsMonedaDecimales(string decimales, string moneda)
         {
             string cmdText =
                 StringPool.GetString(
@@ -602,7 +602,7 @@ namespace App.Validation
         {
             string keyColumn = "";
             bool requiresDate = false;
-            string table = this.GetBranchKey(documentKind, ref keyColumn, ref requiresDate);
+            string table = this.GetCatalogTable(documentKind, ref keyColumn, ref requiresDate);
             string cmdText = string.Format(StringPool.GetString(
                 63385), (object)table, (object)keyColumn, (object)(requiresDate ?
                 StringPool.GetString(63527) :
@@ -631,12 +631,12 @@ namespace App.Validation
             return false;
         }
 
-        public string GetFormattedValue(DocumentKind documentKind, string value)
+        public string GetCatalogDescription(DocumentKind documentKind, string value)
         {
             string description = "";
             string keyColumn = "";
             string descriptionColumn = "";
-            string table = this.GetOwnerBranchKey(documentKind, ref descriptionColumn, ref keyColumn);
+            string table = this.GetCatalogDescriptionTable(documentKind, ref descriptionColumn, ref keyColumn);
             string cmdText = string.Format(StringPool.GetString(
                 63602), (object)descriptionColumn, (object)table, (object)keyColumn);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[1]
@@ -875,7 +875,7 @@ namespace App.Validation
             return false;
         }
 
-        private string GetBranchKey(DocumentKind documentKind, ref string keyColumn, ref bool requiresDate)
+        private string GetCatalogTable(DocumentKind documentKind, ref string keyColumn, ref bool requiresDate)
         {
             string table = "";
             keyColumn = "";
@@ -1179,7 +1179,7 @@ namespace App.Validation
             return table;
         }
 
-        private string GetOwnerBranchKey(DocumentKind documentKind, ref string descriptionColumn, ref string keyColumn)
+        private string GetCatalogDescriptionTable(DocumentKind documentKind, ref string descriptionColumn, ref string keyColumn)
         {
             string table = "";
             descriptionColumn = "";
@@ -1520,7 +1520,7 @@ namespace App.Validation
             return found;
         }
 
-        public bool TryGetTaxBreakdown(decimal monto, string periodicidad,
+        public bool TryGetTasasIsrIva(decimal monto, string periodicidad,
             int ejercicio, ref decimal tasaIsr, ref decimal tasaIva)
         {
             bool found = false;
@@ -1708,7 +1708,7 @@ namespace App.Validation
             return "";
         }
 
-        public string GetStringByCode(string claveProdServ)
+        public string GetClaveProdServDescripcion(string claveProdServ)
         {
             string descripcion = "";
             string cmdText =
