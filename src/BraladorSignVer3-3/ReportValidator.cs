@@ -38,9 +38,9 @@ namespace App.Validation
                     errors += FormatWithLabel(StringPool.GetString(240591), string.Format(StringPool.GetString(240610), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value));
                 }
 
-                if (!rules.RecordExistsForPeriod(node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value))
+                if (!rules.ExistsTasaFijaTraslado(node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value))
                 {
-                    if (rules.TryGetTaxAmounts(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minAmount, ref maxAmount))
+                    if (rules.TryGetRangoTasaTraslado(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minAmount, ref maxAmount))
                     {
                         if (!(minAmount <= Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) && Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) <= maxAmount))
                         {

@@ -88,9 +88,9 @@ namespace App.Validation
                 }
                 if ((item.Attributes[StringPool.GetString(82504)] != null))
                 {
-                    if ((false == rules.RecordExistsForPeriod(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value)))
+                    if ((false == rules.ExistsTasaFijaTraslado(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value)))
                     {
-                        if (rules.TryGetTaxAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
+                        if (rules.TryGetRangoTasaTraslado(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
                         {
                             if (((minRate > System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value)) 
                                         || (System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value) > maxRate)))

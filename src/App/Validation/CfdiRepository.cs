@@ -146,7 +146,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool RecordExists(string tasaOCuota, string impuesto, string factor)
+        public bool ExistsTasaFijaRetencion(string tasaOCuota, string impuesto, string factor)
         {
             string cmdText =
                StringPool.GetString(
@@ -164,7 +164,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool TryGetAmounts(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
+        public bool TryGetRangoTasaRetencion(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
         {
             bool found = false;
             string comandText = StringPool.GetString(58336);
@@ -196,7 +196,7 @@ namespace App.Validation
             return found;
         }
 
-        public bool TryGetTaxAmounts(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
+        public bool TryGetRangoTasaTraslado(string impuesto, string factor, ref decimal minimo, ref decimal maximo)
         {
             bool found = false;
             string comandText = StringPool.GetString(58810);
@@ -228,7 +228,7 @@ namespace App.Validation
             return found;
         }
 
-        public bool RecordExistsForPeriod(string tasaOCuota, string impuesto, string factor)
+        public bool ExistsTasaFijaTraslado(string tasaOCuota, string impuesto, string factor)
         {
             string cmdText =
                StringPool.GetString(

@@ -103,9 +103,9 @@ if (item.Attributes[StringPool.GetString(82483)].Value == StringPool.GetString(2
 {
 errors = errors + FormatWithLabel(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, code));
 }
-if (!rules.RecordExists(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
+if (!rules.ExistsTasaFijaRetencion(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
 {
-if (!rules.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
+if (!rules.TryGetRangoTasaRetencion(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
 || minimumPrice > price
 || price > maximumPrice)
 {
