@@ -125,7 +125,7 @@ namespace App.Validation
             this._systemDate = systemDate;
         }
 
-        public bool TryInsertWithId(string aduana, string patente, string ejercicio, ref int cantidad)
+        public bool TryGetCantidadPedimento(string aduana, string patente, string ejercicio, ref int cantidad)
         {
             string cmdText =
                 StringPool.GetString(

@@ -129,7 +129,7 @@ namespace App.Validation
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), (object)idNumber));
 			}
-			if (!rules.TryInsertWithId(monthPart, officePart, StringPool.GetString(231155) + yearPart, ref lastSequence)
+			if (!rules.TryGetCantidadPedimento(monthPart, officePart, StringPool.GetString(231155) + yearPart, ref lastSequence)
 				|| 1 > System.Convert.ToInt32(sequencePart)
 				|| System.Convert.ToInt32(sequencePart) > lastSequence)
 			{

@@ -40,7 +40,7 @@ if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, year))
 {
 errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(252665), year, suffix));
 }
-if (!rules.TryInsertWithId(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
+if (!rules.TryGetCantidadPedimento(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
 || 1 > System.Convert.ToInt32(sequence)
 || System.Convert.ToInt32(sequence) > maximumSequence)
 {
