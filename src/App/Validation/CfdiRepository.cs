@@ -261,7 +261,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool TryGetPersonKinds(string claveProdServ, ref PersonKind ivaTrasladado, ref PersonKind iepsTrasladado)
+        public bool TryGetIvaIepsTrasladado(string claveProdServ, ref PersonKind ivaTrasladado, ref PersonKind iepsTrasladado)
         {
             bool found = false;
             string comandText = StringPool.GetString(60108);
@@ -371,7 +371,7 @@ namespace App.Validation
             return complemento;
         }
 
-        public bool ExistsById(string claveProdServ)
+        public bool IsClaveProdServEstimuloFrontera(string claveProdServ)
         {
             string cmdText =
                 StringPool.GetString(
@@ -386,7 +386,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsByCode(string codigoPostal)
+        public bool IsCodigoPostalEstimuloFrontera(string codigoPostal)
         {
             string cmdText =
                 StringPool.GetString(

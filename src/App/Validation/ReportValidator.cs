@@ -85,7 +85,7 @@ namespace App.Validation {
                     }
                     if (cfdiComplementos1 != CfdiRepository.cfdiComplementos.no_encontrado && cfdiComplementos1 != CfdiRepository.cfdiComplementos.aerolineas && complementosSelectado == CfdiRepository.FoundState.Present && !flag1)
                         this.errors += this.FormatWithLabel(StringPool.GetString(247615), string.Format(StringPool.GetString(247634), (object)Enum.GetName(typeof(CfdiRepository.cfdiComplementos), (object)cfdiComplementos1), (object)s1));
-                    if (this.rules.TryGetPersonKinds(s1, ref return1, ref return2))
+                    if (this.rules.TryGetIvaIepsTrasladado(s1, ref return1, ref return2))
                     {
                         if (return1 == CfdiRepository.PersonKind.Physical && current.SelectNodes(StringPool.GetString(247994), this.namespaceManager).Count == 0)
                             this.errors += this.FormatWithLabel(StringPool.GetString(248119), string.Format(StringPool.GetString(248138), (object)s1));
@@ -102,7 +102,7 @@ namespace App.Validation {
                             if (str3 != StringPool.GetString(111031))
                                 this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(248656), (object)s1));
                         }
-                        else if (!this.rules.ExistsById(s1))
+                        else if (!this.rules.IsClaveProdServEstimuloFrontera(s1))
                             this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(248902), (object)s1));
                     }
                 }

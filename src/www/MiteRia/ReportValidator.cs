@@ -326,7 +326,7 @@ namespace App.Validation
             string placeCode = root.Attributes[StringPool.GetString(82255)].Value;
             if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, placeCode))
                 errors += FormatWithLabel(StringPool.GetString(274683), string.Format(StringPool.GetString(274702), placeCode));
-            else if (isDirty && !rules.ExistsByCode(placeCode))
+            else if (isDirty && !rules.IsCodigoPostalEstimuloFrontera(placeCode))
                 errors += FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(274864), placeCode));
 
             if (withinLimit && rateInRange && root.HasAttribute(StringPool.GetString(82286)))
