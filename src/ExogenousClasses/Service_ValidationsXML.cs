@@ -116,16 +116,16 @@ namespace App.Validation
             decimal paidTotal = new decimal(0);
             if (currency == StringPool.GetString(261139) || currency == StringPool.GetString(261146) || currency == StringPool.GetString(261153) || currency == StringPool.GetString(261160))
             {
-                var discountedAmount = _repository.GetDiscountedAmount(currency, ref maxRate, ref minRate);
+                var discountedAmount = _repository.GetTipoCambioLimites(currency, ref maxRate, ref minRate);
             }
             if (payment.Attributes[StringPool.GetString(372238)] != null)
             {
                 exchangeRateText = payment.Attributes[StringPool.GetString(372238)].Value;
                 exchangeRate = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372238)].Value);
             }
-            decimals = _repository.GetStatusCode(currency);
-            maxAmount = _repository.GetTotalAmount(StringPool.GetString(15558), ref amountHigh, ref amountLow);
-            _repository.LoadNameFields(payment.Attributes[StringPool.GetString(372261)].Value, ref payerAccountPattern, ref payeeAccountPattern);
+            decimals = _repository.GetMonedaDecimales(currency);
+            maxAmount = _repository.GetValorMaximoTipoDeComprobante(StringPool.GetString(15558), ref amountHigh, ref amountLow);
+            _repository.LoadPatronesCuenta(payment.Attributes[StringPool.GetString(372261)].Value, ref payerAccountPattern, ref payeeAccountPattern);
             if (!exchangeRate.HasValue)
             {
                 exchangeRate = new decimal(1);
@@ -336,7 +336,7 @@ namespace App.Validation
         {
             short decimals = 0;
             decimal balance = new decimal(0);
-            decimals = _repository.GetStatusCode(document.Attributes[StringPool.GetString(372286)].Value);
+            decimals = _repository.GetMonedaDecimales(document.Attributes[StringPool.GetString(372286)].Value);
             if (document.Attributes[StringPool.GetString(376786)] != null)
             {
                 balance += System.Convert.ToDecimal(document.Attributes[StringPool.GetString(376786)].Value);

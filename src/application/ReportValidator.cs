@@ -147,7 +147,7 @@ namespace App.Validation
             decimal total = new decimal(0);
             decimal primaryAmount = new decimal(0);
             decimal secondaryAmount = new decimal(0);
-            total = rules.GetTotalAmount(code, ref primaryAmount, ref secondaryAmount);
+            total = rules.GetValorMaximoTipoDeComprobante(code, ref primaryAmount, ref secondaryAmount);
             if (code == StringPool.GetString(237471))
             {
                 if (isPrimary && !hasSecondAdjustment && !hasFirstAdjustment)

@@ -61,7 +61,7 @@ namespace App.Validation
             if ( xmlDocument.DocumentElement.HasAttribute( StringPool.GetString( 66841 ) ) )
             {
                 statusText = xmlDocument.DocumentElement.Attributes[StringPool.GetString( 66841 )].Value;
-                decimalLimit = rules.GetStatusCode( statusText );
+                decimalLimit = rules.GetMonedaDecimales( statusText );
             }
 
             if ( xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 287969 ), nodeName ), namespaceManager ).Count > 0 )

@@ -401,7 +401,7 @@ namespace App.Validation
             return false;
         }
 
-        public decimal GetTotalAmount(string tipoDeComprobante, ref decimal ns, ref decimal nds)
+        public decimal GetValorMaximoTipoDeComprobante(string tipoDeComprobante, ref decimal ns, ref decimal nds)
         {
             decimal valorMaximo = new Decimal(0);
             ns = new Decimal(0);
@@ -436,7 +436,7 @@ namespace App.Validation
             return valorMaximo;
         }
 
-        public decimal GetDiscountedAmount(string moneda, ref decimal limiteSuperior, ref decimal limiteInferior)
+        public decimal GetTipoCambioLimites(string moneda, ref decimal limiteSuperior, ref decimal limiteInferior)
         {
             limiteInferior = new Decimal(0);
             limiteSuperior = new Decimal(0);
@@ -512,7 +512,7 @@ namespace App.Validation
             return false;
         }
 
-        public short GetStatusCode(string moneda)
+        public short GetMonedaDecimales(string moneda)
         {
             string cmdText =
                 StringPool.GetString(
@@ -528,7 +528,7 @@ namespace App.Validation
             return Convert.ToInt16(obj);
         }
 
-        public void LoadNameFields(string formaPago, ref string patronCuentaOrdenante, ref string patronCuentaBeneficiaria)
+        public void LoadPatronesCuenta(string formaPago, ref string patronCuentaOrdenante, ref string patronCuentaBeneficiaria)
         {
             string ordenantePattern = (string)null;
             string beneficiariaPattern = (string)null;

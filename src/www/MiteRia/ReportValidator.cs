@@ -24,9 +24,9 @@ namespace App.Validation
             if (reportName == StringPool.GetString(261139) || reportName == StringPool.GetString(261146) ||
                 reportName == StringPool.GetString(261153) || reportName == StringPool.GetString(261160))
             {
-                rules.GetDiscountedAmount(reportName, ref upperRate, ref lowerRate);
+                rules.GetTipoCambioLimites(reportName, ref upperRate, ref lowerRate);
             }
-            decimalPlaces = rules.GetStatusCode(reportName);
+            decimalPlaces = rules.GetMonedaDecimales(reportName);
 
             string subtotalText = root.Attributes[StringPool.GetString(82198)].Value;
             operationType = root.Attributes[StringPool.GetString(15523)].Value;
