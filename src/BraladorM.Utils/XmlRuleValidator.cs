@@ -14,14 +14,14 @@ namespace App.Validation
 			if (vt != StringPool.GetString(130227) && !string.IsNullOrEmpty(msg))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185354), vt));
 			
-			if (vt == StringPool.GetString(130227) && (string.IsNullOrEmpty(msg) || ! rules.HasActiveRecord(msg, allowableNewlineValue)))
+			if (vt == StringPool.GetString(130227) && (string.IsNullOrEmpty(msg) || ! rules.ExistsColonia(msg, allowableNewlineValue)))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185504), msg, allowableNewlineValue));
 		}
 		
 		private void AppendMinimumError(string vt, string allowableNewlineValue, string msg, string icon, string cls)
 		{
 			if (vt != StringPool.GetString(130227)) return;
-			if (!string.IsNullOrEmpty(msg) && !rules.HasMatchingRecord(msg, allowableNewlineValue))
+			if (!string.IsNullOrEmpty(msg) && !rules.ExistsLocalidad(msg, allowableNewlineValue))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(185822), msg, allowableNewlineValue));
 		}
 
@@ -31,14 +31,14 @@ namespace App.Validation
 			
 			if (vt != StringPool.GetString(130227))
 				return;
-			if (!string.IsNullOrEmpty(msg) && !rules.ExistsByKeys(msg, allowableNewlineValue))
+			if (!string.IsNullOrEmpty(msg) && !rules.ExistsMunicipio(msg, allowableNewlineValue))
 				messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186071), msg, allowableNewlineValue));
 		}
 		
 		private void AppendComparisonError(string vt, string msg, string icon, string cls)
 		{
 			if (vt == StringPool.GetString(130227) || vt == StringPool.GetString(186198) || vt == StringPool.GetString(186205)) {
-				if (!rules.ExistsByPair(msg, vt))
+				if (!rules.ExistsEstadoDePais(msg, vt))
 					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(231390), vt, msg));
 				return;
 			}
@@ -53,7 +53,7 @@ namespace App.Validation
 					messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186389), vt));
 				return;
 			}
-			if (rules.ExistsWithOptionalFilters(nodeName, nodeOrigVal, nodeName2, nodeOrigVal2))
+			if (rules.ExistsCodigoPostal(nodeName, nodeOrigVal, nodeName2, nodeOrigVal2))
 				return;
 			messages += FormatLine(icon, string.Format(cls + StringPool.GetString(186490), nodeName, nodeOrigVal, (nodeName2 == null? StringPool.GetString(186630): nodeName2), (nodeOrigVal2 == null? StringPool.GetString(186630): nodeOrigVal2)));
 		}

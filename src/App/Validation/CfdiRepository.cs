@@ -649,7 +649,7 @@ namespace App.Validation
             return description;
         }
 
-        public bool IsRegistered(string estado)
+        public bool ExistsEstadoMexico(string estado)
         {
             string cmdText =
                 StringPool.GetString(
@@ -733,7 +733,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsByPair(string estado, string pais)
+        public bool ExistsEstadoDePais(string estado, string pais)
         {
             string cmdText =
                 StringPool.GetString(
@@ -774,7 +774,7 @@ namespace App.Validation
                     64177), (object)expression));
         }
 
-        public bool ExistsByKeys(string municipio, string estado)
+        public bool ExistsMunicipio(string municipio, string estado)
         {
             string cmdText =
                 StringPool.GetString(
@@ -790,7 +790,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasMatchingRecord(string localidad, string estado)
+        public bool ExistsLocalidad(string localidad, string estado)
         {
             string cmdText =
                 StringPool.GetString(
@@ -806,7 +806,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasActiveRecord(string colonia, string codigoPostal)
+        public bool ExistsColonia(string colonia, string codigoPostal)
         {
             string cmdText =
                 StringPool.GetString(
@@ -822,7 +822,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsWithOptionalFilters(string codigoPostal, string estado, string municipio, string localidad)
+        public bool ExistsCodigoPostal(string codigoPostal, string estado, string municipio, string localidad)
         {
             string cmdText =
                 StringPool.GetString(

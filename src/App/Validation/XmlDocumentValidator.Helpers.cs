@@ -113,7 +113,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} codigoPostal, {2} colonia.
         private void AppendPrefixed(string pais, string codigoPostal, string colonia, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !RuleChecker.HasActiveRecord(colonia, codigoPostal))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !RuleChecker.ExistsColonia(colonia, codigoPostal))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, codigoPostal, colonia));
             }
@@ -133,7 +133,7 @@ namespace App.Validation
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, localidad));
             }
-            else if (!RuleChecker.HasMatchingRecord(localidad, estado))
+            else if (!RuleChecker.ExistsLocalidad(localidad, estado))
             {
                 this.errors += FormatLine(stateCode, string.Format(stateMessage, pais, estado, localidad));
             }
@@ -143,7 +143,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} estado, {2} municipio.
         private void AppendSimpleValue(string pais, string estado, string municipio, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !RuleChecker.ExistsByKeys(municipio, estado))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !RuleChecker.ExistsMunicipio(municipio, estado))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, municipio));
             }
@@ -156,7 +156,7 @@ namespace App.Validation
             bool invalid;
             if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205))
             {
-                invalid = !RuleChecker.ExistsByPair(estado, pais);
+                invalid = !RuleChecker.ExistsEstadoDePais(estado, pais);
             }
             else
             {
@@ -189,7 +189,7 @@ namespace App.Validation
             if (pais == StringPool.GetString(130227))
             {
                 valid = !string.IsNullOrEmpty(codigoPostal)
-                    && RuleChecker.ExistsWithOptionalFilters(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
+                    && RuleChecker.ExistsCodigoPostal(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
             }
             else
             {

@@ -46,14 +46,14 @@ namespace App.Validation
                 return;
             }
 
-            if (string.IsNullOrEmpty(signEd) || !rules.IsRegistered(signEd))
+            if (string.IsNullOrEmpty(signEd) || !rules.ExistsEstadoMexico(signEd))
             {
                 report += FormatMessage(StringPool.GetString(316491), string.Format(
                         StringPool.GetString(316504),
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (string.IsNullOrEmpty(digEd) || string.IsNullOrEmpty(signEd) || !rules.ExistsByKeys(digEd, signEd))
+            if (string.IsNullOrEmpty(digEd) || string.IsNullOrEmpty(signEd) || !rules.ExistsMunicipio(digEd, signEd))
             {
                 report += FormatMessage(StringPool.GetString(317052), string.Format(
                         StringPool.GetString(317065),
@@ -61,7 +61,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (!string.IsNullOrEmpty(signInfo) && (string.IsNullOrEmpty(signEd) || !rules.HasMatchingRecord(signInfo, signEd)))
+            if (!string.IsNullOrEmpty(signInfo) && (string.IsNullOrEmpty(signEd) || !rules.ExistsLocalidad(signInfo, signEd)))
             {
                 report += FormatMessage(StringPool.GetString(317741), string.Format(
                         StringPool.GetString(317754),
@@ -69,7 +69,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(signEd) ? StringPool.GetString(257497) : signEd));
             }
 
-            if (string.IsNullOrEmpty(signKey) || string.IsNullOrEmpty(signId) || !rules.HasActiveRecord(signKey, signId))
+            if (string.IsNullOrEmpty(signKey) || string.IsNullOrEmpty(signId) || !rules.ExistsColonia(signKey, signId))
             {
                 report += FormatMessage(StringPool.GetString(318432), string.Format(
                         StringPool.GetString(318445),
@@ -78,7 +78,7 @@ namespace App.Validation
             }
 
             if (string.IsNullOrEmpty(signId) || string.IsNullOrEmpty(signEd) || string.IsNullOrEmpty(digEd)
-                    || !rules.ExistsWithOptionalFilters(signId, signEd, digEd, signInfo))
+                    || !rules.ExistsCodigoPostal(signId, signEd, digEd, signInfo))
             {
                 object[] values = new object[4];
                 values[0] = string.IsNullOrEmpty(signId) ? StringPool.GetString(257497) : signId;
@@ -99,7 +99,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(systemId) ? StringPool.GetString(257497) : systemId));
             }
 
-            if (!rules.ExistsByPair(signEd, method))
+            if (!rules.ExistsEstadoDePais(signEd, method))
             {
                 report +=
                         FormatMessage(

@@ -29,22 +29,22 @@ namespace App.Validation
             }
 
             if ((reference != null) && (type == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsFormatThirtySix(reference) && (!rules.ExistsColonia(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), reference, code));
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.ExistsLocalidad(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(293573), string.Format(StringPool.GetString(293586), linked, key));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsMunicipio(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(294112), string.Format(StringPool.GetString(294125), related, key));
             }
 
-            if ((type != StringPool.GetString(294649)) && (!rules.ExistsByPair(key, type)))
+            if ((type != StringPool.GetString(294649)) && (!rules.ExistsEstadoDePais(key, type)))
             {
                 report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), key, type));
             }
@@ -55,7 +55,7 @@ namespace App.Validation
             }
 
             if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked))))
+                && (string.IsNullOrEmpty(related) || (!rules.ExistsCodigoPostal(code, key, related, linked))))
             {
                 report += FormatMessage(StringPool.GetString(295678), string.Format(StringPool.GetString(295691),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
@@ -156,22 +156,22 @@ namespace App.Validation
             }
 
             if ((type == StringPool.GetString(130227)) && (reference != null)
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsFormatThirtySix(reference) && (!rules.ExistsColonia(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), reference, code));
             }
 
-            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((type == StringPool.GetString(130227)) && (linked != null) && (!rules.ExistsLocalidad(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(299924), string.Format(StringPool.GetString(299937), linked, key));
             }
 
-            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((type == StringPool.GetString(130227)) && (related != null) && (!rules.ExistsMunicipio(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(300511), string.Format(StringPool.GetString(300524), related, key));
             }
 
-            if (!rules.ExistsByPair(key, type))
+            if (!rules.ExistsEstadoDePais(key, type))
             {
                 report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), key, type));
             }
@@ -182,7 +182,7 @@ namespace App.Validation
             }
 
             if ((type == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked))))
+                && (string.IsNullOrEmpty(related) || (!rules.ExistsCodigoPostal(code, key, related, linked))))
             {
                 report += FormatMessage(StringPool.GetString(302002), string.Format(StringPool.GetString(302015),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
@@ -243,27 +243,27 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), country));
             }
 
-            if (!rules.IsRegistered(key))
+            if (!rules.ExistsEstadoMexico(key))
             {
                 report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), key));
             }
 
-            if ((related != null) && (!rules.ExistsByKeys(related, key)))
+            if ((related != null) && (!rules.ExistsMunicipio(related, key)))
             {
                 report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), related, key));
             }
 
-            if ((linked != null) && (!rules.HasMatchingRecord(linked, key)))
+            if ((linked != null) && (!rules.ExistsLocalidad(linked, key)))
             {
                 report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), linked, key));
             }
 
-            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!rules.ExistsColonia(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), reference, code));
             }
 
-            if (string.IsNullOrEmpty(related) || (!rules.ExistsWithOptionalFilters(code, key, related, linked)))
+            if (string.IsNullOrEmpty(related) || (!rules.ExistsCodigoPostal(code, key, related, linked)))
             {
                 report += FormatMessage(StringPool.GetString(306096), string.Format(StringPool.GetString(306109),
                     code, key, related ?? StringPool.GetString(257497), linked ?? StringPool.GetString(257497)));
