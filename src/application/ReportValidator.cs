@@ -83,7 +83,7 @@ namespace App.Validation
             }
             if (hasPatternAttribute
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050))
-                && !rules.ValidatePatternMatch(patternValue, kindCode, ref patternDetail))
+                && !rules.MatchesFormatoRegIdTrib(patternValue, kindCode, ref patternDetail))
             {
                 errors +=
                     FormatWithLabel(StringPool.GetString(260016),

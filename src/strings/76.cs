@@ -224,7 +224,7 @@ namespace App.Validation
                         report += FormatMessage( StringPool.GetString( 291985 ),
                                              string.Format( StringPool.GetString( 291998 ), pattern, code ) );
                     }
-                    if ( !rules.ValidatePatternMatch( pattern, code, ref expected ) )
+                    if ( !rules.MatchesFormatoRegIdTrib( pattern, code, ref expected ) )
                     {
                         report += FormatMessage( StringPool.GetString( 292400 ),
                                              string.Format( StringPool.GetString( 292413 ), pattern, expected, code ) );

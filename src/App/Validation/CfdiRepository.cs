@@ -688,7 +688,7 @@ namespace App.Validation
             return obj != null && Convert.ToInt16(obj) > (short)0;
         }
 
-        public bool ValidatePatternMatch(string numRegIdTrib, string pais, ref string pattern)
+        public bool MatchesFormatoRegIdTrib(string numRegIdTrib, string pais, ref string pattern)
         {
             string expression = "";
             string cmdText =
@@ -717,7 +717,7 @@ namespace App.Validation
             return true;
         }
 
-        public bool ExistsForDate(string pais)
+        public bool IsPaisUnionEuropea(string pais)
         {
             string cmdText =
                 StringPool.GetString(
@@ -750,7 +750,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ValidateFromRegistry(string codigoPostal, string pais, ref string expresionRegular)
+        public bool MatchesFormatoCodigoPostal(string codigoPostal, string pais, ref string expresionRegular)
         {
             string expression = "";
             string cmdText =

@@ -93,7 +93,7 @@ namespace App.Validation
             }
 
             string pattern = "";
-            if (!RuleChecker.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref pattern))
+            if (!RuleChecker.MatchesFormatoRegIdTrib(numRegIdTrib, residenciaFiscal, ref pattern))
             {
                 this.errors += FormatLine(code, string.Format(message, residenciaFiscal, numRegIdTrib, pattern));
             }
@@ -193,7 +193,7 @@ namespace App.Validation
             }
             else
             {
-                valid = !string.IsNullOrEmpty(codigoPostal) && RuleChecker.ValidateFromRegistry(codigoPostal, pais, ref pattern);
+                valid = !string.IsNullOrEmpty(codigoPostal) && RuleChecker.MatchesFormatoCodigoPostal(codigoPostal, pais, ref pattern);
             }
 
             if (!valid)

@@ -117,7 +117,7 @@ namespace App.Validation
             }
 
             string registryValue = "";
-            if (!rules.ValidateFromRegistry(signId, method, ref registryValue))
+            if (!rules.MatchesFormatoCodigoPostal(signId, method, ref registryValue))
             {
                 report += FormatMessage(
                         StringPool.GetString(321661), string.Format(

@@ -49,7 +49,7 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), key, type));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!rules.ValidateFromRegistry(code, type, ref expected)))
+            if ((type != StringPool.GetString(130227)) && (!rules.MatchesFormatoCodigoPostal(code, type, ref expected)))
             {
                 report += FormatMessage(StringPool.GetString(295325), string.Format(StringPool.GetString(295338), code, expected, type));
             }
@@ -107,7 +107,7 @@ namespace App.Validation
                             report += FormatMessage(StringPool.GetString(297994), string.Format(StringPool.GetString(298007),
                                 attributeValue, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
                         }
-                        if (string.IsNullOrEmpty(value) || (!rules.ValidatePatternMatch(attributeValue, value, ref expected)))
+                        if (string.IsNullOrEmpty(value) || (!rules.MatchesFormatoRegIdTrib(attributeValue, value, ref expected)))
                         {
                             report += FormatMessage(StringPool.GetString(298381), string.Format(StringPool.GetString(298394),
                                 attributeValue, expected, string.IsNullOrEmpty(value) ? StringPool.GetString(257497) : value));
@@ -176,7 +176,7 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), key, type));
             }
 
-            if ((type != StringPool.GetString(130227)) && (!rules.ValidateFromRegistry(code, type, ref expected)))
+            if ((type != StringPool.GetString(130227)) && (!rules.MatchesFormatoCodigoPostal(code, type, ref expected)))
             {
                 report += FormatMessage(StringPool.GetString(301601), string.Format(StringPool.GetString(301614), code, expected, type));
             }
@@ -202,7 +202,7 @@ namespace App.Validation
                     report += FormatMessage(StringPool.GetString(303025), string.Format(StringPool.GetString(303038), value, pattern));
                 }
 
-                if (!rules.ValidatePatternMatch(value, pattern, ref expected))
+                if (!rules.MatchesFormatoRegIdTrib(value, pattern, ref expected))
                 {
                     report += FormatMessage(StringPool.GetString(303404), string.Format(StringPool.GetString(303417), value, expected, pattern));
                 }

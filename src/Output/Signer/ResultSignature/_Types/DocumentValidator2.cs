@@ -135,7 +135,7 @@ namespace App.Validation {
 			if (secondValue == StringPool.GetString(153026) && headerNode.Attributes[StringPool.GetString(81305)] != null) {
 				report += FormatMessage(StringPool.GetString(311201), string.Format(StringPool.GetString(311214), ""));
 			}
-			if (headerNode.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(firstDate) && !rules.ExistsForDate(firstDate)) || (!string.IsNullOrEmpty(secondDate) && !rules.ExistsForDate(secondDate)))) {
+			if (headerNode.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(firstDate) && !rules.IsPaisUnionEuropea(firstDate)) || (!string.IsNullOrEmpty(secondDate) && !rules.IsPaisUnionEuropea(secondDate)))) {
 				report += FormatMessage(StringPool.GetString(311494), string.Format(StringPool.GetString(311507), headerNode.Attributes[StringPool.GetString(81346)].Value, string.IsNullOrEmpty(firstDate) ? StringPool.GetString(257497) : firstDate, string.IsNullOrEmpty(secondDate) ? StringPool.GetString(257497) : secondDate));
 			}
 			if (headerNode.Attributes[StringPool.GetString(81397)] != null && !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, headerNode.Attributes[StringPool.GetString(81397)].Value)) {
