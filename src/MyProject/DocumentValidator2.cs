@@ -67,7 +67,7 @@ namespace App.Validation {
  report += FormatMessage(StringPool.GetString(328508), string.Format(StringPool.GetString(328521), (object)"")); 
  return; 
 } 
- if (!rules.ExistsForInclusion(key, state)) { 
+ if (!rules.ExistsRegimenFiscal(key, state)) { 
  report += FormatMessage(StringPool.GetString(328685), string.Format(StringPool.GetString(328698), (object)key, (object)(state == CfdiRepository.InclusionState.Included ? StringPool.GetString(66058) : StringPool.GetString(329004)))); 
 } 
  } 

@@ -96,7 +96,7 @@ namespace App.Validation
                     FormatWithLabel(StringPool.GetString(260201),
                                     string.Format(StringPool.GetString(260220), usageCode));
             }
-            if (!rules.ExistsForKind(usageCode, inclusionState))
+            if (!rules.ExistsUsoCfdi(usageCode, inclusionState))
             {
                 errors +=
                     FormatWithLabel(StringPool.GetString(260354),
@@ -121,7 +121,7 @@ namespace App.Validation
             {
                 case 12:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !rules.ExistsRegimenFiscal(code,
                                                   CfdiRepository.InclusionState.Included))
                     {
                         errors +=
@@ -130,7 +130,7 @@ namespace App.Validation
                     break;
                 case 13:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !rules.ExistsRegimenFiscal(code,
                                                   CfdiRepository.InclusionState.Excluded))
                     {
                         errors +=

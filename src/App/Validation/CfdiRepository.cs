@@ -845,7 +845,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsForInclusion(string regimenFiscal, InclusionState inclusion)
+        public bool ExistsRegimenFiscal(string regimenFiscal, InclusionState inclusion)
         {
             string cmdText = string.Format(StringPool.GetString(65714), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66069) : StringPool.GetString(66058));
@@ -860,7 +860,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool ExistsForKind(string usoCfdi, InclusionState inclusion)
+        public bool ExistsUsoCfdi(string usoCfdi, InclusionState inclusion)
         {
             string cmdText = string.Format(StringPool.GetString(66082), inclusion == InclusionState.Excluded ?
                 StringPool.GetString(66461) : StringPool.GetString(66458));
