@@ -408,7 +408,7 @@ namespace App.Validation
                     FormatError(StringPool.GetString(101411),
                         String.Format(StringPool.GetString(101424),
                         concept.Attributes[StringPool.GetString(101390)].Value));
-            if (repository.HasRecords(
+            if (repository.HasSubTipoServ(
                     concept.Attributes[StringPool.GetString(101390)].Value))
             {
                 if (null == concept.Attributes[StringPool.GetString(101630)])
@@ -417,7 +417,7 @@ namespace App.Validation
                             String.Format(StringPool.GetString(101664),
                             concept.Attributes[StringPool.GetString(101390)].Value));
                 else
-                if (!repository.HasRecordsForUser(
+                if (!repository.ExistsSubTipoServ(
                     concept.Attributes[StringPool.GetString(101390)].Value,
                     concept.Attributes[StringPool.GetString(101630)].Value))
                     errors +=
@@ -776,7 +776,7 @@ namespace App.Validation
                 new Decimal(0);
             if (rfc != StringPool.GetString(112391))
             {
-                if (repository.TryGetMonthlyAmount(
+                if (repository.TryGetTasaIsrPorPeriodicidad(
                     baseAmount, rfc, fiscalYear, code,
                       ref rate))
                 {

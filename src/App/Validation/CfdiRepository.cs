@@ -1463,7 +1463,7 @@ namespace App.Validation
             return found;
         }
 
-        public bool TryGetMonthlyAmount(decimal monto, string periodicidad,
+        public bool TryGetTasaIsrPorPeriodicidad(decimal monto, string periodicidad,
             int ejercicio, string tipoDeServ, ref decimal tasa)
         {
             bool found = false;
@@ -1576,7 +1576,7 @@ namespace App.Validation
             return found;
         }
 
-        public bool HasRecords(string tipoDeServ)
+        public bool HasSubTipoServ(string tipoDeServ)
         {
             string cmdText =
                 StringPool.GetString(
@@ -1592,7 +1592,7 @@ namespace App.Validation
             return false;
         }
 
-        public bool HasRecordsForUser(string tipoDeServ, string subTipoServ)
+        public bool ExistsSubTipoServ(string tipoDeServ, string subTipoServ)
         {
             string cmdText =
                 StringPool.GetString(
