@@ -27,7 +27,7 @@ namespace App.Validation {
                 messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(195625), ""));
             if ((((node.Attributes[StringPool.GetString(131937)]) != null))) {
                 if (((AllowExtra) || (IsStrict) || (SkipEmpty))) {
-                    string noteText = rules.GetNoteText(node.Attributes[StringPool.GetString(131937)].Value);
+                    string noteText = rules.GetEstacionClaveTransporte(node.Attributes[StringPool.GetString(131937)].Value);
                     if ((string.IsNullOrEmpty(noteText)))
                         messages += FormatLine(StringPool.GetString(195881), string.Format(StringPool.GetString(195892), node.Attributes[StringPool.GetString(131937)].Value, noteText));
                     else {
@@ -51,7 +51,7 @@ namespace App.Validation {
             }
             if ((((node.Attributes[StringPool.GetString(131937)]) != null))) {
                 if ((((node.Attributes[StringPool.GetString(131960)]) != null))) {
-                    string expected = rules.GetStringValue(node.Attributes[StringPool.GetString(131937)].Value);
+                    string expected = rules.GetEstacionDescripcion(node.Attributes[StringPool.GetString(131937)].Value);
                     string actual = node.Attributes[StringPool.GetString(131960)].Value;
                     if (((((expected == StringPool.GetString(136589)) && (!(string.IsNullOrEmpty(actual)))) && ((!(actual.ToUpper() == StringPool.GetString(136589).ToUpper()))))))
                         expected = actual;

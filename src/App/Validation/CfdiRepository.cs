@@ -1628,7 +1628,7 @@ namespace App.Validation
             return false;
         }
 
-        internal string GetStringValue(string estacion)
+        internal string GetEstacionDescripcion(string estacion)
         {
             string cmdText =
                 StringPool.GetString(
@@ -1644,7 +1644,7 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetTrimmedText(string claveProdServ)
+        internal string GetMaterialPeligroso(string claveProdServ)
         {
             string cmdText =
                 StringPool.GetString(
@@ -1660,7 +1660,7 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetDisplayText(string configVehicular)
+        internal string GetRemolque(string configVehicular)
         {
             string cmdText =
                 StringPool.GetString(
@@ -1676,7 +1676,7 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetLabelText(string tipoDeServicio)
+        internal string GetTipoDeServicioContenedor(string tipoDeServicio)
         {
             string cmdText =
                 StringPool.GetString(
@@ -1692,7 +1692,7 @@ namespace App.Validation
             return "";
         }
 
-        internal string GetNoteText(string estacion)
+        internal string GetEstacionClaveTransporte(string estacion)
         {
             string cmdText =
                 StringPool.GetString(

@@ -126,7 +126,7 @@ namespace App.Validation
             }
             if (IsStrict)
             {
-                string label = rules.GetLabelText(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
+                string label = rules.GetTipoDeServicioContenedor(reportNode[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
                 foreach (XmlNode entry in reportNode[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
                 {
                     AppendNumericCheck(entry, label);

@@ -100,7 +100,7 @@ namespace App.Validation
                               : StringPool.GetString(129821)));
             }
 
-            string displayText = this.rules.GetDisplayText(node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
+            string displayText = this.rules.GetRemolque(node[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
             XmlElement requiredElement = node[StringPool.GetString(221119)];
 
             if (displayText != null && displayText == StringPool.GetString(221110))

@@ -44,7 +44,7 @@ namespace App.Validation
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142635), ""));
 				return;
 			}
-			string noteKind = this.RuleChecker.GetNoteText(value);
+			string noteKind = this.RuleChecker.GetEstacionClaveTransporte(value);
 			if (string.IsNullOrEmpty(noteKind))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142696), value));

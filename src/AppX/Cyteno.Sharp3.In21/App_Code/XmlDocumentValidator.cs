@@ -49,7 +49,7 @@ namespace App.Validation
             }
             if (node?.Attributes[StringPool.GetString(131937)] != null)
             {
-                string defaultXmlValue = RuleChecker.GetStringValue(xmlAttType2);
+                string defaultXmlValue = RuleChecker.GetEstacionDescripcion(xmlAttType2);
                 string xmlValue = node?.Attributes[StringPool.GetString(131960)]?.Value ?? "";
                 if (string.IsNullOrEmpty(xmlValue) || string.IsNullOrEmpty(defaultXmlValue) || xmlValue != defaultXmlValue)
                 {

@@ -100,7 +100,7 @@ namespace App.Validation
 			}
 			if (current.Attributes[StringPool.GetString(148612)] != null)
 			{
-				String trimmedValue = RuleChecker.GetTrimmedText(current.Attributes[StringPool.GetString(148612)].Value);
+				String trimmedValue = RuleChecker.GetMaterialPeligroso(current.Attributes[StringPool.GetString(148612)].Value);
 				if ((trimmedValue == StringPool.GetString(152646) || trimmedValue == StringPool.GetString(152653))
 					&& current.Attributes[StringPool.GetString(152656)] == null)
 				{

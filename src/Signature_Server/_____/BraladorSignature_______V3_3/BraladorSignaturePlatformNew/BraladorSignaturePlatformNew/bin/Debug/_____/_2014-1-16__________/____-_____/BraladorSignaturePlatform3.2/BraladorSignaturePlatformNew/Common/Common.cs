@@ -18,7 +18,7 @@ namespace App.Validation
             {
                 this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209918), fieldNode.Attributes[StringPool.GetString(148612)].Value));
             }
-            string trimmedName = this.rules.GetTrimmedText(fieldNode.Attributes[StringPool.GetString(148612)].Value);
+            string trimmedName = this.rules.GetMaterialPeligroso(fieldNode.Attributes[StringPool.GetString(148612)].Value);
             if (trimmedName == StringPool.GetString(152646) || trimmedName == StringPool.GetString(152653))
             {
                 if (fieldNode.Attributes[StringPool.GetString(152656)] == null)
