@@ -63,15 +63,15 @@ namespace App.Validation
 			return errors == "";
 		}
 
-		public static bool RunToolWithArguments(string keyPath, string password, string toolPath, string outputPath)
+		public static bool ConvertKeyToPem(string keyPath, string password, string toolPath, string pemPath)
 		{
-			string passwordFile = Path.Combine(Path.GetDirectoryName(outputPath), StringPool.GetString(84008));
+			string passwordFile = Path.Combine(Path.GetDirectoryName(pemPath), StringPool.GetString(84008));
 			File.WriteAllText(passwordFile, password);
 
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
 				FileName = toolPath,
-				Arguments = StringPool.GetString(83823) + passwordFile + StringPool.GetString(83866) + keyPath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922),
+				Arguments = StringPool.GetString(83823) + passwordFile + StringPool.GetString(83866) + keyPath + StringPool.GetString(83905) + pemPath + StringPool.GetString(83922),
 				CreateNoWindow = true,
 				UseShellExecute = false,
 				ErrorDialog = false
@@ -99,12 +99,12 @@ namespace App.Validation
 			return true;
 		}
 
-		public static bool RunToolCommand(string inputPath, string toolPath, string outputPath)
+		public static bool ConvertCertificateToPem(string certificatePath, string toolPath, string pemPath)
 		{
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
 				FileName = toolPath,
-				Arguments = string.Format(StringPool.GetString(83925), inputPath, outputPath),
+				Arguments = string.Format(StringPool.GetString(83925), certificatePath, pemPath),
 				CreateNoWindow = true,
 				UseShellExecute = false,
 				ErrorDialog = false
@@ -125,7 +125,7 @@ namespace App.Validation
 			return true;
 		}
 
-		private static bool SignDigest(string digestPath, string keyPath, ref string password, string toolPath, string outputPath)
+		private static bool ExportPfx(string certificatePemPath, string keyPemPath, ref string password, string toolPath, string pfxPath)
 		{
 			if (password.Contains(StringPool.GetString(84002)))
 			{
@@ -137,13 +137,13 @@ namespace App.Validation
 				password = password.Replace(StringPool.GetString(84005), "");
 			}
 
-			string passwordFile = Path.Combine(Path.GetDirectoryName(keyPath), StringPool.GetString(84008));
+			string passwordFile = Path.Combine(Path.GetDirectoryName(keyPemPath), StringPool.GetString(84008));
 			File.WriteAllText(passwordFile, password);
 
 			ProcessStartInfo startInfo = new ProcessStartInfo
 			{
 				FileName = toolPath,
-				Arguments = string.Format(StringPool.GetString(84023), outputPath, keyPath, digestPath, passwordFile),
+				Arguments = string.Format(StringPool.GetString(84023), pfxPath, keyPemPath, certificatePemPath, passwordFile),
 				CreateNoWindow = true,
 				UseShellExecute = false,
 				ErrorDialog = false
@@ -181,7 +181,7 @@ namespace App.Validation
 			string keyOutput = "";
 			DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
 
-			if (RunToolWithArguments(keyPath, password, toolPath, convertedKeyPath) == false)
+			if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 			{
 				return false;
 			}
@@ -260,7 +260,7 @@ namespace App.Validation
 			string convertedKeyPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84163));
 			string readError = string.Empty;
 			DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
-			if (RunToolWithArguments(keyPath, password, toolPath, convertedKeyPath) == false)
+			if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 			{
 				return false;
 			}
@@ -304,64 +304,64 @@ namespace App.Validation
 
 		public static CertificateKind GetKeyUsageLevel(X509Certificate2 certificate)
 		{
-			List<X509KeyUsageExtension> usages;
-			int primaryScore = 0;
-			int secondaryScore = 0;
+			List<X509KeyUsageExtension> keyUsages;
+			int csdScore = 0;
+			int fielScore = 0;
 
 			try
 			{
-				usages = certificate.Extensions.OfType<X509KeyUsageExtension>().ToList();
+				keyUsages = certificate.Extensions.OfType<X509KeyUsageExtension>().ToList();
 
-				if (usages.Count > 0)
+				if (keyUsages.Count > 0)
 				{
-					if (string.Format(StringPool.GetString(84275), Convert.ToInt32(usages[0].KeyUsages)).ToUpper() == StringPool.GetString(84286) || string.Format(StringPool.GetString(84275), Convert.ToInt32(usages[0].KeyUsages)).ToUpper() == StringPool.GetString(84291))
+					if (string.Format(StringPool.GetString(84275), Convert.ToInt32(keyUsages[0].KeyUsages)).ToUpper() == StringPool.GetString(84286) || string.Format(StringPool.GetString(84275), Convert.ToInt32(keyUsages[0].KeyUsages)).ToUpper() == StringPool.GetString(84291))
 					{
-						secondaryScore += 1;
+						fielScore += 1;
 					}
 
-					if (string.Format(StringPool.GetString(84275), Convert.ToInt32(usages[0].KeyUsages)).ToUpper() == StringPool.GetString(84296))
+					if (string.Format(StringPool.GetString(84275), Convert.ToInt32(keyUsages[0].KeyUsages)).ToUpper() == StringPool.GetString(84296))
 					{
-						primaryScore += 1;
+						csdScore += 1;
 					}
 
-					if ((usages[0].KeyUsages & X509KeyUsageFlags.DigitalSignature) == X509KeyUsageFlags.DigitalSignature)
+					if ((keyUsages[0].KeyUsages & X509KeyUsageFlags.DigitalSignature) == X509KeyUsageFlags.DigitalSignature)
 					{
-						secondaryScore += 1;
-						primaryScore += 1;
+						fielScore += 1;
+						csdScore += 1;
 					}
 
-					if ((usages[0].KeyUsages & X509KeyUsageFlags.NonRepudiation) == X509KeyUsageFlags.NonRepudiation)
+					if ((keyUsages[0].KeyUsages & X509KeyUsageFlags.NonRepudiation) == X509KeyUsageFlags.NonRepudiation)
 					{
-						secondaryScore += 1;
-						primaryScore += 1;
+						fielScore += 1;
+						csdScore += 1;
 					}
 
-					if ((usages[0].KeyUsages & X509KeyUsageFlags.DataEncipherment) == X509KeyUsageFlags.DataEncipherment)
+					if ((keyUsages[0].KeyUsages & X509KeyUsageFlags.DataEncipherment) == X509KeyUsageFlags.DataEncipherment)
 					{
-						secondaryScore += 1;
+						fielScore += 1;
 					}
 
-					if ((usages[0].KeyUsages & X509KeyUsageFlags.KeyAgreement) == X509KeyUsageFlags.KeyAgreement)
+					if ((keyUsages[0].KeyUsages & X509KeyUsageFlags.KeyAgreement) == X509KeyUsageFlags.KeyAgreement)
 					{
-						secondaryScore += 1;
+						fielScore += 1;
 					}
 				}
 
 				if (certificate.Subject.StartsWith(StringPool.GetString(84301)))
 				{
-					primaryScore += 1;
+					csdScore += 1;
 				}
 				else
 				{
-					secondaryScore += 1;
+					fielScore += 1;
 				}
 
-				if (secondaryScore > primaryScore)
+				if (fielScore > csdScore)
 				{
 					return CertificateKind.Secondary;
 				}
 
-				if (secondaryScore < primaryScore)
+				if (fielScore < csdScore)
 				{
 					return CertificateKind.Primary;
 				}
@@ -541,7 +541,7 @@ namespace App.Validation
 			}
 		}
 
-		public static string RunToolAndReadOutput(string toolPath, string firstArgument, string keyPath, string lastArgument, string intermediatePath, string outputPath)
+		public static string SignAndReadBase64(string toolPath, string digestOption, string keyPath, string inputPath, string signaturePath, string outputPath)
 		{
 			ProcessStartInfo startInfo = new ProcessStartInfo();
 			string output = "";
@@ -552,16 +552,16 @@ namespace App.Validation
 			}
 
 			startInfo.FileName = toolPath;
-			startInfo.Arguments = StringPool.GetString(84336) + firstArgument + StringPool.GetString(84349) + keyPath + StringPool.GetString(83905) + intermediatePath + StringPool.GetString(84366) + lastArgument + StringPool.GetString(83922);
+			startInfo.Arguments = StringPool.GetString(84336) + digestOption + StringPool.GetString(84349) + keyPath + StringPool.GetString(83905) + signaturePath + StringPool.GetString(84366) + inputPath + StringPool.GetString(83922);
 			startInfo.CreateNoWindow = true;
 			startInfo.UseShellExecute = false;
 			startInfo.ErrorDialog = false;
 
 			try
 			{
-				using (Process firstProcess = Process.Start(startInfo))
+				using (Process signProcess = Process.Start(startInfo))
 				{
-					firstProcess.WaitForExit();
+					signProcess.WaitForExit();
 				}
 			}
 			catch (Exception)
@@ -569,22 +569,22 @@ namespace App.Validation
 				return "";
 			}
 	
-			if (FileHelper.WaitForFileAvailable(intermediatePath) == false)
+			if (FileHelper.WaitForFileAvailable(signaturePath) == false)
 			{
 				return output;
 			}
 
 			startInfo.FileName = toolPath;
-			startInfo.Arguments = StringPool.GetString(84373) + intermediatePath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922);
+			startInfo.Arguments = StringPool.GetString(84373) + signaturePath + StringPool.GetString(83905) + outputPath + StringPool.GetString(83922);
 			startInfo.CreateNoWindow = true;
 			startInfo.UseShellExecute = false;
 			startInfo.ErrorDialog = false;
 
 			try
 			{
-				using (Process secondProcess = Process.Start(startInfo))
+				using (Process encodeProcess = Process.Start(startInfo))
 				{
-					secondProcess.WaitForExit();
+					encodeProcess.WaitForExit();
 				}
 			}
 			catch (Exception)
@@ -642,24 +642,24 @@ namespace App.Validation
 			}
 		}
 
-		public static bool SignFileSafely(string inputPath, string keyPath, ref string password, string outputPath, ref string error, string toolPath)
+		public static bool SignFileSafely(string certificatePath, string keyPath, ref string password, string pfxPath, ref string error, string toolPath)
 		{
 			string tempDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			string convertedKeyPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84421));
-			string digestPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84438));
-			string outputDirectory = null;
+			string certificatePemPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84438));
+			string pfxDirectory = null;
 
 			try
 			{
-				outputDirectory = Path.GetDirectoryName(outputPath);
-				if (Directory.Exists(outputDirectory) == false)
+				pfxDirectory = Path.GetDirectoryName(pfxPath);
+				if (Directory.Exists(pfxDirectory) == false)
 				{
-					DirectoryInfo outputInfo = Directory.CreateDirectory(outputDirectory);
+					DirectoryInfo pfxDirectoryInfo = Directory.CreateDirectory(pfxDirectory);
 				}
 
 				DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
 				
-				if (RunToolWithArguments(keyPath, password, toolPath, convertedKeyPath) == false)
+				if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 				{
 					return false;
 				}
@@ -674,32 +674,32 @@ namespace App.Validation
 					return false;
 				}
 
-				if (RunToolCommand(inputPath, toolPath, digestPath) == false)
+				if (ConvertCertificateToPem(certificatePath, toolPath, certificatePemPath) == false)
 				{
 					return false;
 				}
 
-				if (File.Exists(digestPath) == false)
+				if (File.Exists(certificatePemPath) == false)
 				{
 					return false;
 				}
 
-				if (string.IsNullOrEmpty(FileHelper.ReadText(digestPath, ref error).Trim()) != false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(certificatePemPath, ref error).Trim()) != false)
 				{
 					return false;
 				}
 
-				if (SignDigest(digestPath, convertedKeyPath, ref password, toolPath, outputPath) == false)
+				if (ExportPfx(certificatePemPath, convertedKeyPath, ref password, toolPath, pfxPath) == false)
 				{
 					return false;
 				}
 
-				if (File.Exists(outputPath) == false)
+				if (File.Exists(pfxPath) == false)
 				{
 					return false;
 				}
 
-				if (string.IsNullOrEmpty(FileHelper.ReadText(outputPath, ref error).Trim()) != false)
+				if (string.IsNullOrEmpty(FileHelper.ReadText(pfxPath, ref error).Trim()) != false)
 				{
 					return false;
 				}
@@ -716,9 +716,9 @@ namespace App.Validation
 					File.Delete(convertedKeyPath);
 				}
 
-				if (File.Exists(digestPath))
+				if (File.Exists(certificatePemPath))
 				{
-					File.Delete(digestPath);
+					File.Delete(certificatePemPath);
 				}
 			}
 
