@@ -250,7 +250,7 @@ namespace App.Validation
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
             //Obteniendo cadena de autenticacio Firmada
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.CreatePfx(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
             pemFile = pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem;
@@ -385,7 +385,7 @@ namespace App.Validation
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.CreatePfx(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 
@@ -488,7 +488,7 @@ namespace App.Validation
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.CreatePfx(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 
@@ -809,7 +809,7 @@ namespace App.Validation
                 throw new System.Exception("Fallo la comprobacion de la firma " + log);
 
 
-            if (!CertificateHelper.SignFileSafely(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
+            if (!CertificateHelper.CreatePfx(pfxPath, pemPath, ref certificatePassword, pfxPath.Substring(0, pfxPath.Length - 3) + File_Format.Pem, ref log, acusesPath))
                 throw new System.Exception("Fallo la generacion del pem" + log);
 
 

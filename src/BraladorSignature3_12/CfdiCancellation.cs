@@ -23,7 +23,7 @@ namespace App.Validation
             {
                 throw new Exception(StringPool.GetString(232) + message);
             }
-            if (!CertificateHelper.SignFileSafely(certificateFile, keyFile, ref keyPassword, certificateFile.Substring(0, certificateFile.Length - 3) + StringPool.GetString(281), ref message, toolsPath))
+            if (!CertificateHelper.CreatePfx(certificateFile, keyFile, ref keyPassword, certificateFile.Substring(0, certificateFile.Length - 3) + StringPool.GetString(281), ref message, toolsPath))
             {
                 throw new Exception(StringPool.GetString(288) + message);
             }

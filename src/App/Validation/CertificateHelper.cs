@@ -642,7 +642,7 @@ namespace App.Validation
 			}
 		}
 
-		public static bool SignFileSafely(string certificatePath, string keyPath, ref string password, string pfxPath, ref string error, string toolPath)
+		public static bool CreatePfx(string certificatePath, string keyPath, ref string password, string pfxPath, ref string error, string toolPath)
 		{
 			string tempDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			string convertedKeyPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84421));

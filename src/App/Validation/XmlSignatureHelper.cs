@@ -350,7 +350,7 @@ namespace App.Validation
 								{
 									System.IO.File.Delete(certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281));
 								}
-								if (!CertificateHelper.SignFileSafely(certificatePath, keyPath, ref password, certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281), ref errorMessage, toolPath))
+								if (!CertificateHelper.CreatePfx(certificatePath, keyPath, ref password, certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281), ref errorMessage, toolPath))
 								{
 									returnXML.errorSellado(StringPool.GetString(56849), errorMessage);
 									result = returnXML;
@@ -673,7 +673,7 @@ namespace App.Validation
 								{
 									System.IO.File.Delete(certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281));
 								}
-								if (!CertificateHelper.SignFileSafely(certificatePath, keyPath, ref password, certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281), ref errorMessage, toolPath))
+								if (!CertificateHelper.CreatePfx(certificatePath, keyPath, ref password, certificatePath.Substring(0, certificatePath.Length - 3) + StringPool.GetString(281), ref errorMessage, toolPath))
 								{
 									returnXML.errorSellado(StringPool.GetString(56849), errorMessage);
 									result = returnXML;
