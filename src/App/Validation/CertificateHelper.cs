@@ -19,7 +19,7 @@ namespace App.Validation
 		{
 			errors = "";
 			string subjectTaxId = "";
-			CertificateKind kind = GetKeyUsageLevel(certificatePath);
+			CertificateKind kind = GetCertificateKind(certificatePath);
 			bool taxIdMatches = MatchesSubjectName(certificatePath, taxId, ref subjectTaxId);
 
 			if (taxIdMatches == false)
@@ -283,14 +283,14 @@ namespace App.Validation
 			}
 		}
 
-		private static CertificateKind GetKeyUsageLevel(string certificatePath)
+		private static CertificateKind GetCertificateKind(string certificatePath)
 		{
 			X509Certificate2 certificate = new X509Certificate2();
 
 			try
 			{
 				certificate = new X509Certificate2(certificatePath);
-				return GetKeyUsageLevel(certificate);
+				return GetCertificateKind(certificate);
 			}
 			catch (Exception)
 			{
@@ -302,7 +302,7 @@ namespace App.Validation
 			}
 		}
 
-		public static CertificateKind GetKeyUsageLevel(X509Certificate2 certificate)
+		public static CertificateKind GetCertificateKind(X509Certificate2 certificate)
 		{
 			List<X509KeyUsageExtension> keyUsages;
 			int csdScore = 0;

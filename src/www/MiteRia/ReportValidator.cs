@@ -126,7 +126,7 @@ namespace App.Validation
                 if (!CertificateHelper.MatchesSubjectName(certificate, issuerId, ref subjectMessage))
                     errors += FormatWithLabel(StringPool.GetString(264362), string.Format(StringPool.GetString(265231), issuerId, subjectMessage));
 
-                if (CertificateHelper.GetKeyUsageLevel(certificate) != default(CertificateHelper.CertificateKind))
+                if (CertificateHelper.GetCertificateKind(certificate) != default(CertificateHelper.CertificateKind))
                     errors += FormatWithLabel(StringPool.GetString(264362), string.Format(StringPool.GetString(265455), ""));
             }
 
