@@ -437,7 +437,7 @@ namespace App.Validation {
             }
             #endregion
             #region Obtener archivo y datos de timbre
-            XmlSignatureHelper.MoveSignatureNode(ref stampedXml);
+            XmlSignatureHelper.MoveComplementoNode(ref stampedXml);
             result.Xml = stampedXml;
 
             string firstValue = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),
@@ -821,7 +821,7 @@ namespace App.Validation {
             }
             #endregion
             #region Obtener archivo y datos de timbre
-            XmlSignatureHelper.MoveSignatureNode(ref stampedXml);
+            XmlSignatureHelper.MoveComplementoNode(ref stampedXml);
             result.Xml = stampedXml;
 
             string issuerValue = XmlSignatureHelper.GetElementAttribute(stampedXml, StringPool.GetString(77381),

@@ -546,7 +546,7 @@ namespace App.Validation
 			return result;
 		}
 
-		public static void MoveSignatureNode(ref System.Xml.XmlDocument document)
+		public static void MoveComplementoNode(ref System.Xml.XmlDocument document)
 		{
 			System.Xml.XmlNodeList xmlNodeList = null;
 			System.Xml.XmlNodeList xmlNodeList2 = null;
