@@ -195,7 +195,7 @@ namespace App.Validation
 			return validationState.IsValid;
 		}
 
-		public static bool ValidateAgainstLegacySchemas(System.Xml.XmlDocument document, ref string errors, string schemaPath)
+		public static bool ValidateAgainstRetencionesSchemas(System.Xml.XmlDocument document, ref string errors, string schemaPath)
 		{
 			string directoryName = System.IO.Path.GetDirectoryName(schemaPath);
 			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
@@ -663,7 +663,7 @@ namespace App.Validation
 								if (validateSchema)
 								{
 									errorMessage = "";
-									if (!XmlSignatureHelper.ValidateAgainstLegacySchemas(document, ref errorMessage, schemaPath))
+									if (!XmlSignatureHelper.ValidateAgainstRetencionesSchemas(document, ref errorMessage, schemaPath))
 									{
 										returnXML.errorSellado(StringPool.GetString(56842), errorMessage);
 										return returnXML;

@@ -417,7 +417,7 @@ namespace MiteRia.ClasesRetenciones
 
                 myNamespace = "";
                 // MATRIZ SAT: Validación Estructura XML
-                if(!XmlSignatureHelper.ValidateAgainstLegacySchemas(doc, ref myNamespace, myPath))
+                if(!XmlSignatureHelper.ValidateAgainstRetencionesSchemas(doc, ref myNamespace, myPath))
                 {
                     retVal.ErrorDetalle = StringPool.GetString(13633) + myNamespace;
                     retVal.IsXMLCreated = false;
