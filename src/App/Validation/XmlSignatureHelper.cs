@@ -129,7 +129,7 @@ namespace App.Validation
 		public static bool ValidateAgainstSchemas(System.Xml.XmlDocument document, ref string errors, string schemaPath)
 		{
 			string directoryName = System.IO.Path.GetDirectoryName(schemaPath);
-			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> schemaPaths = new System.Collections.Generic.List<string>();
 			System.Xml.Schema.XmlSchemaSet xmlSchemaSet = new System.Xml.Schema.XmlSchemaSet();
 			XmlSignatureHelper.XmlValidationState validationState = new XmlSignatureHelper.XmlValidationState();
 			validationState.IsValid = true;
@@ -137,47 +137,47 @@ namespace App.Validation
 			System.Xml.Linq.XDocument xdocument = System.Xml.Linq.XDocument.Load(new System.Xml.XmlNodeReader(document));
 			try
 			{
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, System.IO.Path.GetFileNameWithoutExtension(schemaPath));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84646));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84657));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(60821));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(45799));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84672));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84697));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84706));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(14006));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84757));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84794));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84821));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84842));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84873));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84916));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84949));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(84976));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85031));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85094));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85143));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85186));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85223));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(46067));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85234));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85267));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85288));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85303));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85324));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85349));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85376));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85391));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85410));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85429));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(46731));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, System.IO.Path.GetFileNameWithoutExtension(schemaPath));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84646));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84657));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(60821));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(45799));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84672));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84697));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84706));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(14006));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84757));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84794));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84821));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84842));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84873));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84916));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84949));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(84976));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85031));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85094));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85143));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85186));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85223));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(46067));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85234));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85267));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85288));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85303));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85324));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85349));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85376));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85391));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85410));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85429));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(46731));
 			}
 			catch (ArgumentException ex)
 			{
 				errors = ex.Message;
 				return false;
 			}
-			foreach (string path in list)
+			foreach (string path in schemaPaths)
 			{
 				System.Xml.Schema.XmlSchema xmlSchema = xmlSchemaSet.Add(null, path);
 			}
@@ -198,27 +198,27 @@ namespace App.Validation
 		public static bool ValidateAgainstRetencionesSchemas(System.Xml.XmlDocument document, ref string errors, string schemaPath)
 		{
 			string directoryName = System.IO.Path.GetDirectoryName(schemaPath);
-			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> schemaPaths = new System.Collections.Generic.List<string>();
 			System.Xml.Schema.XmlSchemaSet xmlSchemaSet = new System.Xml.Schema.XmlSchemaSet();
-			XmlSignatureHelper.CadenaValidationState validationState = new XmlSignatureHelper.CadenaValidationState();
+			XmlSignatureHelper.RetencionesValidationState validationState = new XmlSignatureHelper.RetencionesValidationState();
 			validationState.IsValid = true;
 			validationState.ErrorLog = new System.Text.StringBuilder();
 			System.Xml.Linq.XDocument xdocument = System.Xml.Linq.XDocument.Load(new System.Xml.XmlNodeReader(document));
-			string value = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(directoryName), StringPool.GetString(85442));
+			string xsdDirectory = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(directoryName), StringPool.GetString(85442));
 			try
 			{
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, System.IO.Path.GetFileNameWithoutExtension(schemaPath));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85449));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85478));
-				XmlSignatureHelper.AddSchemaPath(ref list, directoryName, StringPool.GetString(85547));
-				XmlSignatureHelper.AddSchemaPath(ref list, value, StringPool.GetString(85429));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, System.IO.Path.GetFileNameWithoutExtension(schemaPath));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85449));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85478));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, directoryName, StringPool.GetString(85547));
+				XmlSignatureHelper.AddSchemaPath(ref schemaPaths, xsdDirectory, StringPool.GetString(85429));
 			}
 			catch (ArgumentException ex)
 			{
 				errors = ex.Message;
 				return false;
 			}
-			foreach (string path in list)
+			foreach (string path in schemaPaths)
 			{
 				System.Xml.Schema.XmlSchema xmlSchema = xmlSchemaSet.Add(null, path);
 			}
@@ -407,12 +407,12 @@ namespace App.Validation
 					password = password.Replace(StringPool.GetString(84005), "");
 				}
 				System.Security.Cryptography.X509Certificates.X509Certificate2 x509Certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(pfxPath, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PrivateKey;
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider2 = new System.Security.Cryptography.RSACryptoServiceProvider();
-				rsacryptoServiceProvider2.ImportParameters(rsacryptoServiceProvider.ExportParameters(true));
-				byte[] inArray = rsacryptoServiceProvider2.SignData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(85808));
-				string signature = System.Convert.ToBase64String(inArray);
-				if (rsacryptoServiceProvider2.VerifyData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(85808), inArray))
+				System.Security.Cryptography.RSACryptoServiceProvider pfxKey = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PrivateKey;
+				System.Security.Cryptography.RSACryptoServiceProvider signer = new System.Security.Cryptography.RSACryptoServiceProvider();
+				signer.ImportParameters(pfxKey.ExportParameters(true));
+				byte[] signatureBytes = signer.SignData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(85808));
+				string signature = System.Convert.ToBase64String(signatureBytes);
+				if (signer.VerifyData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(85808), signatureBytes))
 				{
 					result = signature;
 				}
@@ -460,10 +460,10 @@ namespace App.Validation
 		{
 			rfc = null;
 			date = default(System.DateTime);
-			System.Xml.XmlNodeList elementsByTagName = document.GetElementsByTagName(StringPool.GetString(86015));
-			if (elementsByTagName != null && elementsByTagName.Count == 1 && elementsByTagName[0].Attributes.GetNamedItem(StringPool.GetString(77394)) != null)
+			System.Xml.XmlNodeList emisorNodes = document.GetElementsByTagName(StringPool.GetString(86015));
+			if (emisorNodes != null && emisorNodes.Count == 1 && emisorNodes[0].Attributes.GetNamedItem(StringPool.GetString(77394)) != null)
 			{
-				rfc = elementsByTagName[0].Attributes.GetNamedItem(StringPool.GetString(77394)).Value;
+				rfc = emisorNodes[0].Attributes.GetNamedItem(StringPool.GetString(77394)).Value;
 			}
 			if (document.DocumentElement.Attributes.GetNamedItem(StringPool.GetString(1619)) != null)
 			{
@@ -548,18 +548,18 @@ namespace App.Validation
 
 		public static void MoveComplementoNode(ref System.Xml.XmlDocument document)
 		{
-			System.Xml.XmlNodeList xmlNodeList = null;
-			System.Xml.XmlNodeList xmlNodeList2 = null;
-			xmlNodeList = document.GetElementsByTagName(StringPool.GetString(78030));
-			xmlNodeList2 = document.GetElementsByTagName(StringPool.GetString(13383));
-			if (xmlNodeList.Count == 1)
+			System.Xml.XmlNodeList complementoNodes = null;
+			System.Xml.XmlNodeList addendaNodes = null;
+			complementoNodes = document.GetElementsByTagName(StringPool.GetString(78030));
+			addendaNodes = document.GetElementsByTagName(StringPool.GetString(13383));
+			if (complementoNodes.Count == 1)
 			{
-				if (xmlNodeList2.Count == 1)
+				if (addendaNodes.Count == 1)
 				{
-					System.Xml.XmlNode xmlNode = xmlNodeList[0].ParentNode.InsertBefore(xmlNodeList[0], xmlNodeList2[0]);
+					System.Xml.XmlNode xmlNode = complementoNodes[0].ParentNode.InsertBefore(complementoNodes[0], addendaNodes[0]);
 					return;
 				}
-				System.Xml.XmlNode xmlNode2 = xmlNodeList[0].ParentNode.InsertAfter(xmlNodeList[0], document.DocumentElement.LastChild);
+				System.Xml.XmlNode xmlNode2 = complementoNodes[0].ParentNode.InsertAfter(complementoNodes[0], document.DocumentElement.LastChild);
 			}
 		}
 
@@ -569,11 +569,11 @@ namespace App.Validation
 			try
 			{
 				System.Security.Cryptography.X509Certificates.X509Certificate2 x509Certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(System.Convert.FromBase64String(certificateBase64));
-				byte[] rgbSignature = System.Convert.FromBase64String(signature);
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PublicKey.Key;
+				byte[] signatureBytes = System.Convert.FromBase64String(signature);
+				System.Security.Cryptography.RSACryptoServiceProvider publicKey = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PublicKey.Key;
 				System.Security.Cryptography.SHA256Managed sha256Managed = new System.Security.Cryptography.SHA256Managed();
-				byte[] rgbHash = sha256Managed.ComputeHash(new System.Text.UTF8Encoding().GetBytes(data));
-				result = rsacryptoServiceProvider.VerifyHash(rgbHash, System.Security.Cryptography.CryptoConfig.MapNameToOID(StringPool.GetString(85808)), rgbSignature);
+				byte[] hash = sha256Managed.ComputeHash(new System.Text.UTF8Encoding().GetBytes(data));
+				result = publicKey.VerifyHash(hash, System.Security.Cryptography.CryptoConfig.MapNameToOID(StringPool.GetString(85808)), signatureBytes);
 			}
 			catch (Exception ex)
 			{
@@ -588,11 +588,11 @@ namespace App.Validation
 			try
 			{
 				System.Security.Cryptography.X509Certificates.X509Certificate2 x509Certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(System.Convert.FromBase64String(certificateBase64));
-				byte[] rgbSignature = System.Convert.FromBase64String(signature);
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PublicKey.Key;
+				byte[] signatureBytes = System.Convert.FromBase64String(signature);
+				System.Security.Cryptography.RSACryptoServiceProvider publicKey = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PublicKey.Key;
 				System.Security.Cryptography.SHA1Managed sha1Managed = new System.Security.Cryptography.SHA1Managed();
-				byte[] rgbHash = sha1Managed.ComputeHash(new System.Text.UTF8Encoding().GetBytes(data));
-				result = rsacryptoServiceProvider.VerifyHash(rgbHash, System.Security.Cryptography.CryptoConfig.MapNameToOID(StringPool.GetString(86333)), rgbSignature);
+				byte[] hash = sha1Managed.ComputeHash(new System.Text.UTF8Encoding().GetBytes(data));
+				result = publicKey.VerifyHash(hash, System.Security.Cryptography.CryptoConfig.MapNameToOID(StringPool.GetString(86333)), signatureBytes);
 			}
 			catch (Exception ex)
 			{
@@ -730,12 +730,12 @@ namespace App.Validation
 					password = password.Replace(StringPool.GetString(84005), "");
 				}
 				System.Security.Cryptography.X509Certificates.X509Certificate2 x509Certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(pfxPath, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PrivateKey;
-				System.Security.Cryptography.RSACryptoServiceProvider rsacryptoServiceProvider2 = new System.Security.Cryptography.RSACryptoServiceProvider();
-				rsacryptoServiceProvider2.ImportParameters(rsacryptoServiceProvider.ExportParameters(true));
-				byte[] inArray = rsacryptoServiceProvider2.SignData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(86333));
-				string signature = System.Convert.ToBase64String(inArray);
-				if (rsacryptoServiceProvider2.VerifyData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(86333), inArray))
+				System.Security.Cryptography.RSACryptoServiceProvider pfxKey = (System.Security.Cryptography.RSACryptoServiceProvider)x509Certificate.PrivateKey;
+				System.Security.Cryptography.RSACryptoServiceProvider signer = new System.Security.Cryptography.RSACryptoServiceProvider();
+				signer.ImportParameters(pfxKey.ExportParameters(true));
+				byte[] signatureBytes = signer.SignData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(86333));
+				string signature = System.Convert.ToBase64String(signatureBytes);
+				if (signer.VerifyData(System.Text.Encoding.UTF8.GetBytes(data), StringPool.GetString(86333), signatureBytes))
 				{
 					result = signature;
 				}
@@ -764,7 +764,7 @@ namespace App.Validation
 			}
 		}
 
-		private sealed class CadenaValidationState
+		private sealed class RetencionesValidationState
 		{
 			public bool IsValid;
 
