@@ -12,84 +12,84 @@ namespace App.Validation
         ///     Añade al XML un nodo de extensión con un atributo que lleva la version de ensamblado
         /// </summary>
         /// <param name="xmlDocument"></param>
-        /// <param name="code"></param>
-        /// <param name="add2NamespaseHttpEsfactura"></param>
-        protected internal static void StampVersion(ref XmlDocument xmlDocument, ref bool code, bool add2NamespaseHttpEsfactura = false)
+        /// <param name="stampExisted"></param>
+        /// <param name="isRetenciones"></param>
+        protected internal static void StampVersion(ref XmlDocument xmlDocument, ref bool stampExisted, bool isRetenciones = false)
         {
-            code = false;
-            string dotNetPasBAIVersion = typeof(XmlVersionStamper).Assembly.GetName().Version.ToString();
+            stampExisted = false;
+            string assemblyVersion = typeof(XmlVersionStamper).Assembly.GetName().Version.ToString();
             string alias = "";
-            string uriName = "";
+            string namespaceUri = "";
             try
             {
                 XmlNamespaceManager xmlNamespaceManager = new XmlNamespaceManager(xmlDocument.NameTable);
-                if (add2NamespaseHttpEsfactura)
+                if (isRetenciones)
                 {
                     alias = StringPool.GetString(51945);
-                    uriName = StringPool.GetString(51968);
+                    namespaceUri = StringPool.GetString(51968);
 
                 }else
                 {
                     alias = StringPool.GetString(13408);
-                    uriName = StringPool.GetString(13417);
+                    namespaceUri = StringPool.GetString(13417);
                     
                 }
-                xmlNamespaceManager.AddNamespace(alias, uriName);
+                xmlNamespaceManager.AddNamespace(alias, namespaceUri);
                 xmlNamespaceManager.AddNamespace(StringPool.GetString(80117), StringPool.GetString(80122));
 
-                XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode(alias + StringPool.GetString(80189),
+                XmlNode addendaNode = xmlDocument.DocumentElement.SelectSingleNode(alias + StringPool.GetString(80189),
                     xmlNamespaceManager);
 
-                if (xmlNode != null)
+                if (addendaNode != null)
                 {
-                    var xmlEnvFirmaVersion = xmlNode.SelectSingleNode(StringPool.GetString(80206), xmlNamespaceManager);
-                    if (xmlEnvFirmaVersion != null)
+                    var versionNode = addendaNode.SelectSingleNode(StringPool.GetString(80206), xmlNamespaceManager);
+                    if (versionNode != null)
                     {
-                        if (xmlEnvFirmaVersion.Attributes[StringPool.GetString(80233)] == null)
+                        if (versionNode.Attributes[StringPool.GetString(80233)] == null)
                         {
-                            xmlEnvFirmaVersion.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
-                            xmlEnvFirmaVersion.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + dotNetPasBAIVersion;
+                            versionNode.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
+                            versionNode.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + assemblyVersion;
                         }
                         else
                         {
-                            xmlEnvFirmaVersion.Attributes[StringPool.GetString(80233)].Value = xmlEnvFirmaVersion.Attributes[StringPool.GetString(80233)].Value + StringPool.GetString(80283) + dotNetPasBAIVersion;
+                            versionNode.Attributes[StringPool.GetString(80233)].Value = versionNode.Attributes[StringPool.GetString(80233)].Value + StringPool.GetString(80283) + assemblyVersion;
                         }
 
-                        code = true;
+                        stampExisted = true;
                     }
                     else
                     {
-                        XmlElement xmlAddE1 = xmlDocument.CreateElement(StringPool.GetString(80117), StringPool.GetString(80326), StringPool.GetString(80122));
-                        XmlAttribute xmlNam = xmlDocument.CreateAttribute(StringPool.GetString(51549), StringPool.GetString(80347), StringPool.GetString(51690));
-                        xmlNam.Value = StringPool.GetString(80376);
-                        XmlAttribute xmlAttrName = xmlNode.Attributes.Append(xmlNam);
-                        xmlNam = xmlDocument.CreateAttribute(StringPool.GetString(80550));
-                        xmlNam.Value = StringPool.GetString(80122);
-                        XmlAttribute xmlAttrNamespace = xmlNode.Attributes.Append(xmlNam);
-                        XmlAttribute xmlAttribExtName = xmlAddE1.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
-                        xmlAddE1.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + dotNetPasBAIVersion;
-                        xmlNode.AppendChild(xmlAddE1);
+                        XmlElement versionElement = xmlDocument.CreateElement(StringPool.GetString(80117), StringPool.GetString(80326), StringPool.GetString(80122));
+                        XmlAttribute attribute = xmlDocument.CreateAttribute(StringPool.GetString(51549), StringPool.GetString(80347), StringPool.GetString(51690));
+                        attribute.Value = StringPool.GetString(80376);
+                        XmlAttribute xmlAttrName = addendaNode.Attributes.Append(attribute);
+                        attribute = xmlDocument.CreateAttribute(StringPool.GetString(80550));
+                        attribute.Value = StringPool.GetString(80122);
+                        XmlAttribute xmlAttrNamespace = addendaNode.Attributes.Append(attribute);
+                        XmlAttribute xmlAttribExtName = versionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
+                        versionElement.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + assemblyVersion;
+                        addendaNode.AppendChild(versionElement);
                     }
                 }
                 else
                 {
-                    XmlNode xmlExt = xmlDocument.CreateElement(alias, StringPool.GetString(80567), uriName);
+                    XmlNode newAddenda = xmlDocument.CreateElement(alias, StringPool.GetString(80567), namespaceUri);
 
-                    XmlElement xmlE1 = xmlDocument.CreateElement(StringPool.GetString(80117), StringPool.GetString(80326), StringPool.GetString(80122));
-                    XmlAttribute xmlAttr = xmlDocument.CreateAttribute(StringPool.GetString(51549), StringPool.GetString(80347), StringPool.GetString(51690));
-                    xmlAttr.Value = StringPool.GetString(80376);
-                    XmlAttribute xmlAttrName = xmlDocument.CreateAttribute(StringPool.GetString(80550));
-                    xmlAttrName.Value = StringPool.GetString(80122);
+                    XmlElement newVersionElement = xmlDocument.CreateElement(StringPool.GetString(80117), StringPool.GetString(80326), StringPool.GetString(80122));
+                    XmlAttribute schemaLocationAttribute = xmlDocument.CreateAttribute(StringPool.GetString(51549), StringPool.GetString(80347), StringPool.GetString(51690));
+                    schemaLocationAttribute.Value = StringPool.GetString(80376);
+                    XmlAttribute namespaceAttribute = xmlDocument.CreateAttribute(StringPool.GetString(80550));
+                    namespaceAttribute.Value = StringPool.GetString(80122);
 
                     //Agregamos los atributos al nodo padre 
-                    XmlAttribute xmlAttrE1 = xmlExt.Attributes.Append(xmlAttr);
-                    XmlAttribute xmlAttrName1 = xmlExt.Attributes.Append(xmlAttrName);
+                    XmlAttribute xmlAttrE1 = newAddenda.Attributes.Append(schemaLocationAttribute);
+                    XmlAttribute xmlAttrName1 = newAddenda.Attributes.Append(namespaceAttribute);
 
-                    XmlAttribute xmlAttribExtName = xmlE1.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
-                    xmlE1.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + dotNetPasBAIVersion;
-                    XmlNode xmlNewAppendE1 = xmlExt.AppendChild(xmlE1);
+                    XmlAttribute xmlAttribExtName = newVersionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
+                    newVersionElement.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + assemblyVersion;
+                    XmlNode xmlNewAppendE1 = newAddenda.AppendChild(newVersionElement);
 
-                    XmlNode xmlChildAppendUBLE1 = xmlDocument.DocumentElement.AppendChild(xmlExt);
+                    XmlNode xmlChildAppendUBLE1 = xmlDocument.DocumentElement.AppendChild(newAddenda);
                 }
             }
             catch (Exception)
@@ -98,13 +98,13 @@ namespace App.Validation
             }
         }
 
-        protected internal static void RemoveStamp(ref XmlDocument xmlDocument, bool add2NamespaseHttpEsfactura = false)
+        protected internal static void RemoveStamp(ref XmlDocument xmlDocument, bool isRetenciones = false)
         {
             try
             {
-                XmlNodeList nodeList = null;
+                XmlNodeList addendaNodes = null;
                 string alias = "";
-                if (add2NamespaseHttpEsfactura)
+                if (isRetenciones)
                 {
                     alias = StringPool.GetString(51945);
                 }
@@ -112,32 +112,32 @@ namespace App.Validation
                 {
                     alias = StringPool.GetString(13408);
                 }
-                nodeList = xmlDocument.GetElementsByTagName(alias + StringPool.GetString(80189));
+                addendaNodes = xmlDocument.GetElementsByTagName(alias + StringPool.GetString(80189));
 
-                if (nodeList.Count != 1)
+                if (addendaNodes.Count != 1)
                     return;
    
-                    foreach (XmlNode xmlNode in nodeList[0].ChildNodes)
+                    foreach (XmlNode childNode in addendaNodes[0].ChildNodes)
                     {
-                        if (xmlNode.Name == StringPool.GetString(80206))
+                        if (childNode.Name == StringPool.GetString(80206))
                         {
-                            XmlNode remove = nodeList[0].RemoveChild(xmlNode);
+                            XmlNode remove = addendaNodes[0].RemoveChild(childNode);
                         }
                     }
 
-                    if (nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)) != null)
-                        nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value = nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Replace(StringPool.GetString(80376), "");
+                    if (addendaNodes[0].Attributes.GetNamedItem(StringPool.GetString(80582)) != null)
+                        addendaNodes[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value = addendaNodes[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Replace(StringPool.GetString(80376), "");
 
-                    XmlElement remove2 = (XmlElement)nodeList[0];
-                    remove2.RemoveAttribute(StringPool.GetString(80550));
-                    if (nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)) != null && nodeList[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Trim() == "")
+                    XmlElement addenda = (XmlElement)addendaNodes[0];
+                    addenda.RemoveAttribute(StringPool.GetString(80550));
+                    if (addendaNodes[0].Attributes.GetNamedItem(StringPool.GetString(80582)) != null && addendaNodes[0].Attributes.GetNamedItem(StringPool.GetString(80582)).Value.Trim() == "")
                     {
-                        remove2.RemoveAttribute(StringPool.GetString(80582));
+                        addenda.RemoveAttribute(StringPool.GetString(80582));
                     }
-                    if (remove2.HasAttributes != true && !remove2.HasChildNodes)
+                    if (addenda.HasAttributes != true && !addenda.HasChildNodes)
                     {
 
-                        XmlNode remove = xmlDocument.DocumentElement.RemoveChild(nodeList[0]);
+                        XmlNode remove = xmlDocument.DocumentElement.RemoveChild(addendaNodes[0]);
                     }
 
             }
