@@ -104,7 +104,7 @@ namespace App.Validation
             try
             {
                 bool ret = false;
-                var t0 = DateTime.Now;
+                var startTime = DateTime.Now;
                 do
                 {
                     if (IsFileAvailable(file))
@@ -114,8 +114,8 @@ namespace App.Validation
                     }
                     else
                     {
-                        var t_actual = DateTime.Now;
-                        if ((t_actual - t0).TotalMinutes > 1)     // 1 minuto
+                        var currentTime = DateTime.Now;
+                        if ((currentTime - startTime).TotalMinutes > 1)     // 1 minuto
                         {
                             ret = false;
                             break;
