@@ -179,7 +179,7 @@ namespace App.Validation
 			string readError = string.Empty;
 			string certificateOutput = "";
 			string keyOutput = "";
-			DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
+			Directory.CreateDirectory(tempDirectory);
 
 			if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 			{
@@ -259,7 +259,7 @@ namespace App.Validation
 			string tempDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			string convertedKeyPath = Path.Combine(tempDirectory, Path.GetFileNameWithoutExtension(keyPath) + StringPool.GetString(84163));
 			string readError = string.Empty;
-			DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
+			Directory.CreateDirectory(tempDirectory);
 			if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 			{
 				return false;
@@ -654,10 +654,10 @@ namespace App.Validation
 				pfxDirectory = Path.GetDirectoryName(pfxPath);
 				if (Directory.Exists(pfxDirectory) == false)
 				{
-					DirectoryInfo pfxDirectoryInfo = Directory.CreateDirectory(pfxDirectory);
+					Directory.CreateDirectory(pfxDirectory);
 				}
 
-				DirectoryInfo tempInfo = Directory.CreateDirectory(tempDirectory);
+				Directory.CreateDirectory(tempDirectory);
 				
 				if (ConvertKeyToPem(keyPath, password, toolPath, convertedKeyPath) == false)
 				{
