@@ -179,7 +179,7 @@ namespace App.Validation
 			}
 			foreach (string path in schemaPaths)
 			{
-				System.Xml.Schema.XmlSchema xmlSchema = xmlSchemaSet.Add(null, path);
+				xmlSchemaSet.Add(null, path);
 			}
 			try
 			{
@@ -220,7 +220,7 @@ namespace App.Validation
 			}
 			foreach (string path in schemaPaths)
 			{
-				System.Xml.Schema.XmlSchema xmlSchema = xmlSchemaSet.Add(null, path);
+				xmlSchemaSet.Add(null, path);
 			}
 			try
 			{
@@ -335,7 +335,7 @@ namespace App.Validation
 								{
 									System.Xml.XmlNamespaceManager xmlNamespaceManager = new System.Xml.XmlNamespaceManager(xmlDocument.NameTable);
 									xmlNamespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
-									System.Xml.XmlNode xmlNode = xmlDocument.SelectSingleNode(StringPool.GetString(13472), xmlNamespaceManager).RemoveChild(xmlDocument.GetElementsByTagName(StringPool.GetString(13383))[0]);
+									xmlDocument.SelectSingleNode(StringPool.GetString(13472), xmlNamespaceManager).RemoveChild(xmlDocument.GetElementsByTagName(StringPool.GetString(13383))[0]);
 								}
 								if (validateSchema)
 								{
@@ -556,10 +556,10 @@ namespace App.Validation
 			{
 				if (addendaNodes.Count == 1)
 				{
-					System.Xml.XmlNode xmlNode = complementoNodes[0].ParentNode.InsertBefore(complementoNodes[0], addendaNodes[0]);
+					complementoNodes[0].ParentNode.InsertBefore(complementoNodes[0], addendaNodes[0]);
 					return;
 				}
-				System.Xml.XmlNode xmlNode2 = complementoNodes[0].ParentNode.InsertAfter(complementoNodes[0], document.DocumentElement.LastChild);
+				complementoNodes[0].ParentNode.InsertAfter(complementoNodes[0], document.DocumentElement.LastChild);
 			}
 		}
 
