@@ -62,11 +62,11 @@ namespace App.Validation
                         XmlElement versionElement = xmlDocument.CreateElement(StringPool.GetString(80117), StringPool.GetString(80326), StringPool.GetString(80122));
                         XmlAttribute attribute = xmlDocument.CreateAttribute(StringPool.GetString(51549), StringPool.GetString(80347), StringPool.GetString(51690));
                         attribute.Value = StringPool.GetString(80376);
-                        XmlAttribute xmlAttrName = addendaNode.Attributes.Append(attribute);
+                        addendaNode.Attributes.Append(attribute);
                         attribute = xmlDocument.CreateAttribute(StringPool.GetString(80550));
                         attribute.Value = StringPool.GetString(80122);
-                        XmlAttribute xmlAttrNamespace = addendaNode.Attributes.Append(attribute);
-                        XmlAttribute xmlAttribExtName = versionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
+                        addendaNode.Attributes.Append(attribute);
+                        versionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
                         versionElement.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + assemblyVersion;
                         addendaNode.AppendChild(versionElement);
                     }
@@ -82,14 +82,14 @@ namespace App.Validation
                     namespaceAttribute.Value = StringPool.GetString(80122);
 
                     //Agregamos los atributos al nodo padre 
-                    XmlAttribute xmlAttrE1 = newAddenda.Attributes.Append(schemaLocationAttribute);
-                    XmlAttribute xmlAttrName1 = newAddenda.Attributes.Append(namespaceAttribute);
+                    newAddenda.Attributes.Append(schemaLocationAttribute);
+                    newAddenda.Attributes.Append(namespaceAttribute);
 
-                    XmlAttribute xmlAttribExtName = newVersionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
+                    newVersionElement.Attributes.Append(xmlDocument.CreateAttribute(StringPool.GetString(80233)));
                     newVersionElement.Attributes.GetNamedItem(StringPool.GetString(80233)).Value = StringPool.GetString(80246) + assemblyVersion;
-                    XmlNode xmlNewAppendE1 = newAddenda.AppendChild(newVersionElement);
+                    newAddenda.AppendChild(newVersionElement);
 
-                    XmlNode xmlChildAppendUBLE1 = xmlDocument.DocumentElement.AppendChild(newAddenda);
+                    xmlDocument.DocumentElement.AppendChild(newAddenda);
                 }
             }
             catch (Exception)
@@ -121,7 +121,7 @@ namespace App.Validation
                     {
                         if (childNode.Name == StringPool.GetString(80206))
                         {
-                            XmlNode remove = addendaNodes[0].RemoveChild(childNode);
+                            addendaNodes[0].RemoveChild(childNode);
                         }
                     }
 
@@ -137,7 +137,7 @@ namespace App.Validation
                     if (addenda.HasAttributes != true && !addenda.HasChildNodes)
                     {
 
-                        XmlNode remove = xmlDocument.DocumentElement.RemoveChild(addendaNodes[0]);
+                        xmlDocument.DocumentElement.RemoveChild(addendaNodes[0]);
                     }
 
             }
