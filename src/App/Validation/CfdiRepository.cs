@@ -604,7 +604,7 @@ namespace App.Validation
             bool requiresDate = false;
             string table = this.GetCatalogTable(documentKind, ref keyColumn, ref requiresDate);
             string cmdText = string.Format(StringPool.GetString(
-                63385), (object)table, (object)keyColumn, (object)(requiresDate ?
+                63385), table, keyColumn, (requiresDate ?
                 StringPool.GetString(63527) :
                 ""));
             MySqlConnector.MySqlParameter[] sqlParameters;
@@ -638,7 +638,7 @@ namespace App.Validation
             string descriptionColumn = "";
             string table = this.GetCatalogDescriptionTable(documentKind, ref descriptionColumn, ref keyColumn);
             string cmdText = string.Format(StringPool.GetString(
-                63602), (object)descriptionColumn, (object)table, (object)keyColumn);
+                63602), descriptionColumn, table, keyColumn);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[1]
               {
                  new MySqlConnector.MySqlParameter("", (object) value)
@@ -709,7 +709,7 @@ namespace App.Validation
                 return true;
             return System.Text.RegularExpressions.Regex.IsMatch(numRegIdTrib, string.Format(
                 StringPool.GetString(
-                    64177), (object)expression));
+                    64177), expression));
         }
 
         public bool AlwaysValid(string numRegIdTrib, string pais)
@@ -771,7 +771,7 @@ namespace App.Validation
                 return true;
             return System.Text.RegularExpressions.Regex.IsMatch(codigoPostal, string.Format(
                 StringPool.GetString(
-                    64177), (object)expression));
+                    64177), expression));
         }
 
         public bool ExistsMunicipio(string municipio, string estado)
@@ -1491,7 +1491,7 @@ namespace App.Validation
                 throw new ArgumentOutOfRangeException(StringPool.GetString(
                     71353), periodicidad);
             }
-            cmdText = string.Format(StringPool.GetString(71378), (object)periodo, (object)tipoDeServ);
+            cmdText = string.Format(StringPool.GetString(71378), periodo, tipoDeServ);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
                         new MySqlConnector.MySqlParameter("", (object) ejercicio),
@@ -1543,7 +1543,7 @@ namespace App.Validation
                     71228);
             }
             cmdText = string.Format(StringPool.GetString(
-                71894), (object)periodo);
+                71894), periodo);
             MySqlConnector.MySqlParameter[] oParameters = new MySqlConnector.MySqlParameter[3]
               {
                       new MySqlConnector.MySqlParameter("", (object) ejercicio),
