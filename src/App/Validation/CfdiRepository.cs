@@ -293,18 +293,18 @@ namespace App.Validation
             }
             if (found)
             {
-                string index = ivaValue;
-                if (index == StringPool.GetString(60474))
+                string ivaKey = ivaValue;
+                if (ivaKey == StringPool.GetString(60474))
                     ivaTrasladado = PersonKind.Unknown;
-                else if (index == StringPool.GetString(60491) ||
-                    index == StringPool.GetString(6))
+                else if (ivaKey == StringPool.GetString(60491) ||
+                    ivaKey == StringPool.GetString(6))
                     ivaTrasladado = PersonKind.Physical;
                 else
                     found = false;
-                string key = iepsValue;
-                if (key == StringPool.GetString(60474))
+                string iepsKey = iepsValue;
+                if (iepsKey == StringPool.GetString(60474))
                     iepsTrasladado = PersonKind.Unknown;
-                else if (key == StringPool.GetString(11))
+                else if (iepsKey == StringPool.GetString(11))
                     iepsTrasladado = PersonKind.Physical;
                 else
                     found = false;
