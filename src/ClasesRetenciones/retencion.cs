@@ -414,7 +414,7 @@ namespace MiteRia.ClasesRetenciones
 
                 errorDetalle = "";
                 // MATRIZ SAT: Validación Estructura XML
-                if(!XmlSignatureHelper.ValidateAgainstLegacySchemas(doc, ref errorDetalle, rutaXsd))
+                if(!XmlSignatureHelper.ValidateAgainstRetencionesSchemas(doc, ref errorDetalle, rutaXsd))
                 {
                     retVal.ErrorDetalle = StringPool.GetString(13633) + errorDetalle;
                     retVal.IsXMLCreated = false;

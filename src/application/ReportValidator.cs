@@ -83,7 +83,7 @@ namespace App.Validation
             }
             if (hasPatternAttribute
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050))
-                && !rules.ValidatePatternMatch(patternValue, kindCode, ref patternDetail))
+                && !rules.MatchesFormatoRegIdTrib(patternValue, kindCode, ref patternDetail))
             {
                 errors +=
                     FormatWithLabel(StringPool.GetString(260016),
@@ -96,7 +96,7 @@ namespace App.Validation
                     FormatWithLabel(StringPool.GetString(260201),
                                     string.Format(StringPool.GetString(260220), usageCode));
             }
-            if (!rules.ExistsForKind(usageCode, inclusionState))
+            if (!rules.ExistsUsoCfdi(usageCode, inclusionState))
             {
                 errors +=
                     FormatWithLabel(StringPool.GetString(260354),
@@ -121,7 +121,7 @@ namespace App.Validation
             {
                 case 12:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !rules.ExistsRegimenFiscal(code,
                                                   CfdiRepository.InclusionState.Included))
                     {
                         errors +=
@@ -130,7 +130,7 @@ namespace App.Validation
                     break;
                 case 13:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !rules.ExistsRegimenFiscal(code,
                                                   CfdiRepository.InclusionState.Excluded))
                     {
                         errors +=
@@ -147,7 +147,7 @@ namespace App.Validation
             decimal total = new decimal(0);
             decimal primaryAmount = new decimal(0);
             decimal secondaryAmount = new decimal(0);
-            total = rules.GetTotalAmount(code, ref primaryAmount, ref secondaryAmount);
+            total = rules.GetValorMaximoTipoDeComprobante(code, ref primaryAmount, ref secondaryAmount);
             if (code == StringPool.GetString(237471))
             {
                 if (isPrimary && !hasSecondAdjustment && !hasFirstAdjustment)

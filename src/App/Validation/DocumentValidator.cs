@@ -116,16 +116,16 @@ namespace App.Validation
             decimal impPagadoSum = new decimal(0);
             if (monedaP == StringPool.GetString(261139) || monedaP == StringPool.GetString(261146) || monedaP == StringPool.GetString(261153) || monedaP == StringPool.GetString(261160))
             {
-                _catalogs.GetDiscountedAmount(monedaP, ref maxTipoCambio, ref minTipoCambio);
+                _catalogs.GetTipoCambioLimites(monedaP, ref maxTipoCambio, ref minTipoCambio);
             }
             if (payment.Attributes[StringPool.GetString(372238)] != null)
             {
                 tipoCambioPText = payment.Attributes[StringPool.GetString(372238)].Value;
                 tipoCambioP = System.Convert.ToDecimal(payment.Attributes[StringPool.GetString(372238)].Value);
             }
-            decimals = _catalogs.GetStatusCode(monedaP);
-            maxMontoMxn = _catalogs.GetTotalAmount(StringPool.GetString(15558), ref amountHigh, ref amountLow);
-            _catalogs.LoadNameFields(payment.Attributes[StringPool.GetString(372261)].Value, ref ctaOrdenantePattern, ref ctaBeneficiarioPattern);
+            decimals = _catalogs.GetMonedaDecimales(monedaP);
+            maxMontoMxn = _catalogs.GetValorMaximoTipoDeComprobante(StringPool.GetString(15558), ref amountHigh, ref amountLow);
+            _catalogs.LoadPatronesCuenta(payment.Attributes[StringPool.GetString(372261)].Value, ref ctaOrdenantePattern, ref ctaBeneficiarioPattern);
             if (!tipoCambioP.HasValue)
             {
                 tipoCambioP = new decimal(1);
@@ -336,7 +336,7 @@ namespace App.Validation
         {
             short decimals = 0;
             decimal balance = new decimal(0);
-            decimals = _catalogs.GetStatusCode(document.Attributes[StringPool.GetString(372286)].Value);
+            decimals = _catalogs.GetMonedaDecimales(document.Attributes[StringPool.GetString(372286)].Value);
             if (document.Attributes[StringPool.GetString(376786)] != null)
             {
                 balance += System.Convert.ToDecimal(document.Attributes[StringPool.GetString(376786)].Value);

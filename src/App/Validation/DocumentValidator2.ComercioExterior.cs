@@ -131,7 +131,7 @@ namespace App.Validation {
 			if (certificadoOrigen == StringPool.GetString(153026) && comercioExterior.Attributes[StringPool.GetString(81305)] != null) {
 				report += FormatMessage(StringPool.GetString(311201), string.Format(StringPool.GetString(311214), ""));
 			}
-			if (comercioExterior.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(receptorPais) && !catalogs.ExistsForDate(receptorPais)) || (!string.IsNullOrEmpty(destinatarioPais) && !catalogs.ExistsForDate(destinatarioPais)))) {
+			if (comercioExterior.Attributes[StringPool.GetString(81346)] != null && ((!string.IsNullOrEmpty(receptorPais) && !catalogs.IsPaisUnionEuropea(receptorPais)) || (!string.IsNullOrEmpty(destinatarioPais) && !catalogs.IsPaisUnionEuropea(destinatarioPais)))) {
 				report += FormatMessage(StringPool.GetString(311494), string.Format(StringPool.GetString(311507), comercioExterior.Attributes[StringPool.GetString(81346)].Value, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais, string.IsNullOrEmpty(destinatarioPais) ? StringPool.GetString(257497) : destinatarioPais));
 			}
 			if (comercioExterior.Attributes[StringPool.GetString(81397)] != null && !catalogs.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind05, comercioExterior.Attributes[StringPool.GetString(81397)].Value)) {

@@ -61,7 +61,7 @@ namespace App.Validation
             if ( xmlDocument.DocumentElement.HasAttribute( StringPool.GetString( 66841 ) ) )
             {
                 moneda = xmlDocument.DocumentElement.Attributes[StringPool.GetString( 66841 )].Value;
-                monedaDecimals = catalogs.GetStatusCode( moneda );
+                monedaDecimals = catalogs.GetMonedaDecimales( moneda );
             }
 
             if ( xmlDocument.DocumentElement.SelectNodes( string.Format( StringPool.GetString( 287969 ), noIdentificacionAttribute ), namespaceManager ).Count > 0 )
@@ -224,7 +224,7 @@ namespace App.Validation
                         report += FormatMessage( StringPool.GetString( 291985 ),
                                              string.Format( StringPool.GetString( 291998 ), numRegIdTrib, pais ) );
                     }
-                    if ( !catalogs.ValidatePatternMatch( numRegIdTrib, pais, ref expectedPattern ) )
+                    if ( !catalogs.MatchesFormatoRegIdTrib( numRegIdTrib, pais, ref expectedPattern ) )
                     {
                         report += FormatMessage( StringPool.GetString( 292400 ),
                                              string.Format( StringPool.GetString( 292413 ), numRegIdTrib, expectedPattern, pais ) );

@@ -29,33 +29,33 @@ namespace App.Validation
             }
 
             if ((colonia != null) && (pais == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
+                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), colonia, codigoPostal));
             }
 
-            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
+            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.ExistsLocalidad(localidad, estado)))
             {
                 report += FormatMessage(StringPool.GetString(293573), string.Format(StringPool.GetString(293586), localidad, estado));
             }
 
-            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
+            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsMunicipio(municipio, estado)))
             {
                 report += FormatMessage(StringPool.GetString(294112), string.Format(StringPool.GetString(294125), municipio, estado));
             }
 
-            if ((pais != StringPool.GetString(294649)) && (!catalogs.ExistsByPair(estado, pais)))
+            if ((pais != StringPool.GetString(294649)) && (!catalogs.ExistsEstadoDePais(estado, pais)))
             {
                 report += FormatMessage(StringPool.GetString(294656), string.Format(StringPool.GetString(294669), estado, pais));
             }
 
-            if ((pais != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern)))
+            if ((pais != StringPool.GetString(130227)) && (!catalogs.MatchesFormatoCodigoPostal(codigoPostal, pais, ref expectedPattern)))
             {
                 report += FormatMessage(StringPool.GetString(295325), string.Format(StringPool.GetString(295338), codigoPostal, expectedPattern, pais));
             }
 
             if ((pais == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))))
+                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsCodigoPostal(codigoPostal, estado, municipio, localidad))))
             {
                 report += FormatMessage(StringPool.GetString(295678), string.Format(StringPool.GetString(295691),
                     codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));
@@ -107,7 +107,7 @@ namespace App.Validation
                             report += FormatMessage(StringPool.GetString(297994), string.Format(StringPool.GetString(298007),
                                 numRegIdTrib, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais));
                         }
-                        if (string.IsNullOrEmpty(receptorPais) || (!catalogs.ValidatePatternMatch(numRegIdTrib, receptorPais, ref expectedPattern)))
+                        if (string.IsNullOrEmpty(receptorPais) || (!catalogs.MatchesFormatoRegIdTrib(numRegIdTrib, receptorPais, ref expectedPattern)))
                         {
                             report += FormatMessage(StringPool.GetString(298381), string.Format(StringPool.GetString(298394),
                                 numRegIdTrib, expectedPattern, string.IsNullOrEmpty(receptorPais) ? StringPool.GetString(257497) : receptorPais));
@@ -156,33 +156,33 @@ namespace App.Validation
             }
 
             if ((pais == StringPool.GetString(130227)) && (colonia != null)
-                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
+                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), colonia, codigoPostal));
             }
 
-            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
+            if ((pais == StringPool.GetString(130227)) && (localidad != null) && (!catalogs.ExistsLocalidad(localidad, estado)))
             {
                 report += FormatMessage(StringPool.GetString(299924), string.Format(StringPool.GetString(299937), localidad, estado));
             }
 
-            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
+            if ((pais == StringPool.GetString(130227)) && (municipio != null) && (!catalogs.ExistsMunicipio(municipio, estado)))
             {
                 report += FormatMessage(StringPool.GetString(300511), string.Format(StringPool.GetString(300524), municipio, estado));
             }
 
-            if (!catalogs.ExistsByPair(estado, pais))
+            if (!catalogs.ExistsEstadoDePais(estado, pais))
             {
                 report += FormatMessage(StringPool.GetString(301096), string.Format(StringPool.GetString(301109), estado, pais));
             }
 
-            if ((pais != StringPool.GetString(130227)) && (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern)))
+            if ((pais != StringPool.GetString(130227)) && (!catalogs.MatchesFormatoCodigoPostal(codigoPostal, pais, ref expectedPattern)))
             {
                 report += FormatMessage(StringPool.GetString(301601), string.Format(StringPool.GetString(301614), codigoPostal, expectedPattern, pais));
             }
 
             if ((pais == StringPool.GetString(130227))
-                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))))
+                && (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsCodigoPostal(codigoPostal, estado, municipio, localidad))))
             {
                 report += FormatMessage(StringPool.GetString(302002), string.Format(StringPool.GetString(302015),
                     codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));
@@ -202,7 +202,7 @@ namespace App.Validation
                     report += FormatMessage(StringPool.GetString(303025), string.Format(StringPool.GetString(303038), numRegIdTrib, residenciaFiscal));
                 }
 
-                if (!catalogs.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref expectedPattern))
+                if (!catalogs.MatchesFormatoRegIdTrib(numRegIdTrib, residenciaFiscal, ref expectedPattern))
                 {
                     report += FormatMessage(StringPool.GetString(303404), string.Format(StringPool.GetString(303417), numRegIdTrib, expectedPattern, residenciaFiscal));
                 }
@@ -243,27 +243,27 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(304531), string.Format(StringPool.GetString(304738), pais));
             }
 
-            if (!catalogs.IsRegistered(estado))
+            if (!catalogs.ExistsEstadoMexico(estado))
             {
                 report += FormatMessage(StringPool.GetString(304904), string.Format(StringPool.GetString(304917), estado));
             }
 
-            if ((municipio != null) && (!catalogs.ExistsByKeys(municipio, estado)))
+            if ((municipio != null) && (!catalogs.ExistsMunicipio(municipio, estado)))
             {
                 report += FormatMessage(StringPool.GetString(305201), string.Format(StringPool.GetString(305214), municipio, estado));
             }
 
-            if ((localidad != null) && (!catalogs.HasMatchingRecord(localidad, estado)))
+            if ((localidad != null) && (!catalogs.ExistsLocalidad(localidad, estado)))
             {
                 report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), localidad, estado));
             }
 
-            if ((colonia != null) && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.HasActiveRecord(colonia, codigoPostal)))
+            if ((colonia != null) && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), colonia, codigoPostal));
             }
 
-            if (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad)))
+            if (string.IsNullOrEmpty(municipio) || (!catalogs.ExistsCodigoPostal(codigoPostal, estado, municipio, localidad)))
             {
                 report += FormatMessage(StringPool.GetString(306096), string.Format(StringPool.GetString(306109),
                     codigoPostal, estado, municipio ?? StringPool.GetString(257497), localidad ?? StringPool.GetString(257497)));

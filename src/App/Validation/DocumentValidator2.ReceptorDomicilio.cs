@@ -46,14 +46,14 @@ namespace App.Validation
                 return;
             }
 
-            if (string.IsNullOrEmpty(estado) || !catalogs.IsRegistered(estado))
+            if (string.IsNullOrEmpty(estado) || !catalogs.ExistsEstadoMexico(estado))
             {
                 report += FormatMessage(StringPool.GetString(316491), string.Format(
                         StringPool.GetString(316504),
                         string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (string.IsNullOrEmpty(municipio) || string.IsNullOrEmpty(estado) || !catalogs.ExistsByKeys(municipio, estado))
+            if (string.IsNullOrEmpty(municipio) || string.IsNullOrEmpty(estado) || !catalogs.ExistsMunicipio(municipio, estado))
             {
                 report += FormatMessage(StringPool.GetString(317052), string.Format(
                         StringPool.GetString(317065),
@@ -61,7 +61,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (!string.IsNullOrEmpty(localidad) && (string.IsNullOrEmpty(estado) || !catalogs.HasMatchingRecord(localidad, estado)))
+            if (!string.IsNullOrEmpty(localidad) && (string.IsNullOrEmpty(estado) || !catalogs.ExistsLocalidad(localidad, estado)))
             {
                 report += FormatMessage(StringPool.GetString(317741), string.Format(
                         StringPool.GetString(317754),
@@ -69,7 +69,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(estado) ? StringPool.GetString(257497) : estado));
             }
 
-            if (string.IsNullOrEmpty(colonia) || string.IsNullOrEmpty(codigoPostal) || !catalogs.HasActiveRecord(colonia, codigoPostal))
+            if (string.IsNullOrEmpty(colonia) || string.IsNullOrEmpty(codigoPostal) || !catalogs.ExistsColonia(colonia, codigoPostal))
             {
                 report += FormatMessage(StringPool.GetString(318432), string.Format(
                         StringPool.GetString(318445),
@@ -78,7 +78,7 @@ namespace App.Validation
             }
 
             if (string.IsNullOrEmpty(codigoPostal) || string.IsNullOrEmpty(estado) || string.IsNullOrEmpty(municipio)
-                    || !catalogs.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))
+                    || !catalogs.ExistsCodigoPostal(codigoPostal, estado, municipio, localidad))
             {
                 object[] values = new object[4];
                 values[0] = string.IsNullOrEmpty(codigoPostal) ? StringPool.GetString(257497) : codigoPostal;
@@ -99,7 +99,7 @@ namespace App.Validation
                         string.IsNullOrEmpty(motivoTraslado) ? StringPool.GetString(257497) : motivoTraslado));
             }
 
-            if (!catalogs.ExistsByPair(estado, pais))
+            if (!catalogs.ExistsEstadoDePais(estado, pais))
             {
                 report +=
                         FormatMessage(
@@ -117,7 +117,7 @@ namespace App.Validation
             }
 
             string expectedPattern = "";
-            if (!catalogs.ValidateFromRegistry(codigoPostal, pais, ref expectedPattern))
+            if (!catalogs.MatchesFormatoCodigoPostal(codigoPostal, pais, ref expectedPattern))
             {
                 report += FormatMessage(
                         StringPool.GetString(321661), string.Format(

@@ -49,7 +49,7 @@ namespace App.Validation
             }
             if (destino?.Attributes[StringPool.GetString(131937)] != null)
             {
-                string catalogValue = repository.GetStringValue(numEstacion);
+                string catalogValue = repository.GetEstacionDescripcion(numEstacion);
                 string nombreEstacion = destino?.Attributes[StringPool.GetString(131960)]?.Value ?? "";
                 if (string.IsNullOrEmpty(nombreEstacion) || string.IsNullOrEmpty(catalogValue) || nombreEstacion != catalogValue)
                 {

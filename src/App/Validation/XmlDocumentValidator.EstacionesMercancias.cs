@@ -44,7 +44,7 @@ namespace App.Validation
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142635), ""));
 				return;
 			}
-			string claveTransporte = this.repository.GetNoteText(numEstacion);
+			string claveTransporte = this.repository.GetEstacionClaveTransporte(numEstacion);
 			if (string.IsNullOrEmpty(claveTransporte))
 			{
 				this.errors += XmlDocumentValidator.FormatLine(code, string.Format(message + StringPool.GetString(142696), numEstacion));

@@ -93,7 +93,7 @@ namespace App.Validation
             }
 
             string pattern = "";
-            if (!repository.ValidatePatternMatch(numRegIdTrib, residenciaFiscal, ref pattern))
+            if (!repository.MatchesFormatoRegIdTrib(numRegIdTrib, residenciaFiscal, ref pattern))
             {
                 this.errors += FormatLine(code, string.Format(message, residenciaFiscal, numRegIdTrib, pattern));
             }
@@ -113,7 +113,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} codigoPostal, {2} colonia.
         private void CheckColonia(string pais, string codigoPostal, string colonia, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !repository.HasActiveRecord(colonia, codigoPostal))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia) && !repository.ExistsColonia(colonia, codigoPostal))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, codigoPostal, colonia));
             }
@@ -133,7 +133,7 @@ namespace App.Validation
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, localidad));
             }
-            else if (!repository.HasMatchingRecord(localidad, estado))
+            else if (!repository.ExistsLocalidad(localidad, estado))
             {
                 this.errors += FormatLine(stateCode, string.Format(stateMessage, pais, estado, localidad));
             }
@@ -143,7 +143,7 @@ namespace App.Validation
         // Format arguments: {0} pais, {1} estado, {2} municipio.
         private void CheckMunicipio(string pais, string estado, string municipio, string code, string message)
         {
-            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !repository.ExistsByKeys(municipio, estado))
+            if (pais == StringPool.GetString(130227) && !string.IsNullOrEmpty(municipio) && !repository.ExistsMunicipio(municipio, estado))
             {
                 this.errors += FormatLine(code, string.Format(message, pais, estado, municipio));
             }
@@ -156,7 +156,7 @@ namespace App.Validation
             bool invalid;
             if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205))
             {
-                invalid = !repository.ExistsByPair(estado, pais);
+                invalid = !repository.ExistsEstadoDePais(estado, pais);
             }
             else
             {
@@ -189,11 +189,11 @@ namespace App.Validation
             if (pais == StringPool.GetString(130227))
             {
                 valid = !string.IsNullOrEmpty(codigoPostal)
-                    && repository.ExistsWithOptionalFilters(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
+                    && repository.ExistsCodigoPostal(codigoPostal, estado, municipio, string.IsNullOrEmpty(municipio) ? null : localidad);
             }
             else
             {
-                valid = !string.IsNullOrEmpty(codigoPostal) && repository.ValidateFromRegistry(codigoPostal, pais, ref pattern);
+                valid = !string.IsNullOrEmpty(codigoPostal) && repository.MatchesFormatoCodigoPostal(codigoPostal, pais, ref pattern);
             }
 
             if (!valid)

@@ -100,7 +100,7 @@ namespace App.Validation
 			}
 			if (mercancia.Attributes[StringPool.GetString(148612)] != null)
 			{
-				String materialPeligrosoCatalogo = repository.GetTrimmedText(mercancia.Attributes[StringPool.GetString(148612)].Value);
+				String materialPeligrosoCatalogo = repository.GetMaterialPeligroso(mercancia.Attributes[StringPool.GetString(148612)].Value);
 				if ((materialPeligrosoCatalogo == StringPool.GetString(152646) || materialPeligrosoCatalogo == StringPool.GetString(152653))
 					&& mercancia.Attributes[StringPool.GetString(152656)] == null)
 				{

@@ -100,7 +100,7 @@ namespace App.Validation
                               : StringPool.GetString(129821)));
             }
 
-            string remolqueFlag = this.repository.GetDisplayText(autotransporte[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
+            string remolqueFlag = this.repository.GetRemolque(autotransporte[StringPool.GetString(221006)].Attributes[StringPool.GetString(221079)].Value);
             XmlElement remolques = autotransporte[StringPool.GetString(221119)];
 
             if (remolqueFlag != null && remolqueFlag == StringPool.GetString(221110))

@@ -14,14 +14,14 @@ namespace App.Validation
 			if (pais != StringPool.GetString(130227) && !string.IsNullOrEmpty(colonia))
 				messages += FormatLine(code, string.Format(message + StringPool.GetString(185354), pais));
 			
-			if (pais == StringPool.GetString(130227) && (string.IsNullOrEmpty(colonia) || ! repository.HasActiveRecord(colonia, codigoPostal)))
+			if (pais == StringPool.GetString(130227) && (string.IsNullOrEmpty(colonia) || ! repository.ExistsColonia(colonia, codigoPostal)))
 				messages += FormatLine(code, string.Format(message + StringPool.GetString(185504), colonia, codigoPostal));
 		}
 		
 		private void CheckLocalidad(string pais, string estado, string localidad, string code, string message)
 		{
 			if (pais != StringPool.GetString(130227)) return;
-			if (!string.IsNullOrEmpty(localidad) && !repository.HasMatchingRecord(localidad, estado))
+			if (!string.IsNullOrEmpty(localidad) && !repository.ExistsLocalidad(localidad, estado))
 				messages += FormatLine(code, string.Format(message + StringPool.GetString(185822), localidad, estado));
 		}
 
@@ -31,14 +31,14 @@ namespace App.Validation
 			
 			if (pais != StringPool.GetString(130227))
 				return;
-			if (!string.IsNullOrEmpty(municipio) && !repository.ExistsByKeys(municipio, estado))
+			if (!string.IsNullOrEmpty(municipio) && !repository.ExistsMunicipio(municipio, estado))
 				messages += FormatLine(code, string.Format(message + StringPool.GetString(186071), municipio, estado));
 		}
 		
 		private void CheckEstado(string pais, string estado, string code, string message)
 		{
 			if (pais == StringPool.GetString(130227) || pais == StringPool.GetString(186198) || pais == StringPool.GetString(186205)) {
-				if (!repository.ExistsByPair(estado, pais))
+				if (!repository.ExistsEstadoDePais(estado, pais))
 					messages += FormatLine(code, string.Format(message + StringPool.GetString(231390), pais, estado));
 				return;
 			}
@@ -53,7 +53,7 @@ namespace App.Validation
 					messages += FormatLine(code, string.Format(message + StringPool.GetString(186389), pais));
 				return;
 			}
-			if (repository.ExistsWithOptionalFilters(codigoPostal, estado, municipio, localidad))
+			if (repository.ExistsCodigoPostal(codigoPostal, estado, municipio, localidad))
 				return;
 			messages += FormatLine(code, string.Format(message + StringPool.GetString(186490), codigoPostal, estado, (municipio == null? StringPool.GetString(186630): municipio), (localidad == null? StringPool.GetString(186630): localidad)));
 		}

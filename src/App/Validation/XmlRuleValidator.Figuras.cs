@@ -125,7 +125,7 @@ namespace App.Validation
 			{
 				messages += FormatLine(StringPool.GetString(137549), string.Format(StringPool.GetString(230933), pedimento));
 			}
-			if (!repository.TryInsertWithId(customsOfficePart, patentPart, StringPool.GetString(231155) + yearPart, ref lastSequence)
+			if (!repository.TryGetCantidadPedimento(customsOfficePart, patentPart, StringPool.GetString(231155) + yearPart, ref lastSequence)
 				|| 1 > System.Convert.ToInt32(sequencePart)
 				|| System.Convert.ToInt32(sequencePart) > lastSequence)
 			{

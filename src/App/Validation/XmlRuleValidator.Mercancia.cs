@@ -18,7 +18,7 @@ namespace App.Validation
             {
                 this.messages += this.FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(209918), mercancia.Attributes[StringPool.GetString(148612)].Value));
             }
-            string materialPeligrosoCatalogo = this.repository.GetTrimmedText(mercancia.Attributes[StringPool.GetString(148612)].Value);
+            string materialPeligrosoCatalogo = this.repository.GetMaterialPeligroso(mercancia.Attributes[StringPool.GetString(148612)].Value);
             if (materialPeligrosoCatalogo == StringPool.GetString(152646) || materialPeligrosoCatalogo == StringPool.GetString(152653))
             {
                 if (mercancia.Attributes[StringPool.GetString(152656)] == null)

@@ -100,7 +100,7 @@ namespace App.Validation
             }
             if (hasTransporteFerroviario)
             {
-                string contenedorFlag = repository.GetLabelText(mercancias[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
+                string contenedorFlag = repository.GetTipoDeServicioContenedor(mercancias[StringPool.GetString(209347)].Attributes[StringPool.GetString(209416)].Value);
                 foreach (XmlNode carro in mercancias[StringPool.GetString(209347)].SelectNodes(StringPool.GetString(209445), namespaceManager))
                 {
                     ValidateCarro(carro, contenedorFlag);

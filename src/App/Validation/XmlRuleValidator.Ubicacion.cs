@@ -27,7 +27,7 @@ namespace App.Validation {
                 messages += FormatLine(StringPool.GetString(190539), string.Format(StringPool.GetString(195625), ""));
             if ((((ubicacion.Attributes[StringPool.GetString(131937)]) != null))) {
                 if (((hasTransporteAereo) || (hasTransporteFerroviario) || (hasTransporteMaritimo))) {
-                    string claveTransporte = repository.GetNoteText(ubicacion.Attributes[StringPool.GetString(131937)].Value);
+                    string claveTransporte = repository.GetEstacionClaveTransporte(ubicacion.Attributes[StringPool.GetString(131937)].Value);
                     if ((string.IsNullOrEmpty(claveTransporte)))
                         messages += FormatLine(StringPool.GetString(195881), string.Format(StringPool.GetString(195892), ubicacion.Attributes[StringPool.GetString(131937)].Value, claveTransporte));
                     else {
@@ -51,7 +51,7 @@ namespace App.Validation {
             }
             if ((((ubicacion.Attributes[StringPool.GetString(131937)]) != null))) {
                 if ((((ubicacion.Attributes[StringPool.GetString(131960)]) != null))) {
-                    string expected = repository.GetStringValue(ubicacion.Attributes[StringPool.GetString(131937)].Value);
+                    string expected = repository.GetEstacionDescripcion(ubicacion.Attributes[StringPool.GetString(131937)].Value);
                     string nombreEstacion = ubicacion.Attributes[StringPool.GetString(131960)].Value;
                     if (((((expected == StringPool.GetString(136589)) && (!(string.IsNullOrEmpty(nombreEstacion)))) && ((!(nombreEstacion.ToUpper() == StringPool.GetString(136589).ToUpper()))))))
                         expected = nombreEstacion;

@@ -24,9 +24,9 @@ namespace App.Validation
             if (reportName == StringPool.GetString(261139) || reportName == StringPool.GetString(261146) ||
                 reportName == StringPool.GetString(261153) || reportName == StringPool.GetString(261160))
             {
-                rules.GetDiscountedAmount(reportName, ref upperRate, ref lowerRate);
+                rules.GetTipoCambioLimites(reportName, ref upperRate, ref lowerRate);
             }
-            decimalPlaces = rules.GetStatusCode(reportName);
+            decimalPlaces = rules.GetMonedaDecimales(reportName);
 
             string subtotalText = root.Attributes[StringPool.GetString(82198)].Value;
             operationType = root.Attributes[StringPool.GetString(15523)].Value;
@@ -126,7 +126,7 @@ namespace App.Validation
                 if (!CertificateHelper.MatchesSubjectName(certificate, issuerId, ref subjectMessage))
                     errors += FormatWithLabel(StringPool.GetString(264362), string.Format(StringPool.GetString(265231), issuerId, subjectMessage));
 
-                if (CertificateHelper.GetKeyUsageLevel(certificate) != default(CertificateHelper.CertificateKind))
+                if (CertificateHelper.GetCertificateKind(certificate) != default(CertificateHelper.CertificateKind))
                     errors += FormatWithLabel(StringPool.GetString(264362), string.Format(StringPool.GetString(265455), ""));
             }
 
@@ -326,7 +326,7 @@ namespace App.Validation
             string placeCode = root.Attributes[StringPool.GetString(82255)].Value;
             if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, placeCode))
                 errors += FormatWithLabel(StringPool.GetString(274683), string.Format(StringPool.GetString(274702), placeCode));
-            else if (isDirty && !rules.ExistsByCode(placeCode))
+            else if (isDirty && !rules.IsCodigoPostalEstimuloFrontera(placeCode))
                 errors += FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(274864), placeCode));
 
             if (withinLimit && rateInRange && root.HasAttribute(StringPool.GetString(82286)))

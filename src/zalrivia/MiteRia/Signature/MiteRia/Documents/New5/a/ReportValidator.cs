@@ -40,7 +40,7 @@ if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, year))
 {
 errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(252665), year, suffix));
 }
-if (!rules.TryInsertWithId(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
+if (!rules.TryGetCantidadPedimento(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
 || 1 > System.Convert.ToInt32(sequence)
 || System.Convert.ToInt32(sequence) > maximumSequence)
 {
@@ -103,9 +103,9 @@ if (item.Attributes[StringPool.GetString(82483)].Value == StringPool.GetString(2
 {
 errors = errors + FormatWithLabel(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, code));
 }
-if (!rules.RecordExists(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
+if (!rules.ExistsTasaFijaRetencion(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
 {
-if (!rules.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
+if (!rules.TryGetRangoTasaRetencion(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
 || minimumPrice > price
 || price > maximumPrice)
 {
