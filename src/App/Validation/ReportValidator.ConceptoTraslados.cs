@@ -7,7 +7,7 @@ namespace App.Validation
     
     internal sealed partial class ReportValidator
     {
-        private void ValidateNodes(System.Xml.XmlNode node, int decimals)
+        private void ValidateConceptoTraslados(System.Xml.XmlNode node, int decimals)
         {
             System.Xml.XmlNodeList items = node.SelectNodes(StringPool.GetString(250283), namespaceManager);
             decimal epsilon = System.Convert.ToDecimal(System.Math.Pow(10d, -12d));
@@ -17,7 +17,7 @@ namespace App.Validation
                 string taxCode = item.Attributes[StringPool.GetString(82466)].Value;
                 string factorType = item.Attributes[StringPool.GetString(82483)].Value;
                 decimal baseValue = System.Convert.ToDecimal(baseText);
-                int baseDecimals = GetSecondSegmentLength(baseText);
+                int baseDecimals = CountDecimals(baseText);
                 decimal? rate = default(decimal?);
                 if (item.Attributes[StringPool.GetString(82504)] != null)
                 {
@@ -30,11 +30,11 @@ namespace App.Validation
                 decimal minRate = new decimal();
                 if ((System.Convert.ToDecimal(baseText) <= new decimal()))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(255836), string.Format(StringPool.GetString(255855), baseText, taxCode));
+                    errors += FormatError(StringPool.GetString(255836), string.Format(StringPool.GetString(255855), baseText, taxCode));
                 }
-                if (false == rules.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Inactive))
+                if (false == repository.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Inactive))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(256029), string.Format(StringPool.GetString(256048), taxCode));
+                    errors += FormatError(StringPool.GetString(256029), string.Format(StringPool.GetString(256048), taxCode));
                 }
                 xpathResult = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, StringPool.GetString(256260), namespaceManager);
                 if (((xpathResult == null) 
@@ -60,11 +60,11 @@ namespace App.Validation
                             || (false == hasSecondMatch)) 
                             && (factorType != StringPool.GetString(254940))))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(256570), item.Attributes[StringPool.GetString(82466)].Value));
+                    errors += FormatError(StringPool.GetString(246842), string.Format(StringPool.GetString(256570), item.Attributes[StringPool.GetString(82466)].Value));
                 }
-                if ((false == rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, factorType)))
+                if ((false == repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, factorType)))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(256886), string.Format(StringPool.GetString(256905), factorType, taxCode));
+                    errors += FormatError(StringPool.GetString(256886), string.Format(StringPool.GetString(256905), factorType, taxCode));
                 }
                 if ((factorType == StringPool.GetString(56682) 
                             || factorType == StringPool.GetString(257137)))
@@ -72,7 +72,7 @@ namespace App.Validation
                     if (((item.Attributes[StringPool.GetString(82504)] == null) 
                                 || (item.Attributes[StringPool.GetString(82525)] == null)))
                     {
-                        errors += FormatWithLabel(StringPool.GetString(257148), string.Format(StringPool.GetString(257167), factorType, (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
+                        errors += FormatError(StringPool.GetString(257148), string.Format(StringPool.GetString(257167), factorType, (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
                     }
                 }
                 else
@@ -82,31 +82,31 @@ namespace App.Validation
                         if (((item.Attributes[StringPool.GetString(82504)] != null) 
                                     || (item.Attributes[StringPool.GetString(82525)] != null)))
                         {
-                            errors += FormatWithLabel(StringPool.GetString(257506), string.Format(StringPool.GetString(257525), (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
+                            errors += FormatError(StringPool.GetString(257506), string.Format(StringPool.GetString(257525), (item.Attributes[StringPool.GetString(82504)] != null ? item.Attributes[StringPool.GetString(82504)].Value : StringPool.GetString(257497)), (item.Attributes[StringPool.GetString(82525)] != null ? item.Attributes[StringPool.GetString(82525)].Value : StringPool.GetString(257497)), taxCode));
                         }
                     }
                 }
                 if ((item.Attributes[StringPool.GetString(82504)] != null))
                 {
-                    if ((false == rules.RecordExistsForPeriod(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value)))
+                    if ((false == repository.RecordExistsForPeriod(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value)))
                     {
-                        if (rules.TryGetTaxAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
+                        if (repository.TryGetTaxAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
                         {
                             if (((minRate > System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value)) 
                                         || (System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value) > maxRate)))
                             {
-                                errors += FormatWithLabel(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
+                                errors += FormatError(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
                             }
                         }
                         else
                         {
-                            errors += FormatWithLabel(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
+                            errors += FormatError(StringPool.GetString(257841), string.Format(StringPool.GetString(257860), item.Attributes[StringPool.GetString(82504)].Value, taxCode, minRate, maxRate));
                         }
                     }
                 }
                 if ((item.Attributes[StringPool.GetString(82525)] != null))
                 {
-                    int amountDecimals = GetSecondSegmentLength(item.Attributes[StringPool.GetString(82525)].Value);
+                    int amountDecimals = CountDecimals(item.Attributes[StringPool.GetString(82525)].Value);
                     if (rate.HasValue)
                     {
                         decimal lowerBound = TruncateDecimal(((baseValue - (baseUnit / new decimal(2))) 
@@ -117,7 +117,7 @@ namespace App.Validation
                         if (((lowerBound > System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82525)].Value)) 
                                     || (System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82525)].Value) > upperBound)))
                         {
-                            errors += FormatWithLabel(StringPool.GetString(258182), string.Format(StringPool.GetString(258201), item.Attributes[StringPool.GetString(82525)].Value, lowerBound, upperBound, taxCode));
+                            errors += FormatError(StringPool.GetString(258182), string.Format(StringPool.GetString(258201), item.Attributes[StringPool.GetString(82525)].Value, lowerBound, upperBound, taxCode));
                         }
                     }
                 }

@@ -7,7 +7,7 @@ namespace App.Validation
     {
         #region Private methods
 
-        private void ValidateRecord()
+        private void ValidateReceptor()
         {
             string identifier = "";
             string kindCode = "";
@@ -43,98 +43,98 @@ namespace App.Validation
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(258481),
+                    FormatError(StringPool.GetString(258481),
                                     string.Format(StringPool.GetString(258500), identifier, kindCode));
             }
             if ((document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
-                if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindCode))
+                if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindCode))
                 {
                     errors +=
-                        FormatWithLabel(StringPool.GetString(258756),
+                        FormatError(StringPool.GetString(258756),
                                         string.Format(StringPool.GetString(258775), kindCode));
                 }
                 if (kindCode == StringPool.GetString(130227))
                 {
                     errors +=
-                        FormatWithLabel(StringPool.GetString(258923),
+                        FormatError(StringPool.GetString(258923),
                                         string.Format(StringPool.GetString(258942), ""));
                 }
             }
             if (identifier == StringPool.GetString(121803)
-                && (hasRows || hasPatternAttribute)
+                && (hasComercioExterior || hasPatternAttribute)
                 && !(document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(259047),
+                    FormatError(StringPool.GetString(259047),
                                     string.Format(StringPool.GetString(259066), ""));
             }
             if (identifier != StringPool.GetString(121803) && hasPatternAttribute)
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(259370),
+                    FormatError(StringPool.GetString(259370),
                                     string.Format(StringPool.GetString(259389), identifier, patternValue));
             }
-            if (identifier == StringPool.GetString(121803) && hasRows && !hasPatternAttribute)
+            if (identifier == StringPool.GetString(121803) && hasComercioExterior && !hasPatternAttribute)
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(259689),
+                    FormatError(StringPool.GetString(259689),
                                     string.Format(StringPool.GetString(259708), ""));
             }
             if (hasPatternAttribute
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050))
-                && !rules.ValidatePatternMatch(patternValue, kindCode, ref patternDetail))
+                && !repository.ValidatePatternMatch(patternValue, kindCode, ref patternDetail))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(260016),
+                    FormatError(StringPool.GetString(260016),
                                     string.Format(StringPool.GetString(260035), patternValue, kindCode, patternDetail));
             }
             if (
-                !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind18, usageCode))
+                !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind18, usageCode))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(260201),
+                    FormatError(StringPool.GetString(260201),
                                     string.Format(StringPool.GetString(260220), usageCode));
             }
-            if (!rules.ExistsForKind(usageCode, inclusionState))
+            if (!repository.ExistsForKind(usageCode, inclusionState))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(260354),
+                    FormatError(StringPool.GetString(260354),
                                     string.Format(StringPool.GetString(260373), usageCode,
                                                   inclusionState == CfdiRepository.InclusionState.Included ? StringPool.GetString(66069)
                                                       : StringPool.GetString(66058)));
             }
         }
 
-        private void ValidateCode()
+        private void ValidateEmisor()
         {
             string code = "";
             string identifier = "";
             code = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(82824)].Value;
             identifier = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
-            if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind11, code))
+            if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind11, code))
             {
                 errors +=
-                    FormatWithLabel(StringPool.GetString(260567), string.Format(StringPool.GetString(260586), code));
+                    FormatError(StringPool.GetString(260567), string.Format(StringPool.GetString(260586), code));
             }
             switch (identifier.Length)
             {
                 case 12:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !repository.ExistsForInclusion(code,
                                                   CfdiRepository.InclusionState.Included))
                     {
                         errors +=
-                            FormatWithLabel(StringPool.GetString(260746), string.Format(StringPool.GetString(260765), code));
+                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260765), code));
                     }
                     break;
                 case 13:
                     if (
-                        !rules.ExistsForInclusion(code,
+                        !repository.ExistsForInclusion(code,
                                                   CfdiRepository.InclusionState.Excluded))
                     {
                         errors +=
-                            FormatWithLabel(StringPool.GetString(260746), string.Format(StringPool.GetString(260951), code));
+                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260951), code));
                     }
                     break;
                 default:
@@ -142,12 +142,12 @@ namespace App.Validation
             }
         }
 
-        private decimal ComputeAmount(string code, bool isPrimary, bool hasFirstAdjustment, bool hasSecondAdjustment)
+        private decimal GetMaximumTotal(string code, bool isPrimary, bool hasFirstAdjustment, bool hasSecondAdjustment)
         {
             decimal total = new decimal(0);
             decimal primaryAmount = new decimal(0);
             decimal secondaryAmount = new decimal(0);
-            total = rules.GetTotalAmount(code, ref primaryAmount, ref secondaryAmount);
+            total = repository.GetTotalAmount(code, ref primaryAmount, ref secondaryAmount);
             if (code == StringPool.GetString(237471))
             {
                 if (isPrimary && !hasSecondAdjustment && !hasFirstAdjustment)

@@ -5,7 +5,7 @@ namespace App.Validation
 {
     internal sealed partial class ReportValidator
     {
-        private int GetSecondSegmentLength(string value)
+        private int CountDecimals(string value)
         {
             int length = 0;
             if (value.Split('.').Count() > 1)
@@ -19,14 +19,14 @@ namespace App.Validation
             return length;
         }
 
-        private bool IsSecondSegmentWithinMaxLength(string value)
+        private bool FitsCurrencyDecimals(string value)
         {
-            if (decimalPlaces == -1)
+            if (currencyDecimals == -1)
             {
                 throw new ArgumentOutOfRangeException(StringPool.GetString(275273));
             }
             bool result;
-            if (value.Split('.').Count() <= 1 || value.Split('.').ToList<string>().ElementAt(1).Length <= decimalPlaces)
+            if (value.Split('.').Count() <= 1 || value.Split('.').ToList<string>().ElementAt(1).Length <= currencyDecimals)
             {
                 result = true;
             }
@@ -37,7 +37,7 @@ namespace App.Validation
             return result;
         }
 
-        private bool IsSecondSegmentWithinGivenLimit(string value, int limit)
+        private bool FitsDecimals(string value, int limit)
         {
             if (limit == -1)
             {
@@ -55,9 +55,9 @@ namespace App.Validation
             return result;
         }
 
-        private string FormatWithLabel(string value, string label)
+        private string FormatError(string value, string label)
         {
-            return string.Format(StringPool.GetString(91639), value, label, ReportValidator.DefaultLabel);
+            return string.Format(StringPool.GetString(91639), value, label, ReportValidator.LineBreak);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace App.Validation
 {
     sealed partial class ReportValidator
     {
-        void ValidateEntries()
+        void ValidateTraslados()
         {
             string key = "";
             var entryCount = document.DocumentElement.SelectNodes(StringPool.GetString(239905), namespaceManager).Count;
@@ -16,7 +16,7 @@ namespace App.Validation
 
             if (document.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(82396)] == null)
             {
-                errors += FormatWithLabel(StringPool.GetString(240028), string.Format(StringPool.GetString(240047), ""));
+                errors += FormatError(StringPool.GetString(240028), string.Format(StringPool.GetString(240047), ""));
             }
 
             foreach (XmlNode node in document.DocumentElement.SelectNodes(StringPool.GetString(239905), namespaceManager))
@@ -24,58 +24,58 @@ namespace App.Validation
                 decimal minAmount = 0;
                 decimal maxAmount = 0;
                 key = node.Attributes[StringPool.GetString(82466)].Value;
-                int segmentLength = GetSecondSegmentLength(node.Attributes[StringPool.GetString(82525)].Value);
+                int segmentLength = CountDecimals(node.Attributes[StringPool.GetString(82525)].Value);
                 int matchCount = 0;
 
-                if (!rules.ExistsByActiveState(key, CfdiRepository.ActiveState.Inactive))
+                if (!repository.ExistsByActiveState(key, CfdiRepository.ActiveState.Inactive))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(240142), string.Format(StringPool.GetString(240161), key));
+                    errors += FormatError(StringPool.GetString(240142), string.Format(StringPool.GetString(240161), key));
                 }
 
                 xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(240317), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
                 if (xpathResult != null && Convert.ToInt16(xpathResult) > 1)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(240591), string.Format(StringPool.GetString(240610), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(240591), string.Format(StringPool.GetString(240610), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value));
                 }
 
-                if (!rules.RecordExistsForPeriod(node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value))
+                if (!repository.RecordExistsForPeriod(node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value))
                 {
-                    if (rules.TryGetTaxAmounts(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minAmount, ref maxAmount))
+                    if (repository.TryGetTaxAmounts(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minAmount, ref maxAmount))
                     {
                         if (!(minAmount <= Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) && Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) <= maxAmount))
                         {
-                            errors += FormatWithLabel(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
+                            errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
                         }
                     }
                     else
                     {
-                        errors += FormatWithLabel(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
+                        errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
                     }
                 }
 
-                if (!IsSecondSegmentWithinMaxLength(node.Attributes[StringPool.GetString(82525)].Value))
+                if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82525)].Value))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(241353), string.Format(StringPool.GetString(241372), node.Attributes[StringPool.GetString(82525)].Value, reportName, decimalPlaces, key));
+                    errors += FormatError(StringPool.GetString(241353), string.Format(StringPool.GetString(241372), node.Attributes[StringPool.GetString(82525)].Value, currencyCode, currencyDecimals, key));
                 }
 
                 xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(241658), key, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
                 matchCount = xpathResult != null ? Convert.ToInt32(xpathResult) : 0;
                 if (matchCount == 0)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(241940), string.Format(StringPool.GetString(241959), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(241959), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
                     continue;
                 }
 
                 xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(242605), key, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
                 decimal expectedAmount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
                 decimal totalAmount = xpathResult != null ? Convert.ToDecimal(xpathResult) : 0m;
-                if (expectedAmount != RoundAmount(totalAmount, decimalPlaces, roundingMode))
+                if (expectedAmount != RoundAmount(totalAmount, currencyDecimals, roundingMode))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(241940), string.Format(StringPool.GetString(242901), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(242901), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
                 }
             }
         }
-        void ValidateGrid()
+        void ValidateRetenciones()
         {
             int firstCount = 0;
             int secondCount = 0;
@@ -92,7 +92,7 @@ namespace App.Validation
 
             if (document.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(82349)] == null)
             {
-                errors += FormatWithLabel(StringPool.GetString(243663), string.Format(StringPool.GetString(243682), ""));
+                errors += FormatError(StringPool.GetString(243663), string.Format(StringPool.GetString(243682), ""));
             }
 
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(243773), namespaceManager);
@@ -104,7 +104,7 @@ namespace App.Validation
 
             if (firstCount > 1 || secondCount > 1 || thirdCount > 1)
             {
-                errors += FormatWithLabel(StringPool.GetString(244319), string.Format(StringPool.GetString(244338), secondCount, thirdCount, firstCount));
+                errors += FormatError(StringPool.GetString(244319), string.Format(StringPool.GetString(244338), secondCount, thirdCount, firstCount));
             }
 
             foreach (XmlNode node in nodes)
@@ -112,32 +112,32 @@ namespace App.Validation
                 key = node.Attributes[StringPool.GetString(82466)].Value;
                 amountText = node.Attributes[StringPool.GetString(82525)].Value;
                 amount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
-                int segmentLength = GetSecondSegmentLength(amountText);
+                int segmentLength = CountDecimals(amountText);
                 int matchCount = 0;
 
-                if (!rules.ExistsByActiveState(key, CfdiRepository.ActiveState.Active))
+                if (!repository.ExistsByActiveState(key, CfdiRepository.ActiveState.Active))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(244522), string.Format(StringPool.GetString(244541), key));
+                    errors += FormatError(StringPool.GetString(244522), string.Format(StringPool.GetString(244541), key));
                 }
 
-                if (!IsSecondSegmentWithinMaxLength(amountText))
+                if (!FitsCurrencyDecimals(amountText))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(244699), string.Format(StringPool.GetString(244718), amountText, reportName, decimalPlaces, key));
+                    errors += FormatError(StringPool.GetString(244699), string.Format(StringPool.GetString(244718), amountText, currencyCode, currencyDecimals, key));
                 }
 
                 xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245006), key), namespaceManager);
                 matchCount = xpathResult != null ? Convert.ToInt32(xpathResult) : 0;
                 if (matchCount == 0)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(245246), string.Format(StringPool.GetString(245265), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, node.Attributes[StringPool.GetString(82466)].Value));
+                    errors += FormatError(StringPool.GetString(245246), string.Format(StringPool.GetString(245265), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, node.Attributes[StringPool.GetString(82466)].Value));
                     continue;
                 }
 
                 xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245719), key), namespaceManager);
                 decimal totalAmount = xpathResult != null ? Convert.ToDecimal(xpathResult) : 0m;
-                if (amount != RoundAmount(totalAmount, decimalPlaces, roundingMode))
+                if (amount != RoundAmount(totalAmount, currencyDecimals, roundingMode))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(245246), string.Format(StringPool.GetString(245973), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, node.Attributes[StringPool.GetString(82466)].Value));
+                    errors += FormatError(StringPool.GetString(245246), string.Format(StringPool.GetString(245973), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, node.Attributes[StringPool.GetString(82466)].Value));
                 }
             }
         }

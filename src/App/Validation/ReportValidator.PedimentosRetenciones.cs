@@ -7,7 +7,7 @@ internal sealed partial class ReportValidator
 /// </summary>
 /// <param name="node">The node to check.</param>
 /// <param name="alternateMessages">if set to <c>true</c> the alternate message texts are used.</param>
-private void ValidateDates(System.Xml.XmlNode node, bool alternateMessages)
+private void ValidateNumeroPedimento(System.Xml.XmlNode node, bool alternateMessages)
 {
 bool checkPresence=document.DocumentElement.SelectNodes(StringPool.GetString(237183),namespaceManager).Count > 0
 || document.DocumentElement.SelectNodes(StringPool.GetString(14390),namespaceManager).Count > 0;
@@ -23,29 +23,29 @@ short minimumYear=System.Convert.ToInt16(System.DateTime.Now.AddYears(-10).ToStr
 int maximumSequence=0;
 if (checkPresence && item[StringPool.GetString(82769)] != null)
 {
-errors = errors + FormatWithLabel(alternateMessages ? StringPool.GetString(251392) : StringPool.GetString(251373), string.Format(StringPool.GetString(251411), alternateMessages ? "" : StringPool.GetString(251599), value));
+errors = errors + FormatError(alternateMessages ? StringPool.GetString(251392) : StringPool.GetString(251373), string.Format(StringPool.GetString(251411), alternateMessages ? "" : StringPool.GetString(251599), value));
 }
 string errorLabel=alternateMessages ? StringPool.GetString(251681) : StringPool.GetString(251662);
 string suffix=alternateMessages ? "" : StringPool.GetString(252270);
 if (minimumYear > System.Convert.ToInt16(prefix) || System.Convert.ToInt16(prefix) > currentYear)
 {
 object[] yearArgs=new object[4]{prefix,currentYear,minimumYear,suffix};
-errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(251700), yearArgs));
+errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(251700), yearArgs));
 }
-if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, month))
+if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, month))
 {
-errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(252325), month, suffix));
+errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(252325), month, suffix));
 }
-if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, year))
+if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, year))
 {
-errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(252665), year, suffix));
+errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(252665), year, suffix));
 }
-if (!rules.TryInsertWithId(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
+if (!repository.TryInsertWithId(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
 || 1 > System.Convert.ToInt32(sequence)
 || System.Convert.ToInt32(sequence) > maximumSequence)
 {
 object[] sequenceArgs=new object[6]{sequence,maximumSequence,month,StringPool.GetString(231155) + prefix,year,suffix};
-errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString(253029), sequenceArgs));
+errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(253029), sequenceArgs));
 }
 }
 }
@@ -54,7 +54,7 @@ errors = errors + FormatWithLabel(errorLabel, string.Format(StringPool.GetString
 /// Checks the quantities, codes, units, prices and amounts of the line items.
 /// </summary>
 /// <param name="node">The node to check.</param>
-private void ValidateAmounts(System.Xml.XmlNode node)
+private void ValidateConceptoRetenciones(System.Xml.XmlNode node)
 {
 System.Xml.XmlNodeList items=node.SelectNodes(StringPool.GetString(250374),this.namespaceManager);
 decimal epsilon=System.Convert.ToDecimal(System.Math.Pow(10.0,  -12.0));
@@ -63,21 +63,21 @@ foreach (System.Xml.XmlNode item in items)
 string quantityText=item.Attributes[StringPool.GetString(82800)].Value;
 string code=item.Attributes[StringPool.GetString(82466)].Value;
 decimal quantity=System.Convert.ToDecimal(quantityText);
-int quantityDecimals=GetSecondSegmentLength(quantityText);
+int quantityDecimals=CountDecimals(quantityText);
 decimal price=System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value);
 decimal step=System.Convert.ToDecimal(System.Math.Pow(10.0, (double)(quantityDecimals * -1)));
 bool firstFound=false;
 bool secondFound=false;
 decimal maximumPrice=new decimal(0);
 decimal minimumPrice=new decimal(0);
-int amountDecimals=GetSecondSegmentLength(item.Attributes[StringPool.GetString(82525)].Value);
+int amountDecimals=CountDecimals(item.Attributes[StringPool.GetString(82525)].Value);
 if (System.Convert.ToDecimal(quantityText) <= new decimal(0))
 {
-errors = errors + FormatWithLabel(StringPool.GetString(253639), string.Format(StringPool.GetString(253658), quantityText, code));
+errors = errors + FormatError(StringPool.GetString(253639), string.Format(StringPool.GetString(253658), quantityText, code));
 }
-if (!rules.ExistsByActiveState(code, CfdiRepository.ActiveState.Active))
+if (!repository.ExistsByActiveState(code, CfdiRepository.ActiveState.Active))
 {
-errors = errors + FormatWithLabel(StringPool.GetString(253834), string.Format(StringPool.GetString(253853), code));
+errors = errors + FormatError(StringPool.GetString(253834), string.Format(StringPool.GetString(253853), code));
 }
 xpathResult=System.Xml.XPath.Extensions.XPathEvaluate(linqDocument,StringPool.GetString(254067),namespaceManager);
 firstFound=xpathResult != null && System.Convert.ToInt16(xpathResult) > 0;
@@ -93,19 +93,19 @@ secondFound=false;
 }
 if (!firstFound || !secondFound)
 {
-errors = errors + FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(254379), item.Attributes[StringPool.GetString(82466)].Value));
+errors = errors + FormatError(StringPool.GetString(246842), string.Format(StringPool.GetString(254379), item.Attributes[StringPool.GetString(82466)].Value));
 }
-if (!rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, item.Attributes[StringPool.GetString(82483)].Value))
+if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, item.Attributes[StringPool.GetString(82483)].Value))
 {
-errors = errors + FormatWithLabel(StringPool.GetString(254687), string.Format(StringPool.GetString(254706), item.Attributes[StringPool.GetString(82483)].Value, code));
+errors = errors + FormatError(StringPool.GetString(254687), string.Format(StringPool.GetString(254706), item.Attributes[StringPool.GetString(82483)].Value, code));
 }
 if (item.Attributes[StringPool.GetString(82483)].Value == StringPool.GetString(254940))
 {
-errors = errors + FormatWithLabel(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, code));
+errors = errors + FormatError(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, code));
 }
-if (!rules.RecordExists(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
+if (!repository.RecordExists(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
 {
-if (!rules.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
+if (!repository.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
 || minimumPrice > price
 || price > maximumPrice)
 {
@@ -114,7 +114,7 @@ priceArgs[0]=item.Attributes[StringPool.GetString(82504)].Value;
 priceArgs[1]=minimumPrice;
 priceArgs[2]=maximumPrice;
 priceArgs[3]=code;
-errors = errors + FormatWithLabel(StringPool.GetString(255194), string.Format(StringPool.GetString(255213), priceArgs));
+errors = errors + FormatError(StringPool.GetString(255194), string.Format(StringPool.GetString(255213), priceArgs));
 }
 }
 decimal lowerAmount=TruncateDecimal((quantity - step / new decimal(2)) * price,amountDecimals);
@@ -127,7 +127,7 @@ amountArgs[0]=item.Attributes[StringPool.GetString(82525)].Value;
 amountArgs[1]=lowerAmount;
 amountArgs[2]=upperAmount;
 amountArgs[3]=code;
-errors = errors + FormatWithLabel(StringPool.GetString(255535), string.Format(StringPool.GetString(255554), amountArgs));
+errors = errors + FormatError(StringPool.GetString(255535), string.Format(StringPool.GetString(255554), amountArgs));
 }
 }
 }

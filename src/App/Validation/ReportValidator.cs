@@ -11,25 +11,25 @@ namespace App.Validation
 
         private XmlNamespaceManager namespaceManager;
 
-        private CfdiRepository rules;
+        private CfdiRepository repository;
 
         private XDocument linqDocument;
 
         private object xpathResult;
 
-        private short decimalPlaces;
+        private short currencyDecimals;
 
-        private bool hasRows;
+        private bool hasComercioExterior;
 
-        private bool isDirty;
+        private bool hasBorderIvaRate;
 
-        private bool isLoaded;
+        private bool hasBorderIvaRetention;
 
         private string errors = "";
 
-        private string reportName = "";
+        private string currencyCode = "";
 
-        private string operationType = "";
+        private string comprobanteType = "";
 
         private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
 
@@ -49,13 +49,13 @@ namespace App.Validation
             {
                 throw new Exception(StringPool.GetString(275573) + xmlDocument.DocumentElement.Attributes[StringPool.GetString(79523)].Value + StringPool.GetString(187425));
             }
-            rules = new CfdiRepository(source, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            repository = new CfdiRepository(source, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
             document = xmlDocument;
             linqDocument = XDocument.Load(new XmlNodeReader(document));
             InitializeNamespaces();
         }
 
-        internal static readonly string DefaultLabel = Environment.NewLine;
+        internal static readonly string LineBreak = Environment.NewLine;
 
         private void InitializeNamespaces()
         {
@@ -71,40 +71,40 @@ namespace App.Validation
             namespaceManager.AddNamespace(StringPool.GetString(60821), StringPool.GetString(237047));
             namespaceManager.AddNamespace(StringPool.GetString(60791), StringPool.GetString(237106));
             namespaceManager.AddNamespace(StringPool.GetString(45799), StringPool.GetString(45816));
-            hasRows = document.DocumentElement.SelectNodes(StringPool.GetString(237183), namespaceManager).Count > 0
+            hasComercioExterior = document.DocumentElement.SelectNodes(StringPool.GetString(237183), namespaceManager).Count > 0
                 || document.DocumentElement.SelectNodes(StringPool.GetString(14390), namespaceManager).Count > 0;
         }
 
         public bool Validate(ref string message)
         {
             errors = "";
-            ValidateLicense();
-            CheckHeaderRecord();
-            ValidateCode();
-            ValidateRecord();
-            ValidateInvoiceNodes();
-            CheckRecordCounts();
+            ValidateComprobante();
+            ValidateCfdiRelacionados();
+            ValidateEmisor();
+            ValidateReceptor();
+            ValidateConceptos();
+            ValidateImpuestos();
             message = errors;
             return errors == "";
         }
 
-        private void CheckHeaderRecord()
+        private void ValidateCfdiRelacionados()
         {
             XmlNode node = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
-            if (node != null && !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind17, node.Attributes[StringPool.GetString(82884)].Value))
+            if (node != null && !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind17, node.Attributes[StringPool.GetString(82884)].Value))
             {
-                errors += FormatWithLabel(StringPool.GetString(237294), string.Format(StringPool.GetString(237313), (object)node.Attributes[StringPool.GetString(82884)].Value));
+                errors += FormatError(StringPool.GetString(237294), string.Format(StringPool.GetString(237313), (object)node.Attributes[StringPool.GetString(82884)].Value));
             }
         }
 
-        private void CheckRecordCounts()
+        private void ValidateImpuestos()
         {
-            if (operationType == StringPool.GetString(18910) || operationType == StringPool.GetString(15558) || operationType == StringPool.GetString(237471))
+            if (comprobanteType == StringPool.GetString(18910) || comprobanteType == StringPool.GetString(15558) || comprobanteType == StringPool.GetString(237471))
             {
                 if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count > 0
                     || document.DocumentElement.SelectNodes(StringPool.GetString(237539), namespaceManager).Count > 0)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(237662), string.Format(StringPool.GetString(237681), (object)operationType));
+                    errors += FormatError(StringPool.GetString(237662), string.Format(StringPool.GetString(237681), (object)comprobanteType));
                 }
             }
             if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count != 1)
@@ -120,52 +120,52 @@ namespace App.Validation
             XElement element = XmlConversionExtensions.ToXElement(node);
             if (node.Attributes[StringPool.GetString(82349)] != null)
             {
-                if (!IsSecondSegmentWithinMaxLength(node.Attributes[StringPool.GetString(82349)].Value))
+                if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82349)].Value))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)reportName, (object)decimalPlaces));
+                    errors += FormatError(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)currencyCode, (object)currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238134), namespaceManager);
                 firstCount = result != null ? Convert.ToInt32(result) : 0;
                 if (firstCount == 0)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), (object)node.Attributes[StringPool.GetString(82349)].Value));
+                    errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), (object)node.Attributes[StringPool.GetString(82349)].Value));
                 }
                 else
                 {
                     result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238518), namespaceManager);
                     firstTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
-                    firstTotal = RoundAmount(firstTotal, decimalPlaces, roundingMode);
+                    firstTotal = RoundAmount(firstTotal, currencyDecimals, roundingMode);
                     if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82349)].Value) != firstTotal)
                     {
-                        errors += FormatWithLabel(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)firstTotal));
+                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)firstTotal));
                     }
                 }
             }
             if (node.Attributes[StringPool.GetString(82396)] != null)
             {
-                if (!IsSecondSegmentWithinMaxLength(node.Attributes[StringPool.GetString(82396)].Value))
+                if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82396)].Value))
                 {
-                    errors += FormatWithLabel(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)reportName, (object)decimalPlaces));
+                    errors += FormatError(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)currencyCode, (object)currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239164), namespaceManager);
                 secondCount = result != null ? Convert.ToInt32(result) : 0;
                 if (secondCount == 0)
                 {
-                    errors += FormatWithLabel(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), (object)node.Attributes[StringPool.GetString(82396)].Value));
+                    errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), (object)node.Attributes[StringPool.GetString(82396)].Value));
                 }
                 else
                 {
                     result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239544), namespaceManager);
                     secondTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
-                    secondTotal = RoundAmount(secondTotal, decimalPlaces, roundingMode);
+                    secondTotal = RoundAmount(secondTotal, currencyDecimals, roundingMode);
                     if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82396)].Value) != secondTotal)
                     {
-                        errors += FormatWithLabel(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)secondTotal));
+                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)secondTotal));
                     }
                 }
             }
-            ValidateGrid();
-            ValidateEntries();
+            ValidateRetenciones();
+            ValidateTraslados();
         }
     }
 }
