@@ -1820,7 +1820,7 @@ namespace App.Validation
             { 262642, "sum(/cfdi:Comprobante/cfdi:Complemento/implocal:ImpuestosLocales/@TotaldeRetenciones)" },
             { 262814, "sum(/cfdi:Comprobante/cfdi:Complemento/implocal:ImpuestosLocales/@TotaldeTraslados)" },
             { 262982, "count(/cfdi:Comprobante/cfdi:Conceptos/cfdi:Concepto/cfdi:Impuestos/cfdi:Traslados/cfdi:Traslado[@Impuesto='002' and @TipoFactor='Tasa' and number(@TasaOCuota)=0.080000])" },
-            { 263324, "count(/cfdi:Comprobante/cfdi:Conceptos/cfdi:Concepto/cfdi:Impuestos/cfdi:Retenciones/cfdi:Retencion[@Impuesto='002' and @TipoFactor='Tasa' and @TasaOCuota='0.053333'])" }, // xpath: isLoaded is never read; IVA retention at 2/3 of the 8% border rate; original text unknown
+            { 263324, "count(/cfdi:Comprobante/cfdi:Conceptos/cfdi:Concepto/cfdi:Impuestos/cfdi:Retenciones/cfdi:Retencion[@Impuesto='002' and @TipoFactor='Tasa' and @TasaOCuota='0.053333'])" }, // xpath: hasBorderIvaRetention is never read; IVA retention at 2/3 of the 8% border rate; original text unknown
             { 263670, "CFDI33101" },
             { 263689, "El campo Fecha ({0}) no cumple con el patrón requerido: {1}." },
             { 263810, "AAAA-MM-DDThh:mm:ss, con año 2010 en adelante, mes 01-12, día 01-31 y hora 00:00:00-23:59:59" },
