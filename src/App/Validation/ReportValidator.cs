@@ -33,11 +33,11 @@ namespace App.Validation
 
         private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
 
-        public ReportValidator(XmlDocument xmlDocument, string source, MidpointRounding rounding = MidpointRounding.AwayFromZero)
+        public ReportValidator(XmlDocument xmlDocument, string connectionString, MidpointRounding rounding = MidpointRounding.AwayFromZero)
         {
             roundingMode = rounding;
             errors = "";
-            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(source))
+            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
             {
                 throw new Exception(StringPool.GetString(275385));
             }
@@ -49,7 +49,7 @@ namespace App.Validation
             {
                 throw new Exception(StringPool.GetString(275573) + xmlDocument.DocumentElement.Attributes[StringPool.GetString(79523)].Value + StringPool.GetString(187425));
             }
-            repository = new CfdiRepository(source, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
             document = xmlDocument;
             linqDocument = XDocument.Load(new XmlNodeReader(document));
             InitializeNamespaces();
@@ -112,10 +112,10 @@ namespace App.Validation
                 return;
             }
             XmlNode node = document.SelectSingleNode(StringPool.GetString(237474), namespaceManager);
-            decimal firstTotal = new decimal(0);
-            decimal secondTotal = new decimal(0);
-            int secondCount = 0;
-            int firstCount = 0;
+            decimal withheldTotal = new decimal(0);
+            decimal transferredTotal = new decimal(0);
+            int trasladoCount = 0;
+            int retencionCount = 0;
             object result;
             XElement element = XmlConversionExtensions.ToXElement(node);
             if (node.Attributes[StringPool.GetString(82349)] != null)
@@ -125,19 +125,19 @@ namespace App.Validation
                     errors += FormatError(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)currencyCode, (object)currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238134), namespaceManager);
-                firstCount = result != null ? Convert.ToInt32(result) : 0;
-                if (firstCount == 0)
+                retencionCount = result != null ? Convert.ToInt32(result) : 0;
+                if (retencionCount == 0)
                 {
                     errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), (object)node.Attributes[StringPool.GetString(82349)].Value));
                 }
                 else
                 {
                     result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238518), namespaceManager);
-                    firstTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
-                    firstTotal = RoundAmount(firstTotal, currencyDecimals, roundingMode);
-                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82349)].Value) != firstTotal)
+                    withheldTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
+                    withheldTotal = RoundAmount(withheldTotal, currencyDecimals, roundingMode);
+                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82349)].Value) != withheldTotal)
                     {
-                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)firstTotal));
+                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)withheldTotal));
                     }
                 }
             }
@@ -148,19 +148,19 @@ namespace App.Validation
                     errors += FormatError(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)currencyCode, (object)currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239164), namespaceManager);
-                secondCount = result != null ? Convert.ToInt32(result) : 0;
-                if (secondCount == 0)
+                trasladoCount = result != null ? Convert.ToInt32(result) : 0;
+                if (trasladoCount == 0)
                 {
                     errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), (object)node.Attributes[StringPool.GetString(82396)].Value));
                 }
                 else
                 {
                     result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239544), namespaceManager);
-                    secondTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
-                    secondTotal = RoundAmount(secondTotal, currencyDecimals, roundingMode);
-                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82396)].Value) != secondTotal)
+                    transferredTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
+                    transferredTotal = RoundAmount(transferredTotal, currencyDecimals, roundingMode);
+                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82396)].Value) != transferredTotal)
                     {
-                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)secondTotal));
+                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)transferredTotal));
                     }
                 }
             }
