@@ -7,9 +7,9 @@ namespace App.Validation
     {
         void ValidateTraslados()
         {
-            string key = "";
-            var entryCount = document.DocumentElement.SelectNodes(StringPool.GetString(239905), namespaceManager).Count;
-            if (entryCount <= 0)
+            string taxCode = "";
+            var trasladoCount = document.DocumentElement.SelectNodes(StringPool.GetString(239905), namespaceManager).Count;
+            if (trasladoCount <= 0)
             {
                 return;
             }
@@ -21,71 +21,71 @@ namespace App.Validation
 
             foreach (XmlNode node in document.DocumentElement.SelectNodes(StringPool.GetString(239905), namespaceManager))
             {
-                decimal minAmount = 0;
-                decimal maxAmount = 0;
-                key = node.Attributes[StringPool.GetString(82466)].Value;
-                int segmentLength = CountDecimals(node.Attributes[StringPool.GetString(82525)].Value);
+                decimal minRate = 0;
+                decimal maxRate = 0;
+                taxCode = node.Attributes[StringPool.GetString(82466)].Value;
+                int amountDecimals = CountDecimals(node.Attributes[StringPool.GetString(82525)].Value);
                 int matchCount = 0;
 
-                if (!repository.ExistsByActiveState(key, CfdiRepository.ActiveState.Inactive))
+                if (!repository.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Inactive))
                 {
-                    errors += FormatError(StringPool.GetString(240142), string.Format(StringPool.GetString(240161), key));
+                    errors += FormatError(StringPool.GetString(240142), string.Format(StringPool.GetString(240161), taxCode));
                 }
 
-                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(240317), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
+                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(240317), taxCode, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
                 if (xpathResult != null && Convert.ToInt16(xpathResult) > 1)
                 {
-                    errors += FormatError(StringPool.GetString(240591), string.Format(StringPool.GetString(240610), key, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(240591), string.Format(StringPool.GetString(240610), taxCode, node.Attributes[StringPool.GetString(82483)].Value, node.Attributes[StringPool.GetString(82504)].Value));
                 }
 
-                if (!repository.RecordExistsForPeriod(node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value))
+                if (!repository.RecordExistsForPeriod(node.Attributes[StringPool.GetString(82504)].Value, taxCode, node.Attributes[StringPool.GetString(82483)].Value))
                 {
-                    if (repository.TryGetTaxAmounts(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minAmount, ref maxAmount))
+                    if (repository.TryGetTaxAmounts(node.Attributes[StringPool.GetString(82466)].Value, node.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate))
                     {
-                        if (!(minAmount <= Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) && Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) <= maxAmount))
+                        if (!(minRate <= Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) && Convert.ToDecimal(node.Attributes[StringPool.GetString(82504)].Value) <= maxRate))
                         {
-                            errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
+                            errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, taxCode, node.Attributes[StringPool.GetString(82483)].Value));
                         }
                     }
                     else
                     {
-                        errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, key, node.Attributes[StringPool.GetString(82483)].Value));
+                        errors += FormatError(StringPool.GetString(240842), string.Format(StringPool.GetString(240861), node.Attributes[StringPool.GetString(82504)].Value, taxCode, node.Attributes[StringPool.GetString(82483)].Value));
                     }
                 }
 
                 if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82525)].Value))
                 {
-                    errors += FormatError(StringPool.GetString(241353), string.Format(StringPool.GetString(241372), node.Attributes[StringPool.GetString(82525)].Value, currencyCode, currencyDecimals, key));
+                    errors += FormatError(StringPool.GetString(241353), string.Format(StringPool.GetString(241372), node.Attributes[StringPool.GetString(82525)].Value, currencyCode, currencyDecimals, taxCode));
                 }
 
-                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(241658), key, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
+                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(241658), taxCode, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
                 matchCount = xpathResult != null ? Convert.ToInt32(xpathResult) : 0;
                 if (matchCount == 0)
                 {
-                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(241959), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(241959), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, taxCode, node.Attributes[StringPool.GetString(82504)].Value));
                     continue;
                 }
 
-                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(242605), key, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
-                decimal expectedAmount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
+                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(242605), taxCode, node.Attributes[StringPool.GetString(82504)].Value), namespaceManager);
+                decimal declaredAmount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
                 decimal totalAmount = xpathResult != null ? Convert.ToDecimal(xpathResult) : 0m;
-                if (expectedAmount != RoundAmount(totalAmount, currencyDecimals, roundingMode))
+                if (declaredAmount != RoundAmount(totalAmount, currencyDecimals, roundingMode))
                 {
-                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(242901), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, key, node.Attributes[StringPool.GetString(82504)].Value));
+                    errors += FormatError(StringPool.GetString(241940), string.Format(StringPool.GetString(242901), node.Attributes[StringPool.GetString(82525)].Value, xpathResult, taxCode, node.Attributes[StringPool.GetString(82504)].Value));
                 }
             }
         }
         void ValidateRetenciones()
         {
-            int firstCount = 0;
-            int secondCount = 0;
-            int thirdCount = 0;
-            var nodes = document.DocumentElement.SelectNodes(StringPool.GetString(243533), namespaceManager);
-            string key = "";
+            int isrCount = 0;
+            int ivaCount = 0;
+            int iepsCount = 0;
+            var retenciones = document.DocumentElement.SelectNodes(StringPool.GetString(243533), namespaceManager);
+            string taxCode = "";
             decimal amount = 0;
             string amountText = "";
 
-            if (nodes.Count <= 0)
+            if (retenciones.Count <= 0)
             {
                 return;
             }
@@ -96,36 +96,36 @@ namespace App.Validation
             }
 
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(243773), namespaceManager);
-            firstCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
+            isrCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(243955), namespaceManager);
-            secondCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
+            ivaCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(244137), namespaceManager);
-            thirdCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
+            iepsCount = xpathResult != null ? Convert.ToInt16(xpathResult) : 0;
 
-            if (firstCount > 1 || secondCount > 1 || thirdCount > 1)
+            if (isrCount > 1 || ivaCount > 1 || iepsCount > 1)
             {
-                errors += FormatError(StringPool.GetString(244319), string.Format(StringPool.GetString(244338), secondCount, thirdCount, firstCount));
+                errors += FormatError(StringPool.GetString(244319), string.Format(StringPool.GetString(244338), ivaCount, iepsCount, isrCount));
             }
 
-            foreach (XmlNode node in nodes)
+            foreach (XmlNode node in retenciones)
             {
-                key = node.Attributes[StringPool.GetString(82466)].Value;
+                taxCode = node.Attributes[StringPool.GetString(82466)].Value;
                 amountText = node.Attributes[StringPool.GetString(82525)].Value;
                 amount = Convert.ToDecimal(node.Attributes[StringPool.GetString(82525)].Value);
-                int segmentLength = CountDecimals(amountText);
+                int amountDecimals = CountDecimals(amountText);
                 int matchCount = 0;
 
-                if (!repository.ExistsByActiveState(key, CfdiRepository.ActiveState.Active))
+                if (!repository.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Active))
                 {
-                    errors += FormatError(StringPool.GetString(244522), string.Format(StringPool.GetString(244541), key));
+                    errors += FormatError(StringPool.GetString(244522), string.Format(StringPool.GetString(244541), taxCode));
                 }
 
                 if (!FitsCurrencyDecimals(amountText))
                 {
-                    errors += FormatError(StringPool.GetString(244699), string.Format(StringPool.GetString(244718), amountText, currencyCode, currencyDecimals, key));
+                    errors += FormatError(StringPool.GetString(244699), string.Format(StringPool.GetString(244718), amountText, currencyCode, currencyDecimals, taxCode));
                 }
 
-                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245006), key), namespaceManager);
+                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245006), taxCode), namespaceManager);
                 matchCount = xpathResult != null ? Convert.ToInt32(xpathResult) : 0;
                 if (matchCount == 0)
                 {
@@ -133,7 +133,7 @@ namespace App.Validation
                     continue;
                 }
 
-                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245719), key), namespaceManager);
+                xpathResult = linqDocument.XPathEvaluate(string.Format(StringPool.GetString(245719), taxCode), namespaceManager);
                 decimal totalAmount = xpathResult != null ? Convert.ToDecimal(xpathResult) : 0m;
                 if (amount != RoundAmount(totalAmount, currencyDecimals, roundingMode))
                 {
