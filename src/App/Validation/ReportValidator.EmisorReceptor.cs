@@ -9,85 +9,85 @@ namespace App.Validation
 
         private void ValidateReceptor()
         {
-            string identifier = "";
-            string kindCode = "";
-            bool hasPatternAttribute = false;
-            string patternDetail = "";
-            string patternValue = "";
+            string receiverRfc = "";
+            string taxResidence = "";
+            bool hasTaxIdNumber = false;
+            string taxIdPattern = "";
+            string taxIdNumber = "";
             string usageCode = "";
-            CfdiRepository.InclusionState inclusionState = CfdiRepository.InclusionState.Excluded;
-            identifier = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
+            CfdiRepository.InclusionState receiverKind = CfdiRepository.InclusionState.Excluded;
+            receiverRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
             usageCode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(82809)].Value;
-            hasPatternAttribute = (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(79425));
-            if (hasPatternAttribute)
+            hasTaxIdNumber = (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(79425));
+            if (hasTaxIdNumber)
             {
-                patternValue = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(79425)].Value;
+                taxIdNumber = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(79425)].Value;
             }
             if ((document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
-                kindCode = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(82050)].Value;
+                taxResidence = document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager).Attributes[StringPool.GetString(82050)].Value;
             }
-            switch (identifier.Length)
+            switch (receiverRfc.Length)
             {
                 case 12:
-                    inclusionState = CfdiRepository.InclusionState.Included;
+                    receiverKind = CfdiRepository.InclusionState.Included;
                     break;
                 case 13:
-                    inclusionState = CfdiRepository.InclusionState.Excluded;
+                    receiverKind = CfdiRepository.InclusionState.Excluded;
                     break;
                 default:
-                    inclusionState = CfdiRepository.InclusionState.Excluded;
+                    receiverKind = CfdiRepository.InclusionState.Excluded;
                     break;
             }
-            if (identifier != StringPool.GetString(121803)
+            if (receiverRfc != StringPool.GetString(121803)
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
                 errors +=
                     FormatError(StringPool.GetString(258481),
-                                    string.Format(StringPool.GetString(258500), identifier, kindCode));
+                                    string.Format(StringPool.GetString(258500), receiverRfc, taxResidence));
             }
             if ((document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
-                if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, kindCode))
+                if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, taxResidence))
                 {
                     errors +=
                         FormatError(StringPool.GetString(258756),
-                                        string.Format(StringPool.GetString(258775), kindCode));
+                                        string.Format(StringPool.GetString(258775), taxResidence));
                 }
-                if (kindCode == StringPool.GetString(130227))
+                if (taxResidence == StringPool.GetString(130227))
                 {
                     errors +=
                         FormatError(StringPool.GetString(258923),
                                         string.Format(StringPool.GetString(258942), ""));
                 }
             }
-            if (identifier == StringPool.GetString(121803)
-                && (hasComercioExterior || hasPatternAttribute)
+            if (receiverRfc == StringPool.GetString(121803)
+                && (hasComercioExterior || hasTaxIdNumber)
                 && !(document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050)))
             {
                 errors +=
                     FormatError(StringPool.GetString(259047),
                                     string.Format(StringPool.GetString(259066), ""));
             }
-            if (identifier != StringPool.GetString(121803) && hasPatternAttribute)
+            if (receiverRfc != StringPool.GetString(121803) && hasTaxIdNumber)
             {
                 errors +=
                     FormatError(StringPool.GetString(259370),
-                                    string.Format(StringPool.GetString(259389), identifier, patternValue));
+                                    string.Format(StringPool.GetString(259389), receiverRfc, taxIdNumber));
             }
-            if (identifier == StringPool.GetString(121803) && hasComercioExterior && !hasPatternAttribute)
+            if (receiverRfc == StringPool.GetString(121803) && hasComercioExterior && !hasTaxIdNumber)
             {
                 errors +=
                     FormatError(StringPool.GetString(259689),
                                     string.Format(StringPool.GetString(259708), ""));
             }
-            if (hasPatternAttribute
+            if (hasTaxIdNumber
                 && (document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), namespaceManager) as System.Xml.XmlElement).HasAttribute(StringPool.GetString(82050))
-                && !repository.ValidatePatternMatch(patternValue, kindCode, ref patternDetail))
+                && !repository.ValidatePatternMatch(taxIdNumber, taxResidence, ref taxIdPattern))
             {
                 errors +=
                     FormatError(StringPool.GetString(260016),
-                                    string.Format(StringPool.GetString(260035), patternValue, kindCode, patternDetail));
+                                    string.Format(StringPool.GetString(260035), taxIdNumber, taxResidence, taxIdPattern));
             }
             if (
                 !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind18, usageCode))
@@ -96,45 +96,45 @@ namespace App.Validation
                     FormatError(StringPool.GetString(260201),
                                     string.Format(StringPool.GetString(260220), usageCode));
             }
-            if (!repository.ExistsForKind(usageCode, inclusionState))
+            if (!repository.ExistsForKind(usageCode, receiverKind))
             {
                 errors +=
                     FormatError(StringPool.GetString(260354),
                                     string.Format(StringPool.GetString(260373), usageCode,
-                                                  inclusionState == CfdiRepository.InclusionState.Included ? StringPool.GetString(66069)
+                                                  receiverKind == CfdiRepository.InclusionState.Included ? StringPool.GetString(66069)
                                                       : StringPool.GetString(66058)));
             }
         }
 
         private void ValidateEmisor()
         {
-            string code = "";
-            string identifier = "";
-            code = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(82824)].Value;
-            identifier = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
-            if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind11, code))
+            string taxRegime = "";
+            string issuerRfc = "";
+            taxRegime = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(82824)].Value;
+            issuerRfc = document.DocumentElement.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
+            if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind11, taxRegime))
             {
                 errors +=
-                    FormatError(StringPool.GetString(260567), string.Format(StringPool.GetString(260586), code));
+                    FormatError(StringPool.GetString(260567), string.Format(StringPool.GetString(260586), taxRegime));
             }
-            switch (identifier.Length)
+            switch (issuerRfc.Length)
             {
                 case 12:
                     if (
-                        !repository.ExistsForInclusion(code,
+                        !repository.ExistsForInclusion(taxRegime,
                                                   CfdiRepository.InclusionState.Included))
                     {
                         errors +=
-                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260765), code));
+                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260765), taxRegime));
                     }
                     break;
                 case 13:
                     if (
-                        !repository.ExistsForInclusion(code,
+                        !repository.ExistsForInclusion(taxRegime,
                                                   CfdiRepository.InclusionState.Excluded))
                     {
                         errors +=
-                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260951), code));
+                            FormatError(StringPool.GetString(260746), string.Format(StringPool.GetString(260951), taxRegime));
                     }
                     break;
                 default:
@@ -142,37 +142,37 @@ namespace App.Validation
             }
         }
 
-        private decimal GetMaximumTotal(string code, bool isPrimary, bool hasFirstAdjustment, bool hasSecondAdjustment)
+        private decimal GetMaximumTotal(string typeCode, bool hasSueldos, bool hasSeparacionIndemnizacion, bool hasJubilacionPensionRetiro)
         {
-            decimal total = new decimal(0);
-            decimal primaryAmount = new decimal(0);
-            decimal secondaryAmount = new decimal(0);
-            total = repository.GetTotalAmount(code, ref primaryAmount, ref secondaryAmount);
-            if (code == StringPool.GetString(237471))
+            decimal maximum = new decimal(0);
+            decimal maximumSueldos = new decimal(0);
+            decimal maximumOtherThanSueldos = new decimal(0);
+            maximum = repository.GetTotalAmount(typeCode, ref maximumSueldos, ref maximumOtherThanSueldos);
+            if (typeCode == StringPool.GetString(237471))
             {
-                if (isPrimary && !hasSecondAdjustment && !hasFirstAdjustment)
+                if (hasSueldos && !hasJubilacionPensionRetiro && !hasSeparacionIndemnizacion)
                 {
-                    total = primaryAmount;
+                    maximum = maximumSueldos;
                 }
                 else
                 {
-                    if (!isPrimary)
+                    if (!hasSueldos)
                     {
-                        if (hasFirstAdjustment || hasSecondAdjustment)
+                        if (hasSeparacionIndemnizacion || hasJubilacionPensionRetiro)
                         {
-                            total = secondaryAmount;
+                            maximum = maximumOtherThanSueldos;
                         }
                     }
                     else
                     {
-                        if (hasFirstAdjustment || hasSecondAdjustment)
+                        if (hasSeparacionIndemnizacion || hasJubilacionPensionRetiro)
                         {
-                            total = primaryAmount + secondaryAmount;
+                            maximum = maximumSueldos + maximumOtherThanSueldos;
                         }
                     }
                 }
             }
-            return total;
+            return maximum;
         }
 
         private static decimal RoundAmount(decimal value, int decimals, MidpointRounding mode)
