@@ -15,7 +15,7 @@ namespace App.Validation
                 ? root.Attributes[StringPool.GetString(82117)].Value
                 : null;
             DateTime issueDate = XmlConvert.ToDateTime(root.Attributes[StringPool.GetString(1619)].Value);
-            string issuerId = root.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
+            string issuerRfc = root.SelectSingleNode(StringPool.GetString(132881), namespaceManager).Attributes[StringPool.GetString(77394)].Value;
             string subjectMessage = "";
             decimal upperRate = 0m;
             decimal lowerRate = 0m;
@@ -66,16 +66,16 @@ namespace App.Validation
             bool hasConfirmation = root.HasAttribute(StringPool.GetString(82286));
 
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(261798), namespaceManager);
-            bool firstCheck = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
+            bool hasTotalSueldos = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
 
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(261986), namespaceManager);
-            bool secondCheck = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
+            bool hasTotalSeparacionIndemnizacion = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
 
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(262206), namespaceManager);
-            bool thirdCheck = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
+            bool hasTotalJubilacionPensionRetiro = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
 
-            bool hasComplement = root.SelectNodes(StringPool.GetString(262426), namespaceManager).Count > 0;
-            decimal amountLimit = GetMaximumTotal(root.Attributes[StringPool.GetString(15523)].Value, firstCheck, secondCheck, thirdCheck);
+            bool hasPagosComplement = root.SelectNodes(StringPool.GetString(262426), namespaceManager).Count > 0;
+            decimal maximumTotal = GetMaximumTotal(root.Attributes[StringPool.GetString(15523)].Value, hasTotalSueldos, hasTotalSeparacionIndemnizacion, hasTotalJubilacionPensionRetiro);
 
             decimal localWithheld = 0m;
             decimal localTransferred = 0m;
@@ -97,7 +97,7 @@ namespace App.Validation
             if (!StringValidators.IsFormatSixtyFour(root.Attributes[StringPool.GetString(1619)].Value))
                 errors += FormatError(StringPool.GetString(263670), string.Format(StringPool.GetString(263689), root.Attributes[StringPool.GetString(1619)].Value, StringPool.GetString(263810)));
 
-            if (hasComplement && formCode != null)
+            if (hasPagosComplement && formCode != null)
                 errors += FormatError(StringPool.GetString(263996), string.Format(StringPool.GetString(264015), formCode));
 
             if (formCode != null && !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind14, formCode))
@@ -123,8 +123,8 @@ namespace App.Validation
                 if (!CertificateHelper.IsValidOn(certificate, issueDate))
                     errors += FormatError(StringPool.GetString(264362), string.Format(StringPool.GetString(264985), issueDate));
 
-                if (!CertificateHelper.MatchesSubjectName(certificate, issuerId, ref subjectMessage))
-                    errors += FormatError(StringPool.GetString(264362), string.Format(StringPool.GetString(265231), issuerId, subjectMessage));
+                if (!CertificateHelper.MatchesSubjectName(certificate, issuerRfc, ref subjectMessage))
+                    errors += FormatError(StringPool.GetString(264362), string.Format(StringPool.GetString(265231), issuerRfc, subjectMessage));
 
                 if (CertificateHelper.GetKeyUsageLevel(certificate) != default(CertificateHelper.CertificateKind))
                     errors += FormatError(StringPool.GetString(264362), string.Format(StringPool.GetString(265455), ""));
@@ -245,12 +245,12 @@ namespace App.Validation
                 : Convert.ToDecimal(totalText);
 
             bool withinLimit = true;
-            if ((comprobanteType != StringPool.GetString(237471) || firstCheck || secondCheck || thirdCheck) &&
-                totalInBase > amountLimit)
+            if ((comprobanteType != StringPool.GetString(237471) || hasTotalSueldos || hasTotalSeparacionIndemnizacion || hasTotalJubilacionPensionRetiro) &&
+                totalInBase > maximumTotal)
             {
                 withinLimit = false;
                 if (!hasConfirmation)
-                    errors += FormatError(StringPool.GetString(270871), string.Format(StringPool.GetString(270890), totalInBase, amountLimit));
+                    errors += FormatError(StringPool.GetString(270871), string.Format(StringPool.GetString(270890), totalInBase, maximumTotal));
             }
 
             if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind15, comprobanteType))
@@ -306,12 +306,12 @@ namespace App.Validation
                 }
             }
 
-            if (hasComplement && root.HasAttribute(StringPool.GetString(82234)))
+            if (hasPagosComplement && root.HasAttribute(StringPool.GetString(82234)))
                 errors += FormatError(StringPool.GetString(273937), string.Format(StringPool.GetString(273956), root.Attributes[StringPool.GetString(82234)].Value));
 
             if (root.HasAttribute(StringPool.GetString(82234)) &&
                 root.Attributes[StringPool.GetString(82234)].Value == StringPool.GetString(274166) &&
-                !hasComplement &&
+                !hasPagosComplement &&
                 (comprobanteType == StringPool.GetString(119597) || comprobanteType == StringPool.GetString(249277)))
             {
                 errors += FormatError(StringPool.GetString(274173), string.Format(StringPool.GetString(274192), ""));
