@@ -3,122 +3,122 @@ namespace App.Validation
 internal sealed partial class ReportValidator
 {
 /// <summary>
-/// Checks the folio values of the nodes selected from the given node.
+/// Checks the NumeroPedimento of the InformacionAduanera nodes of the given node.
 /// </summary>
-/// <param name="node">The node to check.</param>
-/// <param name="alternateMessages">if set to <c>true</c> the alternate message texts are used.</param>
-private void ValidateNumeroPedimento(System.Xml.XmlNode node, bool alternateMessages)
+/// <param name="node">The Concepto or Parte node to check.</param>
+/// <param name="isConcept"><c>true</c> for a Concepto, <c>false</c> for a Parte.</param>
+private void ValidateNumeroPedimento(System.Xml.XmlNode node, bool isConcept)
 {
-bool checkPresence=document.DocumentElement.SelectNodes(StringPool.GetString(237183),namespaceManager).Count > 0
+bool withComercioExterior=document.DocumentElement.SelectNodes(StringPool.GetString(237183),namespaceManager).Count > 0
 || document.DocumentElement.SelectNodes(StringPool.GetString(14390),namespaceManager).Count > 0;
 foreach (System.Xml.XmlNode item in node.SelectNodes(StringPool.GetString(251320),namespaceManager))
 {
-string value=item.Attributes[StringPool.GetString(82769)].Value;
-string prefix=value.Substring(0,2);
-string month=value.Substring(4,2);
-string year=value.Substring(8,4);
-string sequence=value.Substring(15,6);
+string pedimento=item.Attributes[StringPool.GetString(82769)].Value;
+string yearDigits=pedimento.Substring(0,2);
+string customsCode=pedimento.Substring(4,2);
+string patentNumber=pedimento.Substring(8,4);
+string sequence=pedimento.Substring(15,6);
 short currentYear=System.Convert.ToInt16(System.DateTime.Now.ToString(StringPool.GetString(230494)));
 short minimumYear=System.Convert.ToInt16(System.DateTime.Now.AddYears(-10).ToString(StringPool.GetString(230494)));
 int maximumSequence=0;
-if (checkPresence && item[StringPool.GetString(82769)] != null)
+if (withComercioExterior && item[StringPool.GetString(82769)] != null)
 {
-errors = errors + FormatError(alternateMessages ? StringPool.GetString(251392) : StringPool.GetString(251373), string.Format(StringPool.GetString(251411), alternateMessages ? "" : StringPool.GetString(251599), value));
+errors = errors + FormatError(isConcept ? StringPool.GetString(251392) : StringPool.GetString(251373), string.Format(StringPool.GetString(251411), isConcept ? "" : StringPool.GetString(251599), pedimento));
 }
-string errorLabel=alternateMessages ? StringPool.GetString(251681) : StringPool.GetString(251662);
-string suffix=alternateMessages ? "" : StringPool.GetString(252270);
-if (minimumYear > System.Convert.ToInt16(prefix) || System.Convert.ToInt16(prefix) > currentYear)
+string errorCode=isConcept ? StringPool.GetString(251681) : StringPool.GetString(251662);
+string suffix=isConcept ? "" : StringPool.GetString(252270);
+if (minimumYear > System.Convert.ToInt16(yearDigits) || System.Convert.ToInt16(yearDigits) > currentYear)
 {
-object[] yearArgs=new object[4]{prefix,currentYear,minimumYear,suffix};
-errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(251700), yearArgs));
+object[] yearArgs=new object[4]{yearDigits,currentYear,minimumYear,suffix};
+errors = errors + FormatError(errorCode, string.Format(StringPool.GetString(251700), yearArgs));
 }
-if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, month))
+if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind24, customsCode))
 {
-errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(252325), month, suffix));
+errors = errors + FormatError(errorCode, string.Format(StringPool.GetString(252325), customsCode, suffix));
 }
-if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, year))
+if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind25, patentNumber))
 {
-errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(252665), year, suffix));
+errors = errors + FormatError(errorCode, string.Format(StringPool.GetString(252665), patentNumber, suffix));
 }
-if (!repository.TryInsertWithId(month, year, StringPool.GetString(231155) + prefix, ref maximumSequence)
+if (!repository.TryInsertWithId(customsCode, patentNumber, StringPool.GetString(231155) + yearDigits, ref maximumSequence)
 || 1 > System.Convert.ToInt32(sequence)
 || System.Convert.ToInt32(sequence) > maximumSequence)
 {
-object[] sequenceArgs=new object[6]{sequence,maximumSequence,month,StringPool.GetString(231155) + prefix,year,suffix};
-errors = errors + FormatError(errorLabel, string.Format(StringPool.GetString(253029), sequenceArgs));
+object[] sequenceArgs=new object[6]{sequence,maximumSequence,customsCode,StringPool.GetString(231155) + yearDigits,patentNumber,suffix};
+errors = errors + FormatError(errorCode, string.Format(StringPool.GetString(253029), sequenceArgs));
 }
 }
 }
 
 /// <summary>
-/// Checks the quantities, codes, units, prices and amounts of the line items.
+/// Checks the Retenciones of the taxes of a Concepto.
 /// </summary>
-/// <param name="node">The node to check.</param>
+/// <param name="node">The Concepto node to check.</param>
 private void ValidateConceptoRetenciones(System.Xml.XmlNode node)
 {
-System.Xml.XmlNodeList items=node.SelectNodes(StringPool.GetString(250374),this.namespaceManager);
+System.Xml.XmlNodeList retenciones=node.SelectNodes(StringPool.GetString(250374),this.namespaceManager);
 decimal epsilon=System.Convert.ToDecimal(System.Math.Pow(10.0,  -12.0));
-foreach (System.Xml.XmlNode item in items)
+foreach (System.Xml.XmlNode item in retenciones)
 {
-string quantityText=item.Attributes[StringPool.GetString(82800)].Value;
-string code=item.Attributes[StringPool.GetString(82466)].Value;
-decimal quantity=System.Convert.ToDecimal(quantityText);
-int quantityDecimals=CountDecimals(quantityText);
-decimal price=System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value);
-decimal step=System.Convert.ToDecimal(System.Math.Pow(10.0, (double)(quantityDecimals * -1)));
-bool firstFound=false;
-bool secondFound=false;
-decimal maximumPrice=new decimal(0);
-decimal minimumPrice=new decimal(0);
+string baseText=item.Attributes[StringPool.GetString(82800)].Value;
+string taxCode=item.Attributes[StringPool.GetString(82466)].Value;
+decimal baseValue=System.Convert.ToDecimal(baseText);
+int baseDecimals=CountDecimals(baseText);
+decimal rate=System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value);
+decimal baseUnit=System.Convert.ToDecimal(System.Math.Pow(10.0, (double)(baseDecimals * -1)));
+bool hasTotalRetenidos=false;
+bool hasComprobanteRetencion=false;
+decimal maxRate=new decimal(0);
+decimal minRate=new decimal(0);
 int amountDecimals=CountDecimals(item.Attributes[StringPool.GetString(82525)].Value);
-if (System.Convert.ToDecimal(quantityText) <= new decimal(0))
+if (System.Convert.ToDecimal(baseText) <= new decimal(0))
 {
-errors = errors + FormatError(StringPool.GetString(253639), string.Format(StringPool.GetString(253658), quantityText, code));
+errors = errors + FormatError(StringPool.GetString(253639), string.Format(StringPool.GetString(253658), baseText, taxCode));
 }
-if (!repository.ExistsByActiveState(code, CfdiRepository.ActiveState.Active))
+if (!repository.ExistsByActiveState(taxCode, CfdiRepository.ActiveState.Active))
 {
-errors = errors + FormatError(StringPool.GetString(253834), string.Format(StringPool.GetString(253853), code));
+errors = errors + FormatError(StringPool.GetString(253834), string.Format(StringPool.GetString(253853), taxCode));
 }
 xpathResult=System.Xml.XPath.Extensions.XPathEvaluate(linqDocument,StringPool.GetString(254067),namespaceManager);
-firstFound=xpathResult != null && System.Convert.ToInt16(xpathResult) > 0;
+hasTotalRetenidos=xpathResult != null && System.Convert.ToInt16(xpathResult) > 0;
 string lookupCode=item.Attributes[StringPool.GetString(82466)].Value;
 if (lookupCode.IndexOf('\'') < 0 && lookupCode.IndexOf('"') < 0)
 {
 xpathResult=System.Xml.XPath.Extensions.XPathEvaluate(linqDocument,string.Format(StringPool.GetString(254197), lookupCode),namespaceManager);
-secondFound=xpathResult != null && System.Convert.ToInt16(xpathResult) > 0;
+hasComprobanteRetencion=xpathResult != null && System.Convert.ToInt16(xpathResult) > 0;
 }
 else
 {
-secondFound=false;
+hasComprobanteRetencion=false;
 }
-if (!firstFound || !secondFound)
+if (!hasTotalRetenidos || !hasComprobanteRetencion)
 {
 errors = errors + FormatError(StringPool.GetString(246842), string.Format(StringPool.GetString(254379), item.Attributes[StringPool.GetString(82466)].Value));
 }
 if (!repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind22, item.Attributes[StringPool.GetString(82483)].Value))
 {
-errors = errors + FormatError(StringPool.GetString(254687), string.Format(StringPool.GetString(254706), item.Attributes[StringPool.GetString(82483)].Value, code));
+errors = errors + FormatError(StringPool.GetString(254687), string.Format(StringPool.GetString(254706), item.Attributes[StringPool.GetString(82483)].Value, taxCode));
 }
 if (item.Attributes[StringPool.GetString(82483)].Value == StringPool.GetString(254940))
 {
-errors = errors + FormatError(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, code));
+errors = errors + FormatError(StringPool.GetString(254953), string.Format(StringPool.GetString(254972), item.Attributes[StringPool.GetString(82483)].Value, taxCode));
 }
 if (!repository.RecordExists(item.Attributes[StringPool.GetString(82504)].Value, item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value))
 {
-if (!repository.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minimumPrice, ref maximumPrice)
-|| minimumPrice > price
-|| price > maximumPrice)
+if (!repository.TryGetAmounts(item.Attributes[StringPool.GetString(82466)].Value, item.Attributes[StringPool.GetString(82483)].Value, ref minRate, ref maxRate)
+|| minRate > rate
+|| rate > maxRate)
 {
-object[] priceArgs=new object[4];
-priceArgs[0]=item.Attributes[StringPool.GetString(82504)].Value;
-priceArgs[1]=minimumPrice;
-priceArgs[2]=maximumPrice;
-priceArgs[3]=code;
-errors = errors + FormatError(StringPool.GetString(255194), string.Format(StringPool.GetString(255213), priceArgs));
+object[] rateArgs=new object[4];
+rateArgs[0]=item.Attributes[StringPool.GetString(82504)].Value;
+rateArgs[1]=minRate;
+rateArgs[2]=maxRate;
+rateArgs[3]=taxCode;
+errors = errors + FormatError(StringPool.GetString(255194), string.Format(StringPool.GetString(255213), rateArgs));
 }
 }
-decimal lowerAmount=TruncateDecimal((quantity - step / new decimal(2)) * price,amountDecimals);
-decimal upperAmount=CeilingDecimal((quantity + step / new decimal(2) - epsilon) * price,amountDecimals);
+decimal lowerAmount=TruncateDecimal((baseValue - baseUnit / new decimal(2)) * rate,amountDecimals);
+decimal upperAmount=CeilingDecimal((baseValue + baseUnit / new decimal(2) - epsilon) * rate,amountDecimals);
 decimal amount=System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82525)].Value);
 if (lowerAmount > amount || amount > upperAmount)
 {
@@ -126,7 +126,7 @@ object[] amountArgs=new object[4];
 amountArgs[0]=item.Attributes[StringPool.GetString(82525)].Value;
 amountArgs[1]=lowerAmount;
 amountArgs[2]=upperAmount;
-amountArgs[3]=code;
+amountArgs[3]=taxCode;
 errors = errors + FormatError(StringPool.GetString(255535), string.Format(StringPool.GetString(255554), amountArgs));
 }
 }
