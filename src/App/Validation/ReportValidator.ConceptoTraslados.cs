@@ -7,11 +7,11 @@ namespace App.Validation
     
     internal sealed partial class ReportValidator
     {
-        private void ValidateConceptoTraslados(System.Xml.XmlNode node, int decimals)
+        private void ValidateConceptoTraslados(System.Xml.XmlNode node, int quantityDecimals)
         {
-            System.Xml.XmlNodeList items = node.SelectNodes(StringPool.GetString(250283), namespaceManager);
+            System.Xml.XmlNodeList traslados = node.SelectNodes(StringPool.GetString(250283), namespaceManager);
             decimal epsilon = System.Convert.ToDecimal(System.Math.Pow(10d, -12d));
-            foreach (System.Xml.XmlNode item in items)
+            foreach (System.Xml.XmlNode item in traslados)
             {
                 string baseText = item.Attributes[StringPool.GetString(82800)].Value;
                 string taxCode = item.Attributes[StringPool.GetString(82466)].Value;
@@ -24,8 +24,8 @@ namespace App.Validation
                     rate = new decimal?(System.Convert.ToDecimal(item.Attributes[StringPool.GetString(82504)].Value));
                 }
                 decimal baseUnit = System.Convert.ToDecimal(System.Math.Pow(10d, ((double)(baseDecimals * -1))));
-                bool hasFirstMatch = false;
-                bool hasSecondMatch = false;
+                bool hasTotalTrasladados = false;
+                bool hasComprobanteTraslado = false;
                 decimal maxRate = new decimal();
                 decimal minRate = new decimal();
                 if ((System.Convert.ToDecimal(baseText) <= new decimal()))
@@ -40,24 +40,24 @@ namespace App.Validation
                 if (((xpathResult == null) 
                             || (System.Convert.ToInt16(xpathResult) <= 0)))
                 {
-                    hasFirstMatch = (false == true);
+                    hasTotalTrasladados = (false == true);
                 }
                 else
                 {
-                    hasFirstMatch = true;
+                    hasTotalTrasladados = true;
                 }
                 xpathResult = System.Xml.XPath.Extensions.XPathEvaluate(linqDocument, string.Format(StringPool.GetString(256394), item.Attributes[StringPool.GetString(82466)].Value), namespaceManager);
                 if (((xpathResult == null) 
                             || (System.Convert.ToInt16(xpathResult) <= 0)))
                 {
-                    hasSecondMatch = (false == true);
+                    hasComprobanteTraslado = (false == true);
                 }
                 else
                 {
-                    hasSecondMatch = true;
+                    hasComprobanteTraslado = true;
                 }
-                if ((((false == hasFirstMatch) 
-                            || (false == hasSecondMatch)) 
+                if ((((false == hasTotalTrasladados) 
+                            || (false == hasComprobanteTraslado)) 
                             && (factorType != StringPool.GetString(254940))))
                 {
                     errors += FormatError(StringPool.GetString(246842), string.Format(StringPool.GetString(256570), item.Attributes[StringPool.GetString(82466)].Value));
