@@ -7,16 +7,16 @@ namespace App.Validation
     {
         private int CountDecimals(string value)
         {
-            int length = 0;
+            int decimals = 0;
             if (value.Split('.').Count() > 1)
             {
-                length = value.Split('.').ToList<string>().ElementAt(1).Length;
+                decimals = value.Split('.').ToList<string>().ElementAt(1).Length;
             }
             else
             {
-                length = 0;
+                decimals = 0;
             }
-            return length;
+            return decimals;
         }
 
         private bool FitsCurrencyDecimals(string value)
@@ -37,14 +37,14 @@ namespace App.Validation
             return result;
         }
 
-        private bool FitsDecimals(string value, int limit)
+        private bool FitsDecimals(string value, int maxDecimals)
         {
-            if (limit == -1)
+            if (maxDecimals == -1)
             {
                 throw new ArgumentOutOfRangeException(StringPool.GetString(275314));
             }
             bool result;
-            if (value.Split('.').Count() <= 1 || value.Split('.').ToList<string>().ElementAt(1).Length <= limit)
+            if (value.Split('.').Count() <= 1 || value.Split('.').ToList<string>().ElementAt(1).Length <= maxDecimals)
             {
                 result = true;
             }
@@ -55,9 +55,9 @@ namespace App.Validation
             return result;
         }
 
-        private string FormatError(string value, string label)
+        private string FormatError(string code, string message)
         {
-            return string.Format(StringPool.GetString(91639), value, label, ReportValidator.LineBreak);
+            return string.Format(StringPool.GetString(91639), code, message, ReportValidator.LineBreak);
         }
     }
 }
