@@ -93,7 +93,7 @@ namespace App.Validation
             XmlNode node = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
             if (node != null && !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind17, node.Attributes[StringPool.GetString(82884)].Value))
             {
-                errors += FormatError(StringPool.GetString(237294), string.Format(StringPool.GetString(237313), (object)node.Attributes[StringPool.GetString(82884)].Value));
+                errors += FormatError(StringPool.GetString(237294), string.Format(StringPool.GetString(237313), node.Attributes[StringPool.GetString(82884)].Value));
             }
         }
 
@@ -104,7 +104,7 @@ namespace App.Validation
                 if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count > 0
                     || document.DocumentElement.SelectNodes(StringPool.GetString(237539), namespaceManager).Count > 0)
                 {
-                    errors += FormatError(StringPool.GetString(237662), string.Format(StringPool.GetString(237681), (object)comprobanteType));
+                    errors += FormatError(StringPool.GetString(237662), string.Format(StringPool.GetString(237681), comprobanteType));
                 }
             }
             if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count != 1)
@@ -122,13 +122,13 @@ namespace App.Validation
             {
                 if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82349)].Value))
                 {
-                    errors += FormatError(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)currencyCode, (object)currencyDecimals));
+                    errors += FormatError(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), node.Attributes[StringPool.GetString(82349)].Value, currencyCode, currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238134), namespaceManager);
                 retencionCount = result != null ? Convert.ToInt32(result) : 0;
                 if (retencionCount == 0)
                 {
-                    errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), (object)node.Attributes[StringPool.GetString(82349)].Value));
+                    errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), node.Attributes[StringPool.GetString(82349)].Value));
                 }
                 else
                 {
@@ -137,7 +137,7 @@ namespace App.Validation
                     withheldTotal = RoundAmount(withheldTotal, currencyDecimals, roundingMode);
                     if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82349)].Value) != withheldTotal)
                     {
-                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), (object)node.Attributes[StringPool.GetString(82349)].Value, (object)withheldTotal));
+                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), node.Attributes[StringPool.GetString(82349)].Value, withheldTotal));
                     }
                 }
             }
@@ -145,13 +145,13 @@ namespace App.Validation
             {
                 if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82396)].Value))
                 {
-                    errors += FormatError(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)currencyCode, (object)currencyDecimals));
+                    errors += FormatError(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), node.Attributes[StringPool.GetString(82396)].Value, currencyCode, currencyDecimals));
                 }
                 result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239164), namespaceManager);
                 trasladoCount = result != null ? Convert.ToInt32(result) : 0;
                 if (trasladoCount == 0)
                 {
-                    errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), (object)node.Attributes[StringPool.GetString(82396)].Value));
+                    errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), node.Attributes[StringPool.GetString(82396)].Value));
                 }
                 else
                 {
@@ -160,7 +160,7 @@ namespace App.Validation
                     transferredTotal = RoundAmount(transferredTotal, currencyDecimals, roundingMode);
                     if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82396)].Value) != transferredTotal)
                     {
-                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), (object)node.Attributes[StringPool.GetString(82396)].Value, (object)transferredTotal));
+                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), node.Attributes[StringPool.GetString(82396)].Value, transferredTotal));
                     }
                 }
             }
