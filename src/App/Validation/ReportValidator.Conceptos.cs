@@ -20,7 +20,7 @@ namespace App.Validation {
             decimal quantityStep = new decimal(0);
             decimal unitPriceStep = new decimal(0);
             decimal epsilon = new decimal(0);
-            string discountText = (string)null;
+            string discountText = null;
             CfdiRepository.cfdiComplementos requiredComplement;
             CfdiRepository.FoundState complementState = CfdiRepository.FoundState.Missing;
             CfdiRepository.PersonKind ivaTrasladado = CfdiRepository.PersonKind.Unknown;
@@ -45,12 +45,11 @@ namespace App.Validation {
                 lowerAmount = TruncateDecimal(lowerAmount, this.currencyDecimals);
                 upperAmount = CeilingDecimal(upperAmount, this.currencyDecimals);
                 System.Xml.XmlAttribute discountAttribute = concept.Attributes[StringPool.GetString(82215)];
-                discountText = discountAttribute == null ? (string)null : concept.Attributes[StringPool.GetString(82215)].Value;
+                discountText = discountAttribute == null ? null : concept.Attributes[StringPool.GetString(82215)].Value;
                 bool usesBorderIvaRate = false;
                 System.Xml.Linq.XElement conceptElement = XmlConversionExtensions.ToXElement(concept);
-                this.xpathResult = (object)System.Xml.XPath.Extensions.XPathEvaluate((System.Xml.Linq.XNode)conceptElement, StringPool.GetString(246413), (System.Xml.IXmlNamespaceResolver)this.namespaceManager);
-                object obj = this.xpathResult;
-                if (obj != null && Convert.ToInt16(this.xpathResult) > (short)0) {
+                this.xpathResult = System.Xml.XPath.Extensions.XPathEvaluate(conceptElement, StringPool.GetString(246413), this.namespaceManager);
+                if (this.xpathResult != null && Convert.ToInt16(this.xpathResult) > (short)0) {
                     usesBorderIvaRate = true;
                 }
                 if (!this.repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind19, productCode)) {
@@ -136,7 +135,7 @@ namespace App.Validation {
                 decimal quantity = Convert.ToDecimal(part.Attributes[StringPool.GetString(82584)].Value);
                 int quantityDecimals = this.CountDecimals(quantityText);
                 decimal quantityStep = Convert.ToDecimal(Math.Pow(10.0, (double)(quantityDecimals * -1)));
-                string unitPriceText = (string)null;
+                string unitPriceText = null;
                 decimal unitPrice = new decimal(0);
                 int unitPriceDecimals = 0;
                 decimal unitPriceStep = new decimal(0);
