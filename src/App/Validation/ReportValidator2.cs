@@ -32,13 +32,13 @@ namespace App.Validation
         private MidpointRounding rounding = MidpointRounding.AwayFromZero;
         private Object evaluationResult;
         private Int32 fiscalYear;
-        private XNamespace primaryNamespace = StringPool.GetString(51968);
-        private XNamespace secondaryNamespace = StringPool.GetString(52108);
+        private XNamespace retencionesNamespace = StringPool.GetString(51968);
+        private XNamespace plataformasNamespace = StringPool.GetString(52108);
 
         public ReportValidator2(
-            XmlDocument xmlBralador,
-            String fechaPago,
-            MidpointRounding mr = MidpointRounding.AwayFromZero)
+            XmlDocument xmlRetencion,
+            String connectionString,
+            MidpointRounding roundingMode = MidpointRounding.AwayFromZero)
         {
             modeLabel =
                 (CalculationMode.Current == calculationMode) ?
@@ -47,19 +47,19 @@ namespace App.Validation
                  StringPool.GetString(94725) :
                  StringPool.GetString(94704));
 
-            rounding = mr;
+            rounding = roundingMode;
 
             Thread.CurrentThread.CurrentCulture =
                 new CultureInfo(StringPool.GetString(16), false);
             //
             errors = "";
-            if (null == xmlBralador || 0 == xmlBralador.InnerXml.Length || String.IsNullOrEmpty(fechaPago))
+            if (null == xmlRetencion || 0 == xmlRetencion.InnerXml.Length || String.IsNullOrEmpty(connectionString))
                 throw new Exception(StringPool.GetString(118694));
             //
             repository = new CfdiRepository(
-                fechaPago,
-                Convert.ToDateTime(xmlBralador.DocumentElement.Attributes[StringPool.GetString(86357)].Value));
-            document = xmlBralador;
+                connectionString,
+                Convert.ToDateTime(xmlRetencion.DocumentElement.Attributes[StringPool.GetString(86357)].Value));
+            document = xmlRetencion;
             xDocument =
                 XDocument.Load(new XmlNodeReader(document));
             InitializeNamespaces();
@@ -95,13 +95,13 @@ namespace App.Validation
         {
             errors = "";
             ValidateHeader();
-            ValidateSection();
+            ValidateReceptor();
             ValidatePeriod();
             //
             if (null != document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager))
             {
-                ValidateComplement();
-                ValidateTotals();
+                ValidateTotales();
+                ValidateServiciosPlataformas();
             }
             //
             result = errors;
@@ -109,36 +109,36 @@ namespace App.Validation
             return errors == "";
         }
 
-        private void ValidateTotals()
+        private void ValidateServiciosPlataformas()
         {
-            XmlNode node =
+            XmlNode complement =
                 document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager);
             //
-            String rfc =
-                node.Attributes[StringPool.GetString(91666)].Value;
+            String periodicity =
+                complement.Attributes[StringPool.GetString(91666)].Value;
             XElement element =
-                XmlConversionExtensions.ToXElement(node);
+                XmlConversionExtensions.ToXElement(complement);
             evaluationResult =
                 element.XPathEvaluate(
                     StringPool.GetString(91691), namespaceManager);
             //
-            Int32 itemCount =
+            Int32 serviceCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
             //
-            Decimal declaredTotal =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(91865)].Value);
-            Decimal itemsTotal =
-                element.Element(secondaryNamespace + StringPool.GetString(91894)).
-                Elements(secondaryNamespace + StringPool.GetString(91913)).
+            Decimal declaredServicesTotal =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(91865)].Value);
+            Decimal computedServicesTotal =
+                element.Element(plataformasNamespace + StringPool.GetString(91894)).
+                Elements(plataformasNamespace + StringPool.GetString(91913)).
                 Select(item => decimal.Parse(item.Attribute(StringPool.GetString(101083)).Value)).Sum();
-            Decimal declaredSubTotal =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(91952)].Value);
+            Decimal declaredIvaTransferred =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(91952)].Value);
             //
-            Decimal computedSubTotal =
-                element.Descendants(secondaryNamespace + StringPool.GetString(91894)).
-                Elements(secondaryNamespace + StringPool.GetString(91913)).
-                Elements(secondaryNamespace + StringPool.GetString(91989)).
+            Decimal computedIvaTransferred =
+                element.Descendants(plataformasNamespace + StringPool.GetString(91894)).
+                Elements(plataformasNamespace + StringPool.GetString(91913)).
+                Elements(plataformasNamespace + StringPool.GetString(91989)).
                 Where(item => (String)item.Attribute(StringPool.GetString(82466)) == StringPool.GetString(50935)).
                 Sum(item => (Decimal)item.Attribute(StringPool.GetString(82525)));
             //
@@ -146,46 +146,46 @@ namespace App.Validation
                 element.XPathEvaluate(
                     StringPool.GetString(92052),
                     namespaceManager);
-            Int32 subTotalCount =
+            Int32 transferredTaxCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
             //
-            Decimal declaredFirstTax =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(92338)].Value);
+            Decimal declaredIvaWithheld =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(92338)].Value);
 
-            Decimal declaredSecondTax =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(92371)].Value);
+            Decimal declaredIsrWithheld =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(92371)].Value);
 
-            Decimal declaredNet =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(92404)].Value);
+            Decimal declaredIvaDifference =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(92404)].Value);
             //
-            Decimal declaredTransferred =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(92453)].Value);
-            Decimal computedTransferred =
-                element.Descendants(secondaryNamespace + StringPool.GetString(91894)).
-                Elements(secondaryNamespace + StringPool.GetString(91913)).
-                Elements(secondaryNamespace + StringPool.GetString(92502)).
+            Decimal declaredPlatformFees =
+                Convert.ToDecimal(complement.Attributes[StringPool.GetString(92453)].Value);
+            Decimal computedPlatformFees =
+                element.Descendants(plataformasNamespace + StringPool.GetString(91894)).
+                Elements(plataformasNamespace + StringPool.GetString(91913)).
+                Elements(plataformasNamespace + StringPool.GetString(92502)).
                 Sum(item => (Decimal)item.Attribute(StringPool.GetString(82525)));
 
             evaluationResult =
                 element.XPathEvaluate(
                     StringPool.GetString(92541),
                     namespaceManager);
-            Int32 extraCount =
+            Int32 contributionCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
 
-            Decimal computedExtra =
-                element.Descendants(secondaryNamespace + StringPool.GetString(91894)).
-                Elements(secondaryNamespace + StringPool.GetString(91913)).
-                Elements(secondaryNamespace + StringPool.GetString(92815)).
+            Decimal computedContributions =
+                element.Descendants(plataformasNamespace + StringPool.GetString(91894)).
+                Elements(plataformasNamespace + StringPool.GetString(91913)).
+                Elements(plataformasNamespace + StringPool.GetString(92815)).
                 Sum(item => (Decimal)item.Attribute(StringPool.GetString(104000)));
 
             evaluationResult =
                 xDocument.XPathEvaluate(
                     StringPool.GetString(92866),
                     namespaceManager);
-            Decimal computedFirstTax =
+            Decimal computedIvaWithheld =
                 (null != evaluationResult) ?
                 Convert.ToDecimal(evaluationResult) : new Decimal(0);
 
@@ -193,7 +193,7 @@ namespace App.Validation
                 xDocument.XPathEvaluate(
                     StringPool.GetString(93076),
                     namespaceManager);
-            Decimal computedSecondTax =
+            Decimal computedIsrWithheld =
                 (null != evaluationResult) ?
                 Convert.ToDecimal(evaluationResult) : new Decimal(0);
 
@@ -201,7 +201,7 @@ namespace App.Validation
                 xDocument.XPathEvaluate(
                     StringPool.GetString(93286),
                     namespaceManager);
-            Int32 secondTaxCount =
+            Int32 isrWithheldCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
 
@@ -209,249 +209,249 @@ namespace App.Validation
                 element.XPathEvaluate(
                     StringPool.GetString(93480),
                     namespaceManager);
-            Decimal deductions =
+            Decimal cashServicesIva =
                 (null != evaluationResult) ?
                 Convert.ToDecimal(evaluationResult) : new Decimal(0);
 
-            if (node.Attributes[StringPool.GetString(91666)].Value.Equals(StringPool.GetString(7588)))
+            if (complement.Attributes[StringPool.GetString(91666)].Value.Equals(StringPool.GetString(7588)))
                 errors +=
                     FormatError(StringPool.GetString(93830),
-                        String.Format(StringPool.GetString(93843), node.Attributes[StringPool.GetString(91666)].Value));
+                        String.Format(StringPool.GetString(93843), complement.Attributes[StringPool.GetString(91666)].Value));
             if (!repository.TryValidateByDocumentKind(
                 CfdiRepository.DocumentKind.Kind41,
-                rfc))
+                periodicity))
                 errors +=
                     FormatError(StringPool.GetString(93973),
-                        String.Format(StringPool.GetString(93986), rfc));
+                        String.Format(StringPool.GetString(93986), periodicity));
 
-            if (Convert.ToInt32(node.Attributes[StringPool.GetString(94105)].Value) != itemCount)
+            if (Convert.ToInt32(complement.Attributes[StringPool.GetString(94105)].Value) != serviceCount)
                 errors +=
                     FormatError(StringPool.GetString(94120),
                         String.Format(StringPool.GetString(94133),
-                        node.Attributes[StringPool.GetString(94105)].Value, itemCount));
+                        complement.Attributes[StringPool.GetString(94105)].Value, serviceCount));
 
-            if (declaredTotal !=
+            if (declaredServicesTotal !=
                 (!truncateAmounts ?
                  RoundAmount(
-                     itemsTotal, 2, rounding) :
+                     computedServicesTotal, 2, rounding) :
                  TruncateAmount(
-                     itemsTotal, 2)))
+                     computedServicesTotal, 2)))
                 errors +=
                      FormatError(StringPool.GetString(94333),
                          String.Format(StringPool.GetString(94346),
-                         declaredTotal,
+                         declaredServicesTotal,
                          (!truncateAmounts ?
                           RoundAmount(
-                              itemsTotal, 2, rounding) :
+                              computedServicesTotal, 2, rounding) :
                           TruncateAmount(
-                              itemsTotal, 2)),
+                              computedServicesTotal, 2)),
                          (!truncateAmounts) ?
                          StringPool.GetString(94704) :
                          StringPool.GetString(94725)));
 
-            if (subTotalCount > 0)
+            if (transferredTaxCount > 0)
             {
-                if (declaredSubTotal !=
-                    TruncateAmount(computedSubTotal, 2))
+                if (declaredIvaTransferred !=
+                    TruncateAmount(computedIvaTransferred, 2))
                     errors +=
                         FormatError(StringPool.GetString(94742),
                             String.Format(StringPool.GetString(94755),
-                            declaredSubTotal,
-                            TruncateAmount(computedSubTotal, 2)));
+                            declaredIvaTransferred,
+                            TruncateAmount(computedIvaTransferred, 2)));
             }
-            else if (node.Attributes[StringPool.GetString(91952)].Value != StringPool.GetString(95203))
+            else if (complement.Attributes[StringPool.GetString(91952)].Value != StringPool.GetString(95203))
                 errors +=
                     FormatError(StringPool.GetString(94742),
                         String.Format(StringPool.GetString(95212),
-                        node.Attributes[StringPool.GetString(91952)].Value));
+                        complement.Attributes[StringPool.GetString(91952)].Value));
 
-            if (subTotalCount > 0)
+            if (transferredTaxCount > 0)
             {
-                if (declaredFirstTax != computedFirstTax)
+                if (declaredIvaWithheld != computedIvaWithheld)
                     errors +=
                         FormatError(StringPool.GetString(95648),
                             String.Format(StringPool.GetString(95661),
-                            node.Attributes[StringPool.GetString(92338)].Value,
-                            computedFirstTax));
+                            complement.Attributes[StringPool.GetString(92338)].Value,
+                            computedIvaWithheld));
             }
-            else if (node.Attributes[StringPool.GetString(92338)].Value != StringPool.GetString(95203))
+            else if (complement.Attributes[StringPool.GetString(92338)].Value != StringPool.GetString(95203))
                 errors +=
                     FormatError(StringPool.GetString(95648),
                         String.Format(StringPool.GetString(96157),
-                        node.Attributes[StringPool.GetString(92338)].Value));
+                        complement.Attributes[StringPool.GetString(92338)].Value));
 
-            if (secondTaxCount > 0)
+            if (isrWithheldCount > 0)
             {
-                if (declaredSecondTax != computedSecondTax)
+                if (declaredIsrWithheld != computedIsrWithheld)
                     errors +=
                         FormatError(StringPool.GetString(96641),
                             String.Format(StringPool.GetString(96654),
-                            declaredSecondTax,
-                            computedSecondTax));
+                            declaredIsrWithheld,
+                            computedIsrWithheld));
             }
-            else if (node.Attributes[StringPool.GetString(92371)].Value != StringPool.GetString(95203))
+            else if (complement.Attributes[StringPool.GetString(92371)].Value != StringPool.GetString(95203))
                 errors +=
                     FormatError(StringPool.GetString(96641),
                         String.Format(StringPool.GetString(97112),
-                        node.Attributes[StringPool.GetString(92371)].Value));
+                        complement.Attributes[StringPool.GetString(92371)].Value));
 
-            Decimal computedNet = declaredSubTotal - deductions - declaredFirstTax;
-            computedNet =
+            Decimal computedIvaDifference = declaredIvaTransferred - cashServicesIva - declaredIvaWithheld;
+            computedIvaDifference =
                 (CalculationMode.Current == calculationMode) ?
-                computedNet :
+                computedIvaDifference :
                 ((CalculationMode.Unset == calculationMode) ?
-                 TruncateAmount(computedNet, 2) :
-                 RoundAmount(computedNet, 2, rounding));
+                 TruncateAmount(computedIvaDifference, 2) :
+                 RoundAmount(computedIvaDifference, 2, rounding));
 
-            if (declaredNet != computedNet)
+            if (declaredIvaDifference != computedIvaDifference)
                 errors +=
                     FormatError(StringPool.GetString(97558),
                         String.Format(StringPool.GetString(97571),
-                        declaredNet,
-                        declaredSubTotal,
-                        deductions,
-                        declaredFirstTax,
-                        computedNet));
+                        declaredIvaDifference,
+                        declaredIvaTransferred,
+                        cashServicesIva,
+                        declaredIvaWithheld,
+                        computedIvaDifference));
 
-            if (declaredTransferred !=
+            if (declaredPlatformFees !=
                 ((CalculationMode.Current == calculationMode) ?
-                 computedTransferred :
+                 computedPlatformFees :
                  ((CalculationMode.Unset == calculationMode) ?
-                  TruncateAmount(computedTransferred, 2) :
-                  RoundAmount(computedTransferred, 2, rounding))))
+                  TruncateAmount(computedPlatformFees, 2) :
+                  RoundAmount(computedPlatformFees, 2, rounding))))
                 errors +=
                     FormatError(StringPool.GetString(98227),
                         String.Format(StringPool.GetString(98240),
-                        declaredTransferred,
+                        declaredPlatformFees,
                         ((CalculationMode.Current == calculationMode) ?
-                         computedTransferred :
+                         computedPlatformFees :
                          ((CalculationMode.Unset == calculationMode) ?
-                          TruncateAmount(computedTransferred, 2) :
-                          RoundAmount(computedTransferred, 2, rounding))),
+                          TruncateAmount(computedPlatformFees, 2) :
+                          RoundAmount(computedPlatformFees, 2, rounding))),
                         ((CalculationMode.Current == calculationMode) ?
                          StringPool.GetString(98558) :
                          ((CalculationMode.Unset == calculationMode) ?
                           StringPool.GetString(94725) :
                           StringPool.GetString(94704)))));
 
-            if (extraCount > 0)
+            if (contributionCount > 0)
             {
-                if (null == node.Attributes[StringPool.GetString(98575)])
+                if (null == complement.Attributes[StringPool.GetString(98575)])
                     errors +=
                         FormatError(StringPool.GetString(98642),
-                            String.Format(StringPool.GetString(98655), extraCount));
+                            String.Format(StringPool.GetString(98655), contributionCount));
                 else
                 {
-                    computedExtra =
+                    computedContributions =
                         (CalculationMode.Current == calculationMode) ?
-                        computedExtra :
+                        computedContributions :
                         ((CalculationMode.Unset == calculationMode) ?
-                         TruncateAmount(computedExtra, 2) :
-                         RoundAmount(computedExtra, 2, rounding));
-                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(98575)].Value) != computedExtra)
+                         TruncateAmount(computedContributions, 2) :
+                         RoundAmount(computedContributions, 2, rounding));
+                    if (Convert.ToDecimal(complement.Attributes[StringPool.GetString(98575)].Value) != computedContributions)
                         errors +=
                             FormatError(StringPool.GetString(98642),
                                 String.Format(StringPool.GetString(99405),
-                                node.Attributes[StringPool.GetString(98575)].Value,
-                                computedExtra,
+                                complement.Attributes[StringPool.GetString(98575)].Value,
+                                computedContributions,
                                 modeLabel));
                 }
             }
-            else if (null != node.Attributes[StringPool.GetString(98575)])
+            else if (null != complement.Attributes[StringPool.GetString(98575)])
                 errors +=
                     FormatError(StringPool.GetString(98642),
                         String.Format(StringPool.GetString(99989), ""));
 
-            foreach (XmlNode child in node.FirstChild.ChildNodes)
-                ValidateConcept(child);
+            foreach (XmlNode service in complement.FirstChild.ChildNodes)
+                ValidateServicio(service);
         }
         //
-        private void ValidateConcept(XmlNode concept)
+        private void ValidateServicio(XmlNode service)
         {
-            XmlNode taxNode =
-                concept[StringPool.GetString(100739)];
-            XmlNode extraNode =
-                concept[StringPool.GetString(100850)];
+            XmlNode transferredTaxNode =
+                service[StringPool.GetString(100739)];
+            XmlNode contributionNode =
+                service[StringPool.GetString(100850)];
             //
-            DateTime conceptDate =
-                Convert.ToDateTime(concept.Attributes[StringPool.GetString(100949)].Value);
-            Int32 expectedMonth =
+            DateTime serviceDate =
+                Convert.ToDateTime(service.Attributes[StringPool.GetString(100949)].Value);
+            Int32 firstMonth =
                 Convert.ToInt32(
                     document.DocumentElement.
                     SelectSingleNode(StringPool.GetString(100968), namespaceManager).Attributes[StringPool.GetString(101057)].Value);
             //
-            Int32 expectedKey =
+            Int32 lastMonth =
                 Convert.ToInt32(
                     document.DocumentElement.
                     SelectSingleNode(StringPool.GetString(100968), namespaceManager).Attributes[StringPool.GetString(101070)].Value);
             //
-            Decimal amount =
-                Convert.ToDecimal(concept.Attributes[StringPool.GetString(101083)].Value);
+            Decimal priceWithoutIva =
+                Convert.ToDecimal(service.Attributes[StringPool.GetString(101083)].Value);
             //
             Decimal taxBase = 0;
             //
-            if (null != taxNode)
+            if (null != transferredTaxNode)
                 taxBase =
-                    Convert.ToDecimal(taxNode.Attributes[StringPool.GetString(82800)].Value);
+                    Convert.ToDecimal(transferredTaxNode.Attributes[StringPool.GetString(82800)].Value);
             //
             if (!repository.TryValidateByDocumentKind(
                     CfdiRepository.DocumentKind.Kind42,
-                    concept.Attributes[StringPool.GetString(101116)].Value))
+                    service.Attributes[StringPool.GetString(101116)].Value))
                 errors +=
                     FormatError(StringPool.GetString(101143),
                         String.Format(StringPool.GetString(101156),
-                        concept.Attributes[StringPool.GetString(101116)].Value));
+                        service.Attributes[StringPool.GetString(101116)].Value));
             if (!repository.TryValidateByDocumentKind(
                     CfdiRepository.DocumentKind.Kind43,
-                    concept.Attributes[StringPool.GetString(101390)].Value))
+                    service.Attributes[StringPool.GetString(101390)].Value))
                 errors +=
                     FormatError(StringPool.GetString(101411),
                         String.Format(StringPool.GetString(101424),
-                        concept.Attributes[StringPool.GetString(101390)].Value));
+                        service.Attributes[StringPool.GetString(101390)].Value));
             if (repository.HasRecords(
-                    concept.Attributes[StringPool.GetString(101390)].Value))
+                    service.Attributes[StringPool.GetString(101390)].Value))
             {
-                if (null == concept.Attributes[StringPool.GetString(101630)])
+                if (null == service.Attributes[StringPool.GetString(101630)])
                     errors +=
                         FormatError(StringPool.GetString(101651),
                             String.Format(StringPool.GetString(101664),
-                            concept.Attributes[StringPool.GetString(101390)].Value));
+                            service.Attributes[StringPool.GetString(101390)].Value));
                 else
                 if (!repository.HasRecordsForUser(
-                    concept.Attributes[StringPool.GetString(101390)].Value,
-                    concept.Attributes[StringPool.GetString(101630)].Value))
+                    service.Attributes[StringPool.GetString(101390)].Value,
+                    service.Attributes[StringPool.GetString(101630)].Value))
                     errors +=
                         FormatError(StringPool.GetString(101651),
                             String.Format(StringPool.GetString(101940),
-                            concept.Attributes[StringPool.GetString(101630)].Value,
-                            concept.Attributes[StringPool.GetString(101390)].Value));
+                            service.Attributes[StringPool.GetString(101630)].Value,
+                            service.Attributes[StringPool.GetString(101390)].Value));
             }
             else
             {
-                if (null != concept.Attributes[StringPool.GetString(101630)])
+                if (null != service.Attributes[StringPool.GetString(101630)])
                     errors +=
                         FormatError(StringPool.GetString(101651),
                             String.Format(StringPool.GetString(102188),
-                            concept.Attributes[StringPool.GetString(101630)].Value,
-                            concept.Attributes[StringPool.GetString(101390)].Value));
+                            service.Attributes[StringPool.GetString(101630)].Value,
+                            service.Attributes[StringPool.GetString(101390)].Value));
             }
 
-            if (conceptDate.Month != expectedMonth ||
-                conceptDate.Year != fiscalYear)
+            if (serviceDate.Month != firstMonth ||
+                serviceDate.Year != fiscalYear)
                 errors +=
                     FormatError(StringPool.GetString(102482),
                         String.Format(StringPool.GetString(102495),
-                            concept.Attributes[StringPool.GetString(100949)].Value,
-                            fiscalYear, expectedMonth, expectedKey));
+                            service.Attributes[StringPool.GetString(100949)].Value,
+                            fiscalYear, firstMonth, lastMonth));
 
-            if (null != taxNode &&
-                taxBase != amount)
+            if (null != transferredTaxNode &&
+                taxBase != priceWithoutIva)
                 errors +=
                     FormatError(StringPool.GetString(102845),
                         String.Format(StringPool.GetString(102858),
-                            taxBase, amount));
+                            taxBase, priceWithoutIva));
 
-            if (null != taxNode)
+            if (null != transferredTaxNode)
             {
                 Decimal expectedTax = new Decimal(0);
                 String label = "";
@@ -459,68 +459,68 @@ namespace App.Validation
                 {
                     expectedTax =
                         TruncateAmount(
-                            taxBase * Convert.ToDecimal(taxNode.Attributes[StringPool.GetString(103124)].Value), 6);
+                            taxBase * Convert.ToDecimal(transferredTaxNode.Attributes[StringPool.GetString(103124)].Value), 6);
                     label = StringPool.GetString(94725);
                 }
                 else
                 {
                     expectedTax =
                         RoundAmount(
-                            taxBase * Convert.ToDecimal(taxNode.Attributes[StringPool.GetString(103124)].Value), 6, rounding);
+                            taxBase * Convert.ToDecimal(transferredTaxNode.Attributes[StringPool.GetString(103124)].Value), 6, rounding);
                     label = StringPool.GetString(94704);
                 }
-                if (Convert.ToDecimal(taxNode.Attributes[StringPool.GetString(82525)].Value) != expectedTax)
+                if (Convert.ToDecimal(transferredTaxNode.Attributes[StringPool.GetString(82525)].Value) != expectedTax)
                     errors +=
                         FormatError(StringPool.GetString(103143),
                             String.Format(StringPool.GetString(103156),
-                                taxNode.Attributes[StringPool.GetString(82525)].Value,
+                                transferredTaxNode.Attributes[StringPool.GetString(82525)].Value,
                                 expectedTax, label));
             }
             //
-            if (null != extraNode)
+            if (null != contributionNode)
             {
                 if (!repository.TryValidateByDocumentKind(
                         CfdiRepository.DocumentKind.Kind45,
-                        extraNode.Attributes[StringPool.GetString(103684)].Value))
+                        contributionNode.Attributes[StringPool.GetString(103684)].Value))
                     errors +=
                         FormatError(StringPool.GetString(103745),
                             String.Format(StringPool.GetString(103758),
-                            extraNode.Attributes[StringPool.GetString(103684)].Value));
-                if (Convert.ToDecimal(extraNode.Attributes[StringPool.GetString(104000)].Value) <= 0.00m)
+                            contributionNode.Attributes[StringPool.GetString(103684)].Value));
+                if (Convert.ToDecimal(contributionNode.Attributes[StringPool.GetString(104000)].Value) <= 0.00m)
                     errors +=
                         FormatError(StringPool.GetString(104021),
                             String.Format(StringPool.GetString(104034),
-                            extraNode.Attributes[StringPool.GetString(104000)].Value));
+                            contributionNode.Attributes[StringPool.GetString(104000)].Value));
             }
             //
-            if (concept[StringPool.GetString(104145)] != null &&
-                Convert.ToDecimal(concept[StringPool.GetString(104145)].Attributes[StringPool.GetString(82525)].Value) <= 0m)
+            if (service[StringPool.GetString(104145)] != null &&
+                Convert.ToDecimal(service[StringPool.GetString(104145)].Attributes[StringPool.GetString(82525)].Value) <= 0m)
                 errors +=
                     FormatError(StringPool.GetString(104232),
                         String.Format(StringPool.GetString(104245),
-                            concept[StringPool.GetString(104145)].Attributes[StringPool.GetString(82525)].Value));
+                            service[StringPool.GetString(104145)].Attributes[StringPool.GetString(82525)].Value));
             //
-            if (concept.Attributes[StringPool.GetString(101116)].Value == StringPool.GetString(104413))
+            if (service.Attributes[StringPool.GetString(101116)].Value == StringPool.GetString(104413))
             {
-                if (null != taxNode)
+                if (null != transferredTaxNode)
                     errors +=
                         FormatError(StringPool.GetString(104418), String.Format(StringPool.GetString(104431), ""));
             }
-            else if (null == taxNode)
+            else if (null == transferredTaxNode)
                 errors +=
                     FormatError(StringPool.GetString(104418), String.Format(StringPool.GetString(104761),
-                    concept.Attributes[StringPool.GetString(101116)].Value));
+                    service.Attributes[StringPool.GetString(101116)].Value));
             //
-            if (concept.Attributes[StringPool.GetString(101116)].Value == StringPool.GetString(104413))
+            if (service.Attributes[StringPool.GetString(101116)].Value == StringPool.GetString(104413))
             {
-                if (null != concept[StringPool.GetString(104145)])
+                if (null != service[StringPool.GetString(104145)])
                     errors +=
                         FormatError(StringPool.GetString(105135), String.Format(StringPool.GetString(105148), ""));
             }
-            else if (null == concept[StringPool.GetString(104145)])
+            else if (null == service[StringPool.GetString(104145)])
                 errors +=
                     FormatError(StringPool.GetString(105135), String.Format(StringPool.GetString(105452),
-                    concept.Attributes[StringPool.GetString(101116)].Value));
+                    service.Attributes[StringPool.GetString(101116)].Value));
         }
 
         public DateTime LastDayOfMonth(DateTime date)
@@ -529,35 +529,35 @@ namespace App.Validation
                 DateTime.DaysInMonth(date.Year, date.Month));
         }
 
-        private void ValidateComplement()
+        private void ValidateTotales()
         {
-            XmlNode node =
+            XmlNode totales =
                 document.DocumentElement.
                 SelectSingleNode(StringPool.GetString(105800), namespaceManager);
-            Decimal available =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(79465)].Value);
-            Decimal availableAfter =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(105889)].Value);
-            String contract =
-                node.Attributes[StringPool.GetString(105914)].Value;
-            Decimal charge =
-                Convert.ToDecimal(node.Attributes[StringPool.GetString(105941)].Value);
-            Decimal total =
+            Decimal operationTotal =
+                Convert.ToDecimal(totales.Attributes[StringPool.GetString(79465)].Value);
+            Decimal taxableTotal =
+                Convert.ToDecimal(totales.Attributes[StringPool.GetString(105889)].Value);
+            String exemptTotal =
+                totales.Attributes[StringPool.GetString(105914)].Value;
+            Decimal withheldTotal =
+                Convert.ToDecimal(totales.Attributes[StringPool.GetString(105941)].Value);
+            Decimal servicesTotal =
                 Convert.ToDecimal(document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager).Attributes[StringPool.GetString(91865)].Value);
             //
-            IEnumerable<XElement> items =
-                xDocument.Element(primaryNamespace + StringPool.GetString(79500)).
-                    Element(primaryNamespace + StringPool.GetString(79450)).
-                        Elements(primaryNamespace + StringPool.GetString(105964));
-            Decimal itemsTotal = items.Select(item => decimal.Parse(item.Attribute(StringPool.GetString(109339)).Value)).Sum();
+            IEnumerable<XElement> impRetenidos =
+                xDocument.Element(retencionesNamespace + StringPool.GetString(79500)).
+                    Element(retencionesNamespace + StringPool.GetString(79450)).
+                        Elements(retencionesNamespace + StringPool.GetString(105964));
+            Decimal computedWithheldTotal = impRetenidos.Select(item => decimal.Parse(item.Attribute(StringPool.GetString(109339)).Value)).Sum();
             //
-            Int32 firstKindCount = 0;
-            Int32 secondKindCount = 0;
+            Int32 isrCount = 0;
+            Int32 ivaCount = 0;
             evaluationResult =
                 xDocument.XPathEvaluate(
                     String.Format(StringPool.GetString(105989),
                         StringPool.GetString(50930)), namespaceManager);
-            firstKindCount =
+            isrCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
             //
@@ -565,200 +565,200 @@ namespace App.Validation
                 xDocument.XPathEvaluate(
                     String.Format(StringPool.GetString(105989),
                         StringPool.GetString(50935)), namespaceManager);
-            secondKindCount =
+            ivaCount =
                 (null != evaluationResult) ?
                 Convert.ToInt32(evaluationResult) : 0;
             //
-            String receiverRfc =
+            String issuerRfc =
                 document.DocumentElement.SelectSingleNode(StringPool.GetString(106183), namespaceManager).Attributes[StringPool.GetString(79316)].Value;
-            Decimal taxedTotal = new Decimal(0);
+            Decimal transferredIvaTotal = new Decimal(0);
             //
             if (document.DocumentElement.SelectNodes(StringPool.GetString(106272), namespaceManager).Count > 0)
-                taxedTotal =
-                    xDocument.Element(primaryNamespace + StringPool.GetString(79500)).
-                        Element(primaryNamespace + StringPool.GetString(78063)).
-                            Element(secondaryNamespace + StringPool.GetString(106752)).
-                            Element(secondaryNamespace + StringPool.GetString(91894)).
-                            Elements(secondaryNamespace + StringPool.GetString(91913)).
-                            Elements(secondaryNamespace + StringPool.GetString(91989)).
+                transferredIvaTotal =
+                    xDocument.Element(retencionesNamespace + StringPool.GetString(79500)).
+                        Element(retencionesNamespace + StringPool.GetString(78063)).
+                            Element(plataformasNamespace + StringPool.GetString(106752)).
+                            Element(plataformasNamespace + StringPool.GetString(91894)).
+                            Elements(plataformasNamespace + StringPool.GetString(91913)).
+                            Elements(plataformasNamespace + StringPool.GetString(91989)).
                             Select(item => decimal.Parse(item.Attribute(StringPool.GetString(82525)).Value)).Sum();
             //
-            if (available != total)
+            if (operationTotal != servicesTotal)
                 errors +=
                     FormatError(StringPool.GetString(106817),
                         String.Format(StringPool.GetString(106830),
-                        available, total));
+                        operationTotal, servicesTotal));
             //
-            if (availableAfter != available)
+            if (taxableTotal != operationTotal)
                 errors +=
                     FormatError(StringPool.GetString(107062),
                         String.Format(StringPool.GetString(107075),
-                        availableAfter, available));
+                        taxableTotal, operationTotal));
             //
-            if (!contract.Equals(StringPool.GetString(95203)))
+            if (!exemptTotal.Equals(StringPool.GetString(95203)))
                 errors +=
                     FormatError(StringPool.GetString(107277),
                         String.Format(StringPool.GetString(107290),
-                        contract));
+                        exemptTotal));
             //
-            if (charge != itemsTotal)
+            if (withheldTotal != computedWithheldTotal)
                 errors +=
                     FormatError(StringPool.GetString(107417),
                         String.Format(StringPool.GetString(107430),
-                        charge, itemsTotal));
+                        withheldTotal, computedWithheldTotal));
             //
-            switch (receiverRfc.Length)
+            switch (issuerRfc.Length)
             {
                 case 12:
-                    if (firstKindCount != 1)
+                    if (isrCount != 1)
                         errors +=
                             FormatError(StringPool.GetString(107668),
-                                String.Format(StringPool.GetString(107681), firstKindCount));
+                                String.Format(StringPool.GetString(107681), isrCount));
                     break;
                 case 13:
-                    if (firstKindCount != 0)
+                    if (isrCount != 0)
                         errors +=
                             FormatError(StringPool.GetString(108015),
-                                String.Format(StringPool.GetString(108028), firstKindCount));
+                                String.Format(StringPool.GetString(108028), isrCount));
                     break;
             }
             //
-            switch (secondKindCount)
+            switch (ivaCount)
             {
                 case 0:
-                    if (taxedTotal > 0)
+                    if (transferredIvaTotal > 0)
                         errors +=
                             FormatError(StringPool.GetString(108356),
-                                String.Format(StringPool.GetString(108369), secondKindCount));
+                                String.Format(StringPool.GetString(108369), ivaCount));
                     break;
                 case 1:
-                    if (taxedTotal == 0)
+                    if (transferredIvaTotal == 0)
                         errors +=
                             FormatError(StringPool.GetString(108731),
-                                String.Format(StringPool.GetString(108744), secondKindCount));
+                                String.Format(StringPool.GetString(108744), ivaCount));
                     break;
             }
             //
-            if (firstKindCount > 1 || secondKindCount > 1)
+            if (isrCount > 1 || ivaCount > 1)
                 errors +=
                     FormatError(StringPool.GetString(109122),
                         String.Format(StringPool.GetString(109135),
-                        firstKindCount, secondKindCount));
+                        isrCount, ivaCount));
             //
-            foreach (XmlNode child in node.ChildNodes)
-                ValidateComplementItem(child, available);
+            foreach (XmlNode impRetenido in totales.ChildNodes)
+                ValidateImpRetenido(impRetenido, operationTotal);
         }
 
-        private void ValidateComplementItem(XmlNode item, Decimal available)
+        private void ValidateImpRetenido(XmlNode impRetenido, Decimal operationTotal)
         {
-            Decimal? itemBase = null;
-            Decimal itemAmount =
-                Convert.ToDecimal(item.Attributes[StringPool.GetString(109339)].Value);
-            String rfc =
+            Decimal? baseRet = null;
+            Decimal withheldAmount =
+                Convert.ToDecimal(impRetenido.Attributes[StringPool.GetString(109339)].Value);
+            String periodicity =
                 document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager).Attributes[StringPool.GetString(91666)].Value;
-            Decimal firstKindTotal = new Decimal(0);
+            Decimal cashServicesTotal = new Decimal(0);
             XmlNode node =
                 document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager);
             XElement element =
                 XmlConversionExtensions.ToXElement(node);
-            firstKindTotal =
-                element.Descendants(secondaryNamespace + StringPool.GetString(91894)).
-                    Elements(secondaryNamespace + StringPool.GetString(91913)).
+            cashServicesTotal =
+                element.Descendants(plataformasNamespace + StringPool.GetString(91894)).
+                    Elements(plataformasNamespace + StringPool.GetString(91913)).
                     Where(concept => (String)concept.Attribute(StringPool.GetString(101116)) == StringPool.GetString(50930)).
                     Sum(concept => (Decimal)concept.Attribute(StringPool.GetString(101083)));
-            Decimal otherKindTotal = new Decimal(0);
-            otherKindTotal =
-                element.Descendants(secondaryNamespace + StringPool.GetString(91894)).
-                    Elements(secondaryNamespace + StringPool.GetString(91913)).
+            Decimal nonCashServicesIva = new Decimal(0);
+            nonCashServicesIva =
+                element.Descendants(plataformasNamespace + StringPool.GetString(91894)).
+                    Elements(plataformasNamespace + StringPool.GetString(91913)).
                     Where(concept => (String)concept.Attribute(StringPool.GetString(101116)) != StringPool.GetString(50930)).
-                    Elements(secondaryNamespace + StringPool.GetString(91989)).
+                    Elements(plataformasNamespace + StringPool.GetString(91989)).
                     Sum(concept => (Decimal)concept.Attribute(StringPool.GetString(82525)));
-            String code =
-                element.Element(secondaryNamespace + StringPool.GetString(91894)).
-                    Elements(secondaryNamespace + StringPool.GetString(91913)).
+            String serviceType =
+                element.Element(plataformasNamespace + StringPool.GetString(91894)).
+                    Elements(plataformasNamespace + StringPool.GetString(91913)).
                     Select(concept => concept.Attribute(StringPool.GetString(101390)).Value).FirstOrDefault();
-            String regime = "";
+            String receiverRfc = "";
             if (null != document.DocumentElement.SelectSingleNode(StringPool.GetString(109356), namespaceManager))
-                regime =
+                receiverRfc =
                     document.DocumentElement.SelectSingleNode(StringPool.GetString(109356), namespaceManager).Attributes[StringPool.GetString(79382)].Value;
             //
-            if (null != item.Attributes[StringPool.GetString(82466)] &&
-                null != item.Attributes[StringPool.GetString(109490)])
+            if (null != impRetenido.Attributes[StringPool.GetString(82466)] &&
+                null != impRetenido.Attributes[StringPool.GetString(109490)])
             {
-                itemBase = Convert.ToDecimal(item.Attributes[StringPool.GetString(109490)].Value);
-                String kind = item.Attributes[StringPool.GetString(82466)].Value;
-                if (kind == StringPool.GetString(50930))
+                baseRet = Convert.ToDecimal(impRetenido.Attributes[StringPool.GetString(109490)].Value);
+                String taxCode = impRetenido.Attributes[StringPool.GetString(82466)].Value;
+                if (taxCode == StringPool.GetString(50930))
                 {
-                    if (itemBase.Value != TruncateAmount(available - firstKindTotal, 2))
+                    if (baseRet.Value != TruncateAmount(operationTotal - cashServicesTotal, 2))
                         errors +=
                             FormatError(StringPool.GetString(109505),
                                 String.Format(StringPool.GetString(109518),
-                                    itemBase.Value,
-                                    TruncateAmount(available - firstKindTotal, 2)));
+                                    baseRet.Value,
+                                    TruncateAmount(operationTotal - cashServicesTotal, 2)));
                 }
-                else if (kind == StringPool.GetString(50935))
+                else if (taxCode == StringPool.GetString(50935))
                 {
-                    if (itemBase.Value != TruncateAmount(otherKindTotal, 2))
+                    if (baseRet.Value != TruncateAmount(nonCashServicesIva, 2))
                         errors +=
                             FormatError(StringPool.GetString(110112),
                                 String.Format(StringPool.GetString(110125),
-                                    itemBase.Value,
-                                    TruncateAmount(otherKindTotal, 2)));
+                                    baseRet.Value,
+                                    TruncateAmount(nonCashServicesIva, 2)));
                 }
                 else
                     errors +=
                         FormatError(StringPool.GetString(108731),
                             String.Format(StringPool.GetString(110707),
-                                item.Attributes[StringPool.GetString(82466)].Value));
+                                impRetenido.Attributes[StringPool.GetString(82466)].Value));
             }
             else
                 errors +=
                     FormatError(StringPool.GetString(108731),
                         String.Format(StringPool.GetString(110861), ""));
             //
-            if (null != item.Attributes[StringPool.GetString(82466)] &&
-                null != item.Attributes[StringPool.GetString(109490)] &&
-                !String.IsNullOrEmpty(code))
+            if (null != impRetenido.Attributes[StringPool.GetString(82466)] &&
+                null != impRetenido.Attributes[StringPool.GetString(109490)] &&
+                !String.IsNullOrEmpty(serviceType))
             {
-                itemBase = Convert.ToDecimal(item.Attributes[StringPool.GetString(109490)].Value);
-                String kind = item.Attributes[StringPool.GetString(82466)].Value;
-                if (kind == StringPool.GetString(50930))
+                baseRet = Convert.ToDecimal(impRetenido.Attributes[StringPool.GetString(109490)].Value);
+                String taxCode = impRetenido.Attributes[StringPool.GetString(82466)].Value;
+                if (taxCode == StringPool.GetString(50930))
                 {
-                    if (regime.Equals(StringPool.GetString(111031)))
+                    if (receiverRfc.Equals(StringPool.GetString(111031)))
                     {
-                        if (itemAmount != TruncateAmount(itemBase.Value * 0.20m, 2))
+                        if (withheldAmount != TruncateAmount(baseRet.Value * 0.20m, 2))
                             errors +=
                                 FormatError(StringPool.GetString(111058),
                                     String.Format(StringPool.GetString(111071),
-                                        itemAmount,
-                                        TruncateAmount(itemBase.Value * 0.20m, 2)));
+                                        withheldAmount,
+                                        TruncateAmount(baseRet.Value * 0.20m, 2)));
                     }
                     else
-                        ValidateWithholding(itemAmount, rfc, itemBase.Value, code);
+                        ValidateWithholding(withheldAmount, periodicity, baseRet.Value, serviceType);
                 }
-                else if (kind == StringPool.GetString(50935))
+                else if (taxCode == StringPool.GetString(50935))
                 {
-                    if (regime.Equals(StringPool.GetString(111031)))
+                    if (receiverRfc.Equals(StringPool.GetString(111031)))
                     {
-                        if (itemAmount != TruncateAmount(itemBase.Value, 2))
+                        if (withheldAmount != TruncateAmount(baseRet.Value, 2))
                             errors +=
                                 FormatError(StringPool.GetString(111469),
                                     String.Format(StringPool.GetString(111482),
-                                        itemAmount,
-                                        TruncateAmount(itemBase.Value, 2)));
+                                        withheldAmount,
+                                        TruncateAmount(baseRet.Value, 2)));
                     }
-                    else if (itemAmount != TruncateAmount(itemBase.Value * 0.50m, 2))
+                    else if (withheldAmount != TruncateAmount(baseRet.Value * 0.50m, 2))
                         errors +=
                             FormatError(StringPool.GetString(111862),
                                 String.Format(StringPool.GetString(111875),
-                                    itemAmount,
-                                    TruncateAmount(itemBase.Value * 0.50m, 2)));
+                                    withheldAmount,
+                                    TruncateAmount(baseRet.Value * 0.50m, 2)));
                 }
                 else
                     errors +=
                         FormatError(StringPool.GetString(108731),
                             String.Format(StringPool.GetString(110707),
-                                item.Attributes[StringPool.GetString(82466)].Value));
+                                impRetenido.Attributes[StringPool.GetString(82466)].Value));
             }
             else
                 errors +=
@@ -768,16 +768,16 @@ namespace App.Validation
 
         private void ValidateWithholding(
             Decimal withheld,
-            String rfc,
+            String periodicity,
             Decimal baseAmount,
-            String code)
+            String serviceType)
         {
             Decimal rate =
                 new Decimal(0);
-            if (rfc != StringPool.GetString(112391))
+            if (periodicity != StringPool.GetString(112391))
             {
                 if (repository.TryGetMonthlyAmount(
-                    baseAmount, rfc, fiscalYear, code,
+                    baseAmount, periodicity, fiscalYear, serviceType,
                       ref rate))
                 {
                     Decimal expected =
@@ -787,8 +787,8 @@ namespace App.Validation
                             FormatError(StringPool.GetString(112396),
                                 String.Format(StringPool.GetString(112409),
                                 withheld,
-                                code,
-                                rfc,
+                                serviceType,
+                                periodicity,
                                 expected,
                                 baseAmount,
                                 rate));
@@ -799,24 +799,24 @@ namespace App.Validation
             }
             else
             {
-                String factor = "";
+                String folioInt = "";
                 if (document.DocumentElement.HasAttribute(StringPool.GetString(114905)))
-                    factor =
+                    folioInt =
                         document.DocumentElement.Attributes[StringPool.GetString(114905)].Value;
                 //
-                if (!SupplementaryValidators.IsFormatSeventyEight(factor))
+                if (!SupplementaryValidators.IsFormatSeventyEight(folioInt))
                 {
                     errors += FormatError(StringPool.GetString(114922),
                         String.Format(StringPool.GetString(114935),
-                        factor));
+                        folioInt));
                     return;
                 }
 
-                Int32 factorNumber =
-                    Convert.ToInt32(factor.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(115249), ""));
+                Int32 periodDays =
+                    Convert.ToInt32(folioInt.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(115249), ""));
                 //
                 if (repository.TryGetRate(
-                    baseAmount, fiscalYear, factorNumber, code,
+                    baseAmount, fiscalYear, periodDays, serviceType,
                         ref rate))
                 {
                     Decimal expected =
@@ -826,7 +826,7 @@ namespace App.Validation
                             FormatError(StringPool.GetString(112396),
                                 String.Format(StringPool.GetString(115252),
                                 withheld,
-                                factorNumber,
+                                periodDays,
                                 expected,
                                 baseAmount,
                                 rate));
@@ -842,18 +842,18 @@ namespace App.Validation
             XmlNode node =
                 document.DocumentElement.SelectSingleNode(
                     StringPool.GetString(100968), namespaceManager);
-            Int32 month =
+            Int32 firstMonth =
                 Convert.ToInt32(node.Attributes[StringPool.GetString(101057)].Value);
-            Int32 key =
+            Int32 lastMonth =
                 Convert.ToInt32(node.Attributes[StringPool.GetString(101070)].Value);
             fiscalYear =
                 Convert.ToInt32(node.Attributes[StringPool.GetString(116542)].Value);
             //
-            if (key != month)
+            if (lastMonth != firstMonth)
                 errors +=
                     FormatError(StringPool.GetString(116553),
                         String.Format(StringPool.GetString(116566),
-                        key, month));
+                        lastMonth, firstMonth));
             //
             if (fiscalYear <= 2018 ||
                 fiscalYear > Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(86357)].Value).Year)
@@ -863,7 +863,7 @@ namespace App.Validation
                         fiscalYear, Convert.ToDateTime(document.DocumentElement.Attributes[StringPool.GetString(86357)].Value).Year));
         }
 
-        private void ValidateSection()
+        private void ValidateReceptor()
         {
             XmlNode node =
                 document.DocumentElement.SelectSingleNode(
@@ -876,11 +876,11 @@ namespace App.Validation
 
         private void ValidateHeader()
         {
-            Int32 count =
+            Int32 complementCount =
                 document.DocumentElement.SelectNodes(StringPool.GetString(52273), namespaceManager).Count;
-            String rfc = "";
-            if (1 == count)
-                rfc =
+            String periodicity = "";
+            if (1 == complementCount)
+                periodicity =
                     document.DocumentElement.SelectSingleNode(StringPool.GetString(52273), namespaceManager).Attributes[StringPool.GetString(91666)].Value.ToString();
             //
             if (document.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(7588))
@@ -890,17 +890,17 @@ namespace App.Validation
             //
             if (document.DocumentElement.Attributes[StringPool.GetString(52254)].Value == StringPool.GetString(52485))
             {
-                if (count != 1)
+                if (complementCount != 1)
                     errors +=
                         FormatError(StringPool.GetString(117491),
-                            String.Format(StringPool.GetString(117504), count));
+                            String.Format(StringPool.GetString(117504), complementCount));
             }
             else
             {
                 errors +=
                     FormatError(StringPool.GetString(117491),
                         String.Format(StringPool.GetString(117872), document.DocumentElement.Attributes[StringPool.GetString(52254)].Value));
-                if (count > 0)
+                if (complementCount > 0)
                     errors +=
                         FormatError(StringPool.GetString(117491),
                             String.Format(StringPool.GetString(118090), document.DocumentElement.Attributes[StringPool.GetString(52254)].Value));
@@ -911,17 +911,17 @@ namespace App.Validation
                     FormatError(StringPool.GetString(108731),
                         String.Format(StringPool.GetString(118475), ""));
             //
-            if (1 == count && rfc == StringPool.GetString(112391))
+            if (1 == complementCount && periodicity == StringPool.GetString(112391))
             {
-                String factor = "";
+                String folioInt = "";
                 if (document.DocumentElement.HasAttribute(StringPool.GetString(114905)))
-                    factor =
+                    folioInt =
                         document.DocumentElement.Attributes[StringPool.GetString(114905)].Value;
                 //
-                if (!SupplementaryValidators.IsFormatSeventyEight(factor))
+                if (!SupplementaryValidators.IsFormatSeventyEight(folioInt))
                     errors +=
                         FormatError(StringPool.GetString(114922), String.Format(StringPool.GetString(114935),
-                        factor));
+                        folioInt));
             }
         }
 
