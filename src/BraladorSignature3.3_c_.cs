@@ -177,7 +177,7 @@ namespace MiteRia.Complementos
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24520), pDomMunicipio));
                     ExportRecord.Receptor.Domicilio.Municipio = pDomMunicipio;
                 }
-                if (!App.Validation.StringValidators.IsFormatTwentyFour(pDomEstado))
+                if (!App.Validation.StringValidators.IsEstado(pDomEstado))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(24722), pDomEstado));
                 ExportRecord.Receptor.Domicilio.Estado = pDomEstado;
                 if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))

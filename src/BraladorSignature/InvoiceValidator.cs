@@ -88,7 +88,7 @@ namespace App.Validation {
                 }
             }
             if ((detail as System.Xml.XmlElement).HasAttribute(StringPool.GetString(354031))) {
-                if (StringValidators.IsFormatSeven(detail.Attributes[StringPool.GetString(354031)].Value)) {
+                if (StringValidators.IsAntiguedadSemanas(detail.Attributes[StringPool.GetString(354031)].Value)) {
                     declaredWeeks = System.Convert.ToInt32(detail.Attributes[StringPool.GetString(354031)].Value.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(354052), ""));
                     if (startDate.HasValue) {
                         int elapsedDays = ((endDate - System.Convert.ToDateTime(startDate)).Days + 1);
@@ -98,7 +98,7 @@ namespace App.Validation {
                     }
                 }
                 else {
-                    if (StringValidators.IsFormatEight(detail.Attributes[StringPool.GetString(354031)].Value)) {
+                    if (StringValidators.IsAntiguedadPeriodo(detail.Attributes[StringPool.GetString(354031)].Value)) {
                         if (startDate.HasValue) {
                             DateDifference difference = new DateDifference(System.Convert.ToDateTime(startDate), endDate);
                             if ((detail.Attributes[StringPool.GetString(354031)].Value != difference.ToString())) {

@@ -107,7 +107,7 @@ namespace App.Validation
                     foreach ( XmlNode item in items )
                     {
                         if ( Convert.ToDecimal( item.Attributes[quantityAttribute].Value ) < 0.001M ||
-                            !StringValidators.IsFormatThirtySeven( item.Attributes[quantityAttribute].Value ) )
+                            !StringValidators.IsCantidadConcepto( item.Attributes[quantityAttribute].Value ) )
                         {
                             report += FormatMessage( StringPool.GetString( 289715 ), string.Format( StringPool.GetString( 289728 ), item.Attributes[quantityAttribute].Value ) );
                         }
@@ -122,7 +122,7 @@ namespace App.Validation
                         }
 
                         if ( Convert.ToDecimal( item.Attributes[priceAttribute].Value ) >= 0.0001M &&
-                            StringValidators.IsFormatThirtyEight( item.Attributes[priceAttribute].Value ) )
+                            StringValidators.IsValorUnitarioConcepto( item.Attributes[priceAttribute].Value ) )
                         {
                             if ( decimalLimit >= 0 && CountDecimalPlaces( item.Attributes[priceAttribute].Value ) > decimalLimit )
                             {

@@ -11,7 +11,7 @@ public StringValidators()
 	{
 
 	}
-public static bool MatchesByKind(string value, string kind)
+public static bool IsRfcOfKind(string value, string kind)
 	{
 		
 		while(kind == StringPool.GetString(66461))
@@ -39,159 +39,159 @@ public static bool MatchesByKind(string value, string kind)
 		
 		return false;	
 	}
-	public static bool IsFormatOne(string value)
+	public static bool IsSingleDigit(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87965));
 	}
-	public static bool IsFormatTwo(string value)
+	public static bool IsCurp(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87980));
 	}
-	public static bool IsFormatThree(string value)
+	public static bool IsFechaCfdi(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));
 	}
-	public static bool IsFormatFour(string value)
+	public static bool IsNoCertificado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88446));
 	}
-	public static bool IsFormatFive(string value)
+	public static bool IsCodigoPostal(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88469));
 	}
-	public static bool IsFormatSix(string value)
+	public static bool IsTotal(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88490));
 	}
-	public static bool IsFormatSeven(string value)
+	public static bool IsAntiguedadSemanas(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88545));
 	}
-	public static bool IsFormatEight(string value)
+	public static bool IsAntiguedadPeriodo(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88596));
 	}
-	public static bool IsFormatNine(string value)
+	public static bool IsCurpNomina(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88721));
 	}
-	public static bool IsFormatTen(string value)
+	public static bool IsRegistroPatronal(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89085));
 	}
-	public static bool IsFormatEleven(string value)
+	public static bool IsNumSeguridadSocial(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89110));
 	}
-	public static bool IsFormatTwelve(string value)
+	public static bool IsNumEmpleado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89137));
 	}
-	public static bool IsFormatThirteen(string value)
+	public static bool IsDepartamento(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
 	}
-	public static bool IsFormatFourteen(string value)
+	public static bool IsPuesto(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
 	}
-	public static bool IsFormatFifteen(string value)
+	public static bool IsCuentaBancaria(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89189));	
 	}
-	public static bool IsFormatSixteen(string value)
+	public static bool IsDecimalSixPlaces(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89218));	
 	}
-	public static bool IsFormatSeventeen(string value)
+	public static bool IsTwoOrThreeCapitals(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89275));
 	}
-	public static bool IsFormatEighteen(string value)
+	public static bool IsTextUpTo100(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
 	}
-	public static bool IsFormatNineteen(string value)
+	public static bool IsNumDiasPagados(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89300));
 	}
-	public static bool IsFormatTwenty(string value)
+	public static bool IsDecimalTwoPlaces(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88490));
 	}
-	public static bool IsFormatTwentyOne(string value)
+	public static bool IsNumCertificadoOrigen(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89375));
 	}
-	public static bool IsFormatTwentyTwo(string value)
+	public static bool IsNumExportadorConfiable(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89400));
 	}
-	public static bool IsFormatTwentyThree(string value)
+	public static bool IsObservaciones(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));
 	}
-	public static bool IsFormatTwentyFour(string value)
+	public static bool IsEstado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89452));
 	}
-	public static bool IsFormatTwentyFive(string value)
+	public static bool IsNombreComercioExterior(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));
 	}
-	public static bool IsFormatTwentySix(string value)
+	public static bool IsNoIdentificacionMercancia(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
 	}
-	public static bool IsFormatTwentySeven(string value)
+	public static bool IsCantidadAduana(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89477));
 	}
-	public static bool IsFormatTwentyEight(string value)
+	public static bool IsValorUnitarioAduana(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89536));
 	}
-	public static bool IsFormatTwentyNine(string value)
+	public static bool IsValorDolares(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89536));
 	}
-	public static bool IsFormatThirty(string value)
+	public static bool IsMarca(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89595));
 	}
-	public static bool IsFormatThirtyOne(string value)
+	public static bool IsModelo(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89620));
 	}
-	public static bool IsFormatThirtyTwo(string value)
+	public static bool IsSubmodelo(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89400));
 	}
-	public static bool IsFormatThirtyThree(string value)
+	public static bool IsNumeroSerie(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));
 	}
-	public static bool IsFormatThirtyFour(string value)
+	public static bool IsFechaComercioExterior(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89670));
 	}
-	public static bool IsFormatThirtyFive(string value)
+	public static bool IsTipoCambioComercioExterior(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89860));
 	}
-	public static bool IsFormatThirtySix(string value)
+	public static bool IsClaveColonia(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89919));
 	}
-	public static bool IsFormatThirtySeven(string value)
+	public static bool IsCantidadConcepto(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89477));
 	}
-	public static bool IsFormatThirtyEight(string value)
+	public static bool IsValorUnitarioConcepto(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89934));
 	}
-	public static bool IsFormatThirtyNine(string value)
+	public static bool IsTipoCambioUsd(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
 	}
@@ -339,7 +339,7 @@ public static bool MatchesByKind(string value, string kind)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91474));	
 	}
-	public static int GetSecondSegmentLength(string value)
+	public static int CountDecimals(string value)
 	{
 		int length = 0;
 		

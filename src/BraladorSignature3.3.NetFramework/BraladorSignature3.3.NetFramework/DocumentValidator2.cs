@@ -21,7 +21,7 @@ namespace App.Validation {
             computedTotal = afterDiscount + ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329166)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329166)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
             decimal afterAdditions = computedTotal;
             computedTotal = afterAdditions - ((xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager)?.Attributes[StringPool.GetString(329217)] != null) ? global::System.Convert.ToDecimal(xmlDocument.DocumentElement.SelectSingleNode(StringPool.GetString(237474), namespaceManager).Attributes[StringPool.GetString(329217)].Value, global::System.Globalization.CultureInfo.InvariantCulture) : 0.0M);
-            if (!StringValidators.IsFormatThirtyFour(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value)) {
+            if (!StringValidators.IsFechaComercioExterior(xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value)) {
                 report += FormatMessage(StringPool.GetString(329264), string.Format(StringPool.GetString(329277), StringPool.GetString(263810), xmlDocument.DocumentElement.Attributes[StringPool.GetString(276197)].Value));
             }
             if (subTotal != itemsTotal) {
@@ -43,7 +43,7 @@ namespace App.Validation {
             } else {
                 report += FormatMessage(StringPool.GetString(329659), string.Format(StringPool.GetString(329672), string.Empty));
             }
-            if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(62084)) && !StringValidators.IsFormatThirtyFive(xmlDocument.DocumentElement.Attributes[StringPool.GetString(62084)].Value)) {
+            if (xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(62084)) && !StringValidators.IsTipoCambioComercioExterior(xmlDocument.DocumentElement.Attributes[StringPool.GetString(62084)].Value)) {
                 report += FormatMessage(StringPool.GetString(330709), string.Format(StringPool.GetString(330722), StringPool.GetString(269380), xmlDocument.DocumentElement.Attributes[StringPool.GetString(62084)].Value));
             }
             if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value != StringPool.GetString(330894) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value != StringPool.GetString(330909) && xmlDocument.DocumentElement.Attributes[StringPool.GetString(291652)].Value != StringPool.GetString(291726)) {
@@ -67,7 +67,7 @@ namespace App.Validation {
             if (total != computedTotal) {
                 report += FormatMessage(StringPool.GetString(332263), string.Format(StringPool.GetString(332276), total, computedTotal));
             }
-            if (!StringValidators.IsFormatFive(xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value) || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value)) {
+            if (!StringValidators.IsCodigoPostal(xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value) || !rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind01, xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value)) {
                 report += FormatMessage(StringPool.GetString(332780), string.Format(StringPool.GetString(332793), xmlDocument.DocumentElement.Attributes[StringPool.GetString(82255)].Value));
             }
         }

@@ -32,7 +32,7 @@ namespace MiteRia.Complementos
             }
             if (!string.IsNullOrEmpty(pNombre))
             {
-                if (!StringValidators.IsFormatTwentyFive(pNombre)) throw new Exception(string.Format("El valor '{0}' del atributo Nombre, contiene caracteres inválidos.", pNombre));
+                if (!StringValidators.IsNombreComercioExterior(pNombre)) throw new Exception(string.Format("El valor '{0}' del atributo Nombre, contiene caracteres inválidos.", pNombre));
             }
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !String.IsNullOrEmpty(pDomCP))
             {
@@ -61,7 +61,7 @@ namespace MiteRia.Complementos
                 {
                     if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
-                if (!StringValidators.IsFormatTwentyFour(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
+                if (!StringValidators.IsEstado(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
 
                 if (pDomCP.Length < 1 || pDomCP.Length > 12)
@@ -140,7 +140,7 @@ namespace MiteRia.Complementos
                 {
                     if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
-                if (!StringValidators.IsFormatTwentyFour(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
+                if (!StringValidators.IsEstado(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
                 if (pDomCP.Length < 1 || pDomCP.Length > 12) throw new Exception(string.Format("El valor '{0}' del atributo CodigoPostal, contiene caracteres inválidos.", pDomCP));
 
@@ -177,7 +177,7 @@ namespace MiteRia.Complementos
                                         decimal pValorDolares)
         {
             if (this.ExportRecord == null) throw new Exception(string.Format("{0}", "No puede agregarse un Destinatario sin antes haber declarado el nodo Comercio Exterior."));
-            if (!StringValidators.IsFormatTwentySix(pNoIdentificacion)) throw new Exception(string.Format("El valor '{0}' del campo NoIdentificacion, contiene caracteres inválidos.", pNoIdentificacion));
+            if (!StringValidators.IsNoIdentificacionMercancia(pNoIdentificacion)) throw new Exception(string.Format("El valor '{0}' del campo NoIdentificacion, contiene caracteres inválidos.", pNoIdentificacion));
 
             if (!string.IsNullOrEmpty(pFraccionAranc))
             {
@@ -194,7 +194,7 @@ namespace MiteRia.Complementos
                 }
                 else
                 {
-                    if (!StringValidators.IsFormatTwentySeven(lCantidadAduana.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo CantidadAduana, debe ser numérico/decimal.", lCantidadAduana));
+                    if (!StringValidators.IsCantidadAduana(lCantidadAduana.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo CantidadAduana, debe ser numérico/decimal.", lCantidadAduana));
                 }
             }
 
@@ -213,7 +213,7 @@ namespace MiteRia.Complementos
                 }
                 else
                 {
-                    if (!StringValidators.IsFormatTwentyEight(lValorUnitAduana.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo ValorUnitarioAduana, debe ser numérico/decimal.", lValorUnitAduana));
+                    if (!StringValidators.IsValorUnitarioAduana(lValorUnitAduana.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo ValorUnitarioAduana, debe ser numérico/decimal.", lValorUnitAduana));
                 }
             }
 
@@ -223,7 +223,7 @@ namespace MiteRia.Complementos
             }
             else
             {
-                if (!StringValidators.IsFormatTwentyNine(pValorDolares.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo ValorDolares, debe ser numérico/decimal.", pValorDolares));
+                if (!StringValidators.IsValorDolares(pValorDolares.ToString())) throw new Exception(string.Format("El valor '{0}' del atributo ValorDolares, debe ser numérico/decimal.", pValorDolares));
             }
 
             ComercioExteriorMercancia[] lMercancias = ExportRecord.Mercancias;

@@ -183,7 +183,7 @@ namespace MiteRia.Complementos {
                     throw new Exception("El Nombre no puede Ser NULL");
                 }
 
-                if (StringValidators.IsFormatTwo(curp)) {
+                if (StringValidators.IsCurp(curp)) {
                     iedu.CURP = curp;
                 } else {
                     throw new Exception(string.Format("CURP Invalido: ", curp));
@@ -197,7 +197,7 @@ namespace MiteRia.Complementos {
                 }
 
                 if (!string.IsNullOrEmpty(RfcPago)) {
-                    if (StringValidators.MatchesByKind(RfcPago, "T")) {
+                    if (StringValidators.IsRfcOfKind(RfcPago, "T")) {
                         iedu.rfcPago = RfcPago;
                     } else {
                         throw new Exception(string.Format("CURP Invalido: ", RfcPago));
@@ -292,14 +292,14 @@ namespace MiteRia.Complementos {
 
             if (!string.IsNullOrEmpty(pNumCertifOrigen))
             {
-                if (!StringValidators.IsFormatTwentyOne(pNumCertifOrigen))
+                if (!StringValidators.IsNumCertificadoOrigen(pNumCertifOrigen))
                     throw new Exception(string.Format("Numero certificado origen Inválido: {0}", pNumCertifOrigen));
                 ExportRecord.NumCertificadoOrigen = pNumCertifOrigen;
             }
 
             if (!string.IsNullOrEmpty(pNumExportadorConf))
             {
-                if (!StringValidators.IsFormatTwentyTwo(pNumExportadorConf))
+                if (!StringValidators.IsNumExportadorConfiable(pNumExportadorConf))
                     throw new Exception(string.Format("Numero exportador confiable Inválido: {0}", pNumExportadorConf));
                 ExportRecord.NumeroExportadorConfiable = pNumExportadorConf;
             }
@@ -326,14 +326,14 @@ namespace MiteRia.Complementos {
 
             if (!string.IsNullOrEmpty(pObservaciones))
             {
-                if (!StringValidators.IsFormatTwentyThree(pObservaciones))
+                if (!StringValidators.IsObservaciones(pObservaciones))
                     throw new Exception(string.Format("Observaciones Inválido: {0}", pObservaciones));
                 ExportRecord.Observaciones = pObservaciones;
             }
 
             if (pTipoCambioUSD.HasValue)
             {
-                if (!StringValidators.IsFormatThirtyNine(pTipoCambioUSD.ToString()))
+                if (!StringValidators.IsTipoCambioUsd(pTipoCambioUSD.ToString()))
                     throw new Exception(string.Format("Tipo de cambio USD Inválido: {0}", pTipoCambioUSD));
                 ExportRecord.TipoCambioUSDSpecified = true;
                 ExportRecord.TipoCambioUSD = pTipoCambioUSD.Value;

@@ -152,7 +152,7 @@ namespace MiteRia.ClasesRetenciones
 
             if (!txt.IsNullOrEmpty(pCURPE))
             {
-                if (!StringValidators.IsFormatTwo(pCURPE))
+                if (!StringValidators.IsCurp(pCURPE))
                     throw new Exception(string.Format(StringPool.GetString(48531), (object)pCURPE));
                 pEmisor.CURPE = pCURPE;
             }
@@ -192,7 +192,7 @@ namespace MiteRia.ClasesRetenciones
 
             if (!txt.IsNullOrEmpty(pCURPR))
             {
-                if (!StringValidators.IsFormatTwo(pCURPR))
+                if (!StringValidators.IsCurp(pCURPR))
                     throw new Exception(string.Format(StringPool.GetString(48983), (object)pCURPR));
                 pReceptorNacional.CURPR = pCURPR;
             }
@@ -697,7 +697,7 @@ namespace MiteRia.ClasesRetenciones
                 if (pComServ_Porcentaje.Value < 0.001M || pComServ_Porcentaje.Value > 1.0M)
                     throw new ArgumentException(string.Format(StringPool.GetString(55352), (object)pComServ_Porcentaje.Value), StringPool.GetString(55469));
 
-                if (StringValidators.GetSecondSegmentLength(pComServ_Porcentaje.Value.ToString()) > 3)
+                if (StringValidators.CountDecimals(pComServ_Porcentaje.Value.ToString()) > 3)
                     throw new ArgumentException(string.Format(StringPool.GetString(55508), (object)pComServ_Porcentaje.Value), StringPool.GetString(55469));
 
                 item.Porcentaje = pComServ_Porcentaje.Value;

@@ -62,7 +62,7 @@ namespace App.Validation
 			switch (mode)
 			{
 			case ValidationMode.Standard:
-				if (!StringValidators.IsFormatThree(title))
+				if (!StringValidators.IsFechaCfdi(title))
 				{
 					errors += FormatError(StringPool.GetString(368097), string.Format(StringPool.GetString(329277), StringPool.GetString(368110), title));
 				}
@@ -70,7 +70,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(368313), string.Format(StringPool.GetString(368326), currency));
 				}
-				if (!StringValidators.IsFormatFour(countryOfOrigin))
+				if (!StringValidators.IsNoCertificado(countryOfOrigin))
 				{
 					errors += FormatError(StringPool.GetString(368437), string.Format(StringPool.GetString(368450), countryOfOrigin, StringPool.GetString(368594)));
 				}
@@ -86,7 +86,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), incomeTax, OptionalLimit));
 				}
-				if (StringValidators.IsFormatSix(vat.ToString()))
+				if (StringValidators.IsTotal(vat.ToString()))
 				{
 					if (vat != BaseValue + Adjustment - (OptionalLimit ?? 0m))
 					{
@@ -101,7 +101,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(369665), string.Format(StringPool.GetString(369678), totalString));
 				}
-				if (!StringValidators.IsFormatFive(amountInWritten))
+				if (!StringValidators.IsCodigoPostal(amountInWritten))
 				{
 					errors += FormatError(StringPool.GetString(369808), string.Format(StringPool.GetString(369821), StringPool.GetString(370011), amountInWritten));
 				}

@@ -31,13 +31,13 @@ namespace MiteRia.Complementos
             }
             /****VALAIDACIONES**/
 
-            if (StringValidators.IsFormatThirty(pMarca) != true)
+            if (StringValidators.IsMarca(pMarca) != true)
                 throw new Exception(string.Format(StringPool.GetString(28870), pMarca));
-            if (!string.IsNullOrEmpty(pModelo) && StringValidators.IsFormatThirtyOne(pModelo) != true)
+            if (!string.IsNullOrEmpty(pModelo) && StringValidators.IsModelo(pModelo) != true)
                 throw new Exception(string.Format(StringPool.GetString(28961), pModelo));
-            if (!string.IsNullOrEmpty(pSubmodelo) && StringValidators.IsFormatThirtyTwo(pSubmodelo) != true)
+            if (!string.IsNullOrEmpty(pSubmodelo) && StringValidators.IsSubmodelo(pSubmodelo) != true)
                 throw new Exception(string.Format(StringPool.GetString(29054), pSubmodelo));
-            if (!string.IsNullOrEmpty(pNumSerie) && StringValidators.IsFormatThirtyThree(pNumSerie) != true)
+            if (!string.IsNullOrEmpty(pNumSerie) && StringValidators.IsNumeroSerie(pNumSerie) != true)
                 throw new Exception(string.Format(StringPool.GetString(29153), pNumSerie));
 
             /*************************/
@@ -104,7 +104,7 @@ namespace MiteRia.Complementos
             if (numDiasPag < 0.001M || numDiasPag > 36160.000M)
                 throw new Exception(Complementos.Nomina12.Nomina_msgs.msg_numdiasp_gral);
 
-            if (!StringValidators.IsFormatNineteen(numDiasPag.ToString()))
+            if (!StringValidators.IsNumDiasPagados(numDiasPag.ToString()))
                 throw new Exception(string.Format(Complementos.Nomina12.Nomina_msgs.msg_numdiasp_gral2, numDiasPag));
 
             if (0.001M <= numDiasPag && numDiasPag <= 54900.000M)
@@ -146,7 +146,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pCurp))
             {
-                if (!StringValidators.IsFormatNine(pCurp))
+                if (!StringValidators.IsCurpNomina(pCurp))
                 {
                     throw new Exception(string.Format(Complementos.Nomina12.Nomina_msgs.msg_emisor_curp, pCurp));
                 }
@@ -155,7 +155,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pRegPatronal))
             {
-                if (!StringValidators.IsFormatTen(pRegPatronal))
+                if (!StringValidators.IsRegistroPatronal(pRegPatronal))
                 {
                     throw new Exception(
                                 string.Format(Complementos.Nomina12.Nomina_msgs.msg_emisor_regpat, pRegPatronal));
@@ -241,7 +241,7 @@ namespace MiteRia.Complementos
                 new MiteRia.Complementos.Nomina12.NominaReceptor();
             Nomina12Document.Receptor = oReceptor;
 
-            if (!StringValidators.IsFormatNine(pCurp))
+            if (!StringValidators.IsCurpNomina(pCurp))
             {
                 throw new Exception(string.Format(Complementos.Nomina12.Nomina_msgs.msg_receptor_curp, pCurp));
             }
@@ -249,7 +249,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pNumSegSocial))
             {
-                if (!StringValidators.IsFormatEleven(pNumSegSocial))
+                if (!StringValidators.IsNumSeguridadSocial(pNumSegSocial))
                 {
                     throw new Exception(
                                 string.Format(Complementos.Nomina12.Nomina_msgs.msg_receptor_numsegsoc, pNumSegSocial));
@@ -265,8 +265,8 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pAntiguedad))
             {
-                if (StringValidators.IsFormatSeven(pAntiguedad) ||
-                    StringValidators.IsFormatEight(pAntiguedad))
+                if (StringValidators.IsAntiguedadSemanas(pAntiguedad) ||
+                    StringValidators.IsAntiguedadPeriodo(pAntiguedad))
                 {
                     oReceptor.Antigüedad = pAntiguedad;
                 }
@@ -332,7 +332,7 @@ namespace MiteRia.Complementos
             }
             oReceptor.TipoRegimen = pTipoRegimen;
 
-            if (StringValidators.IsFormatTwelve(pNumEmpleado))
+            if (StringValidators.IsNumEmpleado(pNumEmpleado))
             {
                 oReceptor.NumEmpleado = pNumEmpleado;
             }
@@ -344,7 +344,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pDepartamento))
             {
-                if (StringValidators.IsFormatThirteen(pDepartamento))
+                if (StringValidators.IsDepartamento(pDepartamento))
                 {
                     oReceptor.Departamento = pDepartamento;
                 }
@@ -357,7 +357,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pPuesto))
             {
-                if (StringValidators.IsFormatFourteen(pPuesto))
+                if (StringValidators.IsPuesto(pPuesto))
                 {
                     oReceptor.Puesto = pPuesto;
                 }
@@ -406,7 +406,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pCuentaBanco))
             {
-                if (!StringValidators.IsFormatFifteen(pCuentaBanco))
+                if (!StringValidators.IsCuentaBancaria(pCuentaBanco))
                 {
                     throw new Exception(
                         string.Format(Complementos.Nomina12.Nomina_msgs.msg_cuenta_error, pCuentaBanco));

@@ -29,7 +29,7 @@ namespace App.Validation
             }
 
             if ((reference != null) && (type == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsClaveColonia(reference) && (!rules.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), reference, code));
             }
@@ -156,7 +156,7 @@ namespace App.Validation
             }
 
             if ((type == StringPool.GetString(130227)) && (reference != null)
-                && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+                && StringValidators.IsClaveColonia(reference) && (!rules.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), reference, code));
             }
@@ -258,7 +258,7 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), linked, key));
             }
 
-            if ((reference != null) && StringValidators.IsFormatThirtySix(reference) && (!rules.HasActiveRecord(reference, code)))
+            if ((reference != null) && StringValidators.IsClaveColonia(reference) && (!rules.HasActiveRecord(reference, code)))
             {
                 report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), reference, code));
             }
