@@ -13,7 +13,7 @@ namespace MiteRia.Complementos
             ExportRecord.Emisor = new MiteRia.Complementos.Cce11.ComercioExteriorEmisor();
             if (!string.IsNullOrEmpty(pCurp))
             {
-                if (!App.Validation.StringValidators.IsFormatFortyOne(pCurp))
+                if (!App.Validation.StringValidators.IsCurpComercioExterior(pCurp))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(20876), pCurp));
 
                 ExportRecord.Emisor.Curp = pCurp;
@@ -31,18 +31,18 @@ namespace MiteRia.Complementos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !string.IsNullOrEmpty(pDomCP))
             {
                 ExportRecord.Emisor.Domicilio = new MiteRia.Complementos.Cce11.ComercioExteriorEmisorDomicilio();
-                if (!App.Validation.StringValidators.IsFormatFortyTwo(pDomCalle))
+                if (!App.Validation.StringValidators.IsCalle(pDomCalle))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(21044), pDomCalle));
                 ExportRecord.Emisor.Domicilio.Calle = pDomCalle;
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumExt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumExt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21234), pDomNumExt));
                     ExportRecord.Emisor.Domicilio.NumeroExterior = pDomNumExt;
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumInt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumInt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21442), pDomNumInt));
                     ExportRecord.Emisor.Domicilio.NumeroInterior = pDomNumInt;
                 }
@@ -62,7 +62,7 @@ namespace MiteRia.Complementos
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFour(pDomReferencia))
+                    if (!App.Validation.StringValidators.IsReferencia(pDomReferencia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21700), pDomReferencia));
                     ExportRecord.Emisor.Domicilio.Referencia = pDomReferencia;
                 }
@@ -138,42 +138,42 @@ namespace MiteRia.Complementos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !string.IsNullOrEmpty(pDomCP))
             {
                 ExportRecord.Receptor.Domicilio = new MiteRia.Complementos.Cce11.ComercioExteriorReceptorDomicilio();
-                if (!App.Validation.StringValidators.IsFormatFortyTwo(pDomCalle))
+                if (!App.Validation.StringValidators.IsCalle(pDomCalle))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(23298), pDomCalle));
                 ExportRecord.Receptor.Domicilio.Calle = pDomCalle;
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumExt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumExt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23492), pDomNumExt));
                     ExportRecord.Receptor.Domicilio.NumeroExterior = pDomNumExt;
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumInt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumInt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23704), pDomNumInt));
                     ExportRecord.Receptor.Domicilio.NumeroInterior = pDomNumInt;
                 }
                 if (!string.IsNullOrEmpty(pDomColonia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomColonia))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomColonia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23916), pDomColonia));
                     ExportRecord.Receptor.Domicilio.Colonia = pDomColonia;
                 }
                 if (!string.IsNullOrEmpty(pDomLocalidad))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomLocalidad))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomLocalidad))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24114), pDomLocalidad));
                     ExportRecord.Receptor.Domicilio.Localidad = pDomLocalidad;
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFour(pDomReferencia))
+                    if (!App.Validation.StringValidators.IsReferencia(pDomReferencia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24316), pDomReferencia));
                     ExportRecord.Receptor.Domicilio.Referencia = pDomReferencia;
                 }
                 if (!string.IsNullOrEmpty(pDomMunicipio))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomMunicipio))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomMunicipio))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24520), pDomMunicipio));
                     ExportRecord.Receptor.Domicilio.Municipio = pDomMunicipio;
                 }

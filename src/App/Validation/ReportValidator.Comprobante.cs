@@ -94,7 +94,7 @@ namespace App.Validation
             xpathResult = linqDocument.XPathEvaluate(StringPool.GetString(263324), namespaceManager);
             hasBorderIvaRetention = xpathResult != null && Convert.ToInt16(xpathResult) > 0;
 
-            if (!StringValidators.IsFormatSixtyFour(root.Attributes[StringPool.GetString(1619)].Value))
+            if (!StringValidators.IsFechaComprobante(root.Attributes[StringPool.GetString(1619)].Value))
                 errors += FormatError(StringPool.GetString(263670), string.Format(StringPool.GetString(263689), root.Attributes[StringPool.GetString(1619)].Value, StringPool.GetString(263810)));
 
             if (hasPagosComplement && formCode != null)
@@ -208,7 +208,7 @@ namespace App.Validation
             bool rateInRange = false;
             if (exchangeRate != null)
             {
-                if (!StringValidators.IsFormatSixtyFive(exchangeRate))
+                if (!StringValidators.IsTipoCambio(exchangeRate))
                     errors += FormatError(StringPool.GetString(269229), string.Format(StringPool.GetString(269248), exchangeRate, StringPool.GetString(269380)));
 
                 if (currencyCode == StringPool.GetString(261139) || currencyCode == StringPool.GetString(261146) ||

@@ -195,147 +195,147 @@ public static bool IsRfcOfKind(string value, string kind)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
 	}
-	public static bool IsFormatForty(string value)
+	public static bool IsImporte(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));	
 	}
-	public static bool IsFormatFortyOne(string value)
+	public static bool IsCurpComercioExterior(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88721));	
 	}
-	public static bool IsFormatFortyTwo(string value)
+	public static bool IsCalle(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
 	}
-	public static bool IsFormatFortyThree(string value)
+	public static bool IsNumeroDomicilio(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90048));	
 	}
-	public static bool IsFormatFortyFour(string value)
+	public static bool IsReferencia(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90073));
 	}
-	public static bool IsFormatFortyFive(string value)
+	public static bool IsColoniaLocalidadMunicipio(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90100));
 	}
-	public static bool IsFormatFortySix(string value)
+	public static bool IsRfc(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90127));
 	}
-	public static bool IsFormatFortySeven(string value)
+	public static bool IsRfcMoral(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90285));	
 	}
-	public static bool IsFormatFortyEight(string value)
+	public static bool IsRfcTerceroAutorizado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90439));
 	}
-	public static bool IsFormatFortyNine(string value)
+	public static bool IsFechaHoraFrom2010(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));	
 	}
-	public static bool IsFormatFifty(string value)
+	public static bool IsSerie(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90593));	
 	}
-	public static bool IsFormatFiftyOne(string value)
+	public static bool IsFolio(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));	
 	}
-	public static bool IsFormatFiftyTwo(string value)
+	public static bool IsCondicionesDePago(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90618));	
 	}
-	public static bool IsFormatFiftyThree(string value)
+	public static bool IsConfirmacion(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90647));	
 	}
-	public static bool IsFormatFiftyFour(string value)
+	public static bool IsUuid(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90680));
 	}
-	public static bool IsFormatFiftyFive(string value)
+	public static bool IsNombreEmisor(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90836));	
 	}
-	public static bool IsFormatFiftySix(string value)
+	public static bool IsNombreReceptor(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90836));	
 	}
-	public static bool IsFormatFiftySeven(string value)
+	public static bool IsNoIdentificacion(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));	
 	}
-	public static bool IsFormatFiftyEight(string value)
+	public static bool IsUnidad(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89085));		
 	}
-	public static bool IsFormatFiftyNine(string value)
+	public static bool IsDescripcion(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90618));	
 	}
-	public static bool IsFormatSixty(string value)
+	public static bool IsNumeroPedimento(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90863));
 	}
-	public static bool IsFormatSixtyOne(string value)
+	public static bool IsCuentaPredial(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90944));		
 	}
-	public static bool IsFormatSixtyTwo(string value)
+	public static bool IsThreeCapitals(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90973));	
 	}
-	public static bool IsFormatSixtyThree(string value)
+	public static bool IsRfcPattern(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90127));	
 	}
-	public static bool IsFormatSixtyFour(string value)
+	public static bool IsFechaComprobante(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(88244));
 	}
-	public static bool IsFormatSixtyFive(string value)
+	public static bool IsTipoCambio(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89860));	
 	}
-	public static bool IsFormatSixtySix(string value)
+	public static bool IsNumOperacion(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89162));
 	}
-	public static bool IsFormatSixtySeven(string value)
+	public static bool IsRfcEmisorCtaOrd(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90994));
 	}
-	public static bool IsFormatSixtyEight(string value)
+	public static bool IsNomBancoOrdExt(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89425));	
 	}
-	public static bool IsFormatSixtyNine(string value)
+	public static bool IsCtaOrdenante(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91184));	
 	}
-	public static bool IsFormatSeventy(string value)
+	public static bool IsCtaBeneficiario(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91184));
 	}
-	public static bool IsFormatSeventyOne(string value)
+	public static bool IsIdDocumento(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91221));
 	}
-	public static bool IsFormatSeventyTwo(string value)
+	public static bool IsSerieDoctoRelacionado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(90593));	
 	}
-	public static bool IsFormatSeventyThree(string value)
+	public static bool IsFolioDoctoRelacionado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89645));
 	}
-	public static bool IsFormatSeventyFour(string value)
+	public static bool IsNumParcialidad(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91439));	
 	}
-	public static bool IsFormatSeventyFive(string value)
+	public static bool IsNumLicencia(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91474));	
 	}

@@ -61,7 +61,7 @@ namespace MiteRia.Complementos
             }
 
             //Monto
-            if (!StringValidators.IsFormatForty(pMonto.ToString()))
+            if (!StringValidators.IsImporte(pMonto.ToString()))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad Monto.", pMonto));
 
             pago.Monto = pMonto;
@@ -69,7 +69,7 @@ namespace MiteRia.Complementos
             //NumOperacion
             if (!string.IsNullOrEmpty(pNumOperacion))
             {
-                if (!StringValidators.IsFormatSixtySix(pNumOperacion))
+                if (!StringValidators.IsNumOperacion(pNumOperacion))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad NumOperacion.", pNumOperacion));
 
                 pago.NumOperacion = pNumOperacion;
@@ -78,7 +78,7 @@ namespace MiteRia.Complementos
             //RfcEmisorCtaOrd
             if (!string.IsNullOrEmpty(pRfcEmisorCtaOrd))
             {
-                if (!StringValidators.IsFormatSixtySeven(pRfcEmisorCtaOrd))
+                if (!StringValidators.IsRfcEmisorCtaOrd(pRfcEmisorCtaOrd))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad RfcEmisorCtaOrd.", pRfcEmisorCtaOrd));
 
                 pago.RfcEmisorCtaOrd = pRfcEmisorCtaOrd;
@@ -87,7 +87,7 @@ namespace MiteRia.Complementos
             //NomBancoOrdExt
             if (!string.IsNullOrEmpty(pNomBancoOrdExt))
             {
-                if (!StringValidators.IsFormatSixtyEight(pNomBancoOrdExt))
+                if (!StringValidators.IsNomBancoOrdExt(pNomBancoOrdExt))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad NomBancoOrdExt.", pNomBancoOrdExt));
 
                 pago.NomBancoOrdExt = pNomBancoOrdExt;
@@ -96,7 +96,7 @@ namespace MiteRia.Complementos
             //CtaOrdenante
             if (!string.IsNullOrEmpty(pCtaOrdenante))
             {
-                if (!StringValidators.IsFormatSixtyNine(pCtaOrdenante))
+                if (!StringValidators.IsCtaOrdenante(pCtaOrdenante))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad CtaOrdenante.", pCtaOrdenante));
 
                 pago.CtaOrdenante = pCtaOrdenante;
@@ -105,7 +105,7 @@ namespace MiteRia.Complementos
             //RfcEmisorCtaBen
             if (!string.IsNullOrEmpty(pRfcEmisorCtaBen))
             {
-                if (!StringValidators.IsFormatFortySeven(pRfcEmisorCtaBen))
+                if (!StringValidators.IsRfcMoral(pRfcEmisorCtaBen))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad RfcEmisorCtaBen.", pRfcEmisorCtaBen));
 
                 pago.RfcEmisorCtaBen = pRfcEmisorCtaBen;
@@ -114,7 +114,7 @@ namespace MiteRia.Complementos
             //CtaBeneficiario
             if (!string.IsNullOrEmpty(pCtaBeneficiario))
             {
-                if (!StringValidators.IsFormatSeventy(pCtaBeneficiario))
+                if (!StringValidators.IsCtaBeneficiario(pCtaBeneficiario))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad CtaBeneficiario.", pCtaBeneficiario));
 
                 pago.CtaBeneficiario = pCtaBeneficiario;
@@ -186,7 +186,7 @@ namespace MiteRia.Complementos
 
 
             //IdDocumento
-            if (!StringValidators.IsFormatSeventyOne(pIdDocumento))
+            if (!StringValidators.IsIdDocumento(pIdDocumento))
                 throw new Exception(string.Format("El valor {0} no es valido en la propiedad IdDocumento.", pIdDocumento));
 
             nDocto.IdDocumento = pIdDocumento;
@@ -194,7 +194,7 @@ namespace MiteRia.Complementos
             //Serie
             if (!string.IsNullOrEmpty(pSerie))
             {
-                if (!StringValidators.IsFormatSeventyTwo(pSerie))
+                if (!StringValidators.IsSerieDoctoRelacionado(pSerie))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad Serie.", pSerie));
 
                 nDocto.Serie = pSerie;
@@ -203,7 +203,7 @@ namespace MiteRia.Complementos
             //Folio
             if (!string.IsNullOrEmpty(pFolio))
             {
-                if (!StringValidators.IsFormatSeventyThree(pFolio))
+                if (!StringValidators.IsFolioDoctoRelacionado(pFolio))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad Folio.", pFolio));
 
                 nDocto.Folio = pFolio;
@@ -242,7 +242,7 @@ namespace MiteRia.Complementos
             //NumParcialidad
             if (pNumParcialidad != null)
             {
-                if (!StringValidators.IsFormatSeventyFour(pNumParcialidad.Value.ToString()))
+                if (!StringValidators.IsNumParcialidad(pNumParcialidad.Value.ToString()))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad NumParcialidad.", pNumParcialidad.Value.ToString()));
 
                 nDocto.NumParcialidad = pNumParcialidad.Value.ToString();
@@ -251,7 +251,7 @@ namespace MiteRia.Complementos
             //ImpSaldoAnt
             if (pImpSaldoAnt != null)
             {
-                if (!StringValidators.IsFormatForty(pImpSaldoAnt.Value.ToString()))
+                if (!StringValidators.IsImporte(pImpSaldoAnt.Value.ToString()))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad ImpSaldoAnt.", pImpSaldoAnt.Value.ToString()));
 
                 nDocto.ImpSaldoAnt = pImpSaldoAnt.Value;
@@ -261,7 +261,7 @@ namespace MiteRia.Complementos
             //ImpPagado
             if (pImpPagado != null)
             {
-                if (!StringValidators.IsFormatForty(pImpPagado.Value.ToString()))
+                if (!StringValidators.IsImporte(pImpPagado.Value.ToString()))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad ImpPagado.", pImpPagado.Value.ToString()));
 
                 nDocto.ImpPagado = pImpPagado.Value;
@@ -271,7 +271,7 @@ namespace MiteRia.Complementos
             //ImpSaldoInsoluto
             if (pImpSaldoInsoluto != null)
             {
-                if (!StringValidators.IsFormatForty(pImpSaldoInsoluto.Value.ToString()))
+                if (!StringValidators.IsImporte(pImpSaldoInsoluto.Value.ToString()))
                     throw new Exception(string.Format("El valor {0} no es valido en la propiedad ImpSaldoInsoluto.", pImpSaldoInsoluto.Value.ToString()));
 
                 nDocto.ImpSaldoInsoluto = pImpSaldoInsoluto.Value;

@@ -36,30 +36,30 @@ namespace MiteRia.Complementos
             }
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !String.IsNullOrEmpty(pDomCP))
             {
-                if (!StringValidators.IsFormatFortyTwo(pDomCalle)) throw new Exception(string.Format("El valor '{0}' del atributo Calle, contiene caracteres inválidos.", pDomCalle));
+                if (!StringValidators.IsCalle(pDomCalle)) throw new Exception(string.Format("El valor '{0}' del atributo Calle, contiene caracteres inválidos.", pDomCalle));
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!StringValidators.IsFormatFortyThree(pDomNumExt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroExterior, contiene caracteres inválidos.", pDomNumExt));
+                    if (!StringValidators.IsNumeroDomicilio(pDomNumExt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroExterior, contiene caracteres inválidos.", pDomNumExt));
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!StringValidators.IsFormatFortyThree(pDomNumInt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroInterior, contiene caracteres inválidos.", pDomNumInt));
+                    if (!StringValidators.IsNumeroDomicilio(pDomNumInt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroInterior, contiene caracteres inválidos.", pDomNumInt));
                 }
                 if (!string.IsNullOrEmpty(pDomColonia))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomColonia)) throw new Exception(string.Format("El valor '{0}' del atributo Colonia, contiene caracteres inválidos.", pDomColonia));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomColonia)) throw new Exception(string.Format("El valor '{0}' del atributo Colonia, contiene caracteres inválidos.", pDomColonia));
                 }
                 if (!string.IsNullOrEmpty(pDomLocalidad))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomLocalidad)) throw new Exception(string.Format("El valor '{0}' del atributo Localidad, contiene caracteres inválidos.", pDomLocalidad));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomLocalidad)) throw new Exception(string.Format("El valor '{0}' del atributo Localidad, contiene caracteres inválidos.", pDomLocalidad));
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!StringValidators.IsFormatFortyFour(pDomReferencia)) throw new Exception(string.Format("El valor '{0}' del atributo Referencia, contiene caracteres inválidos.", pDomReferencia));
+                    if (!StringValidators.IsReferencia(pDomReferencia)) throw new Exception(string.Format("El valor '{0}' del atributo Referencia, contiene caracteres inválidos.", pDomReferencia));
                 }
                 if (!string.IsNullOrEmpty(pDomMunicipio))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
                 if (!StringValidators.IsEstado(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");
@@ -115,30 +115,30 @@ namespace MiteRia.Complementos
             //Validación de campos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !String.IsNullOrEmpty(pDomCP))
             {
-                if (!StringValidators.IsFormatFortyTwo(pDomCalle)) throw new Exception(string.Format("El valor '{0}' del atributo Calle, contiene caracteres inválidos.", pDomCalle));
+                if (!StringValidators.IsCalle(pDomCalle)) throw new Exception(string.Format("El valor '{0}' del atributo Calle, contiene caracteres inválidos.", pDomCalle));
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!StringValidators.IsFormatFortyThree(pDomNumExt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroExterior, contiene caracteres inválidos.", pDomNumExt));
+                    if (!StringValidators.IsNumeroDomicilio(pDomNumExt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroExterior, contiene caracteres inválidos.", pDomNumExt));
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!StringValidators.IsFormatFortyThree(pDomNumInt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroInterior, contiene caracteres inválidos.", pDomNumInt));
+                    if (!StringValidators.IsNumeroDomicilio(pDomNumInt)) throw new Exception(string.Format("El valor '{0}' del atributo NumeroInterior, contiene caracteres inválidos.", pDomNumInt));
                 }
                 if (!string.IsNullOrEmpty(pDomColonia))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomColonia)) throw new Exception(string.Format("El valor '{0}' del atributo Colonia, contiene caracteres inválidos.", pDomColonia));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomColonia)) throw new Exception(string.Format("El valor '{0}' del atributo Colonia, contiene caracteres inválidos.", pDomColonia));
                 }
                 if (!string.IsNullOrEmpty(pDomLocalidad))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomLocalidad)) throw new Exception(string.Format("El valor '{0}' del atributo Localidad, contiene caracteres inválidos.", pDomLocalidad));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomLocalidad)) throw new Exception(string.Format("El valor '{0}' del atributo Localidad, contiene caracteres inválidos.", pDomLocalidad));
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!StringValidators.IsFormatFortyFour(pDomReferencia)) throw new Exception(string.Format("El valor '{0}' del atributo Referencia, contiene caracteres inválidos.", pDomReferencia));
+                    if (!StringValidators.IsReferencia(pDomReferencia)) throw new Exception(string.Format("El valor '{0}' del atributo Referencia, contiene caracteres inválidos.", pDomReferencia));
                 }
                 if (!string.IsNullOrEmpty(pDomMunicipio))
                 {
-                    if (!StringValidators.IsFormatFortyFive(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
+                    if (!StringValidators.IsColoniaLocalidadMunicipio(pDomMunicipio)) throw new Exception(string.Format("El valor '{0}' del atributo Municipio, contiene caracteres inválidos.", pDomMunicipio));
                 }
                 if (!StringValidators.IsEstado(pDomEstado)) throw new Exception(string.Format("El valor '{0}' del atributo Estado, contiene caracteres inválidos.", pDomEstado));
                 if (catalog != null && !catalog.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind10, pDomPais)) throw new ArgumentException(string.Format("El valor '{0}' no se encuentra contenido en el catálogo.", pDomPais), "pDomPais");

@@ -341,7 +341,7 @@ namespace MiteRia.Complementos {
 
             if (pTotalUSD.HasValue)
             {
-                if (!StringValidators.IsFormatForty(pTotalUSD.ToString()))
+                if (!StringValidators.IsImporte(pTotalUSD.ToString()))
                     throw new Exception(string.Format("Total USD Inválido: {0}", pTotalUSD));
                 ExportRecord.TotalUSDSpecified = true;
                 ExportRecord.TotalUSD = pTotalUSD.Value;

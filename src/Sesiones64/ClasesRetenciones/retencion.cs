@@ -140,7 +140,7 @@ namespace MiteRia.ClasesRetenciones
                 throw new Exception(StringPool.GetString(48047));
             document.Emisor = null;
             RetencionesEmisor pEmisor = new RetencionesEmisor();
-            if (!StringValidators.IsFormatFortySix(pRFCEmisor))
+            if (!StringValidators.IsRfc(pRFCEmisor))
                 throw new Exception(string.Format(StringPool.GetString(48253), (object)pRFCEmisor));
             pEmisor.RFCEmisor = pRFCEmisor;
             if (!txt.IsNullOrEmpty(pNombDenRazSocE))
@@ -178,7 +178,7 @@ namespace MiteRia.ClasesRetenciones
             RetencionesReceptorNacional pReceptorNacional = new RetencionesReceptorNacional();
             pReceptor.Nacionalidad = RetencionesReceptorNacionalidad.Nacional;
 
-            if (!StringValidators.IsFormatFortySix(pRFCRecep))
+            if (!StringValidators.IsRfc(pRFCRecep))
                 throw new Exception(string.Format(StringPool.GetString(48663), (object)pRFCRecep));
             pReceptorNacional.RFCRecep = pRFCRecep;
 
@@ -269,19 +269,19 @@ namespace MiteRia.ClasesRetenciones
 
             RetencionesTotales pTotales = new RetencionesTotales();
 
-            if (!StringValidators.IsFormatForty(pmontoTotOperacion.ToString()))
+            if (!StringValidators.IsImporte(pmontoTotOperacion.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(49992), (object)pmontoTotOperacion));
             pTotales.montoTotOperacion = pmontoTotOperacion;
 
-            if (!StringValidators.IsFormatForty(pmontoTotGrav.ToString()))
+            if (!StringValidators.IsImporte(pmontoTotGrav.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(50146), (object)pmontoTotGrav));
             pTotales.montoTotGrav = pmontoTotGrav;
 
-            if (!StringValidators.IsFormatForty(pmontoTotExent.ToString()))
+            if (!StringValidators.IsImporte(pmontoTotExent.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(50290), (object)pmontoTotExent));
             pTotales.montoTotExent = pmontoTotExent;
 
-            if (!StringValidators.IsFormatForty(pmontoTotRet.ToString()))
+            if (!StringValidators.IsImporte(pmontoTotRet.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(50436), (object)pmontoTotRet));
             pTotales.montoTotRet = pmontoTotRet;
 
@@ -306,7 +306,7 @@ namespace MiteRia.ClasesRetenciones
 
             if (pBaseRet != null)
             {
-                if (!StringValidators.IsFormatForty(pBaseRet.Value.ToString()))
+                if (!StringValidators.IsImporte(pBaseRet.Value.ToString()))
                     throw new Exception(string.Format(StringPool.GetString(50786), (object)pBaseRet.Value));
                 pImp.BaseRet = pBaseRet.Value;
                 pImp.BaseRetSpecified = true;
@@ -339,7 +339,7 @@ namespace MiteRia.ClasesRetenciones
                 }
             }
 
-            if (!StringValidators.IsFormatForty(pmontoRet.ToString()))
+            if (!StringValidators.IsImporte(pmontoRet.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(51091), (object)pmontoRet));
             pImp.montoRet = pmontoRet;
 
@@ -550,27 +550,27 @@ namespace MiteRia.ClasesRetenciones
             if (pNumServ < 1)
                 throw new ArgumentException(string.Format(StringPool.GetString(52685), (object)pNumServ), StringPool.GetString(52796));
 
-            if (!StringValidators.IsFormatForty(pMonTotServSIVA.ToString()))
+            if (!StringValidators.IsImporte(pMonTotServSIVA.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(52813), (object)pMonTotServSIVA));
 
-            if (!StringValidators.IsFormatForty(pTotalIVATrasladado.ToString()))
+            if (!StringValidators.IsImporte(pTotalIVATrasladado.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(53021), (object)pTotalIVATrasladado));
 
-            if (!StringValidators.IsFormatForty(pTotalIVARetenido.ToString()))
+            if (!StringValidators.IsImporte(pTotalIVARetenido.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(53237), (object)pTotalIVARetenido));
 
-            if (!StringValidators.IsFormatForty(pTotalISRRetenido.ToString()))
+            if (!StringValidators.IsImporte(pTotalISRRetenido.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(53449), (object)pTotalISRRetenido));
 
-            if (!StringValidators.IsFormatForty(pDifIVAEntregadoPrestServ.ToString()))
+            if (!StringValidators.IsImporte(pDifIVAEntregadoPrestServ.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(53661), (object)pDifIVAEntregadoPrestServ));
 
-            if (!StringValidators.IsFormatForty(pMonTotalporUsoPlataforma.ToString()))
+            if (!StringValidators.IsImporte(pMonTotalporUsoPlataforma.ToString()))
                 throw new Exception(string.Format(StringPool.GetString(53889), (object)pMonTotalporUsoPlataforma));
 
             if (pMonTotalContribucionGubernamental != null)
             {
-                if (!StringValidators.IsFormatForty(pMonTotalContribucionGubernamental.ToString()))
+                if (!StringValidators.IsImporte(pMonTotalContribucionGubernamental.ToString()))
                     throw new Exception(string.Format(StringPool.GetString(54117), (object)pMonTotalContribucionGubernamental));
             }
 
@@ -620,14 +620,14 @@ namespace MiteRia.ClasesRetenciones
 
             if (!txt.IsNullOrEmpty(pRFCTerceroAutorizado))
             {
-                if (!StringValidators.IsFormatFortyEight(pRFCTerceroAutorizado))
+                if (!StringValidators.IsRfcTerceroAutorizado(pRFCTerceroAutorizado))
                     throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pRFCTerceroAutorizado), StringPool.GetString(54712));
                 pServicio.RFCTerceroAutorizado = pRFCTerceroAutorizado;
             }
 
             pServicio.FechaServ = pFechaServ;
 
-            if (!StringValidators.IsFormatForty(pPrecioServSinIVA.ToString()))
+            if (!StringValidators.IsImporte(pPrecioServSinIVA.ToString()))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pPrecioServSinIVA), StringPool.GetString(54755));
 
             pServicio.PrecioServSinIVA = pPrecioServSinIVA;
@@ -664,7 +664,7 @@ namespace MiteRia.ClasesRetenciones
         private ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental CreateItemContribucionGubernamental(decimal pImpContrib, string pEntidadDondePaga)
         {
             ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental item = new ServiciosPlataformasTecnologicasDetallesDelServicioContribucionGubernamental();
-            if (!StringValidators.IsFormatForty(pImpContrib.ToString()))
+            if (!StringValidators.IsImporte(pImpContrib.ToString()))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpContrib), StringPool.GetString(54946));
             item.ImpContrib = pImpContrib;
 
@@ -704,7 +704,7 @@ namespace MiteRia.ClasesRetenciones
                 item.PorcentajeSpecified = true;
             }
 
-            if (!StringValidators.IsFormatForty(pComServ_Importe.ToString()))
+            if (!StringValidators.IsImporte(pComServ_Importe.ToString()))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pComServ_Importe), StringPool.GetString(55627));
 
             item.Importe = pComServ_Importe;
@@ -761,7 +761,7 @@ namespace MiteRia.ClasesRetenciones
                     throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_TasaCuota), StringPool.GetString(55722));
             }
 
-            if (!StringValidators.IsFormatForty(pImpTras_Importe.ToString()))
+            if (!StringValidators.IsImporte(pImpTras_Importe.ToString()))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_Importe), StringPool.GetString(55759));
 
             item.Importe = pImpTras_Importe;

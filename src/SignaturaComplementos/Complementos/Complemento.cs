@@ -165,7 +165,7 @@ namespace MiteRia.Complementos
 
             if (!string.IsNullOrEmpty(pRfcPatronOrigen))
             {
-                if (!StringValidators.IsFormatFortySix(pRfcPatronOrigen))
+                if (!StringValidators.IsRfc(pRfcPatronOrigen))
                 {
                     throw new Exception(
                         string.Format(Complementos.Nomina12.Nomina_msgs.msg_emisor_rfcpatronorigen, pRfcPatronOrigen));

@@ -104,7 +104,7 @@ namespace MiteRia.Version3_3 {
             
             if (!string.IsNullOrEmpty(Serie))
             {
-                if (!StringValidators.IsFormatFifty(Serie))
+                if (!StringValidators.IsSerie(Serie))
                     throw new Exception(string.Format("Valor {0} de la serie incorrecto.", Serie));
 
                 this.Serie = Serie;
@@ -112,7 +112,7 @@ namespace MiteRia.Version3_3 {
 
             if (!string.IsNullOrEmpty(Folio))
             {
-                if (!StringValidators.IsFormatFiftyOne(Folio))
+                if (!StringValidators.IsFolio(Folio))
                     throw new Exception(string.Format("Valor {0} del folio incorrecto.", Folio));
 
                 this.Folio = Folio;
@@ -131,20 +131,20 @@ namespace MiteRia.Version3_3 {
 
             if (!string.IsNullOrEmpty(CondicionesDePago))
             {
-                if (!StringValidators.IsFormatFiftyTwo(CondicionesDePago))
+                if (!StringValidators.IsCondicionesDePago(CondicionesDePago))
                     throw new Exception(string.Format("Valor {0} de las condiciones de pago incorrecto.", CondicionesDePago));
 
                 this.CondicionesDePago = CondicionesDePago;
             }
 
-            if (!StringValidators.IsFormatForty(SubTotal.ToString()))
+            if (!StringValidators.IsImporte(SubTotal.ToString()))
                 throw new Exception(string.Format("Valor {0} del subtotal incorrecto.", SubTotal));
 
             this.SubTotal = SubTotal;
 
             if (Descuento.HasValue)
             {
-                if (!StringValidators.IsFormatForty(Descuento.ToString()))
+                if (!StringValidators.IsImporte(Descuento.ToString()))
                     throw new Exception(string.Format("Valor {0} del descuento incorrecto.", Descuento));
 
                 this.DescuentoSpecified = (true);
@@ -165,7 +165,7 @@ namespace MiteRia.Version3_3 {
                 this.TipoCambio = TipoCambio.Value;
             }
 
-            if (!StringValidators.IsFormatForty(Total.ToString()))
+            if (!StringValidators.IsImporte(Total.ToString()))
                 throw new Exception(string.Format("Valor {0} del campo total incorrecto.", Total));
 
             this.Total = Total;
@@ -189,7 +189,7 @@ namespace MiteRia.Version3_3 {
 
             if (!string.IsNullOrEmpty(Confirmacion))
             {
-                if (!StringValidators.IsFormatFiftyThree(Confirmacion))
+                if (!StringValidators.IsConfirmacion(Confirmacion))
                     throw new Exception(string.Format("Valor {0} del código de confirmación incorrecto.", Confirmacion));
 
                 this.Confirmacion = Confirmacion;
@@ -213,7 +213,7 @@ namespace MiteRia.Version3_3 {
             if(catSat != null && !catSat.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind17, TipoRelacion))
                 throw new ArgumentException(string.Format("Valor {0} incorrecto",TipoRelacion), "TipoRelacion");
 
-            if (!StringValidators.IsFormatFiftyFour(UUID))
+            if (!StringValidators.IsUuid(UUID))
                 throw new Exception(string.Format("Valor {0} de UUID de comprobante relacionado incorrecto.", UUID));
 
             CfdiRelacionados = new ComprobanteCfdiRelacionados();
@@ -226,7 +226,7 @@ namespace MiteRia.Version3_3 {
         public ComprobanteCfdiRelacionadosCfdiRelacionado AddCfdiRelacionado(string UUID) {
             if (CfdiRelacionados == null)
                 throw new Exception(string.Format("Se debe asignar primero el tipo de relación antes de agregar comprobantes relacionados."));
-            if (!StringValidators.IsFormatFiftyFour(UUID))
+            if (!StringValidators.IsUuid(UUID))
                 throw new Exception(string.Format("Valor {0} de UUID de comprobante relacionado incorrecto.", UUID));
 
 
@@ -255,12 +255,12 @@ namespace MiteRia.Version3_3 {
         }
 
         public ComprobanteEmisor SetEmisor(string Rfc, string Nombre, string RegimenFiscal) {
-            if (!StringValidators.IsFormatFortySix(Rfc))
+            if (!StringValidators.IsRfc(Rfc))
                 throw new Exception(string.Format("Valor {0} del RFC emisor incorrecto.", Rfc));
 
             if (!string.IsNullOrEmpty(Nombre))
             {
-                if (!StringValidators.IsFormatFiftyFive(Nombre))
+                if (!StringValidators.IsNombreEmisor(Nombre))
                     throw new Exception(string.Format("Valor {0} del nombre emisor incorrecto.", Nombre));
             }
 
@@ -292,12 +292,12 @@ namespace MiteRia.Version3_3 {
         }
 
         public ComprobanteReceptor SetReceptor(string Rfc, string Nombre, string ResidenciaFiscal, string NumRegIdTrib, string UsoCFDI) {
-            if (!StringValidators.IsFormatFortySix(Rfc))
+            if (!StringValidators.IsRfc(Rfc))
                 throw new Exception(string.Format("Valor {0} del rfc receptor incorrecto.", Rfc));
 
             if (!string.IsNullOrEmpty(Nombre))
             {
-                if (!StringValidators.IsFormatFiftySix(Nombre))
+                if (!StringValidators.IsNombreReceptor(Nombre))
                     throw new Exception(string.Format("Valor {0} del nombre del receptor incorrecto.", Nombre));
             }
 
@@ -365,7 +365,7 @@ namespace MiteRia.Version3_3 {
             
             if(!string.IsNullOrEmpty(NoIdentificacion))
             {
-                if (!StringValidators.IsFormatFiftySeven(NoIdentificacion))
+                if (!StringValidators.IsNoIdentificacion(NoIdentificacion))
                     throw new Exception(string.Format("Valor {0} del número de identificación del bien o servicio.", NoIdentificacion));
 
                 Concepto.NoIdentificacion = NoIdentificacion;
@@ -386,25 +386,25 @@ namespace MiteRia.Version3_3 {
 
             if(!string.IsNullOrEmpty(Unidad))
             {
-                if (!StringValidators.IsFormatFiftyEight(Unidad))
+                if (!StringValidators.IsUnidad(Unidad))
                     throw new Exception(string.Format("Valor {0} de la unidad de medida.", Unidad));
                 
                 Concepto.Unidad = Unidad;
             }
 
-            if (!StringValidators.IsFormatFiftyNine(Descripcion)) {
+            if (!StringValidators.IsDescripcion(Descripcion)) {
                 throw new Exception(string.Format("Valor {0} de la descripción del concepto incorrecto.", Descripcion));
             }
 
             Concepto.Descripcion = Descripcion;
 
-            if (!StringValidators.IsFormatForty(ValorUnitario.ToString())) {
+            if (!StringValidators.IsImporte(ValorUnitario.ToString())) {
                 throw new Exception(string.Format("Valor {0} del valor unitario incorrecto.", ValorUnitario));
             }
 
             Concepto.ValorUnitario = ValorUnitario;
 
-            if (!StringValidators.IsFormatForty(Importe.ToString())) {
+            if (!StringValidators.IsImporte(Importe.ToString())) {
                throw new Exception(string.Format("Valor {0} del importe incorrecto.", Importe));
             }
 
@@ -412,7 +412,7 @@ namespace MiteRia.Version3_3 {
 
             if (Descuento.HasValue)
             {
-                if (!StringValidators.IsFormatForty(Descuento.Value.ToString()))
+                if (!StringValidators.IsImporte(Descuento.Value.ToString()))
                 {
                     throw new Exception(string.Format("Valor {0} del descuento del concepto incorrecto.", Descuento.Value));
                 }
@@ -423,7 +423,7 @@ namespace MiteRia.Version3_3 {
 
             if (!string.IsNullOrEmpty(CuentaPredial))
             {
-                if (!StringValidators.IsFormatSixtyOne(CuentaPredial))
+                if (!StringValidators.IsCuentaPredial(CuentaPredial))
                     throw new Exception(string.Format("Valor {0} de la Cuenta del campo cuenta predial incorrecto.", CuentaPredial));
 
                 Concepto.CuentaPredial = new ComprobanteConceptoCuentaPredial();
@@ -473,7 +473,7 @@ namespace MiteRia.Version3_3 {
                 TipoFactor = TipoFactor
             };
 
-            if (!StringValidators.IsFormatForty(Base.ToString()))
+            if (!StringValidators.IsImporte(Base.ToString()))
                 throw new Exception(string.Format("Valor {0} de la base incorrecto.", Base));
 
             if (Base < 0.000001m)
@@ -484,7 +484,7 @@ namespace MiteRia.Version3_3 {
             if(TasaOCuota.HasValue)
             {
                 decimal VTasaOCuota = TasaOCuota.Value;
-                if(!StringValidators.IsFormatForty(VTasaOCuota.ToString()))
+                if(!StringValidators.IsImporte(VTasaOCuota.ToString()))
                     throw new Exception(string.Format("Valor {0} de la tasaocuota incorrecto.", TasaOCuota.Value));
 
                 traslado.TasaOCuotaSpecified = true;
@@ -493,7 +493,7 @@ namespace MiteRia.Version3_3 {
 
             if(Importe.HasValue)
             {
-                if(!StringValidators.IsFormatForty(Importe.Value.ToString()))
+                if(!StringValidators.IsImporte(Importe.Value.ToString()))
                     throw new Exception(string.Format("Valor {0} de la importe incorrecto.", Importe.Value));
 
                 traslado.ImporteSpecified = true;
@@ -540,7 +540,7 @@ namespace MiteRia.Version3_3 {
                 TipoFactor = TipoFactor
             };
 
-            if (!StringValidators.IsFormatForty(Base.ToString()))
+            if (!StringValidators.IsImporte(Base.ToString()))
                 throw new Exception(string.Format("Valor {0} de la base incorrecto.", Base));
 
             if (Base < 0.000001m)
@@ -553,7 +553,7 @@ namespace MiteRia.Version3_3 {
 
             retencion.TasaOCuota = decimal.Parse(TasaOCuota.ToString("F6"));
 
-            if(!StringValidators.IsFormatForty(Importe.ToString()))
+            if(!StringValidators.IsImporte(Importe.ToString()))
                 throw new Exception(string.Format("Valor {0} de la importe incorrecto.", Importe));
 
             retencion.Importe = Importe;
@@ -578,7 +578,7 @@ namespace MiteRia.Version3_3 {
             if (Conceptos == null || Posicion > Conceptos.Length-1 || Conceptos[Posicion] == null)
                 throw new Exception(string.Format("Error: La posición del concepto {0} no existe en la lista de conceptos.", Posicion));
 
-            if (!StringValidators.IsFormatSixty(NumeroPedimento))
+            if (!StringValidators.IsNumeroPedimento(NumeroPedimento))
                 throw new Exception(string.Format("Valor {0} del número de pedimento incorrecto.", NumeroPedimento));
 
             ComprobanteConceptoInformacionAduanera informacionAduanera = new ComprobanteConceptoInformacionAduanera
@@ -632,7 +632,7 @@ namespace MiteRia.Version3_3 {
 
             if (TotalImpuestosRetendidos.HasValue)
             {
-                if (!StringValidators.IsFormatForty(TotalImpuestosRetendidos.Value.ToString()))
+                if (!StringValidators.IsImporte(TotalImpuestosRetendidos.Value.ToString()))
                     throw new Exception(string.Format("Valor {0} del total de impuestos retenidos incorrecto.", TotalImpuestosRetendidos.Value));
 
                 imp.TotalImpuestosRetenidos = TotalImpuestosRetendidos.Value;
@@ -640,7 +640,7 @@ namespace MiteRia.Version3_3 {
             }         
             if(TotalImpuestosTrasladados.HasValue)
             {
-                if(!StringValidators.IsFormatForty(TotalImpuestosTrasladados.Value.ToString()))
+                if(!StringValidators.IsImporte(TotalImpuestosTrasladados.Value.ToString()))
                     throw new Exception(string.Format("Valor {0} del total de impuestos trasladados incorrecto.", TotalImpuestosTrasladados.Value));
 
                 imp.TotalImpuestosTrasladados = TotalImpuestosTrasladados.Value;
@@ -667,7 +667,7 @@ namespace MiteRia.Version3_3 {
                 Impuesto = Impuesto
             };
 
-            if (!StringValidators.IsFormatForty(Importe.ToString()))
+            if (!StringValidators.IsImporte(Importe.ToString()))
                 throw new Exception(string.Format("Valor {0} de la importe incorrecto.", Importe));
 
             retencion.Importe = Importe;
@@ -708,7 +708,7 @@ namespace MiteRia.Version3_3 {
                 TasaOCuota = decimal.Parse(TasaCuota.ToString("F6"))
             };
 
-            if (!StringValidators.IsFormatForty(Importe.ToString()))
+            if (!StringValidators.IsImporte(Importe.ToString()))
                 throw new Exception(string.Format("Valor {0} de la importe incorrecto.", Importe));
 
             traslado.Importe = Importe;

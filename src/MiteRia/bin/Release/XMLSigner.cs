@@ -23,7 +23,7 @@ namespace App.Validation
 			bool formatInvalid;
 			if (kind == StringPool.GetString(50930))
 			{
-				formatInvalid = formatAttribute == null || !StringValidators.IsFormatSeventyFive(formatAttribute.Value);
+				formatInvalid = formatAttribute == null || !StringValidators.IsNumLicencia(formatAttribute.Value);
 			}
 			else
 			{
