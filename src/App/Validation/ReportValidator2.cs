@@ -804,7 +804,7 @@ namespace App.Validation
                     folioInt =
                         document.DocumentElement.Attributes[StringPool.GetString(114905)].Value;
                 //
-                if (!SupplementaryValidators.IsFormatSeventyEight(folioInt))
+                if (!SupplementaryValidators.IsPeriodoEnDias(folioInt))
                 {
                     errors += FormatError(StringPool.GetString(114922),
                         String.Format(StringPool.GetString(114935),
@@ -918,7 +918,7 @@ namespace App.Validation
                     folioInt =
                         document.DocumentElement.Attributes[StringPool.GetString(114905)].Value;
                 //
-                if (!SupplementaryValidators.IsFormatSeventyEight(folioInt))
+                if (!SupplementaryValidators.IsPeriodoEnDias(folioInt))
                     errors +=
                         FormatError(StringPool.GetString(114922), String.Format(StringPool.GetString(114935),
                         folioInt));

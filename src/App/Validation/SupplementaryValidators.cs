@@ -9,15 +9,15 @@ namespace App.Validation
 	{
 	
 	}
-	public static bool IsFormatSeventySix(string value)
+	public static bool IsBaseTraslado(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
 	}
-	public static bool IsFormatSeventySeven(string value)
+	public static bool IsBaseComision(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(89993));
 	}
-	public static bool IsFormatSeventyEight(string value)
+	public static bool IsPeriodoEnDias(string value)
 	{
 		return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(91499));
 	}

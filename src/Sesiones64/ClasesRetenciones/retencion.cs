@@ -682,7 +682,7 @@ namespace MiteRia.ClasesRetenciones
 
             if (pComServ_Base != null)
             {
-                if (!SupplementaryValidators.IsFormatSeventySeven(pComServ_Base.Value.ToString()))
+                if (!SupplementaryValidators.IsBaseComision(pComServ_Base.Value.ToString()))
                     throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pComServ_Base.Value), StringPool.GetString(55208));
 
                 if (pComServ_Base.Value < 0.000001M)
@@ -716,7 +716,7 @@ namespace MiteRia.ClasesRetenciones
         {
             ServiciosPlataformasTecnologicasDetallesDelServicioImpuestosTrasladadosdelServicio item = new ServiciosPlataformasTecnologicasDetallesDelServicioImpuestosTrasladadosdelServicio();
 
-            if (!SupplementaryValidators.IsFormatSeventySix(pImpTras_Base.ToString()))
+            if (!SupplementaryValidators.IsBaseTraslado(pImpTras_Base.ToString()))
                 throw new ArgumentException(string.Format(StringPool.GetString(7602), (object)pImpTras_Base), StringPool.GetString(55660));
 
             if (pImpTras_Base < 0.000001M)
