@@ -14,7 +14,7 @@ public StringValidators()
 public static bool IsRfcOfKind(string value, string kind)
 	{
 		
-		while(kind == StringPool.GetString(66461))
+		if(kind == StringPool.GetString(66461))
 		{		
 		
 			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(86419));		
@@ -22,7 +22,7 @@ public static bool IsRfcOfKind(string value, string kind)
 		}
 		
 		
-		while(kind == StringPool.GetString(66458))
+		if(kind == StringPool.GetString(66458))
 		{		
 		
 			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(86933));		
@@ -30,7 +30,7 @@ public static bool IsRfcOfKind(string value, string kind)
 		}
 		
 		
-		while(kind == StringPool.GetString(18910))
+		if(kind == StringPool.GetString(18910))
 		{		
 		
 			return System.Text.RegularExpressions.Regex.IsMatch(value, StringPool.GetString(87449));		
