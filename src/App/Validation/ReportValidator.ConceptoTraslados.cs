@@ -40,7 +40,7 @@ namespace App.Validation
                 if (((xpathResult == null) 
                             || (System.Convert.ToInt16(xpathResult) <= 0)))
                 {
-                    hasTotalTrasladados = (false == true);
+                    hasTotalTrasladados = false;
                 }
                 else
                 {
@@ -50,7 +50,7 @@ namespace App.Validation
                 if (((xpathResult == null) 
                             || (System.Convert.ToInt16(xpathResult) <= 0)))
                 {
-                    hasComprobanteTraslado = (false == true);
+                    hasComprobanteTraslado = false;
                 }
                 else
                 {
