@@ -13,7 +13,7 @@ namespace MiteRia.Complementos
             ComercioExterior11Document.Emisor = new MiteRia.Complementos.Cce11.ComercioExteriorEmisor();
             if (!string.IsNullOrEmpty(pCurp))
             {
-                if (!App.Validation.StringValidators.IsFormatFortyOne(pCurp))
+                if (!App.Validation.StringValidators.IsCurpComercioExterior(pCurp))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(20876), pCurp));
 
                 ComercioExterior11Document.Emisor.Curp = pCurp;
@@ -31,18 +31,18 @@ namespace MiteRia.Complementos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !string.IsNullOrEmpty(pDomCP))
             {
                 ComercioExterior11Document.Emisor.Domicilio = new MiteRia.Complementos.Cce11.ComercioExteriorEmisorDomicilio();
-                if (!App.Validation.StringValidators.IsFormatFortyTwo(pDomCalle))
+                if (!App.Validation.StringValidators.IsCalle(pDomCalle))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(21044), pDomCalle));
                 ComercioExterior11Document.Emisor.Domicilio.Calle = pDomCalle;
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumExt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumExt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21234), pDomNumExt));
                     ComercioExterior11Document.Emisor.Domicilio.NumeroExterior = pDomNumExt;
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumInt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumInt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21442), pDomNumInt));
                     ComercioExterior11Document.Emisor.Domicilio.NumeroInterior = pDomNumInt;
                 }
@@ -62,7 +62,7 @@ namespace MiteRia.Complementos
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFour(pDomReferencia))
+                    if (!App.Validation.StringValidators.IsReferencia(pDomReferencia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(21700), pDomReferencia));
                     ComercioExterior11Document.Emisor.Domicilio.Referencia = pDomReferencia;
                 }
@@ -138,46 +138,46 @@ namespace MiteRia.Complementos
             if (!string.IsNullOrEmpty(pDomCalle) && !string.IsNullOrEmpty(pDomEstado) && !string.IsNullOrEmpty(pDomPais) && !string.IsNullOrEmpty(pDomCP))
             {
                 ComercioExterior11Document.Receptor.Domicilio = new MiteRia.Complementos.Cce11.ComercioExteriorReceptorDomicilio();
-                if (!App.Validation.StringValidators.IsFormatFortyTwo(pDomCalle))
+                if (!App.Validation.StringValidators.IsCalle(pDomCalle))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(23298), pDomCalle));
                 ComercioExterior11Document.Receptor.Domicilio.Calle = pDomCalle;
                 if (!string.IsNullOrEmpty(pDomNumExt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumExt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumExt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23492), pDomNumExt));
                     ComercioExterior11Document.Receptor.Domicilio.NumeroExterior = pDomNumExt;
                 }
                 if (!string.IsNullOrEmpty(pDomNumInt))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyThree(pDomNumInt))
+                    if (!App.Validation.StringValidators.IsNumeroDomicilio(pDomNumInt))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23704), pDomNumInt));
                     ComercioExterior11Document.Receptor.Domicilio.NumeroInterior = pDomNumInt;
                 }
                 if (!string.IsNullOrEmpty(pDomColonia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomColonia))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomColonia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(23916), pDomColonia));
                     ComercioExterior11Document.Receptor.Domicilio.Colonia = pDomColonia;
                 }
                 if (!string.IsNullOrEmpty(pDomLocalidad))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomLocalidad))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomLocalidad))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24114), pDomLocalidad));
                     ComercioExterior11Document.Receptor.Domicilio.Localidad = pDomLocalidad;
                 }
                 if (!string.IsNullOrEmpty(pDomReferencia))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFour(pDomReferencia))
+                    if (!App.Validation.StringValidators.IsReferencia(pDomReferencia))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24316), pDomReferencia));
                     ComercioExterior11Document.Receptor.Domicilio.Referencia = pDomReferencia;
                 }
                 if (!string.IsNullOrEmpty(pDomMunicipio))
                 {
-                    if (!App.Validation.StringValidators.IsFormatFortyFive(pDomMunicipio))
+                    if (!App.Validation.StringValidators.IsColoniaLocalidadMunicipio(pDomMunicipio))
                         throw new Exception(string.Format(App.Validation.StringPool.GetString(24520), pDomMunicipio));
                     ComercioExterior11Document.Receptor.Domicilio.Municipio = pDomMunicipio;
                 }
-                if (!App.Validation.StringValidators.IsFormatTwentyFour(pDomEstado))
+                if (!App.Validation.StringValidators.IsEstado(pDomEstado))
                     throw new Exception(string.Format(App.Validation.StringPool.GetString(24722), pDomEstado));
                 ComercioExterior11Document.Receptor.Domicilio.Estado = pDomEstado;
                 if (catalog != null && !catalog.TryValidateByDocumentKind(App.Validation.CfdiRepository.DocumentKind.Kind10, pDomPais))

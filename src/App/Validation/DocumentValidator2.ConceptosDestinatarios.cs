@@ -107,7 +107,7 @@ namespace App.Validation
                     foreach ( XmlNode concepto in conceptos )
                     {
                         if ( Convert.ToDecimal( concepto.Attributes[quantityAttribute].Value ) < 0.001M ||
-                            !StringValidators.IsFormatThirtySeven( concepto.Attributes[quantityAttribute].Value ) )
+                            !StringValidators.IsCantidadConcepto( concepto.Attributes[quantityAttribute].Value ) )
                         {
                             report += FormatMessage( StringPool.GetString( 289715 ), string.Format( StringPool.GetString( 289728 ), concepto.Attributes[quantityAttribute].Value ) );
                         }
@@ -122,7 +122,7 @@ namespace App.Validation
                         }
 
                         if ( Convert.ToDecimal( concepto.Attributes[priceAttribute].Value ) >= 0.0001M &&
-                            StringValidators.IsFormatThirtyEight( concepto.Attributes[priceAttribute].Value ) )
+                            StringValidators.IsValorUnitarioConcepto( concepto.Attributes[priceAttribute].Value ) )
                         {
                             if ( monedaDecimals >= 0 && CountDecimalPlaces( concepto.Attributes[priceAttribute].Value ) > monedaDecimals )
                             {

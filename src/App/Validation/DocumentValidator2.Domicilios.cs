@@ -29,7 +29,7 @@ namespace App.Validation
             }
 
             if ((colonia != null) && (pais == StringPool.GetString(130227))
-                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
+                && StringValidators.IsClaveColonia(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(292962), string.Format(StringPool.GetString(292975), colonia, codigoPostal));
             }
@@ -156,7 +156,7 @@ namespace App.Validation
             }
 
             if ((pais == StringPool.GetString(130227)) && (colonia != null)
-                && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
+                && StringValidators.IsClaveColonia(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(299269), string.Format(StringPool.GetString(299282), colonia, codigoPostal));
             }
@@ -258,7 +258,7 @@ namespace App.Validation
                 report += FormatMessage(StringPool.GetString(305492), string.Format(StringPool.GetString(305505), localidad, estado));
             }
 
-            if ((colonia != null) && StringValidators.IsFormatThirtySix(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
+            if ((colonia != null) && StringValidators.IsClaveColonia(colonia) && (!catalogs.ExistsColonia(colonia, codigoPostal)))
             {
                 report += FormatMessage(StringPool.GetString(305791), string.Format(StringPool.GetString(305804), colonia, codigoPostal));
             }

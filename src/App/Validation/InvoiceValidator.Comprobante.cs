@@ -61,7 +61,7 @@ namespace App.Validation
 			switch (cfdiVersion)
 			{
 			case CfdiVersion.Standard:
-				if (!StringValidators.IsFormatThree(fecha))
+				if (!StringValidators.IsFechaCfdi(fecha))
 				{
 					errors += FormatError(StringPool.GetString(368097), string.Format(StringPool.GetString(329277), StringPool.GetString(368110), fecha));
 				}
@@ -69,7 +69,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(368313), string.Format(StringPool.GetString(368326), metodoPago));
 				}
-				if (!StringValidators.IsFormatFour(noCertificado))
+				if (!StringValidators.IsNoCertificado(noCertificado))
 				{
 					errors += FormatError(StringPool.GetString(368437), string.Format(StringPool.GetString(368450), noCertificado, StringPool.GetString(368594)));
 				}
@@ -85,7 +85,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(369000), string.Format(StringPool.GetString(369013), descuento, sumaTotalDeducciones));
 				}
-				if (StringValidators.IsFormatSix(total.ToString()))
+				if (StringValidators.IsTotal(total.ToString()))
 				{
 					if (total != sumaTotalPercepciones + sumaTotalOtrosPagos - (sumaTotalDeducciones ?? 0m))
 					{
@@ -100,7 +100,7 @@ namespace App.Validation
 				{
 					errors += FormatError(StringPool.GetString(369665), string.Format(StringPool.GetString(369678), tipoDeComprobante));
 				}
-				if (!StringValidators.IsFormatFive(lugarExpedicion))
+				if (!StringValidators.IsCodigoPostal(lugarExpedicion))
 				{
 					errors += FormatError(StringPool.GetString(369808), string.Format(StringPool.GetString(369821), StringPool.GetString(370011), lugarExpedicion));
 				}

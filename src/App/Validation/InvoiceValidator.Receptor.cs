@@ -88,7 +88,7 @@ namespace App.Validation {
                 }
             }
             if ((receptor as System.Xml.XmlElement).HasAttribute(StringPool.GetString(354031))) {
-                if (StringValidators.IsFormatSeven(receptor.Attributes[StringPool.GetString(354031)].Value)) {
+                if (StringValidators.IsAntiguedadSemanas(receptor.Attributes[StringPool.GetString(354031)].Value)) {
                     antiguedadSemanas = System.Convert.ToInt32(receptor.Attributes[StringPool.GetString(354031)].Value.Replace(StringPool.GetString(15558), "").Replace(StringPool.GetString(354052), ""));
                     if (fechaInicioRelLaboral.HasValue) {
                         int diasTranscurridos = ((fechaFinalPago - System.Convert.ToDateTime(fechaInicioRelLaboral)).Days + 1);
@@ -98,7 +98,7 @@ namespace App.Validation {
                     }
                 }
                 else {
-                    if (StringValidators.IsFormatEight(receptor.Attributes[StringPool.GetString(354031)].Value)) {
+                    if (StringValidators.IsAntiguedadPeriodo(receptor.Attributes[StringPool.GetString(354031)].Value)) {
                         if (fechaInicioRelLaboral.HasValue) {
                             DateDifference antiguedad = new DateDifference(System.Convert.ToDateTime(fechaInicioRelLaboral), fechaFinalPago);
                             if ((receptor.Attributes[StringPool.GetString(354031)].Value != antiguedad.ToString())) {

@@ -1,165 +1,171 @@
 using System;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.XPath;
 
-namespace App.Validation {
+namespace App.Validation
+{
+    internal sealed partial class ReportValidator
+    {
+        private XmlDocument document;
 
-    internal sealed partial class ReportValidator {
+        private XmlNamespaceManager namespaceManager;
 
-        private void ValidateInvoiceNodes() {
-            string s1 = "";
-            string s2 = "";
-            string s3 = "";
-            string s4 = "";
-            decimal num6;
-            string str1;
-            decimal num7;
-            int num8 = 0;
-            int num9 = 0;
-            int num10 = 0;
-            decimal num11 = new decimal(0);
-            decimal num12 = new decimal(0);
-            decimal num13 = new decimal(0);
-            decimal num14 = new decimal(0);
-            decimal num15 = new decimal(0);
-            string str2 = (string)null;
-            CfdiRepository.cfdiComplementos cfdiComplementos1;
-            CfdiRepository.FoundState complementosSelectado = CfdiRepository.FoundState.Missing;
-            CfdiRepository.PersonKind return1 = CfdiRepository.PersonKind.Unknown;
-            CfdiRepository.PersonKind return2 = CfdiRepository.PersonKind.Unknown;
-            bool flag1 = false;
-            foreach (System.Xml.XmlNode current in this.document.DocumentElement.SelectNodes(StringPool.GetString(235224), this.namespaceManager)) {
-                s1 = current.Attributes[StringPool.GetString(82557)].Value;
-                s2 = current.Attributes[StringPool.GetString(82601)].Value;
-                str1 = current.Attributes[StringPool.GetString(82584)].Value;
-                num6 = Convert.ToDecimal(current.Attributes[StringPool.GetString(82584)].Value);
-                num8 = this.GetSecondSegmentLength(str1);
-                s3 = current.Attributes[StringPool.GetString(82624)].Value;
-                num7 = Convert.ToDecimal(current.Attributes[StringPool.GetString(82624)].Value);
-                num9 = this.GetSecondSegmentLength(s3);
-                s4 = current.Attributes[StringPool.GetString(82525)].Value;
-                num10 = this.GetSecondSegmentLength(s4);
-                num13 = Convert.ToDecimal(Math.Pow(10.0, (double)(num8 * -1)));
-                num14 = Convert.ToDecimal(Math.Pow(10.0, (double)(num9 * -1)));
-                num15 = Convert.ToDecimal(Math.Pow(10.0, -12.0));
-                num11 = (num6 - num13 / new decimal(2)) * (num7 - num14 / new decimal(2));
-                num12 = (num6 + num13 / new decimal(2) - num15) * (num7 + num14 / new decimal(2) - num15);
-                num11 = TruncateDecimal(num11, this.decimalPlaces);
-                num12 = CeilingDecimal(num12, this.decimalPlaces);
-                System.Xml.XmlAttribute xmlAttribute = current.Attributes[StringPool.GetString(82215)];
-                str2 = xmlAttribute == null ? (string)null : current.Attributes[StringPool.GetString(82215)].Value;
-                bool flag2 = false;
-                System.Xml.Linq.XElement xelement = XmlConversionExtensions.ToXElement(current);
-                this.xpathResult = (object)System.Xml.XPath.Extensions.XPathEvaluate((System.Xml.Linq.XNode)xelement, StringPool.GetString(246413), (System.Xml.IXmlNamespaceResolver)this.namespaceManager);
-                object obj = this.xpathResult;
-                if (obj != null && Convert.ToInt16(this.xpathResult) > (short)0) {
-                    flag2 = true;
-                }
-                if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind19, s1)) {
-                    this.errors += this.FormatWithLabel(StringPool.GetString(246665), string.Format(StringPool.GetString(246684), (object)s1));
-                }
-                else {
-                    cfdiComplementos1 = this.rules.GetComplementoType(s1, ref complementosSelectado);
-                    switch (cfdiComplementos1)
-                    {
-                        case CfdiRepository.cfdiComplementos.no_encontrado:
-                            this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(246861), (object)s1));
-                            break;
-                        case CfdiRepository.cfdiComplementos.aerolineas:
-                            flag1 = this.document.DocumentElement.SelectNodes(StringPool.GetString(247071), this.namespaceManager).Count > 0;
-                            break;
-                        case CfdiRepository.cfdiComplementos.donat:
-                            flag1 = this.document.DocumentElement.SelectNodes(StringPool.GetString(247184), this.namespaceManager).Count > 0;
-                            break;
-                        case CfdiRepository.cfdiComplementos.divisas:
-                            flag1 = this.document.DocumentElement.SelectNodes(StringPool.GetString(247287), this.namespaceManager).Count > 0;
-                            break;
-                        case CfdiRepository.cfdiComplementos.iedu:
-                            flag1 = current.SelectNodes(StringPool.GetString(247388), this.namespaceManager).Count > 0;
-                            break;
-                        case CfdiRepository.cfdiComplementos.obrasarte:
-                            flag1 = this.document.DocumentElement.SelectNodes(StringPool.GetString(247481), this.namespaceManager).Count > 0;
-                            break;
-                        case CfdiRepository.cfdiComplementos.ninguno:
-                            break;
-                        default:
-                            break;
-                    }
-                    if (cfdiComplementos1 != CfdiRepository.cfdiComplementos.no_encontrado && cfdiComplementos1 != CfdiRepository.cfdiComplementos.aerolineas && complementosSelectado == CfdiRepository.FoundState.Present && !flag1)
-                        this.errors += this.FormatWithLabel(StringPool.GetString(247615), string.Format(StringPool.GetString(247634), (object)Enum.GetName(typeof(CfdiRepository.cfdiComplementos), (object)cfdiComplementos1), (object)s1));
-                    if (this.rules.TryGetIvaIepsTrasladado(s1, ref return1, ref return2))
-                    {
-                        if (return1 == CfdiRepository.PersonKind.Physical && current.SelectNodes(StringPool.GetString(247994), this.namespaceManager).Count == 0)
-                            this.errors += this.FormatWithLabel(StringPool.GetString(248119), string.Format(StringPool.GetString(248138), (object)s1));
-                        if (return2 == CfdiRepository.PersonKind.Moral && current.SelectNodes(StringPool.GetString(248328), this.namespaceManager).Count > 0)
-                            this.errors += this.FormatWithLabel(StringPool.GetString(248119), string.Format(StringPool.GetString(248453), (object)s1));
-                    }
-                    else
-                        this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(247790), (object)s1));
-                    if (flag2)
-                    {
-                        if (s1 == StringPool.GetString(248639))
-                        {
-                            string str3 = this.document.DocumentElement.SelectSingleNode(StringPool.GetString(121740), this.namespaceManager).Attributes[StringPool.GetString(77394)].Value;
-                            if (str3 != StringPool.GetString(111031))
-                                this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(248656), (object)s1));
-                        }
-                        else if (!this.rules.IsClaveProdServEstimuloFrontera(s1))
-                            this.errors += this.FormatWithLabel(StringPool.GetString(246842), string.Format(StringPool.GetString(248902), (object)s1));
-                    }
-                }
-                if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind20, s2))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(249108), string.Format(StringPool.GetString(249127), (object)s1));
-                if ((this.operationType == StringPool.GetString(119597) || this.operationType == StringPool.GetString(249277) || this.operationType == StringPool.GetString(237471)) && Convert.ToDecimal(s3) <= new decimal(0))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(249280), string.Format(StringPool.GetString(249299), (object)s3));
-                if (!(num11 <= Convert.ToDecimal(s4)) || !(Convert.ToDecimal(s4) <= num12))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(249561), string.Format(StringPool.GetString(249580), (object)s4, (object)num11, (object)num12));
-                if (str2 != null)
-                {
-                    if (!this.IsSecondSegmentWithinGivenLimit(str2, num10))
-                        this.errors += this.FormatWithLabel(StringPool.GetString(249800), string.Format(StringPool.GetString(249819), (object)str2, (object)num10));
-                    if (!(Convert.ToDecimal(str2) <= Convert.ToDecimal(s4)))
-                        this.errors += this.FormatWithLabel(StringPool.GetString(250093), string.Format(StringPool.GetString(250112), (object)str2, (object)s4));
-                }
-                if (current[StringPool.GetString(250254)] != null && current.SelectNodes(StringPool.GetString(250283), this.namespaceManager).Count == 0 && current.SelectNodes(StringPool.GetString(250374), this.namespaceManager).Count == 0)
-                    this.errors += this.FormatWithLabel(StringPool.GetString(250471), string.Format(StringPool.GetString(250490), (object)""));
-                this.ValidateNodes(current, num8);
-                this.ValidateAmounts(current);
-                this.ValidateDates(current, true);
-                this.ValidateItemAmounts(current);
+        private CfdiRepository repository;
+
+        private XDocument linqDocument;
+
+        private object xpathResult;
+
+        private short currencyDecimals;
+
+        private bool hasComercioExterior;
+
+        private bool hasBorderIvaRate;
+
+        private bool hasBorderIvaRetention;
+
+        private string errors = "";
+
+        private string currencyCode = "";
+
+        private string comprobanteType = "";
+
+        private MidpointRounding roundingMode = MidpointRounding.AwayFromZero;
+
+        public ReportValidator(XmlDocument xmlDocument, string connectionString, MidpointRounding rounding = MidpointRounding.AwayFromZero)
+        {
+            roundingMode = rounding;
+            errors = "";
+            if (xmlDocument == null || xmlDocument.InnerXml.Length == 0 || string.IsNullOrEmpty(connectionString))
+            {
+                throw new Exception(StringPool.GetString(275385));
+            }
+            if (!xmlDocument.DocumentElement.HasAttribute(StringPool.GetString(29256)))
+            {
+                throw new Exception(StringPool.GetString(275490));
+            }
+            if (xmlDocument.DocumentElement.Attributes[StringPool.GetString(29256)].Value != StringPool.GetString(16052))
+            {
+                throw new Exception(StringPool.GetString(275573) + xmlDocument.DocumentElement.Attributes[StringPool.GetString(79523)].Value + StringPool.GetString(187425));
+            }
+            repository = new CfdiRepository(connectionString, Convert.ToDateTime(xmlDocument.DocumentElement.Attributes[StringPool.GetString(1619)].Value));
+            document = xmlDocument;
+            linqDocument = XDocument.Load(new XmlNodeReader(document));
+            InitializeNamespaces();
+        }
+
+        internal static readonly string LineBreak = Environment.NewLine;
+
+        private void InitializeNamespaces()
+        {
+            namespaceManager = new XmlNamespaceManager(document.NameTable);
+            namespaceManager.AddNamespace(StringPool.GetString(13408), StringPool.GetString(13417));
+            namespaceManager.AddNamespace(StringPool.GetString(14142), StringPool.GetString(14155));
+            namespaceManager.AddNamespace(StringPool.GetString(46067), StringPool.GetString(46076));
+            namespaceManager.AddNamespace(StringPool.GetString(14006), StringPool.GetString(14023));
+            namespaceManager.AddNamespace(StringPool.GetString(236843), StringPool.GetString(236850));
+            namespaceManager.AddNamespace(StringPool.GetString(13914), StringPool.GetString(13925));
+            namespaceManager.AddNamespace(StringPool.GetString(84821), StringPool.GetString(236927));
+            namespaceManager.AddNamespace(StringPool.GetString(60810), StringPool.GetString(236992));
+            namespaceManager.AddNamespace(StringPool.GetString(60821), StringPool.GetString(237047));
+            namespaceManager.AddNamespace(StringPool.GetString(60791), StringPool.GetString(237106));
+            namespaceManager.AddNamespace(StringPool.GetString(45799), StringPool.GetString(45816));
+            hasComercioExterior = document.DocumentElement.SelectNodes(StringPool.GetString(237183), namespaceManager).Count > 0
+                || document.DocumentElement.SelectNodes(StringPool.GetString(14390), namespaceManager).Count > 0;
+        }
+
+        public bool Validate(ref string message)
+        {
+            errors = "";
+            ValidateComprobante();
+            ValidateCfdiRelacionados();
+            ValidateEmisor();
+            ValidateReceptor();
+            ValidateConceptos();
+            ValidateImpuestos();
+            message = errors;
+            return errors == "";
+        }
+
+        private void ValidateCfdiRelacionados()
+        {
+            XmlNode node = document.DocumentElement.SelectSingleNode(StringPool.GetString(120614), namespaceManager);
+            if (node != null && !repository.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind17, node.Attributes[StringPool.GetString(82884)].Value))
+            {
+                errors += FormatError(StringPool.GetString(237294), string.Format(StringPool.GetString(237313), node.Attributes[StringPool.GetString(82884)].Value));
             }
         }
 
-        private void ValidateItemAmounts(System.Xml.XmlNode invoiceNode) {
-            decimal num1 = Convert.ToDecimal(Math.Pow(10.0, -12.0));
-            foreach (System.Xml.XmlNode current in invoiceNode.SelectNodes(StringPool.GetString(250710), this.namespaceManager)) {
-                string s1 = current.Attributes[StringPool.GetString(82557)].Value;
-                string s2 = current.Attributes[StringPool.GetString(82584)].Value;
-                decimal num2 = Convert.ToDecimal(current.Attributes[StringPool.GetString(82584)].Value);
-                int num3 = this.GetSecondSegmentLength(s2);
-                decimal num4 = Convert.ToDecimal(Math.Pow(10.0, (double)(num3 * -1)));
-                string str = (string)null;
-                decimal num5 = new decimal(0);
-                int num6 = 0;
-                decimal num7 = new decimal(0);
-                decimal num8 = new decimal(0);
-                decimal num9 = new decimal(0);
-                System.Xml.XmlAttribute xmlAttribute = current.Attributes[StringPool.GetString(82624)];
-                if (xmlAttribute != null)
+        private void ValidateImpuestos()
+        {
+            if (comprobanteType == StringPool.GetString(18910) || comprobanteType == StringPool.GetString(15558) || comprobanteType == StringPool.GetString(237471))
+            {
+                if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count > 0
+                    || document.DocumentElement.SelectNodes(StringPool.GetString(237539), namespaceManager).Count > 0)
                 {
-                    str = current.Attributes[StringPool.GetString(82624)].Value;
-                    num5 = Convert.ToDecimal(str);
-                    num6 = this.GetSecondSegmentLength(str);
-                    num7 = Convert.ToDecimal(Math.Pow(10.0, (double)(num6 * -1)));
-                    num8 = TruncateDecimal((num2 - num4 / new decimal(2)) * (num5 - num7 / new decimal(2)), this.decimalPlaces);
-                    num9 = CeilingDecimal((num2 + num4 / new decimal(2) - num1) * (num5 + num7 / new decimal(2) - num1), this.decimalPlaces);
+                    errors += FormatError(StringPool.GetString(237662), string.Format(StringPool.GetString(237681), comprobanteType));
                 }
-                if (!this.rules.TryValidateByDocumentKind(CfdiRepository.DocumentKind.Kind19, s1))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(250735), string.Format(StringPool.GetString(250754), (object)s1));
-                if (current.Attributes[StringPool.GetString(82624)] != null && Convert.ToDecimal(current.Attributes[StringPool.GetString(82624)].Value) <= new decimal(0))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(250924), string.Format(StringPool.GetString(250943), (object)current.Attributes[StringPool.GetString(82624)].Value));
-                if (current.Attributes[StringPool.GetString(82525)] != null && current.Attributes[StringPool.GetString(82624)] != null && (!(num8 <= Convert.ToDecimal(current.Attributes[StringPool.GetString(82525)].Value)) || !(Convert.ToDecimal(current.Attributes[StringPool.GetString(82525)].Value) <= num9)))
-                    this.errors += this.FormatWithLabel(StringPool.GetString(251075), string.Format(StringPool.GetString(251094), (object)current.Attributes[StringPool.GetString(82525)].Value, (object)num8, (object)num9));
-                this.ValidateDates(current, false);
             }
+            if (document.DocumentElement.SelectNodes(StringPool.GetString(237474), namespaceManager).Count != 1)
+            {
+                return;
+            }
+            XmlNode node = document.SelectSingleNode(StringPool.GetString(237474), namespaceManager);
+            decimal withheldTotal = new decimal(0);
+            decimal transferredTotal = new decimal(0);
+            int trasladoCount = 0;
+            int retencionCount = 0;
+            object result;
+            XElement element = XmlConversionExtensions.ToXElement(node);
+            if (node.Attributes[StringPool.GetString(82349)] != null)
+            {
+                if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82349)].Value))
+                {
+                    errors += FormatError(StringPool.GetString(237863), string.Format(StringPool.GetString(237882), node.Attributes[StringPool.GetString(82349)].Value, currencyCode, currencyDecimals));
+                }
+                result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238134), namespaceManager);
+                retencionCount = result != null ? Convert.ToInt32(result) : 0;
+                if (retencionCount == 0)
+                {
+                    errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238234), node.Attributes[StringPool.GetString(82349)].Value));
+                }
+                else
+                {
+                    result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(238518), namespaceManager);
+                    withheldTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
+                    withheldTotal = RoundAmount(withheldTotal, currencyDecimals, roundingMode);
+                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82349)].Value) != withheldTotal)
+                    {
+                        errors += FormatError(StringPool.GetString(238215), string.Format(StringPool.GetString(238613), node.Attributes[StringPool.GetString(82349)].Value, withheldTotal));
+                    }
+                }
+            }
+            if (node.Attributes[StringPool.GetString(82396)] != null)
+            {
+                if (!FitsCurrencyDecimals(node.Attributes[StringPool.GetString(82396)].Value))
+                {
+                    errors += FormatError(StringPool.GetString(238889), string.Format(StringPool.GetString(238908), node.Attributes[StringPool.GetString(82396)].Value, currencyCode, currencyDecimals));
+                }
+                result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239164), namespaceManager);
+                trasladoCount = result != null ? Convert.ToInt32(result) : 0;
+                if (trasladoCount == 0)
+                {
+                    errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239258), node.Attributes[StringPool.GetString(82396)].Value));
+                }
+                else
+                {
+                    result = System.Xml.XPath.Extensions.XPathEvaluate(element, StringPool.GetString(239544), namespaceManager);
+                    transferredTotal = result != null ? Convert.ToDecimal(result) : new decimal(0);
+                    transferredTotal = RoundAmount(transferredTotal, currencyDecimals, roundingMode);
+                    if (Convert.ToDecimal(node.Attributes[StringPool.GetString(82396)].Value) != transferredTotal)
+                    {
+                        errors += FormatError(StringPool.GetString(239239), string.Format(StringPool.GetString(239633), node.Attributes[StringPool.GetString(82396)].Value, transferredTotal));
+                    }
+                }
+            }
+            ValidateRetenciones();
+            ValidateTraslados();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace App.Validation
 			bool numLicenciaInvalid;
 			if (tipoFigura == StringPool.GetString(50930))
 			{
-				numLicenciaInvalid = numLicenciaAttribute == null || !StringValidators.IsFormatSeventyFive(numLicenciaAttribute.Value);
+				numLicenciaInvalid = numLicenciaAttribute == null || !StringValidators.IsNumLicencia(numLicenciaAttribute.Value);
 			}
 			else
 			{
