@@ -133,7 +133,7 @@ namespace App.Validation
             { 16176, "" }, // span: initial Sello, replaced when the document is sealed
             { 17433, "El tipo de timbrado indicado no es válido." },
             { 17518, "No se ha establecido la identificación para el timbrado. Antes de generar el XML de la retención, de generar un complemento o de sellar el documento con sellaRetencion debe llamar al método setIdentificacionBralador con el usuario y la contraseña que el proveedor de certificación (PAC) le asignó, y con el tipo de timbrado: Productivo para emitir comprobantes con validez fiscal, Pruebas para el ambiente de pruebas del PAC, o PruebasInternas para el servicio local de pruebas. Los mismos datos se usan luego para timbrar la retención con timbraRetencion. El usuario y la contraseña no pueden ser vacíos; si el tipo de timbrado indicado no es válido, la identificación se descarta por completo." },
-            { 18910, "T" }, // span: gap 1732; TipoDeComprobante Traslado (with P in www ReportValidator, CCE Library/a.cs)
+            { 18910, "T" }, // span: gap 1732; TipoDeComprobante Traslado (with P in ReportValidator.Comprobante, DocumentValidator2)
             { 20642, "No se ha definido el complemento Comercio Exterior, se debe invocar antes el método Cce11_Define_ComercioExterior{0}" },
             { 20876, "El valor '{0}' del atributo Curp del Emisor no tiene el formato de una CURP válida." },
             { 21044, "El valor '{0}' del atributo Calle del Domicilio del Emisor no cumple con el patrón del esquema" },
@@ -1026,7 +1026,7 @@ namespace App.Validation
             { 126735, "persona moral" },
             { 126762, ", por ello, los conceptos no deben registrar retenciones" },
             { 126875, ", por eso, los conceptos deben registrar retenciones" },
-            { 126980, "ERR_NO_IDENT" }, // code: the 12-char literal of XmlDocumentValidator.NoIdentityErrorCode (signing3_3/MiteRia/MiteRia.cs)
+            { 126980, "ERR_NO_IDENT" }, // code: the 12-char literal of XmlDocumentValidator.NoIdentityErrorCode (XmlDocumentValidator.cs)
             { 127005, "TranspInternac debe ser Sí o No; valor: '{0}'." },
             { 127098, "TotalDistRec" },
             { 127123, "CP118" },
